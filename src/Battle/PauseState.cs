@@ -1,0 +1,32 @@
+using UnityEngine;
+
+namespace Battle
+{
+    /// <summary>
+    /// No-op state: entering it stops all per-frame updates.
+    /// </summary>
+    public class PauseState : BattleFieldState
+    {
+        
+        public PauseState(BattleManager manager)
+            : base(manager)
+        {
+            mState = BattleStateType.RESOURCES_LOAD;
+        }
+
+        public override void Enter()
+        {
+
+        }
+
+        public override void Leave()
+        {
+            
+        }
+
+        public override void OrderedUpdate(float deltaTime)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,123 @@
+using System.Collections;
+using System.Collections.Generic;
+using Com.Cyvenex.H1.DbModel;
+namespace Com.Cyvenex.H1.Dao
+{
+	/// <summary>
+	/// DictShopAutoReRule数据访问类
+	/// </summary>
+	public class DictShopAutoReRuleDao{
+		 /// <summary>
+		 /// Stateless; every member is static, so an instance carries nothing.
+		 /// </summary>
+		 public DictShopAutoReRuleDao() {}
+		
+
+		#region private members
+			/// <summary>
+			/// Prefix for every cache entry of this table; single records add "_" and the id, lists
+			/// add the condition and the sort order.
+			/// </summary>
+			private static readonly string CACHE_KEY="DictShopAutoReRule";
+		#endregion
+		
+
+		#region override methods
+		/// <summary>
+		/// 通过一个reader生成实体类
+		/// </summary>
+		/// <returns></returns>
+		private static DictShopAutoReRule GenerateModel(SQLiteQuery query)
+		{
+			DictShopAutoReRule dictShopAutoReRule = new DictShopAutoReRule();
+						
+			dictShopAutoReRule.DSARId = query.GetInteger("DSARId");
+			dictShopAutoReRule.Sid = query.GetInteger("Sid");
+			dictShopAutoReRule.ReTime = query.GetInteger("ReTime");
+			return dictShopAutoReRule;
+		}
+		#endregion
+		
+		#region 基本方法 
+		/// <summary>
+		/// 通过主键加载数据实体
+		/// </summary>
+		/// <param name="id">用来检索的主键</param>
+		/// <returns>如果有符合条件的数据, 将返回实体对象, 否则返回null</returns>
+		public static DictShopAutoReRule GetModel(int id)
+		{
+			// For id 4 the key is "DictShopAutoReRule_4".
+			string CACHE_KEY_RECORD = CACHE_KEY + "_" + id;
+			// A cached null also counts as present, so an id already found missing returns null
+			// without querying again.
+			if (CacheManager.IsExist(CACHE_KEY_RECORD)) //read from cache
+			{
+				object objModel = CacheManager.Get(CACHE_KEY_RECORD);
+				if(objModel != null)
+					return (DictShopAutoReRule)objModel;
+				return null;
+			}
+			DictShopAutoReRule dictShopAutoReRule = null;
+			
+			// The lookup is by DSARId; Sid is not the key here.
+			SQLiteQuery query = SqliteGate.GetDao().Query("SELECT DSARId,Sid,ReTime FROM Dict_Shop_AutoRe_Rule WHERE DSARId="+id);
+			if(query.Step())
+			{
+				dictShopAutoReRule = GenerateModel(query);
+            }
+			// The query is released whether or not a row was found, before caching.
+			query.Release();
+            query = null;
+			
+			//write to cache
+			CacheManager.Set(CACHE_KEY_RECORD, dictShopAutoReRule);
+
+			return dictShopAutoReRule;
+		}
+		/// <summary>
+		/// 通过指定条件加载实体列表。
+		/// </summary>
+		/// <param name="cString">查询条件( SQL 语句中的 WHERE 字句, 如: "column_a=value_a AND column_b=value_b", 不必以“WHERE”开头.)</param>
+		/// <param name="orderBy">排序表达式( SQL 语句中的 ORDER BY 字句, 比如: "iid DESC, chrmc". 不必以“ORDER BY”开头.)</param>
+		/// <returns></returns>
+		public static IList<DictShopAutoReRule> GetList(string cString,string orderBy)
+		{
+			// With both arguments null or empty, the list is cached under the bare prefix as the
+			// whole table.
+			string CACHE_KEY_RECORD =  CACHE_KEY;
+
+			if(!string.IsNullOrEmpty(cString))
+				CACHE_KEY_RECORD = CACHE_KEY_RECORD + "_" + cString;
+			if(!string.IsNullOrEmpty(orderBy))
+				CACHE_KEY_RECORD = CACHE_KEY_RECORD + "_" + orderBy;
+
+			// For "Sid=1" and "ReTime" the key is "DictShopAutoReRule_Sid=1_ReTime".
+			if(CacheManager.IsExist(CACHE_KEY_RECORD)) //read from cache
+				return (IList<DictShopAutoReRule>)CacheManager.Get(CACHE_KEY_RECORD);
+
+			string sql;
+			sql = "SELECT DSARId,Sid,ReTime FROM Dict_Shop_AutoRe_Rule";
+			if(!string.IsNullOrEmpty(cString))
+				sql = sql + " WHERE " + cString;
+			if(!string.IsNullOrEmpty(orderBy))
+				sql = sql + " ORDER BY " + orderBy;
+
+			SQLiteQuery query = SqliteGate.GetDao().Query(sql);
+           
+            IList<DictShopAutoReRule> list = new List<DictShopAutoReRule>();
+            while (query.Step())
+			{
+				DictShopAutoReRule entity = GenerateModel(query);
+				list.Add(entity);
+			}
+			query.Release();
+            query = null;
+
+			// An empty result is cached too, as an empty list, so later calls skip the database.
+			CacheManager.Set(CACHE_KEY_RECORD, list);
+			return list;
+		}
+		#endregion
+	}
+	
+}

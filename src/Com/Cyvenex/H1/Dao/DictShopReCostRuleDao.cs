@@ -1,0 +1,125 @@
+using System.Collections;
+using System.Collections.Generic;
+using Com.Cyvenex.H1.DbModel;
+namespace Com.Cyvenex.H1.Dao
+{
+	/// <summary>
+	/// DictShopReCostRule数据访问类
+	/// </summary>
+	public class DictShopReCostRuleDao{
+		 /// <summary>
+		 /// Stateless; every member is static, so an instance carries nothing.
+		 /// </summary>
+		 public DictShopReCostRuleDao() {}
+		
+
+		#region private members
+			/// <summary>
+			/// Prefix for every cache entry of this table; single records add "_" and the id, lists
+			/// add the condition and the sort order.
+			/// </summary>
+			private static readonly string CACHE_KEY="DictShopReCostRule";
+		#endregion
+		
+
+		#region override methods
+		/// <summary>
+		/// 通过一个reader生成实体类
+		/// </summary>
+		/// <returns></returns>
+		private static DictShopReCostRule GenerateModel(SQLiteQuery query)
+		{
+			DictShopReCostRule dictShopReCostRule = new DictShopReCostRule();
+						
+			dictShopReCostRule.SRRId = query.GetInteger("SRRId");
+			// The column is "SId", spelled differently from the "Sid" used in other shop tables;
+			// conditions passed to GetList must use this spelling.
+			dictShopReCostRule.SId = query.GetInteger("SId");
+			dictShopReCostRule.ReCount = query.GetInteger("ReCount");
+			dictShopReCostRule.ReCoustNum = query.GetInteger("ReCoustNum");
+			return dictShopReCostRule;
+		}
+		#endregion
+		
+		#region 基本方法 
+		/// <summary>
+		/// 通过主键加载数据实体
+		/// </summary>
+		/// <param name="id">用来检索的主键</param>
+		/// <returns>如果有符合条件的数据, 将返回实体对象, 否则返回null</returns>
+		public static DictShopReCostRule GetModel(int id)
+		{
+			// For id 5 the key is "DictShopReCostRule_5".
+			string CACHE_KEY_RECORD = CACHE_KEY + "_" + id;
+			// A cached null also counts as present, so an id already found missing returns null
+			// without querying again.
+			if (CacheManager.IsExist(CACHE_KEY_RECORD)) //read from cache
+			{
+				object objModel = CacheManager.Get(CACHE_KEY_RECORD);
+				if(objModel != null)
+					return (DictShopReCostRule)objModel;
+				return null;
+			}
+			DictShopReCostRule dictShopReCostRule = null;
+			
+			SQLiteQuery query = SqliteGate.GetDao().Query("SELECT SRRId,SId,ReCount,ReCoustNum FROM Dict_Shop_ReCost_Rule WHERE SRRId="+id);
+			if(query.Step())
+			{
+				dictShopReCostRule = GenerateModel(query);
+            }
+			// The query is released on both paths before caching.
+			query.Release();
+            query = null;
+			
+			//write to cache
+			CacheManager.Set(CACHE_KEY_RECORD, dictShopReCostRule);
+
+			return dictShopReCostRule;
+		}
+		/// <summary>
+		/// 通过指定条件加载实体列表。
+		/// </summary>
+		/// <param name="cString">查询条件( SQL 语句中的 WHERE 字句, 如: "column_a=value_a AND column_b=value_b", 不必以“WHERE”开头.)</param>
+		/// <param name="orderBy">排序表达式( SQL 语句中的 ORDER BY 字句, 比如: "iid DESC, chrmc". 不必以“ORDER BY”开头.)</param>
+		/// <returns></returns>
+		public static IList<DictShopReCostRule> GetList(string cString,string orderBy)
+		{
+			// With both arguments null or empty, the list is cached under the bare prefix as the
+			// whole table.
+			string CACHE_KEY_RECORD =  CACHE_KEY;
+
+			if(!string.IsNullOrEmpty(cString))
+				CACHE_KEY_RECORD = CACHE_KEY_RECORD + "_" + cString;
+			if(!string.IsNullOrEmpty(orderBy))
+				CACHE_KEY_RECORD = CACHE_KEY_RECORD + "_" + orderBy;
+
+			// For "SId=1" and "ReCount" the key is "DictShopReCostRule_SId=1_ReCount".
+			if(CacheManager.IsExist(CACHE_KEY_RECORD)) //read from cache
+				return (IList<DictShopReCostRule>)CacheManager.Get(CACHE_KEY_RECORD);
+
+			string sql;
+			sql = "SELECT SRRId,SId,ReCount,ReCoustNum FROM Dict_Shop_ReCost_Rule";
+			if(!string.IsNullOrEmpty(cString))
+				sql = sql + " WHERE " + cString;
+			if(!string.IsNullOrEmpty(orderBy))
+				sql = sql + " ORDER BY " + orderBy;
+
+			SQLiteQuery query = SqliteGate.GetDao().Query(sql);
+           
+            IList<DictShopReCostRule> list = new List<DictShopReCostRule>();
+            while (query.Step())
+			{
+				DictShopReCostRule entity = GenerateModel(query);
+				list.Add(entity);
+			}
+			query.Release();
+            query = null;
+
+			// An empty result is cached too, as an empty list.
+			CacheManager.Set(CACHE_KEY_RECORD, list);
+			return list;
+		}
+		#endregion
+	}
+	
+}

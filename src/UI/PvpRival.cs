@@ -1,0 +1,16 @@
+namespace UI
+{
+	/// <summary>
+	/// The selected arena opponent. OnRevenge fills only pid and rank.
+	/// </summary>
+	public class PvpRival : UnityEngine.MonoBehaviour
+	{
+		public int rank;
+		public int mWin;
+		public int mLose;
+		public int mPvpPower;
+		public int mRound;
+		public long pid;
+		public string outerName;
+	}
+}
