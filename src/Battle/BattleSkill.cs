@@ -1077,7 +1077,7 @@ namespace Battle
 		protected void ClearUpDelayList() {
 			for (int i = 0; i < delayEvents.Count; i++)
 			{
-				if (delayEvents[i].lifeState == EventDelayManger.EventLifeCircle.DEATH)
+				if (delayEvents[i].lifeCircle == EventDelayManger.EventLifeCircle.DEATH)
 				{
 					delayEvents.RemoveAt(i--);
 				}

@@ -1,0 +1,1 @@
+public enum AttributeType { AGILITY = 0, INTELLIGENCE, STRENGTH, OTHER }

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+public class FSMControl
+{
+    protected FSMSystem m_fsmSystem = new FSMSystem();
+    protected FSMSystem gcs = new FSMSystem();
+    public List<int> dataList = new List<int>();
+
+    protected FSMSystem mFSM { get { return m_fsmSystem; } }
+    protected FSMSystem fsmControl { get { return m_fsmSystem; } }
+}
