@@ -155,7 +155,7 @@ public class iOSNotification
     }
 }
 
-public class ActDataKit
+public partial class ActDataKit
 {
 
     public NoticeData act;

@@ -85,9 +85,8 @@ public class ChatSharePVPBox : MonoBehaviour
             BoxManager.CreatePopupTextBox(LanguageTools.GetText(2713));
             if (sendType == ChatType.CHAT_WORLD)
             {
-                if (StaticChatCtrl.sendToWorldTimes >= 10)
+                if (StaticChatCtrl.sendToWorldTimes++ >= 10)
                 {
-                    StaticChatCtrl.sendToWorldTimes++;
                     StaticData.m_curRole.AddRuby(-5);
                 }
             }

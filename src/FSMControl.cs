@@ -8,4 +8,5 @@ public class FSMControl
 
     protected FSMSystem mFSM { get { return m_fsmSystem; } }
     protected FSMSystem fsmControl { get { return m_fsmSystem; } }
+    protected FSMSystem fsm { get { return m_fsmSystem; } }
 }

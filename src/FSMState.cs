@@ -12,6 +12,7 @@ public class FSMState
     public StateID ID { get { return m_StateID; } }
     protected StateID GlobalState { get { return m_StateID; } }
     protected StateID superState { get { return m_StateID; } }
+    protected StateID stateID { get { return m_StateID; } }
     protected FSMControl Control { get { return m_loginControl; } }
     protected FSMControl fsmControl { get { return m_loginControl; } }
 

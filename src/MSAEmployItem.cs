@@ -130,9 +130,9 @@ public class MSAEmployItem : SelectheroItemBase {
 				//雇佣的次数如果是0，就取消雇佣英雄次数的加粗
 				if(heroEmploy.successSum <=0){
 					labLevel.text = LanguageTools.GetText(4634);
-					labLevel.style = FontStyle.Normal;
+					labLevel.fontStyle = FontStyle.Normal;
 				}else{
-					labLevel.style = FontStyle.Bold;
+					labLevel.fontStyle = FontStyle.Bold;
 				}
 				if(bIsdead)
 				{

@@ -7,7 +7,7 @@ using UI;
 /// Unselect state of the mine-defence picker: removes one hero from the defending team and rebuilds
 /// the bottom ID list from the item names that remain.
 /// </summary>
-public class MSDUnselect : SelectHeroUnselectBase {
+public partial class MSDUnselect : SelectHeroUnselectBase {
 
     MineralSelectDefendCtrl msdc;
 

@@ -13,7 +13,7 @@ using UI;
 /// <summary>
 /// 矿场 进攻 挑选英雄本体
 /// </summary>
-public class MineralSelectAttackCtrl : SelectHeroCtrlBase
+public partial class MineralSelectAttackCtrl : SelectHeroCtrlBase
 {
 
 	/// <summary>
@@ -177,7 +177,7 @@ public class MineralSelectAttackCtrl : SelectHeroCtrlBase
 		foreach (GameObject item in m_dictedTopHeros)
 		{
 			if (item.GetComponent<SelectheroItemBase>().m_HeroData == null) continue;
-			if (item.GetComponent<SelectheroItemBase>().m_HeroData.Level < levelLimit || item.GetComponent<MSAItem>().m_bIs_disable)
+			if (item.GetComponent<SelectheroItemBase>().m_HeroData.Level < levelLimit || item.GetComponent<MSAItem>().bIsDependGuangLian)
 			{
 				empHerosCount--;
 			}
@@ -227,7 +227,7 @@ public class MineralSelectAttackCtrl : SelectHeroCtrlBase
 			MSAItem m_sahi = item.GetComponent<MSAItem>();
 			if (m_sahi.m_bIs_employ)
 			{
-				m_sahi.m_mahero = UIEmploy.GetMineraAttackEmployInst();
+				m_sahi.self = UIEmploy.GetMineraAttackEmployInst();
 			}
 		}
 		BeginToBattle();
@@ -324,7 +324,7 @@ public class MineralSelectAttackCtrl : SelectHeroCtrlBase
 						// hero with the same id is already in the list, so it is not sent twice.
 						foreach (MineralAttackHero item in m_AttHeros)
 						{
-							if (item.m_hero_id == itembase.m_mahero.m_hero_id)
+							if (item.m_hero_id == itembase.self.m_hero_id)
 							{
 								resave_index = true;
 								break;

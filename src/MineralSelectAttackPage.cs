@@ -4,7 +4,7 @@ using UI;
 /// <summary>
 /// 进攻页面
 /// </summary>
-public class MineralSelectAttackPage : SelectHeroPageBase
+public partial class MineralSelectAttackPage : SelectHeroPageBase
 {
 	/// <summary>
 	/// 等级标签

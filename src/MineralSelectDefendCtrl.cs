@@ -8,7 +8,7 @@ using UI;
 /// Controller for the mine-defence picker. bottomIDList is the team that gets sent to the server,
 /// and it starts from the heroes already defending the mine.
 /// </summary>
-public class MineralSelectDefendCtrl : SelectHeroCtrlBase
+public partial class MineralSelectDefendCtrl : SelectHeroCtrlBase
 {
 
     #region membor var
@@ -114,7 +114,7 @@ public class MineralSelectDefendCtrl : SelectHeroCtrlBase
             UIHero curHero = UIHero.GetHeroById(item.heroId);
             if (curHero != null)
             {
-                ShowGameObject(openSelectType, curHero.tempId, itemObj);
+                ShowGameObject(openSelectType, curHero.Position, itemObj);
             }
         }
     }

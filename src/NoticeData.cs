@@ -3,7 +3,7 @@ using System.Collections.Generic;
 /// <summary>
 /// One notice entry: a name plus its display lines.
 /// </summary>
-public class NoticeData
+public partial class NoticeData
 {
     //设置跳转页面的功能
     public string m_name;
@@ -13,7 +13,7 @@ public class NoticeData
     
 }
 
-public class ActData
+public partial class ActData
 {
     //标志
     public string lable;

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Colors hold 0 to 255 numbers, not Unity's 0 to 1 range, because GetColoredRichText writes each
 /// component as a two-digit hex value.
 /// </summary>
-public class RichTextColorData
+public partial class RichTextColorData
 {
     /// <summary> 红 </summary>
     public static Color color_Red = new Color(255f, 0f,0f);

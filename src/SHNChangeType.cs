@@ -68,7 +68,7 @@ public class SHNChangeType : SelectHeroChangeTypeBase
 				// An entry counts as already hired only if both the hero ID and the archive ID
 				// match.
 				if(SelectHeroPageBase.mEmployHero != null && 
-				  SelectHeroPageBase.mEmployHero.mHeroId == employ.mID && 
+				  SelectHeroPageBase.mEmployHero.mHeroId == employ.mHeroId && 
 				  SelectHeroPageBase.mEmployHero.mArchieveId == employ.mArchieveId){
 					isSelectOrNo = true;
 				}

@@ -6,7 +6,7 @@ using Com.Cyvenex.H1.Communication;
 /// <summary>
 /// 选择英雄页面遭遇战
 /// </summary>
-public class SelectHeroExpeditionCtrl : UI.SelectHeroCtrlBase
+public partial class SelectHeroExpeditionCtrl : UI.SelectHeroCtrlBase
 {
     public int oldYinCeng = 0; //旧的银层
     public int oldHeXin = 0; //旧的核心
@@ -246,7 +246,7 @@ public class SelectHeroExpeditionCtrl : UI.SelectHeroCtrlBase
             // Items without a hero are skipped and keep counting as usable; only a level below
             // minJingYan or isCanSelect being false removes one.
             if (_itemObj.GetComponent<SelectheroItemBase>().curHero.level < minJingYan ||
-                !_itemObj.GetComponent<SHEItem>().heroInfo.isCanSelect)
+                !_itemObj.GetComponent<SHEItem>().sImpleExpditionInfo.isCanSelect)
             {
                 _cocatenateCount--;
             }
@@ -345,7 +345,7 @@ public class SelectHeroExpeditionCtrl : UI.SelectHeroCtrlBase
         {
             // Assumes a successful reply always carries an SCStartExpedition body; any other body
             // type throws here.
-            SCStartExpedition startguidance = (SCStartExpedition)_packet.csBody;
+            SCStartExpedition startguidance = (SCStartExpedition)_packet.csb;
 
             // Both seeds from the server are stored before the enemy list and battle data are
             // built from this expedition data.
@@ -469,7 +469,7 @@ public class SelectHeroExpeditionCtrl : UI.SelectHeroCtrlBase
 /// <summary>
 /// 选择英雄页切换英雄类型状态基类
 /// </summary>
-public class SelectHeroChangeTypeBase : FSMState
+public partial class SelectHeroChangeTypeBase : FSMState
 {
 
     protected UI.SelectHeroCtrlBase _ctrl;					//控制层
@@ -606,7 +606,7 @@ public class SelectHeroChangeTypeBase : FSMState
 /// <summary>
 /// 选择英雄页创建状态基类
 /// </summary>
-public class SelectHeroCreateBase : FSMState
+public partial class SelectHeroCreateBase : FSMState
 {
     protected bool isOver = false;
     protected UI.SelectHeroCtrlBase ctrl;
@@ -676,7 +676,7 @@ public class SelectHeroCreateBase : FSMState
 /// <summary>
 /// 选择英雄页闲置状态基类
 /// </summary>
-public class SelectHeroIdleBase : FSMState
+public partial class SelectHeroIdleBase : FSMState
 {
     public bool isChangeType;
     public bool isSelect;
@@ -711,7 +711,7 @@ public class SelectHeroIdleBase : FSMState
     }
 }
 
-public class SelectHeroSelectBase:FSMState
+public partial class SelectHeroSelectBase:FSMState
 {
     protected const float speedTime = 0.3f;
     protected UI.SelectHeroCtrlBase ctrl;
@@ -790,7 +790,7 @@ public class SelectHeroSelectBase:FSMState
     { }
 }
 
-public class SelectHeroUnselectBase:FSMState
+public partial class SelectHeroUnselectBase:FSMState
 {
     protected const float speedTime = 0.3f;
     protected UI.SelectHeroCtrlBase ctrl;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UI;
 
-public class SelectHeroExpditionPage : SelectHeroPageBase {
+public partial class SelectHeroExpditionPage : SelectHeroPageBase {
 
 	public UILabel labCanSelectNum;
 	public int limitNum;
@@ -29,7 +29,7 @@ public class SelectHeroExpditionPage : SelectHeroPageBase {
 	}
 
 	void Start () {
-		labCanSelectNum.GetComponent<UILabel>().text = string.Format(LanguageTools.GetText(4169),((SelectHeroExpeditionCtrl)this.m_Ctrl).limitNum);
+		labCanSelectNum.GetComponent<UILabel>().text = string.Format(LanguageTools.GetText(4169),limitNum);
 	}
 
 	public void ShowAll () {

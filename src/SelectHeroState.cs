@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class SHNSelect : SelectHeroSelectBase
+public partial class SHNSelect : SelectHeroSelectBase
 {
     private SelectHeroNormalCtrl mCtrl;
     private int mSelectHeroID;
@@ -330,7 +330,7 @@ public class SHNUnselect : SelectHeroUnselectBase
     }
 }
 
-public class SelectHeroNormalCtrl : UI.SelectHeroCtrlBase
+public partial class SelectHeroNormalCtrl : UI.SelectHeroCtrlBase
 {
     /// <summary> Copybase.DictClassEnum </summary>
     public int copyBaseType;
@@ -942,7 +942,7 @@ public class SelectHeroNormalCtrl : UI.SelectHeroCtrlBase
     }
 }
 
-public class SelectHeroNormalPage : UI.SelectHeroPageBase
+public partial class SelectHeroNormalPage : UI.SelectHeroPageBase
 {
     public GameObject mItemPrefab;
     public SimpleGrid mGrid;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class SelectheroItemBase : UI.TemplateIcon
+public partial class SelectheroItemBase : UI.TemplateIcon
 {
 	public UILabel m_Power;
 	public GameObject m_TopSelectMask;

@@ -33,7 +33,7 @@ public class SqliteLoadTest : MonoBehaviour
 		try
 		{
 			debugInfo += databasePath + "\n";
-			if (!System.IO.File.Exists("URI=file:" + databasePath))
+			if (!System.IO.File.Exists(databasePath))
 			{
 				debugInfo += "No Exists of URI\n";
 				

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Net;
 using UnityEngine;
 
-public static class StaticData
+public static partial class StaticData
 {
     private const int NORMAL_COPY_TYPE = 22;
     private const int ELITE_COPY_TYPE = 20;
@@ -991,6 +991,7 @@ public static class StaticData
         PreSaveCamp("pvpCamp", pvpCamp, heroId);
         PreSaveCamp("crasudeCamp", crusadeCamp, heroId);
         PreSaveCamp("stoneHouseCamp", stoneHouseCamp, heroId);
+        PreSaveCamp("worldBossCamp", worldBossCamp, heroId);
     }
 
     /// <summary>

@@ -10,7 +10,7 @@ namespace Arena
     /// Round view page; the per-frame work and the left and right paging go through
     /// ArenaBattleViewCtrl, which is rebuilt on every Show.
     /// </summary>
-    public class ArenaBattleViewPage : MonoBehaviour
+    public partial class ArenaBattleViewPage : MonoBehaviour
     {
         public ArenaPage arenaPage;
         public UILabel Label_Round;//轮次

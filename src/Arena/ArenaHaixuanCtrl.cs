@@ -138,9 +138,8 @@ namespace Arena
 
             foreach (WuLinBattleInfo item in ArenaData.WuLinBattleInfos)
             {
-                // A win counts when the player attacked and isWin is 1, or defended and isWin is
-                // anything other than 1.
-                if ((item.attPId == StaticData.UserData.UserId && item.isWin == 1) || (item.defPId == StaticData.UserData.UserId && item.isWin != 1))
+                // A win counts when the player attacked and isWin is 1, or defended and isWin is 0.
+                if ((item.attPId == StaticData.UserData.UserId && item.isWin == 1) || (item.defPId == StaticData.UserData.UserId && item.isWin == 0))
                 {
                     win++;
                 }

@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace Battle
 {
-    public class BattleBuffer : ILoader
+    public partial class BattleBuffer : ILoader
     {
         public int bufferID;
         public BattleCharactor casterCharactor; //施法者
@@ -660,7 +660,7 @@ namespace Battle
     }
 
     //影响信息
-    public class Influence
+    public partial class Influence
     {
         public BufferInfluenceType infType;
         public float inf_value;
@@ -686,7 +686,7 @@ namespace Battle
         }
     }
 
-    public class InfluenceValues
+    public partial class InfluenceValues
     {
         public float oldValue; //基础值
         public float gainValue; //增量值

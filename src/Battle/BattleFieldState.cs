@@ -7,7 +7,7 @@ namespace Battle
     /// Base of every battle stage. mParent owns the shared battle data, and a state changes stage
     /// only through SwitchTo or mParent.SwitchState.
     /// </summary>
-    public class BattleFieldState
+    public partial class BattleFieldState
     {
         public BattleManager mParent = null;
         public BattleStateType mState;

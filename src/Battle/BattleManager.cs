@@ -9,7 +9,7 @@ using UI;
 
 namespace Battle
 {
-    public class BattleManager : MonoBehaviour
+    public partial class BattleManager : MonoBehaviour
     {
         /// <summary>
         /// 英雄人数
@@ -409,7 +409,7 @@ namespace Battle
         {
             // Asking to switch to the state that is already running does nothing, so Enter is
             // never called twice in a row.
-            if (_curFieldState != null && _curFieldState._type == state)//状态没变
+            if (_curFieldState != null && _curFieldState.mState == state)//状态没变
                 return;
 
             // The state is entered right away only when no switch is pending, which is the case
@@ -892,7 +892,7 @@ namespace Battle
         public void OnCharactorDead(BattleCharactor dead, BattleCharactor fromCharactor)
         {
             //战斗之前或者胜利之后， 不触发以下逻辑
-            if (_curFieldState._type != BattleStateType.BATTLING)
+            if (_curFieldState.mState != BattleStateType.BATTLING)
                 return;
 
             if (dead._campType == CampType.RIVAL)
@@ -988,8 +988,7 @@ namespace Battle
         {
             List<BattleCharactor> ret = new List<BattleCharactor>();
 
-            // Any camp other than PLAYER, including BOTH, returns the rival list.
-            if (campType == CampType.PLAYER)
+            if (campType == CampType.PLAYER || campType == CampType.BOTH)
             {
                 foreach (var ch in _playerCharactors)
                 {
@@ -997,7 +996,7 @@ namespace Battle
                         ret.Add(ch);
                 }
             }
-            else
+            if (campType != CampType.PLAYER)
             {
                 foreach (var ch in _rivalCharactors)
                 {
@@ -1425,7 +1424,7 @@ namespace Battle
                     realValue = hero.intelligence * value;
                     break;
                 case 10://hp
-                    realValue = hero.hp * value;
+                    realValue = (float)(hero.hp * value);
                     break;
                 case 14://atk_physic
                     realValue = hero.atk_p * value;

@@ -75,9 +75,7 @@ namespace Battle
                 mEnemyDialog = StaticData.levelDatas.dialogData[mParent.mSubLevel - 1];
                 if (mEnemyDialog != null)
                 {
-                    // The dialog is shown through Unity Invoke after 2 seconds, so it relies on
-                    // the method name "ShowDialog" on BattleManager.
-                    mParent.Invoke("ShowDialog", 2.0f);
+                    mEventManager.CreateEvent(ShowDialog, 2.0f);
                 }
             }
 			if (mParent.mBattleType == CopyType.GUARD) {

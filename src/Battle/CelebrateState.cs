@@ -11,6 +11,8 @@ using Com.Cyvenex.H1.Communication;
 using Communication;
 using NetWork.Layer;
 using UI;
+using InstPlayer = Com.Cyvenex.H1.Communication.InstPlayer;
+using InstPlayerHero = Com.Cyvenex.H1.Communication.InstPlayerHero;
 
 namespace Battle
 {
@@ -369,8 +371,8 @@ namespace Battle
                         csEndBattle.battleHeroInfo.Add(info);
                     }
 
-                    csEndBattle.seed = StaticData.crusadeDatas.isCached;
-                    csEndBattle.randomSeed = StaticData.crusadeDatas.isFinished;
+                    csEndBattle.seed = StaticData.copyRandomSeed;
+                    csEndBattle.randomSeed = StaticData.mGameRandomSeed;
                     csEndBattle.heroSkillReleaseList.AddRange(mParent.mCurrentUseSkillList);
                     
                     NetManager.Instance.SendHttp(10120, csEndBattle, SendCrusadeOver, true);
@@ -407,6 +409,7 @@ namespace Battle
         /// </summary>
         void SendTreasureOver (Packet pak, bool ret)
         {
+            canOpenResult = true;
             if (ret)
             {
                 SCEndAttackMineral scEndAttackMineral = (SCEndAttackMineral)pak.ServerPak;
@@ -422,6 +425,7 @@ namespace Battle
 
         void SendCrusadeOver(Packet pak, bool ret)
         {
+            canOpenResult = true;
             if (ret)
             {
 				Debug.Log ("SencCrusadOver");
@@ -462,6 +466,7 @@ namespace Battle
 
         void SendPvpOver(Packet pak, bool ret)
         {
+            canOpenResult = true;
 
             if (ret)
             {
@@ -484,6 +489,7 @@ namespace Battle
         
         private void SendOver(Packet pak, bool ret)
         {
+            canOpenResult = true;
             if (ret)
             {
                 SCEndBattle scCopyDatas = (SCEndBattle)pak.ServerPak;

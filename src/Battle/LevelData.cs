@@ -7,6 +7,10 @@ using Com.Cyvenex.H1.Communication.DbModel;
 using Com.Cyvenex.H1.Communication.Res;
 using Com.Cyvenex.H1.Blo;
 using UI;
+using InstPlayerHero = Com.Cyvenex.H1.DbModel.InstPlayerHero;
+using InstHeroEquip = Com.Cyvenex.H1.DbModel.InstHeroEquip;
+using InstHeroSkill = Com.Cyvenex.H1.DbModel.InstHeroSkill;
+using DictHero = Com.Cyvenex.H1.DbModel.DictHero;
 
 namespace Battle
 {
@@ -14,7 +18,7 @@ namespace Battle
     /// Holds the settings of one battle: enemies per stage, timers, backgrounds and multipliers.
     /// Every Set method calls ClearData first, so the last Set call fully decides the state.
     /// </summary>
-    public class LevelData
+    public partial class LevelData
     {
 
         public CopyType targetCopyType = CopyType.LEVEL;

@@ -8,7 +8,7 @@ namespace Battle
     /// One release step of a skill, put together from several table rows through the Set and Add
     /// methods.
     /// </summary>
-    public class OnceCast
+    public partial class OnceCast
     {
         public int CastId;
         public float Time;
@@ -102,7 +102,7 @@ namespace Battle
             HPDamageppr = (float)release.HPDamageppr;
             // Position is nullable, and .Value throws InvalidOperationException when the row has
             // no position.
-            BufferPositoin = (BufferPositionType)release.Position.Value;
+            BufferPositoin = (BufferPositionType)release.Position.GetValueOrDefault();
             Radius = (float)release.Radius;
         }
     }

@@ -11,7 +11,7 @@ namespace Battle
         public PauseState(BattleManager manager)
             : base(manager)
         {
-            mState = BattleStateType.RESOURCES_LOAD;
+            mState = BattleStateType.PAUSE;
         }
 
         public override void Enter()

@@ -266,10 +266,8 @@ namespace Battle
                 case BufferInfluenceType.ANGER:
                     this.target.AddAnger(infValue.deltaValue); //直接改变怒气
                     break;
-                case BufferInfluenceType.PHYSICS_DAMAGE_REDUCE:
+                case BufferInfluenceType.MAGIC_DAMAGE_REDUCE:
                     float premagicDamageReducePrecent = this.target.magicDamageReducePrecent;
-                    // This case changes the magic reduction field, and MAGIC_DAMAGE_REDUCE changes
-                    // the physics field. Each removal uses the same field as its apply.
                     this.target.magicDamageReducePrecent = 1 - (1 - premagicDamageReducePrecent) * (1 - infValue.deltaValue);
                     break;
                 case BufferInfluenceType.AGILITY:
@@ -325,7 +323,7 @@ namespace Battle
                     package3.buffer = this;
                     this.target.DoHpChange(package3, false);
                     break;
-                case BufferInfluenceType.MAGIC_DAMAGE_REDUCE:
+                case BufferInfluenceType.PHYSICS_DAMAGE_REDUCE:
                     float prephysicsDamageReducePrecent = this.target.physicsDamageReducePrecent;
                     this.target.physicsDamageReducePrecent = 1 - (1 - prephysicsDamageReducePrecent) * (1 - infValue.deltaValue);
                     break;
@@ -549,7 +547,7 @@ namespace Battle
                     break;
                 case BufferInfluenceType.ANGER:
                     break;
-                case BufferInfluenceType.PHYSICS_DAMAGE_REDUCE:
+                case BufferInfluenceType.MAGIC_DAMAGE_REDUCE:
                     float premagicDamageReducePrecent = this.target.magicDamageReducePrecent;
                     this.target.magicDamageReducePrecent = 1 - (1 - premagicDamageReducePrecent) / (1 - infValue.val);
                     break;
@@ -590,7 +588,7 @@ namespace Battle
                     break;
                 case BufferInfluenceType.BLOOD_PHYSICS:
                     break;
-                case BufferInfluenceType.MAGIC_DAMAGE_REDUCE:
+                case BufferInfluenceType.PHYSICS_DAMAGE_REDUCE:
                     float prephysicsDamageReducePrecent = this.target.physicsDamageReducePrecent;
                     this.target.physicsDamageReducePrecent = 1 - (1 - prephysicsDamageReducePrecent) / (1 - infValue.val);
                     break;

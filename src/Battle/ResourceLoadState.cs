@@ -14,7 +14,7 @@ namespace Battle
         public ResourceLoadState(BattleManager p)
             : base(p)
         {
-            flag = BattleStateType.RESOURCES_LOAD;
+            mState = BattleStateType.RESOURCES_LOAD;
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace Battle
 	{
 		public ResultState(BattleManager ctrl) : base(ctrl)
 		{
-		    flag = BattleStateType.RESULT;
+		    mState = BattleStateType.RESULT;
 		}
 
 		/// <summary>

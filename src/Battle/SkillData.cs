@@ -7,7 +7,7 @@ namespace Battle
     /// Skill settings for one hero skill, filled from a DictHeroSkill row; the casts and the extra
     /// trigger are set by separate calls.
     /// </summary>
-    public class SkillData
+    public partial class SkillData
     {
         public int SkillId;
         public SkillClassId SkillType;

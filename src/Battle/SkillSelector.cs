@@ -5,7 +5,7 @@ namespace Battle
     /// <summary>
     /// Target choice for a cast, copied from one DictHeroSkillSelectTarget row.
     /// </summary>
-    public class SkillSelector
+    public partial class SkillSelector
     {
         public TargetType TargetType;
         public SelectTargetStrategy Strategy;

@@ -7,7 +7,7 @@ namespace Battle
 	{
 		public WaitingForwardState (BattleManager ctrl) : base(ctrl)
 		{
-		    flag = BattleStateType.WAIT_FORWARD;
+		    mState = BattleStateType.WAIT_FORWARD;
 		}
 			
 		public override void Enter()

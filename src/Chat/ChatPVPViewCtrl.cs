@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UI.Login;
 using NetWork.Layer;
 
 namespace Chat
@@ -113,7 +112,7 @@ namespace Chat
 
         public void RePlay()
         {
-            UI.Pvp.ChatReplay(pvpId, UI.PvpReplay.ViewType.ACTIVE_VIEW);
+            UI.PvpReplay.ChatPvpReplay(pvpId, UI.PvpReplay.ViewType.ACTIVE_VIEW);
             // Close destroys the hero icons, so the next Init starts empty.
             Close();
         }

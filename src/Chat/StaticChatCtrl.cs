@@ -192,8 +192,7 @@ namespace Chat
 
         public static void ChatSharePVP(ChatType chatType, string nameBoard, long pvpId)
         {
-            // The check uses sharePVPChatType, not the chatType argument, so callers must set that
-            // field first.
+            sharePVPChatType = chatType;
             string errorContent = SendFaildRes(sharePVPChatType);
             if (!string.IsNullOrEmpty(errorContent))
             {

@@ -1,11 +1,11 @@
 using UnityEngine;
 using Com.Cyvenex.H1.Communication;
 using NetWork.Layer;
-using Block;
 using System.Collections.Generic;
 using Activity;
 using Com.Cyvenex.H1.DbModel;
 using System;
+using ActivityDefineTargetReward = Com.Cyvenex.H1.DbModel.ActivityDefineTargetReward;
 
 namespace UI
 {

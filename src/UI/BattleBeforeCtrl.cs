@@ -69,6 +69,7 @@ namespace UI
         private void InitBase()
         {
             InitOption();
+            if (copydata == null) return;
             InitUIData();
             if (!HuntBD_UI.Init(copydata))
             {
@@ -103,7 +104,6 @@ namespace UI
                 }
             }
             Debug.LogWarning("InitOption Error!");
-            // Closes, but InitBase still goes on to InitUIData with null copydata.
             Close();
         }
 

@@ -7,6 +7,9 @@ using Com.Cyvenex.H1.Communication;
 using Com.Cyvenex.H1.Communication.DbModel;
 using Com.Cyvenex.H1.DbModel;
 using Com.Cyvenex.H1.Blo;
+using InstPlayer = Com.Cyvenex.H1.DbModel.InstPlayer;
+using InstPlayerEconomy = Com.Cyvenex.H1.DbModel.InstPlayerEconomy;
+using InstPlayerExtendsProp = Com.Cyvenex.H1.DbModel.InstPlayerExtendsProp;
 
 namespace UI
 {
@@ -617,10 +620,9 @@ namespace UI
                 StaticData.m_curRole.SetData(player);
                 StaticData.m_curRole.SetData(economy);
 
-                // Matches on _info.Id against the stored ChargeId.
                 foreach (RechargeItem item in StaticData.rechargeItemsInfo)
                 {
-                    if (item._info.Id == index)
+                    if (item._info.ChargeId == index)
                     {
                         item._useCount++;
                         break;

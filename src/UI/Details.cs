@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Com.Game.Protocol;
 using Com.Cyvenex.H1.Blo;
-using Com.Cyvenex.H1.Cfg;
 using Com.Cyvenex.H1.DbModel;
 using LitJson;
 using UI;

@@ -567,8 +567,7 @@ namespace UI
 
 			int rouCount = currentMoneyCost;
 
-			// Uses "<=", so a balance exactly equal to the cost is also turned away.
-			if (StaticData.chj.cqw <= rouCount)
+			if (StaticData.chj.cqw < rouCount)
 
 			{
 
@@ -617,8 +616,7 @@ namespace UI
 
 
 
-			// Uses "<=", so holding exactly the premium price is treated as too little.
-			if (StaticData.chj.ࡃ <= RubyCost)
+			if (StaticData.chj.ࡃ < RubyCost)
 
 			{
 
@@ -1061,7 +1059,7 @@ namespace UI
 
 
 
-					if (item.ࡓ == global::EquipmentType.EQUIPMENT || item.ࡓ == 0 || item.ࡓ == global::EquipmentType.EQUIP_FRAGMEN || item.ࡓ == global::EquipmentType.ROULEAU_FRAGMEN || item.ࡓ == global::EquipmentType.ENCHANTING)
+					if (item.ࡓ == EquipmentType.EQUIPMENT || item.ࡓ == 0 || item.ࡓ == EquipmentType.EQUIP_FRAGMEN || item.ࡓ == EquipmentType.ROULEAU_FRAGMEN || item.ࡓ == EquipmentType.ENCHANTING)
 					{
 
 						if (!itemObj.ContainsKey(item.ࢥ))
@@ -1171,7 +1169,7 @@ namespace UI
 			foreach (GameObject go in showList)
 			{
 
-				if (UIEquipment.GetEquipById(go.GetComponent<EnchantItemIcon>().kbq).ࡓ == global::EquipmentType.ENCHANTING)
+				if (UIEquipment.GetEquipById(go.GetComponent<EnchantItemIcon>().kbq).ࡓ == EquipmentType.ENCHANTING)
 				{
 
 					itemPart.GetComponent<SimpleGrid>().AddChild(go);

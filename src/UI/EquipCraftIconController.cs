@@ -358,7 +358,7 @@ namespace UI
 						// Re-enables the craft button that OnCraftCallBack disabled, preventing a
 						// second request during the animation.
 						CraftingIcon.GetComponent<UIButton>().enabled = true;
-						PageManager.GetInstance().CurrentPage.GetComponent<EquipDetailPage>().mWindow1.GetComponent<EquipDetailWindow>().Refresh();
+						PageManager.GetInstance().CurrentPage.GetComponent<EquipDetailPage>().equipDetailWindow.GetComponent<EquipDetailWindow>().Refresh();
 					});
 				}
 			}

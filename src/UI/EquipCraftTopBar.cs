@@ -77,9 +77,9 @@ namespace UI
 			{
 				ArrowList = new List<GameObject>();
 			}
-			// One arrow fewer than tabs, e.g. 4 tabs need 3 arrows; with no tabs this is -1, which
+			// One arrow fewer than tabs, e.g. 4 tabs need 3 arrows; with no tabs this is 0, which
 			// removes every arrow.
-			int num = EquipCraftList.Count - 1;
+			int num = Mathf.Max(EquipCraftList.Count - 1, 0);
 			if (ArrowList.Count < num)
 			{
 				ArrowPrefab.SetActive(true);
@@ -169,6 +169,7 @@ namespace UI
 			EquipCraftList.Remove(gameObject);
 			ChosenFlagChangePos(gameObject2.transform.localPosition.x);
 			EquipCraftView.GetComponent<EquipCraftView>().Init(gameObject2.GetComponent<EquipCraftIcon>().GetEquipId());
+			RefreshArrows();
 		}
 
 		public void ClearTabs()

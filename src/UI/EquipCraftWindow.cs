@@ -14,7 +14,7 @@ namespace UI
 
         public List<int> GetCurrentTopBarIdList()
         {
-            return topBar.equipList;
+            return topBar.TabList;
         }
 
         /// <summary>

@@ -6,6 +6,7 @@ using NetWork.Layer;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using InstHeroEquip = Com.Cyvenex.H1.DbModel.InstHeroEquip;
 
 namespace UI
 {

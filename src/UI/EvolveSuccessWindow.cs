@@ -35,15 +35,15 @@ namespace UI
             this.mAfterHeroHeadIcon.GetComponent<HeroHeadIcon>().Init(hero, true, true, false);
             // The "before" icon is built from raw values with StarLevel - 1 instead of from the
             // hero object.
-            this.mBeforeHeroHeadIcon.GetComponent<HeroHeadIcon>().Init("UI_hero_kuang_" + hero.TypeId.ToString(), hero.Star, hero.StarLevel - 1, hero.Level, false, true, true);
+            this.mBeforeHeroHeadIcon.GetComponent<HeroHeadIcon>().Init("UI_hero_kuang_" + hero.TypeId.ToString(), hero.HeroIcon, hero.StarLevel - 1, hero.Level, false, true, true);
             this.mAfterStrValue.text = hero.Str.ToString("f2");
             this.mAfterIntValue.text = hero.Int.ToString("f2");
             this.mAfterAgiValue.text = hero.Agi.ToString("f2");
             // The "before" column shows growth values looked up at the previous star level, not
             // the hero's previous attributes.
-            float strGrowthById = DictHeroStarBlo.GetSTRGrowthById(hero.StarId, hero.StarLevel - 1);
-            float intGrowthById = DictHeroStarBlo.GetINTGrowthById(hero.StarId, hero.StarLevel - 1);
-            float aGIGrowthById = DictHeroStarBlo.GetAGIGrowthById(hero.StarId, hero.StarLevel - 1);
+            float strGrowthById = DictHeroStarBlo.GetSTRGrowthById(hero.HeroId, hero.StarLevel - 1);
+            float intGrowthById = DictHeroStarBlo.GetINTGrowthById(hero.HeroId, hero.StarLevel - 1);
+            float aGIGrowthById = DictHeroStarBlo.GetAGIGrowthById(hero.HeroId, hero.StarLevel - 1);
             this.mBeforeStrValue.text = strGrowthById.ToString("f2");
             this.mBeforeIntValue.text = intGrowthById.ToString("f2");
             this.mBeforeAgiValue.text = aGIGrowthById.ToString("f2");

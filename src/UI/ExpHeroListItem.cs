@@ -1,5 +1,4 @@
 using Com.Cyvenex.H1.Blo;
-using Com.Cyvenex.H1.Cfg;
 using Com.Cyvenex.H1.DbModel;
 using LitJson;
 using UI;
@@ -119,7 +118,7 @@ namespace UI
 			component3.ResetToBeginning();
 			component3.PlayForward();
 			this._addLevel += num;
-			this.Level.SetLevel(Mathf.Min(this._heroOriginalLevel + this._addLevel, this._heroInstance.levelLimit));
+			this.headIcon.SetLevel(Mathf.Min(this._heroOriginalLevel + this._addLevel, this._heroInstance.levelLimit));
 			if (this._heroOriginalLevel + this._addLevel == this._heroInstance.maxLevel && this._exp == this._levelUpExp)
 			{
 				this._lableLevelLimit.SetActive(true);
@@ -142,8 +141,8 @@ namespace UI
 		{
 			this._heroInstance = hero;
 			this._heroOriginalLevel = hero.level;
-			this.Level.Init(hero, true, true, false);
-			base.Icon.Init(hero.name, hero.quality, 0);
+			this.headIcon.Init(hero, true, true, false);
+			base.nameFrame.Init(hero.name, hero.quality);
 			this.InitExp();
 		}
 
@@ -194,7 +193,7 @@ namespace UI
 		public void InitExp()
 		{
 			this._addLevelNumber = 0;
-			this._exp = this._heroInstance.exp;
+			this._exp = this._heroInstance.Exp;
 			this._levelUpExp = UIHero.GetLevelUpExp(this._heroInstance.level);
 			float num = 1f;
 			// The check is on maxExp, but the division is by _levelUpExp.

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Com.Cyvenex.H1.Communication;
 using UnityEngine;
 using Com.Cyvenex.H1.DbModel;
+using Com.Cyvenex.H1.Blo;
 using Battle;
 
 namespace UI
@@ -10,7 +11,7 @@ namespace UI
     /// One expedition stage as read from the server: flags, opponent id and the enemy heroes with
     /// their remaining HP and SP.
     /// </summary>
-    public class ExpeditionCopyInfo
+    public partial class ExpeditionCopyInfo
     {
         /// <summary>
         /// 是否通过此次远征副本
@@ -48,6 +49,9 @@ namespace UI
             CopyId = tInstCopyPlayer.CopyId.Value;
             IsOpenTreasure = tInstCopyPlayer.IsOpenBox.Value;
             spoil = tInstCopyPlayer.Spoils;
+            m_HeadPhotoID = tInstCopyPlayer.HPId;
+            m_HeadDes = tInstCopyPlayer.PLId;
+            m_ExpeditionDes = tInstCopyPlayer.NickName;
             EnemyHeroInfo.Clear();
             HerosInst.Clear();
             //填充怪物组伙伴

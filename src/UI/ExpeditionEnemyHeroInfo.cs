@@ -7,7 +7,7 @@ namespace UI
     /// <summary>
     /// 敌方伙伴
     /// </summary>
-    public class ExpeditionEnemyHeroInfo:UIHero
+    public partial class ExpeditionEnemyHeroInfo:UIHero
     {
         /// <summary>
         /// 怒气 

@@ -13,7 +13,7 @@ namespace UI
     /// Expedition state of one of the player's own heroes: remaining health and power carried
     /// between stages, keyed by HeroId in ExpeditionInfo.SpareHeros.
     /// </summary>
-    public class ExpeditionHeroInfo
+    public partial class ExpeditionHeroInfo
     {
         /// <summary>
         /// 佣兵血量（HP）

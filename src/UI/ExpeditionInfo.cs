@@ -15,7 +15,7 @@ namespace UI
     /// <summary>
     /// 远征信息
     /// </summary>
-    public class ExpeditionInfo
+    public partial class ExpeditionInfo
     {
         /// <summary>
         /// Number of stages; DoneCopyId is clamped to it, and TREASURE_MONEY holds one price per

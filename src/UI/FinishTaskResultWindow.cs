@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using RentaTix;
 using Com.Cyvenex.H1.DbModel;
 using Com.Cyvenex.H1.DictEnum;
 

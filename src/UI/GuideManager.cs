@@ -7,6 +7,8 @@ using Com.Cyvenex.H1.Communication.Legacy;
 using Com.Cyvenex.H1.Communication.DbModel;
 using Com.Cyvenex.H1.Model;
 using Com.Cyvenex.H1.DbModel;
+using InstHeroSkill = Com.Cyvenex.H1.DbModel.InstHeroSkill;
+using InstPlayerHero = Com.Cyvenex.H1.DbModel.InstPlayerHero;
 
 
 namespace UI
@@ -15,9 +17,9 @@ namespace UI
     /// Singleton-style guide controller for the new-player tutorial: moves one shared cover, hint
     /// and guide object between pages and reports each step to the server.
     /// </summary>
-    public class GuideManager : MonoBehaviour
+    public partial class GuideManager : MonoBehaviour
     {
-        public static GuideManager instance;
+        public static GuideManager instance { get { return Instance; } }
 
         public static GuideManager Instance
         {
@@ -102,8 +104,8 @@ namespace UI
                     if (msg.heroSkills != null)
                     {
                         List<InstHeroSkill> skills = ProtoToModel.toInstHeroSkills(msg.heroSkills);
-                        UIHero.TotalGetHero(hero.ServerID, hero, skills);
-                        PageManager.GetInstance().OpenPage("GetNewHeroPage", "heroid=" + hero.ServerID + "&type=0");
+                        UIHero.TotalGetHero(hero.HeroId, hero, skills);
+                        PageManager.GetInstance().OpenPage("GetNewHeroPage", "heroid=" + hero.HeroId + "&type=0");
                         this.HideGuide();
                     }
                 }

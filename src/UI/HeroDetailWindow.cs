@@ -188,7 +188,7 @@ namespace UI
             if (hero.parryPercent >= 0.5f || hero.addParryPercent >= 0.5f)
                 sb.AppendLine(string.Format(LanguageTools.GetText(4042), hero.parryPercent.ToString("f0") + RichTextColorData.GetColoredRichText(hero.addParryPercent == 0 ? string.Empty : " +" + hero.addParryPercent.ToString("f0"), RichTextColorData.add)));
             if (hero.addParryHarmPercent >= 0.5f || hero.parryHarmPercent >= 0.5f)
-                sb.AppendLine(string.Format(LanguageTools.GetText(4043), hero.addParryHarmPercent.ToString("f0") + RichTextColorData.GetColoredRichText(hero.parryHarmPercent == 0 ? string.Empty : " +" + hero.parryHarmPercent.ToString("f0"), RichTextColorData.add)));
+                sb.AppendLine(string.Format(LanguageTools.GetText(4043), hero.parryHarmPercent.ToString("f0") + RichTextColorData.GetColoredRichText(hero.addParryHarmPercent == 0 ? string.Empty : " +" + hero.addParryHarmPercent.ToString("f0"), RichTextColorData.add)));
             
             if (hero.parryAbsorbPercent >= 0.5f || hero.addParryAbsorbPercent >= 0.5f)
                 sb.AppendLine(string.Format(LanguageTools.GetText(4044), hero.parryAbsorbPercent.ToString("f0") + RichTextColorData.GetColoredRichText(hero.addParryAbsorbPercent == 0 ? string.Empty : " +" + hero.addParryAbsorbPercent.ToString("f0"), RichTextColorData.add)));
@@ -324,7 +324,7 @@ namespace UI
             if (hero.parryPercent >= 0.5f || hero.addParryPercent >= 0.5f)
                 sb.AppendLine(string.Format(LanguageTools.GetText(4042), hero.parryPercent.ToString("f0") + RichTextColorData.GetColoredRichText(hero.addParryPercent == 0 ? string.Empty : " +" + hero.addParryPercent.ToString("f0"), RichTextColorData.add)));
             if (hero.addParryHarmPercent >= 0.5f || hero.parryHarmPercent >= 0.5f)
-                sb.AppendLine(string.Format(LanguageTools.GetText(4043), hero.addParryHarmPercent.ToString("f0") + RichTextColorData.GetColoredRichText(hero.parryHarmPercent == 0 ? string.Empty : " +" + hero.parryHarmPercent.ToString("f0"), RichTextColorData.add)));
+                sb.AppendLine(string.Format(LanguageTools.GetText(4043), hero.parryHarmPercent.ToString("f0") + RichTextColorData.GetColoredRichText(hero.addParryHarmPercent == 0 ? string.Empty : " +" + hero.addParryHarmPercent.ToString("f0"), RichTextColorData.add)));
             
             if (hero.parryAbsorbPercent >= 0.5f || hero.addParryAbsorbPercent >= 0.5f)
                 sb.AppendLine(string.Format(LanguageTools.GetText(4044), hero.parryAbsorbPercent.ToString("f0") + RichTextColorData.GetColoredRichText(hero.addParryAbsorbPercent == 0 ? string.Empty : " +" + hero.addParryAbsorbPercent.ToString("f0"), RichTextColorData.add)));

@@ -6,7 +6,7 @@ namespace UI
     /// Page for one hero. Panel moves are asynchronous: ConvertToStatus only records aimStatus and
     /// starts tweens, and status changes when a tween-done callback runs.
     /// </summary>
-    public class HeroInfoWindow : Page
+    public partial class HeroInfoWindow : Page
     {
         public enum HeroInfoWindowStatus
         {

@@ -4,6 +4,8 @@ using Com.Cyvenex.H1.DbModel;
 using NetWork.Layer;
 using System.Collections.Generic;
 using UI;
+using InstHeroSkill = Com.Cyvenex.H1.DbModel.InstHeroSkill;
+using InstPlayerHero = Com.Cyvenex.H1.DbModel.InstPlayerHero;
 
 /// <summary>
 /// HeroListItem
@@ -243,7 +245,7 @@ public class HeroListItem : MonoBehaviour
 				CSSummonHero summonRequest = new CSSummonHero ();
 				summonRequest.heroId = pHeroID;
 				// Request code 10026 with the summon message; the reply goes to SummonNewHeroDone.
-				NetManager.UserManager.SendHttp (10026, summonRequest, new HttpHandler(SummonNewHeroDone), true);
+				NetManager.Instance.SendHttp (10026, summonRequest, new HttpHandler(SummonNewHeroDone), true);
 		}
 
 		/// <summary>

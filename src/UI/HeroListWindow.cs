@@ -6,7 +6,7 @@ namespace UI
     /// <summary>
     /// Page for the hero list. Every hook is a placeholder apart from the deferred Reposition.
     /// </summary>
-    public class HeroListWindow : Page, IRefreshable, IReposition
+    public partial class HeroListWindow : Page, IRefreshable, IReposition
     {
         public HeroListWindow()
         {
@@ -23,6 +23,7 @@ namespace UI
         protected override void DoOpen()
         {
             base.DoOpen();
+            BuildRows();
         }
 
         protected override void DoClose()

@@ -317,7 +317,7 @@ namespace UI
         /// <param name="packet"></param>
         private void activityhandle(NetWork.Layer.Packet packet, bool wasSuccess)
         {
-            SCGetDiscountState v = (SCGetDiscountState)packet.mKBENGINE_MSG;
+            SCGetDiscountState v = (SCGetDiscountState)packet.csb;
             // The discount is taken from the leading characters of its text form: four characters
             // if the text is longer than three, three if it is exactly three, otherwise one. For
             // example, 0.85 parses back as 0.85, and 8 stays 8.

@@ -5,6 +5,8 @@ using Com.Cyvenex.H1.Communication;
 using NetWork.Layer;
 using Com.Cyvenex.H1.Communication.DbModel;
 using Com.Cyvenex.H1.DbModel;
+using InstHeroSkill = Com.Cyvenex.H1.DbModel.InstHeroSkill;
+using InstPlayerHero = Com.Cyvenex.H1.DbModel.InstPlayerHero;
 
 namespace UI
 {
@@ -543,7 +545,7 @@ namespace UI
                 if (StaticData.mail_box[mail.id].accessory[i].annextype == 1)
                 {
                     flag = true;
-                    int id = StaticData.mail_box[mail._ContentOri].accessory[i].itemCode;
+                    int id = StaticData.mail_box[mail.id].accessory[i].itemCode;
                     heroid = id;
                     // The type is read before TotalGetHero registers the hero, so it still
                     // reflects whether this is the hero's first acquisition.

@@ -86,11 +86,11 @@ namespace UI
 
             // Types 1 and 2 overwrite the content with fixed texts, so the raw parameter is shown
             // only for other types. Context is not null-checked on this path.
-            if (mail_data.type == 1)
+            if (mail_data.type == 2)
             {
                 Context.text = LanguageTools.GetText(1044);
             }
-            else if (mail_data.type == 2)
+            else if (mail_data.type == 1)
             {
                 Context.text = LanguageTools.GetText(1103);
             }
@@ -210,10 +210,10 @@ namespace UI
                     }
                 }
             }
-            else if (mail_data.type == 2)
+            else if (mail_data.type == 1)
             {
                 string[] imformation = mail_data.mail_content_param.Split(',');
-                // For type 2, the hero id is the seventh comma field (index 6); for type 1,
+                // For type 1, the hero id is the seventh comma field (index 6); for type 2,
                 // further down, it is index 3.
                 UIHero hero = UIHero.GetHeroById(int.Parse(imformation[6]));
                 if (Herocard != null)
@@ -228,7 +228,7 @@ namespace UI
                     Herocard.Init(info_);
                 }
             }
-            else if (mail_data.type == 1)
+            else if (mail_data.type == 2)
             {
                 string[] imformation = mail_data.mail_content_param.Split(',');
                 UIHero hero = UIHero.GetHeroById(int.Parse(imformation[3]));

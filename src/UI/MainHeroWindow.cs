@@ -5,6 +5,7 @@ using Com.Cyvenex.H1.DbModel;
 using Com.Cyvenex.H1.Blo;
 using Com.Cyvenex.H1.DictEnum;
 using Com.Cyvenex.H1.Communication;
+using InstHeroSkill = Com.Cyvenex.H1.DbModel.InstHeroSkill;
 
 namespace UI
 {
@@ -12,7 +13,7 @@ namespace UI
     /// Panel for one hero inside HeroInfoWindow: name, stars, level, equipment slots, and the
     /// advance and evolve requests with their animations and guide arrows.
     /// </summary>
-    public class MainHeroWindow : MonoBehaviour
+    public partial class MainHeroWindow : MonoBehaviour
     {
         private const float EQUIP_ICON_BASE_X = 150f;
         private const float EQUIP_ICON_OFFSET_X = 95f;
@@ -119,7 +120,7 @@ namespace UI
         /// </summary>
         public void OnDetailButtonClick()
         {
-            if (heroInfoWindow.status == HeroInfoWindow.HeroInfoWindowStatus.ENUM_DETAIL)
+            if (heroInfoWindow.CurrentStatus == HeroInfoWindow.HeroInfoWindowStatus.ENUM_DETAIL)
             {
                 heroInfoWindow.ConvertToStatus(HeroInfoWindow.HeroInfoWindowStatus.ENUM_HOME);
                 displayPagePanelList[0].SetActive(false);
@@ -140,7 +141,7 @@ namespace UI
 
         public void OnSkillButtonClick()
         {
-            if (heroInfoWindow.status == HeroInfoWindow.HeroInfoWindowStatus.ENUM_SKILL)
+            if (heroInfoWindow.CurrentStatus == HeroInfoWindow.HeroInfoWindowStatus.ENUM_SKILL)
             {
                 heroInfoWindow.ConvertToStatus(HeroInfoWindow.HeroInfoWindowStatus.ENUM_HOME);
                 displayPagePanelList[0].SetActive(false);
@@ -160,7 +161,7 @@ namespace UI
 
         public void OnImageButtonClick()
         {
-            if (heroInfoWindow.status == HeroInfoWindow.HeroInfoWindowStatus.ENUM_PIC)
+            if (heroInfoWindow.CurrentStatus == HeroInfoWindow.HeroInfoWindowStatus.ENUM_PIC)
             {
                 heroInfoWindow.ConvertToStatus(HeroInfoWindow.HeroInfoWindowStatus.ENUM_HOME);
                 displayPagePanelList[0].SetActive(false);
@@ -180,7 +181,7 @@ namespace UI
 
         public void OnXiaYuanButtonClick()
         {
-            if (heroInfoWindow.status == HeroInfoWindow.HeroInfoWindowStatus.ENUM_YUAN)
+            if (heroInfoWindow.CurrentStatus == HeroInfoWindow.HeroInfoWindowStatus.ENUM_YUAN)
             {
                 heroInfoWindow.ConvertToStatus(HeroInfoWindow.HeroInfoWindowStatus.ENUM_HOME);
                 displayPagePanelList[0].SetActive(false);
@@ -221,14 +222,14 @@ namespace UI
             }
 
             //名字
-            nameFrame.Init(hero.nameString, hero.quality, hero.advanceLevel);
-            starLevel.Init(hero.starLevel);
-            InitLabels(hero.level, hero.fightScore, hero.exp, hero.nextLevelExp);
+            nameFrame.Init(hero.nameString, hero.quality);
+            starLevel.Init(hero.StarLevel);
+            InitLabels(hero.level, hero.fightScore, hero.Exp, hero.nextLevelExp);
             
             // From star level 5 up the bar shows a fixed text instead of progress. Below that,
             // progress is currentLevelExp / levelAdvanceDot against one marker at levelAdvanceDot,
             // e.g. 30 of 60 fills half the bar.
-            if (hero.starLevel >= 5)
+            if (hero.StarLevel >= 5)
             {
                 starLevelProgressBar.GetComponent<ProgressBarWithLabel>().Init(LanguageTools.GetText(4136));
             }else
@@ -406,13 +407,13 @@ namespace UI
                     && StaticData.userBaseInfo.registrationTime >= 7)
                 {
                     GameObject gameObject = null;
-                    if (PageManager.GetInstance().headQuartersInfoWindow.GetComponent<HeroInfoWindow>().status != 
+                    if (PageManager.GetInstance().headQuartersInfoWindow.GetComponent<HeroInfoWindow>().CurrentStatus != 
                         HeroInfoWindow.HeroInfoWindowStatus.ENUM_SKILL)
                     {
                         gameObject = imageButtonLabel;
                     }
 
-                    Debug.Log(PageManager.GetInstance().headQuartersInfoWindow.GetComponent<HeroInfoWindow>().status);
+                    Debug.Log(PageManager.GetInstance().headQuartersInfoWindow.GetComponent<HeroInfoWindow>().CurrentStatus);
                     if (gameObject != null)
                     {
                         if (!showedArrow)
@@ -491,7 +492,7 @@ namespace UI
         {
             // Evolving needs currentLevelExp to reach levelAdvanceDot. The gold and material
             // checks only happen after the confirm box.
-            if (UIHero.GetHeroById(heroId).starLevel >= UIHero.GetHeroById(heroId).starLevelMax)
+            if (UIHero.GetHeroById(heroId).StarLevel >= UIHero.GetHeroById(heroId).starLevelMax)
             {
                 BoxManager.CreatePopupTextBox(LanguageTools.GetText(4131));
             }else if (UIHero.GetHeroById(heroId).currentLevelExp >= UIHero.GetHeroById(heroId).levelAdvanceDot)
@@ -557,14 +558,14 @@ namespace UI
         }
 
         /// <summary>
-        /// result is false when the confirm box is cancelled. Material is checked before gold, so a
-        /// gold shortage is only reported when material is enough.
+        /// result is false when the confirm box is cancelled. Both material and gold must suffice; a
+        /// gold shortage offers GoldHand, otherwise missing material is reported.
         /// </summary>
         void EvolvementHero(bool result)
         {
             if (result)
             {
-                if (UIHero.GetHeroById(heroId).enoughEvolveMaterial)
+                if (UIHero.GetHeroById(heroId).enoughEvolveMaterial && StaticData.userBaseInfo.gold >= UIHero.GetHeroById(heroId).evolveCost)
                 {
                     CSEvolvementHero packet = new CSEvolvementHero();
                     packet.heroId = heroId;

@@ -2,7 +2,6 @@ using UnityEngine;
 using NetWork;
 using NetWork.Layer;
 using Com.Cyvenex.H1.Communication;
-using RentaTix;
 
 namespace UI
 {

@@ -6,6 +6,7 @@ namespace UI
     using System;
     using System.Collections.Generic;
     using UnityEngine;
+    using InstPlayerHero = Com.Cyvenex.H1.DbModel.InstPlayerHero;
 
     /// <summary>
     /// Enemy team panel in the mine defence view; the battle button is hidden once every enemy hero

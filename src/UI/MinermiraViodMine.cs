@@ -4,6 +4,7 @@ using Com.Cyvenex.H1.Communication;
 using Com.Cyvenex.H1.Blo;
 using Com.Cyvenex.H1.DbModel;
 using Mineral.FSM;
+using InstPlayerHero = Com.Cyvenex.H1.DbModel.InstPlayerHero;
 
 namespace UI
 {

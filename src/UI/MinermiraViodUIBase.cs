@@ -7,7 +7,7 @@ namespace UI
     /// Shared panel for a mine's defender: fills in the player icon, name, level and team name,
     /// then lets subclasses build the hero row.
     /// </summary>
-    public class MinermiraViodUIBase : MonoBehaviour
+    public partial class MinermiraViodUIBase : MonoBehaviour
     {
         public UISprite m_spPlayerIcon;
         public UILabel m_lbPlayerName;

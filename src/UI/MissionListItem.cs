@@ -1,6 +1,5 @@
 using UnityEngine;
 using Com.Cyvenex.H1.DictEnum;
-using RentaTix;
 using Com.Cyvenex.H1.Blo;
 using Com.Cyvenex.H1.DbModel;
 
@@ -66,6 +65,7 @@ namespace UI
 			
 			name.text = task.ModelID;
 			detailText.text = task.ModelContent;
+			btnGo.GetComponent<UIButton>().onClick.Clear();
 			
 			string progressText = string.Empty;
             if (task.QuestID == 10)
@@ -124,8 +124,6 @@ namespace UI
 				if(StaticData.infoJson.VipNum <= 3)
 				{
 					btnGo.SetActive(true);
-					// EventDelegate.Add adds to onClick and removes nothing, so each further
-					// Refresh stacks one more handler on the same button.
 					EventDelegate.Add(btnGo.GetComponent<UIButton>().onClick, () =>
 					                  {PageManager.GetInstance().OpenPage("ChargePage", "type=0" + "&istopbarshow=" +1 + "&issildershow=" + 1);});
 					if(StaticData.infoJson.VipNum == -1)

@@ -7,6 +7,8 @@ using Com.Cyvenex.H1.DbModel;
 using Com.Cyvenex.H1.Communication;
 using Com.Cyvenex.H1.Communication.Legacy;
 using Com.Cyvenex.H1.Communication.DbModel;
+using InstHeroSkill = Com.Cyvenex.H1.DbModel.InstHeroSkill;
+using InstPlayerHero = Com.Cyvenex.H1.DbModel.InstPlayerHero;
 
 namespace UI
 {
@@ -58,10 +60,10 @@ namespace UI
 
         public void DetailGainHero(InstPlayerHero hero, List<InstHeroSkill> skills)
         {
-            UIHero.TotalGetHero(hero.ServerID, hero, skills);
+            UIHero.TotalGetHero(hero.HeroId, hero, skills);
             // The hero must already be registered by TotalGetHero before the page opens, because
-            // the page receives only its server id.
-            PageManager.GetInstance().OpenPage("GetNewHeroPage", "heroid=" + hero.ServerID + "&type=0");
+            // the page receives only its hero id.
+            PageManager.GetInstance().OpenPage("GetNewHeroPage", "heroid=" + hero.HeroId + "&type=0");
         }
 
         public void DetailGainGoodsOrEquipment()

@@ -20,6 +20,8 @@ namespace UI
         public void SendUserGuide(int actionId)
         {
             CSChangeUserGuide message = new CSChangeUserGuide();
+            message.type = 1;
+            message.num = actionId;
             NetManager.Instance.SendHttp(10160, message, SendUserGuideCallback);
         }
         public void SendUserGuideCallback(Packet packet, bool success)

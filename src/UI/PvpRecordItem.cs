@@ -50,7 +50,7 @@ namespace UI
 			StaticData.mSelectedTarget = new PvpRival ();
 			StaticData.mSelectedTarget.pid = targetPid;
 			StaticData.mSelectedTarget.rank = currentRank;
-			PageManager.GetInstance ().OpenPage ("SelectHero", SelectHeroCtrl.GetOption (19));
+			PageManager.GetInstance ().OpenPage ("SelectHero", SelectHeroCtrl.GetOption (19, -1));
 		}
 
 		/// <summary>

@@ -7,7 +7,7 @@ namespace UI
     /// <summary>
     /// One recharge offer from the server, along with its claim count.
     /// </summary>
-    public class RechargeItem
+    public partial class RechargeItem
     {
         /// <summary>
         /// 充值类型

@@ -8,7 +8,7 @@ namespace UI
     /// <summary>
     /// 达成英雄聚合需要的英雄ID
     /// </summary>
-    public class RelationData
+    public partial class RelationData
     {
         /// <summary>
         /// 规则编号

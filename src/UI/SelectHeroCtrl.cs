@@ -7,6 +7,9 @@ using UI;
 using Com.Cyvenex.H1.Communication;
 using Com.Cyvenex.H1.Communication.DbModel;
 using UnityEngine;
+using InstPlayerHero = Com.Cyvenex.H1.DbModel.InstPlayerHero;
+using InstHeroEquip = Com.Cyvenex.H1.DbModel.InstHeroEquip;
+using InstHeroSkill = Com.Cyvenex.H1.DbModel.InstHeroSkill;
 
 /// <summary>
 /// Select hero control.
@@ -17,7 +20,7 @@ namespace UI
     /// Hero selection page: shows owned heroes filtered by battle row, a tab of hireable friend
     /// heroes, and starts a campaign, arena or world-boss battle with the picked list.
     /// </summary>
-    public class SelectHeroCtrl : Page
+    public partial class SelectHeroCtrl : Page
     {
         /// <summary>
         /// Current tab of the page; none forces the next Show call to rebuild, since every Show
@@ -325,6 +328,7 @@ namespace UI
                 if (!isExist)
                 {
                     UnityEngine.Object.Destroy(obj as UnityEngine.Object);
+                    UI.mEmployList.RemoveAt(k--);
                     UI.mEmployGrid.Reposition();
                 }
 

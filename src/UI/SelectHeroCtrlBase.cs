@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace UI
 {
-	public class SelectHeroCtrlBase : FSMControl
+	public partial class SelectHeroCtrlBase : FSMControl
 	{
 		public SelectHeroType mSelectHeroType;
 		public SelectHeroPageBase mSelectHeroPageBase;

@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace UI
 {
-	public class SelectHeroItem : TemplateIcon
+	public partial class SelectHeroItem : TemplateIcon
 	{
 		public UILabel m_Power;
 		public GameObject m_TopSelectMask;

@@ -6,7 +6,7 @@ using UnityEngine;
 namespace UI
 {
 	//这个类是从scrollview中分离出来的
-	public class SelectHeroPageBase : Page
+	public partial class SelectHeroPageBase : Page
 	{
 		
 		public SimpleGrid mHeroGrid;

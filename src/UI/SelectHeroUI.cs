@@ -8,7 +8,7 @@ namespace UI
 	/// <summary>
 	/// 选英雄界面
 	/// </summary>
-	public class SelectHeroUI : MonoBehaviour 
+	public partial class SelectHeroUI : MonoBehaviour 
 	{
 		
 		#region 属性

@@ -10,7 +10,7 @@ using System;
 
 namespace UI
 {
-	public class SetAttacksCtrl : SelectHeroCtrl
+	public partial class SetAttacksCtrl : SelectHeroCtrl
 	{
 
 		public UILabel m_DesLabel;
@@ -75,7 +75,7 @@ namespace UI
 					// dead.
 					if (m_emp != null && !m_emp.is_dead && m_emp.hero_live > 0)
 					{
-						AddToReadyFightingTeam(UIEmploy.m_SelectedFriendEmpData);
+						AddToReadyFightingTeam(UIEmploy.GetMineralAttackEmployHeroInst());
 					}
 				}
 			}

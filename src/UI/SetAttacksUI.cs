@@ -7,7 +7,7 @@ namespace UI
 	/// <summary>
 	/// Behaviour comes from SelectHeroUI. The Unity message methods here are empty.
 	/// </summary>
-	public class SetAttacksUI : SelectHeroUI {
+	public partial class SetAttacksUI : SelectHeroUI {
 		
 		private void Start () {
 		}

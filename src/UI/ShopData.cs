@@ -5,6 +5,7 @@ using Com.Cyvenex.H1.Communication;
 using Com.Cyvenex.H1.Communication.DbModel;
 using Com.Cyvenex.H1.DbModel;
 using UnityEngine;
+using InstShopItem = Com.Cyvenex.H1.DbModel.InstShopItem;
 
 namespace UI
 {
@@ -12,7 +13,7 @@ namespace UI
     /// Client-side state of one shop: settings from the DictShop row, the goods list replaced on
     /// each server refresh, and the seller's talk lines for its DialogId.
     /// </summary>
-    public class ShopData
+    public partial class ShopData
     {
         /// <summary>
         ///  商店编号
@@ -133,9 +134,9 @@ namespace UI
                 itemData.ItemId = item.ItemId;
                 itemData.Num = item.ItmeNum;
                 itemData.IsBought = item.IsBought == 1;
-                // An item with no DictShopItem row for its ItemId and grid is skipped, so
+                // An item with no DictShopItem row for its ItemId in this shop is skipped, so
                 // ItemDatas can hold fewer entries than the server sent.
-                DictShopItem type = DictShopItemBlo.GetShopItemById(item.ItemId, item.SIGrid);
+                DictShopItem type = DictShopItemBlo.GetShopItemById(item.ItemId, Id);
                 if (type == null)
                 {
                     continue;

@@ -7,6 +7,8 @@ using Com.Cyvenex.H1.DbModel;
 using NetWork.Layer;
 using UI;
 using UnityEngine;
+using InstHeroSkill = Com.Cyvenex.H1.DbModel.InstHeroSkill;
+using InstPlayerHero = Com.Cyvenex.H1.DbModel.InstPlayerHero;
 
 /*
  * SignIn.cs

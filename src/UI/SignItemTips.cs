@@ -76,8 +76,6 @@ namespace UI
 			}
 			l_spSprites.Clear ();
 
-			// The sign id is passed as typeId, which is shown in the count text through string
-			// format 1058.
 			Init (sign.id, sign.itemId, sign.itemCnt);
 		}
 
@@ -169,7 +167,7 @@ namespace UI
 				txt_back.text = equipfile.fileDesc;
 				txt_skillDesc.text = equipfile.damage.ToString ();
 				txt_damageRange.text = LanguageTools.GetText (1057) + equipfile.currLevel;//level:
-				txt_account.text = string.Format (LanguageTools.GetText (1058), typeId);
+				txt_account.text = string.Format (LanguageTools.GetText (1058), count);
 				sp_ball.depth = UI_DEPTH;
 			} else if(tipType == TipType.HERO) {
 				UIHero file = UIHero.GetHeroById (itemId);
@@ -203,7 +201,7 @@ namespace UI
 				l_spSprites.Add (tip_iconItem);
 				l_spSprites.Add (item_lightWin);
 
-				txt_account.text = string.Format (LanguageTools.GetText (1058), typeId);
+				txt_account.text = string.Format (LanguageTools.GetText (1058), count);
 			}
 		}
 

@@ -11,7 +11,7 @@ namespace UI
     /// One row of the hero skill list: shows icon, level and upgrade cost, and sends the upgrade
     /// request when the add button is tapped.
     /// </summary>
-    public class SkillUpgradeItem : MonoBehaviour
+    public partial class SkillUpgradeItem : MonoBehaviour
     {
         /// <summary>
         /// Sprite names for the add button: bright when it can be tapped, dimmed when its collider

@@ -64,7 +64,7 @@ namespace UI
                     WorldBossAutoCD -= UnityEngine.Time.deltaTime;
                     // An empty team skips the wait so that ChangeToFight opens hero selection at
                     // once.
-                    if (WorldBossAutoCD <= 0 || StaticData.selectedHeroId.Count == 0)
+                    if (WorldBossAutoCD <= 0 || StaticData.myWorldBossList.Count == 0)
                     {
                         if (StaticData.worldBossData.inCD)
                         {
@@ -132,14 +132,14 @@ namespace UI
             autoState = WorldBossAutoFightState.FIGHT;
             WorldBossAutoCD = WORLDBOSS_REFRESH_CHALLING;
             // Without a team, auto stops and the hero selection page opens.
-            if (StaticData.selectedHeroId.Count == 0)
+            if (StaticData.myWorldBossList.Count == 0)
             {
                 autoState = WorldBossAutoFightState.NONE;
                 PageManager.GetInstance().OpenPage("SelectHero", "Class=26&CopyId=-1");
                 UnityEngine.Debug.Log("No Team, Please Pick.");
                 return;
             }
-            WorldBossData.GetWorldBossFightInfo(StaticData.selectedHeroId, AttackWorldBossCallBack);
+            WorldBossData.GetWorldBossFightInfo(StaticData.myWorldBossList, AttackWorldBossCallBack);
         }
 
         //kill wolrdboss fight cd
@@ -169,7 +169,7 @@ namespace UI
                 SCBeginBattleWorldBoss recvMsg = (SCBeginBattleWorldBoss)a_packet.csb;
                 StaticData.worldBossData.GenerageWorldBossBattleData(recvMsg);
 
-                StaticData.PrepairPlayerHeros(StaticData.selectedHeroId, null);
+                StaticData.PrepairPlayerHeros(StaticData.myWorldBossList, null);
 
                 StaticData.worldBossData.damageShow = recvMsg.damage;
                 StaticData.worldBossData.chipsShow = recvMsg.dropMoney;

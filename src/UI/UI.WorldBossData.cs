@@ -5,9 +5,12 @@ using Com.Cyvenex.H1.Communication;
 using Com.Cyvenex.H1.Communication.DbModel;
 using NetWork.Layer;
 using UnityEngine;
+using DictHero = Com.Cyvenex.H1.DbModel.DictHero;
+using InstHeroSkill = Com.Cyvenex.H1.DbModel.InstHeroSkill;
+using InstPlayerHero = Com.Cyvenex.H1.DbModel.InstPlayerHero;
 namespace UI
 {
-    public class RankInfo
+    public partial class RankInfo
     {
         public long heroId;
         public int rank;
@@ -15,7 +18,7 @@ namespace UI
         public long damage;
     }
 
-    public class WorldBossData
+    public partial class WorldBossData
     {
         public static int BUFF_STEP = 10;
         public static int MAX_RESET = 220;

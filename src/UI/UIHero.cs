@@ -12,7 +12,7 @@ namespace UI
     /// <summary>
     /// UIHero的逻辑由StaticData来管理
     /// </summary>
-    public class UIHero
+    public partial class UIHero
     {
         #region 常量
         /// <summary>

@@ -13,7 +13,7 @@ namespace UI
     /// <summary>
     /// 技能等级对属性的影响
     /// </summary>
-    public class SkillAddAttr
+    public partial class SkillAddAttr
     {
         /// <summary>
         /// 基础加属性值
@@ -80,7 +80,7 @@ namespace UI
     /// <summary>
     /// 技能信息
     /// </summary>
-    public class UIHeroSkill
+    public partial class UIHeroSkill
     {
 
         /// <summary>

@@ -385,14 +385,14 @@ namespace UI
 		
 		
 		/// <summary>
-		/// Same as the enter reply except that the drop list is left as it was and the open flag is
-		/// not touched.
+		/// Same as the enter reply except that the drop list is left as it was.
 		/// </summary>
 		public void OnRefreshWorldBossDataCallBack(NetWork.Layer.Packet packet, bool success)
 		{
 			if (success)
 			{
 				Com.Cyvenex.H1.Communication.SCRefreshWorldBossData sCRefreshWorldBossData = (Com.Cyvenex.H1.Communication.SCRefreshWorldBossData)packet.csb;
+				this.m_IsOpenCallBack = true;
 				StaticData.m_WorldBossData.m_ActiveState = (WORLD_BOSS_STATE)sCRefreshWorldBossData.activeState;
 				StaticData.m_WorldBossData.m_BossHero = Com.Cyvenex.H1.Communication.DbModel.ProtoToModel.toDictHero(sCRefreshWorldBossData.boss.dictHero);
 				StaticData.m_WorldBossData.m_BossCurrentHp = sCRefreshWorldBossData.boss.currentHp;
@@ -593,8 +593,9 @@ namespace UI
 
 			if (StaticData.m_WorldBossData.m_ActiveState == WORLD_BOSS_STATE.CLOSE)
 			{
-				if ((ServerTimerTool.CurrentSysTime - StaticData.m_WorldBossData.m_BeginTime).Milliseconds > 500)
+				if ((ServerTimerTool.CurrentSysTime - StaticData.m_WorldBossData.m_BeginTime).TotalMilliseconds > 500)
 				{
+					this.m_IsOpenCallBack = false;
 					WorldBossData.RefreshWorldBossData(new NetWork.Layer.HttpHandler(this.OnRefreshWorldBossDataCallBack));
 					return;
 				}
@@ -602,7 +603,7 @@ namespace UI
 
 			if (StaticData.m_WorldBossData.m_ActiveState == WORLD_BOSS_STATE.OPEN)
 			{
-				if ((ServerTimerTool.CurrentSysTime - StaticData.m_WorldBossData.m_EndTime).Milliseconds > 500)
+				if ((ServerTimerTool.CurrentSysTime - StaticData.m_WorldBossData.m_EndTime).TotalMilliseconds > 500)
 				{
 					// The flag is cleared before asking again so this branch does not fire on
 					// every frame while the request is in flight.
@@ -673,6 +674,7 @@ namespace UI
 					this.ShowLeftTime(leftTime);
 					if (leftTime.TotalMilliseconds <= 0)
 					{	
+						this.m_IsOpenCallBack = false;
 						WorldBossData.RefreshWorldBossData(new NetWork.Layer.HttpHandler(this.OnRefreshWorldBossDataCallBack));
 						return;
 					}

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Com.Cyvenex.H1.Communication;
+using Com.Cyvenex.H1.Blo;
 using Com.Cyvenex.H1.Model;
 using Arena;
 using Cyvenex.H1;

@@ -144,7 +144,7 @@ namespace UI
 		{
 			ReleaseTextures();
 			if(StaticData.player.guideInfo.shouldGuide)
-				GuideManager.shareInstance.UpdateLevelIdToServer();
+				GuideManager.Instance.UpdateLevelIdToServer();
 		}
 		
 		public void OpenIntroduce()
@@ -378,10 +378,9 @@ namespace UI
             }
 			else
             {
-				// This overwrites the current stage icon set above with the normal texture, even
-				// when that stage is opened.
 				candleObjArray[StaticData.expeditionInfo.curIndex - 1].GetComponent<BoxCollider>().enabled = true;
-				candleObjArray[StaticData.expeditionInfo.curIndex - 1].GetComponent<UISprite>().spriteName = treasureTextureName[StaticData.expeditionInfo.curIndex - 1];
+				if (!(StaticData.expeditionInfo.idToCopyDict.ContainsKey(StaticData.expeditionInfo.curIndex) && StaticData.expeditionInfo.idToCopyDict[StaticData.expeditionInfo.curIndex].IsOpened))
+					candleObjArray[StaticData.expeditionInfo.curIndex - 1].GetComponent<UISprite>().spriteName = treasureTextureName[StaticData.expeditionInfo.curIndex - 1];
 				if (StaticData.expeditionInfo.idToCopyDict.ContainsKey(StaticData.expeditionInfo.curIndex))
 				{
 					if(StaticData.expeditionInfo.idToCopyDict[StaticData.expeditionInfo.curIndex].IsOpened)

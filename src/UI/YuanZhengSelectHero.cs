@@ -364,7 +364,7 @@ namespace UI
 		{
 			if(success)
 			{
-				SCStartExpedition sc = (SCStartExpedition)pkt.msg;
+				SCStartExpedition sc = (SCStartExpedition)pkt.csb;
 				
 				StaticData.expInfo.randomSeed = sc.randomSeed;
 				StaticData.expInfo.seed = sc.seed;

@@ -17,6 +17,7 @@ namespace UI
 		public GameObject cdHeroInfo;
 		private YuanZhengSelectHero hsu;
 		public ExpeditionHeroInfo expHero;
+		public ExpeditionHeroInfo info { get { return expHero; } }
 
         public void Init(ExpeditionHeroInfo hero, bool isSelect, YuanZhengSelectHero hSel, bool isTeam)
 		{

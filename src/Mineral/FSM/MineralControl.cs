@@ -7,7 +7,7 @@ namespace Mineral.FSM
     /// <summary>
     /// State machine behind the mine page; it keeps which mine is shown and the front map object.
     /// </summary>
-    public class MineralControl : FSMControl
+    public partial class MineralControl : FSMControl
     {
         /// <summary>
         /// Index into lsMiningInfo of the map currently in front; -1 means none is shown yet.

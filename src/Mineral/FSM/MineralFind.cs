@@ -92,7 +92,7 @@ namespace Mineral.FSM
                 m_kView.m_spTexture2.fillAmount = m_fProgress;
                 if (m_fProgress >= 1.0f)
                 {
-                    m_bJump = false;
+                    m_bJump = true;
                 }
             }
 

@@ -22,7 +22,7 @@ namespace Com.Cyvenex.H1.Blo
 
             // Next() is never negative, so the modulo stays within the list. An empty table makes
             // Count 0, and the modulo throws DivideByZeroException.
-            return dictData[random.Next() % dictData.Count].FName;
+            return dictData[random.Next() % dictData.Count].FristName;
         }
 
 
@@ -78,9 +78,9 @@ namespace Com.Cyvenex.H1.Blo
                 // A nonzero BindHero takes the avatar from the bound hero's record. Zero uses the
                 // photo's own resource name.
                 if (dictModel.BindHero.Value != 0)
-                    return DictHeroDataBlo.GetDictHeroByHeroId(dictModel.BindHero.Value).HeroAvatarResourceName;
+                    return DictHeroDataBlo.GetDictHeroByHeroId(dictModel.BindHero.Value).ResourceName;
                 else
-                    return dictModel.HeadPotoResourceName;
+                    return dictModel.ResourceName;
             }
             catch (Exception e)
             {

@@ -9,7 +9,7 @@ namespace Com.Cyvenex.H1.Blo
         /// The model is read directly, so a null from the DAO surfaces as a NullReferenceException.
         /// </summary>
         public static String GetPropNameById(int id) {
-            return DictPropDao.GetModel(id).PName;
+            return DictPropDao.GetModel(id).PropName;
         }
     }
 }

@@ -9,7 +9,7 @@ namespace Com.Cyvenex.H1.Blo
     /// Star-level values kept in one static list. Star ids start at 1 and index the list at id
     /// minus 1.
     /// </summary>
-    public class DictStarDataBlo
+    public partial class DictStarDataBlo
     { 
         public static List<Com.Cyvenex.H1.DbModel.DictStar> AllDictStarData
         {
@@ -71,7 +71,7 @@ namespace Com.Cyvenex.H1.Blo
         {
             // Stars above 5 give an exp cap of 0. A starId below 1 still throws.
             if (starId > 5) { return 0; }
-            return AllDictStarData[starId-1].StarExpMax;
+            return AllDictStarData[starId-1].StarExp;
         } 
         /// <summary>
         /// 升级武将需要多少费用 1,2,3,4,5在数据库中
@@ -81,7 +81,7 @@ namespace Com.Cyvenex.H1.Blo
         public static int GetDictHeroStarLevelUpCost(int star)
         {
             // Uses the same 1-based index rule, so an out-of-range star throws.
-            return AllDictStarData[star-1].StarLevelUp;
+            return AllDictStarData[star-1].CostGold;
         }
         /// <summary>
         /// 退回多少精华 1,2,3,4,5 在数据库中
@@ -91,7 +91,7 @@ namespace Com.Cyvenex.H1.Blo
         public static int GetHeroReturnSpNum(int star)
         {
             // Uses the same 1-based index rule, so an out-of-range star throws.
-            return AllDictStarData[star-1].StarNumReturn;
+            return AllDictStarData[star-1].ReturnSPNum;
         }
         /// <summary>
         /// 武将最高星

@@ -36,7 +36,7 @@ namespace Com.Cyvenex.H1.Blo
 				// falls back to PName.
 				if (poto.RType != null && poto.RType.Value != 0)
 				{
-                    return UI.UIHero.GetHeroById(poto.RType.Value).HName;
+                    return UI.UIHero.GetHeroById(poto.RType.Value).Avatar;
 				}
 				else
 				{

@@ -139,7 +139,7 @@ namespace Com.Cyvenex.H1.Blo
             DictVIPLevel vipLevel = DictVIPLevelDao.GetModel(VLId + 1);
             if (vipLevel != null)
             {
-                return vipLevel.VMPoint;
+                return vipLevel.LevUpExp;
             }
             return 0;
         }

@@ -75,7 +75,7 @@ namespace Com.Cyvenex.H1.Login
         {
             if (pResult)
             {
-                SCGameVersion l_version = (SCGameVersion)pPacket.schema;
+                SCGameVersion l_version = (SCGameVersion)pPacket.csb;
                 u_control.ServerVersion = l_version.currentVer;
                 u_control.m_sDownloadData = l_version.downloadData;
 

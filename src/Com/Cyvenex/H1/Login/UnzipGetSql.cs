@@ -94,7 +94,10 @@ namespace Com.Cyvenex.H1.Login
                 File.Delete(u_control.ZipPath);
             }
 
-            l_bDone = true;
+            if (l_bUnzip)
+                l_bDone = true;
+            else
+                BoxManager.CreateOneDelMsgBox(LanguageTools.GetText(2803), delegate { l_bDone = true; });
         }
     }
 }

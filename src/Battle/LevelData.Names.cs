@@ -1,0 +1,9 @@
+namespace Battle
+{
+    public partial class LevelData
+    {
+        public CopyType ࢼ;
+        public int cej;
+        public float cel;
+    }
+}

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using Com.Cyvenex.H1.DbModel;
+using Com.Cyvenex.H1.Dao;
+
+namespace Com.Cyvenex.H1.Blo
+{
+    public class DictCopyEnemyBlo
+    {
+        /// <summary>
+        /// The enemies of one copy level, in battle order.
+        /// </summary>
+        public static List<DictCopyEnemy> GetCopyEnemysByCopyLev(int copyLevelId)
+        {
+            return (List<DictCopyEnemy>)DictCopyEnemyDao.GetList("CLId=" + copyLevelId, "BattleOrder");
+        }
+    }
+}

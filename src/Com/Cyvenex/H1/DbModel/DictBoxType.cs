@@ -1,0 +1,28 @@
+namespace Com.Cyvenex.H1.DbModel
+{
+    public class DictBoxType
+    {
+        public int bTId;
+        public int boxClassId;
+        public string boxName;
+        public int coolingTime;
+        public int freeTimes;
+        public int buyDiscount;
+        public string tenDesc;
+        public int showVLId;
+        public int openVLId;
+        public int denominator;
+        public int tenDenominator;
+        public int dayOddsDenominator;
+        public int weekOddsDenominator;
+        public int id { get { return bTId; } }
+        public string typeName { get { return boxName; } }
+        public int? cD { get { return coolingTime; } }
+        public int? freeCount { get { return freeTimes; } }
+        public int? tipDayLimitCount;
+        public int? tipWeekLimitCount;
+        public string recentHeroLv { get { return tenDesc; } }
+        public int? recentVipLv { get { return showVLId; } }
+        public int? freeCountVipAddAmount { get { return openVLId; } }
+    }
+}

@@ -1,0 +1,14 @@
+namespace Com.Cyvenex.H1.DbModel
+{
+    public class DictEquipQualityLevel
+    {
+        public int EQLId;
+        public int GQId;
+        public int LevelNum;
+        public int ExpNum;
+        public string EnchantingName;
+        public int jbc;
+        public int ࡧ;
+        public int ࣈ;
+    }
+}

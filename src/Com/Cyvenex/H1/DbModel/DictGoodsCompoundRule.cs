@@ -1,0 +1,14 @@
+namespace Com.Cyvenex.H1.DbModel
+{
+    public class DictGoodsCompoundRule
+    {
+        public int GCRId;
+        public int GoodsId;
+        public int NeedGoodsId;
+        public int NeedNum;
+        public int ItemId { get { return NeedGoodsId; } }
+        public int ࡵ;
+        public int ࢣ;
+        public int ࢻ;
+    }
+}

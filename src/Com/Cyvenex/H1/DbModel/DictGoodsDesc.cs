@@ -1,0 +1,12 @@
+namespace Com.Cyvenex.H1.DbModel
+{
+    public class DictGoodsDesc
+    {
+        public int GDId;
+        public int GoodsId;
+        public int EQLId;
+        public string GoodsDesc;
+        public int? jcb;
+        public string jcc;
+    }
+}

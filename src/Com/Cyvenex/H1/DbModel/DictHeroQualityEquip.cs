@@ -1,0 +1,16 @@
+namespace Com.Cyvenex.H1.DbModel
+{
+    public class DictHeroQualityEquip
+    {
+        public int HQGId;
+        public int HeroId;
+        public int HQId;
+        public int EquipLocation;
+        public int GoodsId;
+        public int Quality { get { return HQId; } }
+        public int jdh;
+        public int ࡱ;
+        public int ࢮ;
+        public int ࢶ;
+    }
+}

@@ -1,0 +1,13 @@
+namespace Com.Cyvenex.H1.DbModel
+{
+    public class DictModule
+    {
+        public int ࢊ;
+        public string ModuleName;
+        public int UnlockLevel;
+        public int? jgs;
+        public int? ࠔ;
+        public int? ࡪ;
+        public int? ࢲ;
+    }
+}

@@ -1,0 +1,9 @@
+namespace Com.Cyvenex.H1.DbModel
+{
+    public class DictProjectileCollide
+    {
+        public int PCId;
+        public string PCName;
+        public string StaticName;
+    }
+}

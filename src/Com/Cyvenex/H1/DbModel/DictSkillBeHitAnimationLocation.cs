@@ -1,0 +1,9 @@
+namespace Com.Cyvenex.H1.DbModel
+{
+    public class DictSkillBeHitAnimationLocation
+    {
+        public int SBALId;
+        public string SBALName;
+        public string StaticName;
+    }
+}

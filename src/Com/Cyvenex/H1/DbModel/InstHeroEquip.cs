@@ -1,0 +1,22 @@
+namespace Com.Cyvenex.H1.DbModel
+{
+    public class InstHeroEquip
+    {
+        public long Id;
+        public int HeroId;
+        public int GoodsId;
+        public int EquipLocation;
+        public int Level;
+        public int EnchantExp;
+        public int Location { get { return EquipLocation; } }
+        public int equipmentId { get { return GoodsId; } }
+        public int EquipPos { get { return EquipLocation; } }
+        public int Exp { get { return EnchantExp; } }
+        public bool job;
+        public int jod;
+        public int joe;
+        public int jof;
+        public int jog;
+        public int ࢋ;
+    }
+}

@@ -1,0 +1,45 @@
+namespace Com.Cyvenex.H1.DictEnum
+{
+    // PropId values of Dict_Prop.
+    public enum DictPropEnum
+    {
+        Exp = 0,
+        STR = 3,
+        AGI = 4,
+        INT = 5,
+        PhyATK = 6,
+        MagATK = 7,
+        PhyDEF = 8,
+        MagDEF = 9,
+        HP = 10,
+        PhyCrit = 11,
+        MagCrit = 12,
+        HPResotre = 13,
+        EnergyResotre = 14,
+        Hit = 15,
+        EVA = 16,
+        PhyDEFIgnore = 17,
+        MagDEFIgnore = 18,
+        TreatUp = 19,
+        VamprieLevel = 20,
+        MaxEnergyLess = 21,
+        BuyMoney = 34,
+        BuyPower = 35,
+        BuySkillPointNum = 61,
+        SearchMineral = 64,
+        Temple = 71,
+        Dwarf = 72,
+        Halberd = 73,
+        Curse = 74,
+        FemaleWarlord = 75,
+        BuyArenaTimes = 76,
+        RefreshPower = 77,
+        ShopRe = 78,
+        YZShopRe = 79,
+        PVPShopRe = 80,
+        GoblinShopRe = 81,
+        BlackMarketRe = 82,
+        WorldBossShopRe = 83,
+        YK = 84
+    }
+}

@@ -1,0 +1,12 @@
+public enum DataMessage
+{
+    BATTLE_OVER,
+    ADD_EQUIPMENT,
+    ASK_MAIL,
+    ASK_MISSION_STATUS,
+    PVP_END,
+    TAG_CHANGE,
+    VIP_LEVLE_CHANGE,
+    PRELOAD,
+    HERO_ATTRIBUTE_CHANGE,
+}

@@ -1,0 +1,4 @@
+public enum PlayerGuideInto
+{
+    into_firstlvel = 0
+}

@@ -1,0 +1,9 @@
+public enum SubCopyType
+{
+    NORMAL_COPY_UNOPEN,
+    NORMAL_COPY_NEW,
+    NORMAL_COPY_PASS,
+    ELITE_COPY_UNOPEN,
+    ELITE_COPY_NEW,
+    ELITE_COPY_PASS,
+}

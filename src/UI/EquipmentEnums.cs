@@ -1,0 +1,32 @@
+namespace UI
+{
+    public enum EquipmentType
+    {
+        EQUIPMENT = 1,
+        EQUIP_FRAGMEN = 2,
+        ROULEAU_FRAGMEN = 3,
+        SOUL_STONE = 4,
+        EXP_WATER = 5,
+        ENCHANTING = 6,
+        SWEEP_ROULEAU = 7,
+        ONLY_SELL = 8
+    }
+
+    public enum EquipmentState
+    {
+        NOT_HAVE,
+        HAVE_CANNOT_DRESS,
+        HAVE_CAN_DRESS,
+        DRESSED,
+        HAD_DRESS = DRESSED,
+        HAVE_CAN_DRESS_AND_SORT = DRESSED
+    }
+}
+
+public enum GoodsQuality
+{
+    GREEN = 2,
+    BLUE = 3,
+    PURPLE = 4,
+    ORANGE = 5
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace UI
+{
+    public class ExpPillPanel : MonoBehaviour
+    {
+        public float IDTime;
+    }
+}

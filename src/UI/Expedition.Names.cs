@@ -1,0 +1,74 @@
+using System.Collections.Generic;
+using Com.Cyvenex.H1.Communication;
+
+namespace UI
+{
+    // The names the expedition pages, the select-hero states and the battle read the expedition
+    // by; the seeds of the stage battle; obfuscated members hold their own values.
+    public partial class ExpeditionInfo
+    {
+        public int randomSeed;
+        public int seed;
+        public Dictionary<int, ExpeditionHeroInfo> chs = new Dictionary<int, ExpeditionHeroInfo>();
+
+        public int curIndex { get { return DoneCopyId; } set { DoneCopyId = value; } }
+        public int yzPoint { get { return SpareTimes; } }
+        public int curWicket { get { return CopyId; } set { CopyId = value; } }
+        public int level_id { get { return CopyId; } set { CopyId = value; } }
+        public int mCurrentCopy { get { return CopyId; } }
+        public Dictionary<int, ExpeditionCopyInfo> idToCopyDict { get { return copyInfo; } }
+        public Dictionary<int, ExpeditionCopyInfo> g_CopyInfo { get { return copyInfo; } }
+        public Dictionary<int, ExpeditionCopyInfo> chapterDatas { get { return copyInfo; } }
+        public Dictionary<int, ExpeditionHeroInfo> allExpheros { get { return SpareHeros; } }
+        public Dictionary<int, ExpeditionHeroInfo> expeditionHeroList { get { return SpareHeros; } }
+        public Dictionary<int, ExpeditionHeroInfo> ownHeroData { get { return SpareHeros; } }
+        public List<int> downHeros { get { return HerosId; } }
+        public List<int> heroIds { get { return HerosId; } }
+    }
+
+    public partial class ExpeditionCopyInfo
+    {
+        public int m_HeadPhotoID;
+        public int m_HeadDes;
+        public string m_ExpeditionDes;
+        public string m_CureTimeDes = string.Empty;
+
+        public bool m_IsPass { get { return IsPass; } }
+        public bool IsOpened { get { return IsPass; } }
+        public bool IsTreasureOpend { get { return IsOpenTreasure; } }
+        public Dictionary<int, ExpeditionEnemyHeroInfo> m_EnemyHeroDic { get { return EnemyHeroInfo; } }
+    }
+
+    public partial class ExpeditionHeroInfo
+    {
+        public int enchant;
+        public int level;
+        public UIHero ࢷ;
+        public float ࡹ;
+        public float ࡧ;
+
+        public UIHero hero { get { return Hero; } }
+        public UIHero heroInfo { get { return Hero; } }
+        public UIHero uiHero { get { return Hero; } }
+        public int id { get { return HeroId; } }
+        public int uidID { get { return HeroId; } }
+        public int expIndex { get { return HeroId; } }
+        public bool isAlive { get { return IsLive; } }
+        public float hard { get { return SpareHP; } }
+        public float heroHp { get { return SpareHP; } }
+        public float curHpRate { get { return SpareHP; } }
+        public float mHpPercent { get { return SpareHP; } set { SpareHP = value; } }
+        public float heroAnger { get { return SparePower; } }
+        public float curMpRate { get { return SparePower; } }
+        public float mAngerPercent { get { return SparePower; } set { SparePower = value; } }
+    }
+
+    public partial class ExpeditionEnemyHeroInfo
+    {
+        public bool isExpedition = true;
+
+        public float blood { get { return ResultHP; } }
+        public float hpValue { get { return ResultHP; } }
+        public float powerSave { get { return ResultSP; } }
+    }
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+namespace UI
+{
+    public partial class GuideManager
+    {
+        public static GuideManager _mInstance { get { return Instance; } }
+        public static GuideManager ࡼ;
+
+        public GameObject guildCoverPanel;
+        public GameObject ࡡ;
+        public int m_iCurGuildStep;
+        public int guideEquipIndex;
+        public int senderMessages;
+        public bool canAdvanceGuide;
+        public bool forceChooseHeroGuildFlag;
+        public bool IsPriority;
+        public bool isEnable;
+        public bool isQuitSystemFouceActive;
+        public bool mCouldDrag;
+        public bool mWaitSeeGuideEmployRemind;
+        public bool gxm;
+
+        public GameObject guideSourceMaskPanel { get { return guildCoverPanel; } }
+        public GameObject mRootTrans { get { return guildCoverPanel; } }
+        public GameObject tab_1 { get { return guildCoverPanel; } }
+        public int _mGuildId { get { return senderMessages; } }
+    }
+}

@@ -1,0 +1,8 @@
+namespace UI
+{
+    public class HeroAttr
+    {
+        public float ATTR;
+        public float AddATTR;
+    }
+}

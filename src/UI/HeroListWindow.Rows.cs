@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace UI
+{
+    public partial class HeroListWindow
+    {
+        public UIGrid grid;
+        public GameObject itemTemplate;
+        private List<GameObject> rows = new List<GameObject>();
+
+        void BuildRows()
+        {
+            foreach (GameObject row in rows)
+            {
+                Destroy(row);
+            }
+            rows.Clear();
+            itemTemplate.SetActive(false);
+            foreach (UIHero hero in UIHero.GetAllHeroData())
+            {
+                GameObject row = NGUITools.AddChild(grid.gameObject, itemTemplate);
+                row.name = hero.HeroId.ToString();
+                row.GetComponent<HeroListItem>().Init(hero.HeroId, hero);
+                row.SetActive(true);
+                rows.Add(row);
+            }
+            grid.repositionNow = true;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace UI
+{
+    public partial class ShopData
+    {
+        public int ࡆ;
+        public DateTime ࣂ;
+    }
+}

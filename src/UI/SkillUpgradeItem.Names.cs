@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace UI
+{
+    public partial class SkillUpgradeItem
+    {
+        public GameObject _mBackgroundGo { get { return addButton; } }
+    }
+}

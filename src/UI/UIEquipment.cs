@@ -1,0 +1,176 @@
+using System.Collections.Generic;
+using Com.Cyvenex.H1.DbModel;
+
+namespace UI
+{
+    public class UIEquipment
+    {
+        public int EquipId;
+        public string name;
+        private string voiceover;
+        private List<string> descs;
+        public EquipmentType Type;
+        public int quality;
+        public string Icon;
+        public int Count;
+        public int ExpValue;
+        public int equipMoney;
+        public int sellMoney;
+        public int LevelLimit;
+        public int enchantFlags;
+        public int Wake_up_type;
+        private List<int> upgradeIds;
+        private List<int> upgradeCounts;
+        public List<int> TargetCopyIdList = new List<int>();
+
+        public int ࢥ;
+        public int ࣃ;
+        public int ࢭ;
+        public int ࢶ;
+        public long cna;
+        public string ࡵ;
+        public EquipmentType ࡓ;
+        public GoodsQuality cmu;
+        public List<string> ࢳ = new List<string>();
+        public List<int> ࠏ = new List<int>();
+        public List<int> cnb = new List<int>();
+        public List<int> cnc = new List<int>();
+
+        public int ID { get { return EquipId; } }
+        public string equipName { get { return name; } }
+        public string cfgNanme { get { return name; } }
+        public EquipmentType equipType { get { return Type; } }
+        public EquipmentType EquipType { get { return Type; } }
+        public EquipmentType KIND { get { return Type; } }
+        public EquipmentType ChildType { get { return Type; } }
+        public int m_Quality { get { return quality; } }
+        public GoodsQuality qualityType { get { return (GoodsQuality)quality; } }
+        public GoodsQuality iColorLv { get { return (GoodsQuality)quality; } }
+        public string icon_id { get { return Icon; } }
+        public string ICON { get { return Icon; } }
+        public string SMALL_ICON { get { return Icon; } }
+        public string IconName { get { return Icon; } }
+        public string m_Resource_ID { get { return Icon; } }
+        public string currIconID { get { return Icon; } }
+        public string QualityIconName { get { return "UI_weapon_kuang_" + quality; } }
+        public int totalCount { get { return Count; } }
+        public int EquipNumber { get { return Count; } }
+        public List<int> copyList { get { return TargetCopyIdList; } }
+        public List<int> copyIds { get { return TargetCopyIdList; } }
+        public EquipmentType type { get { return Type; } }
+        public string Info { get { return Desc[0]; } }
+        public string fileDesc { get { return Desc[0]; } }
+        public bool IsCopyEquipment { get { return TargetCopyIdList.Count > 0; } }
+        public int ReEnchantLevel { get { return enchantFlags; } }
+        public bool isEnchanted { get { return enchantFlags > 0; } }
+        public int Slot { get { return quality; } }
+        public GoodsQuality equipQuality { get { return (GoodsQuality)quality; } }
+        public int currLevel { get { return LevelLimit; } }
+        public int currSoulId { get { return EquipId; } }
+        public int damage { get { return ExpValue; } }
+        public int soulCount { get { return Count; } }
+        public int num { get { return Count; } }
+        public EquipmentType m_Equip_Type { get { return Type; } }
+        public int m_PrefixName { get { return EquipId; } }
+        public string sprite { get { return Icon; } }
+        public string iconStr { get { return Icon; } }
+
+        public UIEquipment(DictGoods data)
+        {
+            EquipId = data.GoodsId;
+            ࢥ = data.GoodsId;
+            name = data.GoodsName;
+            voiceover = data.Voiceover;
+            Type = (EquipmentType)data.GTId;
+            ࡓ = (EquipmentType)data.GTId;
+            quality = data.GQId;
+            cmu = (GoodsQuality)data.GQId;
+            Icon = data.ResourceName;
+            ExpValue = data.EnchantingExp;
+            equipMoney = data.CompoundPrice;
+            sellMoney = data.SellPrice;
+            LevelLimit = data.NeedHeroLevel;
+            ࢶ = data.StackNum;
+            enchantFlags = Type == EquipmentType.EQUIPMENT ? 1 : 0;
+        }
+
+        public List<string> Desc
+        {
+            get
+            {
+                if (descs == null)
+                {
+                    descs = new List<string>();
+                    foreach (DictGoodsDesc desc in Com.Cyvenex.H1.Blo.DictGoodsBlo.GetAllGoodsDescs())
+                    {
+                        if (desc.GoodsId == EquipId)
+                        {
+                            descs.Add(desc.GoodsDesc);
+                        }
+                    }
+                    if (descs.Count == 0)
+                    {
+                        descs.Add(voiceover);
+                    }
+                }
+                return descs;
+            }
+        }
+
+        public List<int> UpgradeEquipmentIdList { get { LoadCompound(); return upgradeIds; } }
+        public List<int> UpgradeEquipmentIdCountList { get { LoadCompound(); return upgradeCounts; } }
+
+        void LoadCompound()
+        {
+            if (upgradeIds != null)
+            {
+                return;
+            }
+            upgradeIds = new List<int>();
+            upgradeCounts = new List<int>();
+            foreach (DictGoodsCompoundRule rule in Com.Cyvenex.H1.Blo.DictGoodsBlo.GetCompoundGoodsByGoodsId(EquipId))
+            {
+                upgradeIds.Add(rule.NeedGoodsId);
+                upgradeCounts.Add(rule.NeedNum);
+            }
+        }
+
+        public void InitByGoods(InstPlayerGoods data)
+        {
+            Count = data.Num;
+            ࢭ = data.Num;
+        }
+
+        public void AddCount(int num)
+        {
+            Count = System.Math.Max(0, Count + num);
+        }
+
+        public static UIEquipment GetEquipById(int id)
+        {
+            if (StaticData.equipments == null || !StaticData.equipments.ContainsKey(id))
+            {
+                return null;
+            }
+            return StaticData.equipments[id];
+        }
+
+        public static int Comparetor(UIEquipment x, UIEquipment y)
+        {
+            if (x.quality != y.quality)
+            {
+                return y.quality.CompareTo(x.quality);
+            }
+            return x.EquipId.CompareTo(y.EquipId);
+        }
+
+        public static void AddEquipemnt(object data)
+        {
+            Dictionary<int, int> drops = data as Dictionary<int, int>;
+            if (drops != null)
+            {
+                StaticData.AddEquipment(drops);
+            }
+        }
+    }
+}

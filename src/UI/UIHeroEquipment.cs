@@ -1,0 +1,142 @@
+using System.Collections.Generic;
+using Com.Cyvenex.H1.Blo;
+using Com.Cyvenex.H1.DbModel;
+
+namespace UI
+{
+    public class UIHeroEquipment
+    {
+        public int heroId;
+        public int EquipId;
+        public int Location;
+        public int quality;
+        public string equipIcon;
+        public EquipmentType Type;
+        public EquipmentState State = EquipmentState.NOT_HAVE;
+        public EquipmentState ࡼ;
+        public GoodsQuality cmu;
+        public string cmy;
+        public bool cog;
+        public int ࢵ;
+        public int coh;
+        public int coi;
+        public int coj;
+        public int ࡃ;
+        public int ࣃ;
+        public int ࣅ;
+        public bool ࢇ;
+        public Dictionary<int, float> col = new Dictionary<int, float>();
+        public Dictionary<int, float> cok = new Dictionary<int, float>();
+        public Dictionary<int, float> ࣂ = new Dictionary<int, float>();
+        public int EnchantLevel;
+        public int EnchantExp;
+        public Dictionary<int, float> TotalAttrAdds = new Dictionary<int, float>();
+        public Dictionary<int, float> EnchantAttrAdds = new Dictionary<int, float>();
+        public Dictionary<int, float> EnchantTotalAttrAdds = new Dictionary<int, float>();
+
+        public int HeroId { get { return heroId; } }
+        public int goodsId { get { return EquipId; } }
+        public int equipId { get { return EquipId; } }
+        public int equipIndex { get { return Location; } }
+        public int Slot { get { return Location; } }
+        public int Quality { get { return quality; } }
+        public GoodsQuality equipQulityType { get { return (GoodsQuality)quality; } }
+        public EquipmentState equipState { get { return State; } }
+        public EquipmentState state { get { return State; } }
+        public int equipEnchantLevel { get { return EnchantLevel; } }
+        public int EquipEnchantLevel { get { return EnchantLevel; } }
+        public int equipNum { get { UIEquipment e = UIEquipment.GetEquipById(EquipId); return e != null ? e.Count : 0; } }
+
+        public UIHeroEquipment(DictGoods goods, int heroId, int location)
+        {
+            this.heroId = heroId;
+            Location = location;
+            EquipId = goods.GoodsId;
+            quality = goods.GQId;
+            equipIcon = goods.ResourceName;
+            Type = (EquipmentType)goods.GTId;
+            foreach (DictGoodsProp prop in DictGoodsBlo.GetAllGoodsProps(goods.GoodsId.ToString()))
+            {
+                TotalAttrAdds[prop.PropId] = (float)prop.ValNum;
+                EnchantAttrAdds[prop.PropId] = (float)prop.LevelProp;
+            }
+            RefreshEnchantAdds();
+        }
+
+        public UIHeroEquipment(UIEquipment equipment, int heroId, int location)
+            : this(DictGoodsBlo.GetGoodById(equipment.EquipId), heroId, location)
+        {
+        }
+
+        public void SetData(InstHeroEquip data)
+        {
+            State = EquipmentState.DRESSED;
+            EnchantLevel = data.Level;
+            EnchantExp = data.Exp;
+            RefreshEnchantAdds();
+        }
+
+        void RefreshEnchantAdds()
+        {
+            EnchantTotalAttrAdds.Clear();
+            foreach (KeyValuePair<int, float> kv in EnchantAttrAdds)
+            {
+                EnchantTotalAttrAdds[kv.Key] = kv.Value * EnchantLevel;
+            }
+        }
+
+        public bool EnchantEquip(int addExp)
+        {
+            int oldLevel = EnchantLevel;
+            EnchantExp += addExp;
+            int need = DictEquipEnchantData.GetEquipEnchantLevelUpExp(EnchantLevel + 1, quality);
+            while (need > 0 && EnchantExp >= need)
+            {
+                EnchantExp -= need;
+                EnchantLevel++;
+                need = DictEquipEnchantData.GetEquipEnchantLevelUpExp(EnchantLevel + 1, quality);
+            }
+            RefreshEnchantAdds();
+            return EnchantLevel > oldLevel;
+        }
+
+        public void RefreshState()
+        {
+            if (State == EquipmentState.DRESSED)
+            {
+                return;
+            }
+            UIEquipment equipment = UIEquipment.GetEquipById(EquipId);
+            UIHero hero = UIHero.GetHeroById(heroId);
+            if (equipment == null || equipment.Count <= 0)
+            {
+                State = EquipmentState.NOT_HAVE;
+            }
+            else if (hero != null && hero.LevelId >= equipment.LevelLimit)
+            {
+                State = EquipmentState.HAVE_CAN_DRESS;
+            }
+            else
+            {
+                State = EquipmentState.HAVE_CANNOT_DRESS;
+            }
+        }
+
+        public void FakeEquip()
+        {
+            UIEquipment.GetEquipById(EquipId).AddCount(-1);
+            State = EquipmentState.DRESSED;
+        }
+
+        public void ReFakeEquip(InstHeroEquip data)
+        {
+            SetData(data);
+        }
+
+        public void FirstEquip(InstHeroEquip data)
+        {
+            UIEquipment.GetEquipById(EquipId).AddCount(-1);
+            SetData(data);
+        }
+    }
+}

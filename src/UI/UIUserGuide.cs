@@ -1,0 +1,56 @@
+namespace UI
+{
+    public class UIUserGuide
+    {
+        const int FLAG_COUNT = 31;
+
+        public int actionId;
+        public int levelId;
+        public bool isCompleteAction;
+        public bool isCompleteLevel;
+        public bool isCompleteAnimaAdd;
+        public bool current_pg_state;
+        public bool shouldGuide;
+        public bool ࡏ;
+        public bool[] isShowed = new bool[FLAG_COUNT];
+        public bool[] cqi = new bool[FLAG_COUNT];
+
+        public bool[] IsShowed { get { return isShowed; } }
+        public bool[] isShowedId { get { return isShowed; } }
+        public bool[] GuideList { get { return isShowed; } }
+        public bool[] guideCompleteTime { get { return isShowed; } }
+        public bool[] funcGuide { get { return isShowed; } }
+        public bool[] other_info { get { return isShowed; } }
+        public bool[] guideCompletedFlagDic { get { return isShowed; } }
+
+        public UIUserGuide(int actionId, int levelId, int actionFlag, bool levelFlag)
+        {
+            this.actionId = actionId;
+            this.levelId = levelId;
+            isCompleteAction = actionFlag != 0;
+            isCompleteLevel = levelFlag;
+            for (int i = 0; i < FLAG_COUNT; i++)
+            {
+                isShowed[i] = ((levelId >> i) & 1) == 1;
+            }
+        }
+
+        public void SetIsShowed(int index)
+        {
+            isShowed[index] = true;
+        }
+
+        public int GenerateLevelIdFromBool()
+        {
+            int result = 0;
+            for (int i = 0; i < FLAG_COUNT; i++)
+            {
+                if (isShowed[i])
+                {
+                    result |= 1 << i;
+                }
+            }
+            return result;
+        }
+    }
+}

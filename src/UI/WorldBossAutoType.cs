@@ -1,0 +1,9 @@
+namespace UI
+{
+    public enum WorldBossAutoType
+    {
+        NONE,
+        NORMAL_AUTO,
+        RUBY_AUTO,
+    }
+}

@@ -1,0 +1,103 @@
+public partial class UserData
+{
+    public int kae;
+    public int crh;
+    public int ࢮ;
+    public int ࠅ;
+    public int cqy;
+    public int ࣀ;
+    public int ࣆ;
+    public UI.UIUserGuide ࠁ;
+    public int cqw;
+    public int ࡃ;
+    public int ࢆ;
+
+    public long PlayerId;
+    public string NickName = string.Empty;
+    public int ServerID;
+    public int Level;
+    public int MaxLevel;
+    public int VipLevel;
+    public int MaxVip;
+    public int OptionExp;
+    public int VipNum;
+    public int Money;
+    public int Ruby;
+    public int Power;
+    public int Exp;
+    public int YZMoney;
+    public int PvpMoney;
+    public int WorldBossMoney;
+    public int leftSkillLevel;
+    public int unlockId;
+    public int RoundNum;
+    public int curPortraitID;
+    public long registrationTime;
+    public long lastPowerTime;
+    public int buySkillNum;
+    public string buySkillCost = string.Empty;
+    public string buySkillPointPerNum = string.Empty;
+    public string levLimit = string.Empty;
+    public bool[] usrHasShow = new bool[0];
+    public UI.UIUserGuide guideInfo;
+
+    public long playerId { get { return PlayerId; } }
+    public long PId { get { return PlayerId; } }
+    public long uid { get { return PlayerId; } }
+    public long UserId { get { return PlayerId; } }
+    public long userId { get { return PlayerId; } }
+    public string nickName { get { return NickName; } }
+    public string playerName { get { return NickName; } }
+    public int playerLevel { get { return Level; } }
+    public int maxHeroLevel { get { return MaxLevel; } }
+    public int Vip { get { return VipLevel; } }
+    public int VipLV { get { return VipLevel; } }
+    public int m_iVipLv { get { return VipLevel; } }
+    public int vipLevel { get { return VipLevel; } }
+    public int Vipgrade { get { return VipLevel; } }
+    public int MaxVipLevel { get { return MaxVip; } }
+    public bool IsMaxVip { get { return VipLevel >= MaxVip; } }
+    public int ExpVal { get { return Exp; } }
+    public int gold { get { return Money; } }
+    public int counter { get { return Money; } }
+    public int power { get { return Power; } set { Power = value; } }
+    public int Action { get { return Power; } set { Power = value; } }
+    public int remainAction { get { return Power; } set { Power = value; } }
+    public UI.UIUserGuide Guide { get { return guideInfo; } }
+    public UI.UIUserGuide guideData { get { return guideInfo; } }
+    public UI.UIUserGuide usrGuide { get { return guideInfo; } }
+    public UI.UIUserGuide DataGuide { get { return guideInfo; } }
+    public UI.UIUserGuide ForceGuild { get { return guideInfo; } }
+    public UI.UIUserGuide leadDataPack { get { return guideInfo; } }
+    public UI.UIUserGuide player_guide { get { return guideInfo; } }
+
+    public void SetData(object row)
+    {
+        Com.Cyvenex.H1.Communication.DbModel.ProtoToModel.CopyFields(row, this);
+    }
+
+    public void AddMoney(int value) { Money += value; }
+    public void SubMoney(int value) { Money -= value; }
+    public void AddRuby(int value) { Ruby += value; }
+    public void AddPower(int value) { Power += value; }
+    public void AddExp(int value) { Exp += value; }
+    public void AddYZMoney(int value) { YZMoney += value; }
+    public void AddPvpMoney(int value) { PvpMoney += value; }
+    public void AddWorldBossMoney(int value) { WorldBossMoney += value; }
+    public void SkillUpgrade() { leftSkillLevel--; }
+
+    public void SetLastPowerTime(long time) { lastPowerTime = time; }
+    public void SetBuySkillNum(int num) { buySkillNum = num; }
+    public void SetBuySkillCost(string cost) { buySkillCost = cost; }
+    public void SetBuySkillPointPerNum(string num) { buySkillPointPerNum = num; }
+    public void SetLevLimit(string limit) { levLimit = limit; }
+
+    public static void OnBattleOverHandler(object msg)
+    {
+        if (StaticData.playerExp >= 0) StaticData.userData.Exp = StaticData.playerExp;
+    }
+
+    public static void OnVIPLevelChange(object msg)
+    {
+    }
+}

@@ -1,0 +1,648 @@
+// Stand-in for the game server's logic: answers each request from the player state, changing it as the request says.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Com.Cyvenex.H1.Communication;
+
+public class Refused : Exception { public Refused(string why) : base(why) { } }
+
+public class GameServer
+{
+	public readonly PlayerState s;
+	public readonly Rules rules;
+	public string dbUrl = "";
+	public string appUrl = "";
+	private readonly Random random = new Random();
+	private long nextId = 100000;
+
+	public GameServer(PlayerState state, Rules rules) { s = state; this.rules = rules; }
+
+	public static long Now { get { return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(); } }
+
+	/// <summary>The reply opcode: the next code, except the two replies that sit elsewhere in OpDefine.</summary>
+	public static int ReplyCode(int code)
+	{
+		return code == 10234 ? 10236 : code == 10054 ? 10057 : code + 1;
+	}
+
+	/// <summary>Returns the reply opcode and message; a refused or unknown request gets ErrorMessage (10001).</summary>
+	public KeyValuePair<int, object> Handle(int code, object req)
+	{
+		try
+		{
+			if (req == null) throw new Refused("unknown opcode " + code);
+			return new KeyValuePair<int, object>(ReplyCode(code), Answer(code, req));
+		}
+		catch (Refused e)
+		{
+			return new KeyValuePair<int, object>(10001, new ErrorMessage { code = code, msg = e.Message });
+		}
+	}
+
+	private object Answer(int code, object req)
+	{
+		switch (code)
+		{
+			case 10002: return new SCAskZoneList { zoneList = s.zones };
+			case 10004: return QuickLogin((CSQuickLogin)req);
+			case 10006: return Register((CSRegister)req);
+			case 10008: return Login((CSLogin)req);
+			case 10010: return BeginGame((CSBeginGame)req);
+			case 10016: return Compound(((CSGoodsCompound)req).goodsID);
+			case 10020: { var h = Hero(((CSAdvanceHero)req).heroId); Pay("Gold", s.Cost("advance") * h.HQId); h.HQId++; return new SCAdvanceHero(); }
+			case 10022: { var h = Hero(((CSEvolvementHero)req).heroId); Pay("Gold", s.Cost("evolve") * h.StartId); h.StartId++; return new SCEvolvementHero(); }
+			case 10026: return Summon(((CSSummonHero)req).heroId);
+			case 10028: return BeginBattle(((CSBeginBattle)req).copyId);
+			case 10030: return EndBattle((CSEndBattle)req);
+			case 10036: return UpgradeSkill(((CSUpgradeHeroSkill)req).IHSId);
+			case 10038: { var r = (CSEquipToHero)req; return new SCEquipToHero { instHeroEquip = Equip(r.heroId, r.equipLocation) }; }
+			case 10040:
+			{
+				var r = (CSEquipsToHero)req;
+				var reply = new SCEquipsToHero();
+				foreach (int l in r.equipLocation) reply.instHeroEquip.Add(Equip(r.heroId, l));
+				return reply;
+			}
+			case 10050: return new SCAskTaskList { playerTask = s.tasks };
+			case 10062: return SignIn(((CSSignIn)req).curNum);
+			case 10064: return new SCAskSignInInfo();
+			case 10066: return new SCAskSignInPlayerInfo { info = s.signIn };
+			case 10070: return new SCGetMail { playerMailboxs = s.mails, playerMailAccessorys = s.mailAccessories };
+			case 10072: Mail(((CSMailReadState)req).PMId).ReadState = 1; return new SCMailReadState();
+			case 10074: return MailAccessory(((CSGetMailAccessory)req).PMId);
+			case 10080: Pay("Ruby", s.Cost("skillPoint")); s.economy.SkillPoint += s.Cost("skillPointNum"); return new SCBuySkillPoint();
+			case 10086: { var c = Copy(((CSResetCopyTimes)req).CId); Pay("Ruby", s.Cost("resetCopy")); c.Times = 0; return new SCResetCopyTimes(); }
+			case 10088: return Enchant((CSEquipEnchanting)req);
+			case 10090: { var e = EquipRow(((CSAutoEquipEnchanting)req).equipId); Pay("Gold", s.Cost("enchant") * (e.Level + 1)); e.Level++; return new SCAutoEquipEnchanting(); }
+			case 10102:
+			{
+				long id = ((CSLookArenaAttackReport)req).pARId;
+				var report = s.reports.FirstOrDefault(x => x.playerArenReports.PARId == id);
+				if (report == null) throw new Refused("no report " + id);
+				return new SCLookArenaAttackReport { playerArenReports = report };
+			}
+			case 10104: { var r = Rival(((CSGetPlayerInfo)req).PId); return new SCGetPlayerInfo { playerInfo = r.info, instPlayerHeros = r.heroes.Select(h => h.instPlayerHeros).ToList() }; }
+			case 10110:
+				if (s.arenaCoolDownEnd <= Now) throw new Refused("no arena cool down");
+				Pay("Ruby", s.Cost("arenaCoolDown"));
+				s.arenaCoolDownEnd = 0;
+				return new SCKillCoolingTime();
+			case 10112: return ArenaAttack((CSArenaAttack)req);
+			case 10114: return ArenaResult((CSArenaResult)req);
+			case 10116:
+				return new SCAskExpeditionInfo { prop = Prop(28), playerInfo = s.expedition, myHero = s.expeditionHeroes, copyInfo = s.expeditionCopies.Where(c => c.copyInfo.CopyNum <= s.expedition.CopyNum + 1).ToList() };
+			case 10118: s.expedition.CopyNum = 0; s.expedition.ResetTimes++; s.expeditionBoxes.Clear(); s.expeditionHeroes.ForEach(h => { h.SpareHP = 100; h.SparePower = 0; }); return new SCResetExpedition();
+			case 10120: return SettleExpedition((CSSettleExpedition)req);
+			case 10122: return ExpeditionBox(((CSExpeditionBox)req).copyNum);
+			case 10126: return new SCInitExpeditionCopy { info = ExpeditionCopy(((CSInitExpeditionCopy)req).copyNum) };
+			case 10128: { var r = (CSStartExpedition)req; ExpeditionCopy(r.copyNum); if (r.copyNum != s.expedition.CopyNum + 1) throw new Refused("stage " + r.copyNum + " is not open"); return new SCStartExpedition { randomSeed = Seed(), seed = Seed() }; }
+			case 10130: return new SCAskPlayerMineralList { hasDefendPower = s.history.Any(h => h.rewardState == 0) ? 1 : 0, mineralList = s.mines };
+			case 10132: return SearchMineral();
+			case 10134: { Pay("Power", s.Cost("minePower")); return new SCBeginAttackMineral { randomSeed = Seed(), seed = Seed() }; }
+			case 10136: return EndAttackMineral((CSEndAttackMineral)req);
+			case 10138: { var r = (CSChangeDefendHero)req; Mine(r.PMId); s.mineDefenders[r.PMId] = new List<int>(r.heroIds); return new SCChangeDefendHero(); }
+			case 10140: return LeaveMineral(((CSLeaveMineral)req).PMId);
+			case 10144: return new SCViewDefendHistory { historyList = s.history };
+			case 10146: { long id = ((CSViewDefendHistoryDetail)req).DHId; History(id); List<MineralHistoryDetail> d; return new SCViewDefendHistoryDetail { detailList = s.historyDetails.TryGetValue(id, out d) ? d : new List<MineralHistoryDetail>() }; }
+			case 10148: return DefendPower(((CSGetDefendPower)req).DHId);
+			case 10150: throw new Refused("test recharge is not paid");
+			case 10152: return ReCharge((CSReCharge)req);
+			case 10154: return new SCAskReChargeList { chargeList = s.recharge };
+			case 10160: return ChangeGuide((CSChangeUserGuide)req);
+			case 10162: return GameVersion(((CSGameVersion)req).version);
+			case 10172: return ApplyUnion(((CSApplyUnion)req).unionId);
+			case 10186:
+			{
+				var r = (CSWorshipGive)req;
+				if (s.union == null) throw new Refused("not in a union");
+				if (r.PId == s.player.PId) throw new Refused("cannot worship oneself");
+				Pay(r.worshipType == 1 ? "Ruby" : "Gold", s.Cost(r.worshipType == 1 ? "worshipRuby" : "worshipGold"));
+				return new SCWorshipGive();
+			}
+			case 10188:
+			{
+				if (s.worshipCount == 0) throw new Refused("nobody worshipped you");
+				Reward(0, 1, s.worshipCount * s.Cost("worshipReward"));
+				s.worshipCount = 0;
+				return new SCWorshipGet();
+			}
+			case 10190: return new SCGetWorshipInfo { count = s.worshipCount };
+			case 10196: return new SCRefreshData { playerBaseInfo = s.player, playerEconomy = s.economy, serverTime = Now };
+			case 10220: return EnterWorldBoss();
+			case 10222: { var e = EnterWorldBoss(); return new SCRefreshWorldBossData { activeState = e.activeState, boss = e.boss, timeUtil = e.timeUtil, myRankInfo = e.myRankInfo, top_10 = e.top_10, playerStateInfo = e.playerStateInfo }; }
+			case 10224: return new SCWorldBossDamageRank { myRankInfo = MyBossRank(), top_100 = Ranked().Take(100).ToList(), rankRewards = s.bossRankRewards };
+			case 10226: return AttackWorldBoss((CSBeginBattleWorldBoss)req);
+			case 10228:
+				if (bossNextAttack <= Now) throw new Refused("no attack cool down");
+				Pay("Ruby", s.Cost("bossCD") * (s.bossState.killCDTimes + 1));
+				s.bossState.killCDTimes++;
+				bossNextAttack = 0;
+				return new SCClearWorldBossBattleCD { killCDTimes = s.bossState.killCDTimes };
+			case 10230: { var r = (CSBuyBattleBuff)req; Pay("Gold", s.Cost("bossBuff") * r.buffId); s.bossState.playerBuff = r.buffId; return new SCBuyBattleBuff { playerBuff = r.buffId }; }
+			case 10232: return TakeRankReward();
+			case 10234: return ChatSend((CSChatSend)req);
+			case 10235: { int type = ((CSChatGet)req).chatType; return new SCChatGet { chatList = s.chat.Where(c => c.baseInfo.chatType == type).ToList() }; }
+			case 10241: s.wulin.serverTime = Now; return s.wulin;
+			case 10251:
+			{
+				var r = (CSAskWuLinBattleInfo)req;
+				long report;
+				if (!s.wulinReports.TryGetValue(r.battleId, out report)) throw new Refused("battle " + r.battleId + " has no report");
+				return new SCAskWuLinBattleInfo { pARId = report };
+			}
+			case 10259:
+			{
+				var r = (CSConfirmForbidWuLinHero)req;
+				if (!s.wulin.battleInfos.Any(b => b.BattleId == r.battleId && b.round == r.round)) throw new Refused("no battle " + r.battleId + " in round " + r.round);
+				foreach (string id in (r.heriList == null ? "" : r.heriList.HeroStr).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+					if (!s.wulin.forbidHeros.Any(h => h.heroId == int.Parse(id))) s.wulin.forbidHeros.Add(new ChatArenaHeroInfo { heroId = int.Parse(id) });
+				return new SCConfirmForbidWuLinHero();
+			}
+			case 10269: { float d; return new SCGetDiscountState { discount = s.discounts.TryGetValue(((CSGetDiscountState)req).mid, out d) ? d : 1f }; }
+			case 10271: { var reply = new SCRefreshRollNotice { notice = s.notices.Skip(s.noticesSent).ToList() }; s.noticesSent = s.notices.Count; return reply; }
+			case 10273: return new SCGetActivityPanel { activityInfos = s.activities };
+		}
+		throw new Refused("opcode " + code + " is not served");
+	}
+
+	/// <summary>Flags: 3 the client's major version is old (must update), 4 its minor one (may update), 1 its data version is old.</summary>
+	private object GameVersion(string version)
+	{
+		int[] client = Parts(version.Split('|')[0]), server = Parts(s.version);
+		var flags = new List<string>();
+		if (client.Length < 5) flags.Add("1");
+		else
+		{
+			if (client[0] < server[0]) flags.Add("3");
+			else if (client[1] < server[1]) flags.Add("4");
+			if (client[2] < server[2] || client[2] == server[2] && client[3] < server[3]) flags.Add("1");
+		}
+		return new SCGameVersion { currentVer = s.version, downloadData = string.Join("|", flags), sqliteUrl = dbUrl, appUrl = appUrl };
+	}
+
+	private static int[] Parts(string version)
+	{
+		int n;
+		return version.Split('.').Select(p => int.TryParse(p, out n) ? n : 0).ToArray();
+	}
+
+	private long NewId() { return ++nextId; }
+	private int Seed() { return random.Next(1, int.MaxValue); }
+
+	private void Pay(string what, int amount)
+	{
+		var e = s.economy;
+		int have = what == "Gold" ? e.Gold : what == "Ruby" ? e.Ruby : e.Power;
+		if (have < amount) throw new Refused("not enough " + what);
+		if (what == "Gold") e.Gold -= amount; else if (what == "Ruby") e.Ruby -= amount; else e.Power -= amount;
+	}
+
+	private void AddGoods(int goodsId, int num)
+	{
+		var g = s.goods.FirstOrDefault(x => x.GoodsId == goodsId);
+		if (g == null) s.goods.Add(g = new InstPlayerGoods { Id = NewId(), GoodsId = goodsId });
+		g.Num += num;
+		if (g.Num < 0) throw new Refused("not enough goods " + goodsId);
+	}
+
+	/// <summary>Class 0 is a player prop (id 1 gold, 2 ruby, 3 power); any other class is goods of that id.</summary>
+	private void Reward(int classId, int id, int valNum)
+	{
+		if (classId == 0 && id == 1) s.economy.Gold += valNum;
+		else if (classId == 0 && id == 2) s.economy.Ruby += valNum;
+		else if (classId == 0 && id == 3) s.economy.Power += valNum;
+		else AddGoods(id, valNum);
+	}
+
+	private InstPlayerHero Hero(int heroId)
+	{
+		var h = s.heroes.FirstOrDefault(x => x.HeroId == heroId);
+		if (h == null) throw new Refused("no hero " + heroId);
+		return h;
+	}
+
+	private InstPlayerExtendsProp Prop(int propId)
+	{
+		var p = s.props.FirstOrDefault(x => x.PropId == propId);
+		if (p == null) s.props.Add(p = new InstPlayerExtendsProp { Id = NewId(), PropId = propId });
+		return p;
+	}
+
+	private InstPlayerCopy Copy(int cid)
+	{
+		var c = s.copys.FirstOrDefault(x => x.CId == cid);
+		if (c == null) throw new Refused("copy " + cid + " not played");
+		return c;
+	}
+
+	private object QuickLogin(CSQuickLogin r)
+	{
+		var a = s.accounts.FirstOrDefault(x => x.account == r.account && r.account != "");
+		if (a == null) s.accounts.Add(a = new Account { id = NewId(), account = "guest" + nextId, password = Seed().ToString() });
+		return new SCQuickLogin { accountId = a.id, account = a.account, password = a.password };
+	}
+
+	private object Register(CSRegister r)
+	{
+		if (r.account == "" || s.accounts.Any(x => x.account == r.account)) throw new Refused("account taken");
+		var a = new Account { id = NewId(), account = r.account, password = r.password };
+		s.accounts.Add(a);
+		return new SCRegister { accountId = a.id };
+	}
+
+	private object Login(CSLogin r)
+	{
+		var a = s.accounts.FirstOrDefault(x => x.account == r.account);
+		if (a == null || a.password != r.password) throw new Refused("wrong account or password");
+		return new SCLogin { accountId = a.id };
+	}
+
+	private object BeginGame(CSBeginGame r)
+	{
+		if (!s.accounts.Any(x => x.id == r.accountId)) throw new Refused("not logged in");
+		if (!s.zones.Any(z => z.zoneId == r.zoneId && z.status > 0)) throw new Refused("zone " + r.zoneId + " closed");
+		return new SCBeginGame
+		{
+			serverTime = Now, playerBaseInfo = s.player, playerEconomy = s.economy, playerCopys = s.copys, playerGoods = s.goods,
+			playerHeros = s.heroes, heroEquip = s.equips, heroSkills = s.skills, playerMailboxs = s.mails, playerMailAccessorys = s.mailAccessories,
+			specialShopStr = s.specialShopStr, rewardItem = s.signRewards, playerTask = s.tasks, instGameConfigs = s.configs, chargeList = s.recharge,
+			playerExtendsProps = s.props, guide = s.guide, union = s.union ?? new UnionShow(), autoFightLimit = s.Cost("autoFightLimit"),
+		};
+	}
+
+	private object Summon(int heroId)
+	{
+		if (s.heroes.Any(x => x.HeroId == heroId)) throw new Refused("hero " + heroId + " already owned");
+		int[] souls;
+		if (!rules.heroSouls.TryGetValue(heroId, out souls)) throw new Refused("no hero " + heroId);
+		AddGoods(souls[0], -souls[1]);
+		var h = new InstPlayerHero { Id = NewId(), PId = s.player.PId, HeroId = heroId, HQId = 1, LevelId = 1, StartId = 1 };
+		s.heroes.Add(h);
+		var reply = new SCSummonHero { hero = h };
+		List<int> first;
+		if (rules.heroFirstSkills.TryGetValue(heroId, out first))
+			foreach (int hsId in first)
+			{
+				var skill = new InstHeroSkill { IHSId = NewId(), PId = s.player.PId, HeroId = heroId, HSId = hsId, HSLevel = 1 };
+				s.skills.Add(skill);
+				reply.heroSkills.Add(skill);
+			}
+		return reply;
+	}
+
+	private object Compound(int goodsId)
+	{
+		List<int[]> needs;
+		if (!rules.compound.TryGetValue(goodsId, out needs)) throw new Refused("goods " + goodsId + " cannot be compounded");
+		Pay("Gold", s.Cost("compound"));
+		foreach (int[] n in needs) AddGoods(n[0], -n[1]);
+		AddGoods(goodsId, 1);
+		return new SCGoodsCompound();
+	}
+
+	private int battleCopy;
+	private object BeginBattle(int copyId)
+	{
+		int[] copy;
+		if (!rules.copies.TryGetValue(copyId, out copy)) throw new Refused("no copy " + copyId);
+		Pay("Power", copy[0]);
+		battleCopy = copyId;
+		var reply = new SCBeginBattle { battleRandomSeed = Seed(), displayRandomSeed = Seed(), seed = Seed() };
+		List<int[]> drops;
+		if (rules.copyDrops.TryGetValue(copyId, out drops))
+			foreach (int[] d in drops)
+				if (random.Next(10000) < d[1]) reply.drops.Add(new CopyDropItem { goodsId = d[0], goodsNum = 1 });
+		battleDrops = reply.drops;
+		return reply;
+	}
+
+	private List<CopyDropItem> battleDrops = new List<CopyDropItem>();
+	private object EndBattle(CSEndBattle r)
+	{
+		if (r.copyId != battleCopy) throw new Refused("copy " + r.copyId + " was not begun");
+		battleCopy = 0;
+		bool win = r.battleHeros.Any(h => h.isDead == 0);
+		int oldExp = s.player.Exp;
+		var c = s.copys.FirstOrDefault(x => x.CId == r.copyId);
+		if (c == null) s.copys.Add(c = new InstPlayerCopy { Id = NewId(), CId = r.copyId });
+		c.Times++;
+		var reply = new SCEndBattle { specialShopStr = s.specialShopStr };
+		if (win)
+		{
+			int[] copy = rules.copies[r.copyId];
+			c.BestStar = Math.Max(c.BestStar, Math.Max(1, 3 - r.battleHeros.Count(h => h.isDead == 1)));
+			s.player.Exp += copy[1];
+			s.economy.Gold += copy[2];
+			foreach (var d in battleDrops) { AddGoods(d.goodsId, d.goodsNum); reply.drops.Add(d); }
+		}
+		reply.playerExpStr = s.player.Exp + "|" + oldExp;
+		return reply;
+	}
+
+	private object UpgradeSkill(long ihsId)
+	{
+		var k = s.skills.FirstOrDefault(x => x.IHSId == ihsId);
+		if (k == null) throw new Refused("no skill " + ihsId);
+		if (s.economy.SkillPoint <= 0) throw new Refused("no skill point");
+		Pay("Gold", s.Cost("skill") * k.HSLevel);
+		s.economy.SkillPoint--;
+		k.HSLevel++;
+		return new SCUpgradeHeroSkill();
+	}
+
+	/// <summary>Puts on the hero the equipment its quality asks for at that slot, taken from the bag.</summary>
+	private InstHeroEquip Equip(int heroId, int location)
+	{
+		var h = Hero(heroId);
+		if (s.equips.Any(x => x.HeroId == heroId && x.EquipLocation == location)) throw new Refused("slot " + location + " already holds an equipment");
+		int goodsId;
+		if (!rules.equipGoods.TryGetValue(Rules.EquipKey(heroId, h.HQId, location), out goodsId)) throw new Refused("no equipment for slot " + location);
+		AddGoods(goodsId, -1);
+		var e = new InstHeroEquip { Id = NewId(), HeroId = heroId, GoodsId = goodsId, EquipLocation = location, Level = 0 };
+		s.equips.Add(e);
+		return e;
+	}
+
+	private InstHeroEquip EquipRow(long id)
+	{
+		var e = s.equips.FirstOrDefault(x => x.Id == id);
+		if (e == null) throw new Refused("no equipment " + id);
+		return e;
+	}
+
+	private object Enchant(CSEquipEnchanting r)
+	{
+		var e = EquipRow(r.equipId);
+		int used = 0;
+		foreach (var i in r.item) { AddGoods(i.goodsId, -i.goodsNum); used += i.goodsNum; }
+		if (used == 0) throw new Refused("nothing to enchant with");
+		e.Level += used;
+		return new SCEquipEnchanting();
+	}
+
+	private object SignIn(int curNum)
+	{
+		if (s.signIn.State == "1") throw new Refused("already signed in today");
+		if (curNum != s.signIn.Times + 1) throw new Refused("sign-in " + curNum + " is not next");
+		var reward = s.signRewards.FirstOrDefault(x => x.Day == curNum);
+		if (reward != null) Reward(reward.ClassId, reward.ObjId, reward.ValNum);
+		s.signIn.Times = curNum;
+		s.signIn.State = "1";
+		s.signIn.Time = Now;
+		return new SCSignIn();
+	}
+
+	private InstPlayerMailbox Mail(long pmId)
+	{
+		var m = s.mails.FirstOrDefault(x => x.PMId == pmId);
+		if (m == null) throw new Refused("no mail " + pmId);
+		return m;
+	}
+
+	private object MailAccessory(long pmId)
+	{
+		var m = Mail(pmId);
+		var annex = s.mailAccessories.Where(a => a.PMId == pmId).ToList();
+		if (annex.Count == 0) throw new Refused("mail " + pmId + " holds nothing");
+		var reply = new SCGetMailAccessory();
+		foreach (var a in annex)
+		{
+			if (a.ClassId == 1)
+			{
+				var h = new InstPlayerHero { Id = NewId(), PId = s.player.PId, HeroId = a.ObjId, HQId = 1, LevelId = 1, StartId = 1 };
+				s.heroes.Add(h);
+				reply.hero.Add(h);
+			}
+			else Reward(a.ClassId, a.ClassId == 0 ? a.PropId : a.ObjId, a.ValNum);
+			s.mailAccessories.Remove(a);
+		}
+		m.ReadState = 1;
+		m.AccessoryState = 1;
+		return reply;
+	}
+
+	private Rival Rival(long pid)
+	{
+		var r = s.rivals.FirstOrDefault(x => x.info.PId == pid);
+		if (r == null) throw new Refused("no player " + pid);
+		return r;
+	}
+
+	private long arenaRival;
+	private object ArenaAttack(CSArenaAttack r)
+	{
+		if (s.arenaCoolDownEnd > Now) throw new Refused("arena cooling down");
+		var rival = Rival(r.PId);
+		if (rival.info.rank != r.rankNum) throw new Refused("rival's rank changed");
+		foreach (int id in r.heroIds) Hero(id);
+		arenaRival = r.PId;
+		var obj = new PlayerFightingObj { instPlayers = new InstPlayer { PId = rival.info.PId, NickName = rival.info.playerName, HPId = rival.info.HPId, PLId = rival.info.PLId }, heroInfos = rival.heroes };
+		return new SCArenaAttack { seed = Seed(), randomSeed = Seed(), playerArenReport = obj };
+	}
+
+	private object ArenaResult(CSArenaResult r)
+	{
+		var rival = Rival(arenaRival);
+		int before = s.arenaRank;
+		var reply = new SCArenaResult { beforeRank = before, afterRank = before };
+		if (r.result == 1)
+		{
+			reply.addRuby = s.Cost("arenaWinRuby");
+			s.economy.Ruby += reply.addRuby;
+			if (rival.info.rank < before) { s.arenaRank = rival.info.rank; rival.info.rank = before; reply.afterRank = s.arenaRank; }
+		}
+		else s.arenaCoolDownEnd = Now + 600000;
+		s.reports.Add(new ArenaAttackReport
+		{
+			AttackObject = new PlayerFightingObj { instPlayers = s.player }, AttackedObject = new PlayerFightingObj { instPlayers = new InstPlayer { PId = rival.info.PId, NickName = rival.info.playerName }, heroInfos = rival.heroes },
+			playerArenReports = new InstPlayerArenReport { PARId = NewId(), AttackPId = s.player.PId, AttackedPId = rival.info.PId, AttackState = r.result.ToString(), AttackTime = Now,
+				AttackBeforeRank = before, AttackAfterRank = reply.afterRank, AttackedBeforeRank = reply.afterRank == before ? rival.info.rank : reply.afterRank, AttackedAfterRank = rival.info.rank, RandomSeed = r.seed },
+		});
+		arenaRival = 0;
+		return reply;
+	}
+
+	private ExpeditionPlayerCopy ExpeditionCopy(int copyNum)
+	{
+		var c = s.expeditionCopies.FirstOrDefault(x => x.copyInfo.CopyNum == copyNum);
+		if (c == null) throw new Refused("no expedition stage " + copyNum);
+		return c;
+	}
+
+	private object SettleExpedition(CSSettleExpedition r)
+	{
+		var copy = ExpeditionCopy(r.copyNum);
+		foreach (var info in r.myHeroInfo)
+		{
+			var h = s.expeditionHeroes.FirstOrDefault(x => info.instPlayerHeros != null && x.HeroId == info.instPlayerHeros.HeroId);
+			if (h != null) { h.SpareHP = info.spareHP; h.SparePower = info.sparePower; }
+		}
+		foreach (var info in r.battleHeroInfo)
+		{
+			var h = copy.copy.heroInfos.FirstOrDefault(x => info.instPlayerHeros != null && x.instPlayerHeros.HeroId == info.instPlayerHeros.HeroId);
+			if (h != null) { h.spareHP = info.spareHP; h.sparePower = info.sparePower; }
+		}
+		if (r.isWin == 1 && r.copyNum == s.expedition.CopyNum + 1) { s.expedition.CopyNum = r.copyNum; copy.copyInfo.State = 1; }
+		return new SCSettleExpedition();
+	}
+
+	private object ExpeditionBox(int copyNum)
+	{
+		if (copyNum > s.expedition.CopyNum) throw new Refused("stage " + copyNum + " not passed");
+		if (s.expeditionBoxes.Contains(copyNum)) throw new Refused("box " + copyNum + " already opened");
+		s.expeditionBoxes.Add(copyNum);
+		var reply = new SCExpeditionBox();
+		int gold = s.Cost("expeditionBoxGold") * copyNum, exploit = s.Cost("expeditionBoxExploit") * copyNum;
+		Reward(0, 1, gold);
+		Prop(28).Times += exploit;
+		reply.result.Add(new ExpeditionBoxResult { ClassId = 0, propId = 1, valNum = gold });
+		reply.result.Add(new ExpeditionBoxResult { ClassId = 0, propId = 28, valNum = exploit });
+		return reply;
+	}
+
+	private MineralSearchInfo Mine(long pmId)
+	{
+		var m = s.mines.FirstOrDefault(x => x.PMId == pmId);
+		if (m == null) throw new Refused("no mine " + pmId);
+		return m;
+	}
+
+	private MineralSearchInfo searched;
+	private object SearchMineral()
+	{
+		if (s.minePool.Count == 0) throw new Refused("no mine found");
+		Pay("Gold", s.Cost("mineSearch"));
+		searched = s.minePool[random.Next(s.minePool.Count)];
+		return new SCSearchMineral { searchInfo = searched };
+	}
+
+	private object EndAttackMineral(CSEndAttackMineral r)
+	{
+		var target = searched ?? s.minePool.FirstOrDefault();
+		if (target == null) throw new Refused("no mine attacked");
+		bool win = r.defender != null && r.defender.heroInfos.Count > 0 && r.defender.heroInfos.All(h => h.spareHP <= 0);
+		if (!win) return new SCEndAttackMineral();
+		s.minePool.Remove(target);
+		target.PId = s.player.PId;
+		target.playerName = s.player.NickName;
+		s.mines.Add(target);
+		s.mineDefenders[target.PMId] = r.attacker == null ? new List<int>() : r.attacker.heroInfos.Where(h => h.instPlayerHeros != null).Select(h => h.instPlayerHeros.HeroId).ToList();
+		searched = null;
+		return new SCEndAttackMineral { PMId = target.PMId };
+	}
+
+	private object LeaveMineral(long pmId)
+	{
+		var m = Mine(pmId);
+		s.mines.Remove(m);
+		s.mineDefenders.Remove(pmId);
+		int gold = s.Cost("mineGold");
+		Reward(0, 1, gold);
+		return new SCLeaveMineral { classId = 0, propId = 1, objId = 0, valNum = gold };
+	}
+
+	private MineralHistory History(long id)
+	{
+		var h = s.history.FirstOrDefault(x => x.DHId == id);
+		if (h == null) throw new Refused("no history " + id);
+		return h;
+	}
+
+	private object DefendPower(long id)
+	{
+		var h = History(id);
+		if (h.rewardState != 0) throw new Refused("power of " + id + " already taken");
+		h.rewardState = 1;
+		int add = s.Cost("defendPower");
+		s.economy.Power += add;
+		return new SCGetDefendPower { addNum = add };
+	}
+
+	private object ReCharge(CSReCharge r)
+	{
+		var item = s.recharge.FirstOrDefault(x => x.rechargeItem.Id == r.rechargeNum);
+		if (item == null) throw new Refused("no recharge " + r.rechargeNum);
+		var order = new PlatformRechargeLog { Id = NewId(), OrderId = "order" + nextId, RechargeNum = r.rechargeNum };
+		s.orders.Add(order);
+		return new SCReCharge { platformRechargeLog = order, rechargeJson = "{\"orderId\":\"" + order.OrderId + "\",\"money\":" + item.rechargeItem.Money + ",\"platformId\":" + r.platformId + "}" };
+	}
+
+	private object ApplyUnion(int unionId)
+	{
+		var u = s.unions.FirstOrDefault(x => x.unionId == unionId);
+		if (u == null) throw new Refused("no union " + unionId);
+		if (s.union != null) return new SCApplyUnion { isHaveUion = 1, unionShow = s.union };
+		s.union = u;
+		return new SCApplyUnion { isHaveUion = 1, unionShow = u };
+	}
+
+	private object ChangeGuide(CSChangeUserGuide r)
+	{
+		if (r.type == 1) { s.guide.ActionId = r.num; s.guide.ActionFlag = true; }
+		else { s.guide.LevelId = r.num; s.guide.LevelFlag = true; }
+		return new SCChangeUserGuide { guide = s.guide };
+	}
+
+	private IEnumerable<WorldBossRankInfo> Ranked()
+	{
+		int n = 0;
+		foreach (var r in s.bossRanks.OrderByDescending(x => x.totalDamage)) { r.rankNum = ++n; yield return r; }
+	}
+
+	private WorldBossRankInfo MyBossRank()
+	{
+		Ranked().Count();
+		var mine = s.bossRanks.FirstOrDefault(x => x.PId == s.player.PId);
+		return mine ?? new WorldBossRankInfo { PId = s.player.PId, nickName = s.player.NickName };
+	}
+
+	private long bossNextAttack;
+	private SCEnterWorldBoss EnterWorldBoss()
+	{
+		long now = Now;
+		var t = new WorldBossTimeUtil { serverCurrentTime = now, beginTime = now - 3600000, endTime = now + 3600000, nextAttackCD = (int)Math.Max(0, (bossNextAttack - now) / 1000) };
+		return new SCEnterWorldBoss
+		{
+			activeState = s.boss.currentHp > 0 ? 1 : 2, boss = s.boss, weakDrops = s.bossWeakDrops, timeUtil = t, myRankInfo = MyBossRank(),
+			top_10 = Ranked().Take(10).ToList(), playerStateInfo = s.bossState,
+		};
+	}
+
+	private object AttackWorldBoss(CSBeginBattleWorldBoss r)
+	{
+		if (s.boss.currentHp <= 0) throw new Refused("the boss is dead");
+		if (bossNextAttack > Now) throw new Refused("attack cooling down");
+		int damage = 0;
+		foreach (int id in r.heroIds) { var h = Hero(id); damage += s.Cost("bossDamage") * h.LevelId * (1 + s.bossState.playerBuff); }
+		damage = (int)Math.Min(damage, s.boss.currentHp);
+		s.boss.currentHp -= damage;
+		var mine = s.bossRanks.FirstOrDefault(x => x.PId == s.player.PId);
+		if (mine == null) s.bossRanks.Add(mine = new WorldBossRankInfo { PId = s.player.PId, nickName = s.player.NickName });
+		mine.totalDamage += damage;
+		int money = damage / Math.Max(1, s.Cost("bossDamagePerMoney"));
+		s.economy.Gold += money;
+		s.bossState.playerBuff = 0;
+		bossNextAttack = Now + s.Cost("bossAttackCD") * 1000L;
+		var reply = new SCBeginBattleWorldBoss { battleRandomSeed = Seed(), bossTotalHp = s.boss.totalHp, bossCurrentHp = s.boss.currentHp + damage, damage = damage, dropMoney = money };
+		reply.bossInfo.Add(new HeroInfo { instPlayerHeros = new InstPlayerHero { HeroId = s.boss.dictHero.HeroId, LevelId = s.boss.lev, HQId = 1, StartId = 1 }, spareHP = 100 });
+		return reply;
+	}
+
+	private object TakeRankReward()
+	{
+		if (s.bossState.rewardState != 0) throw new Refused("reward already taken");
+		if (s.boss.currentHp > 0) throw new Refused("the boss still lives");
+		if (!s.bossRanks.Any(x => x.PId == s.player.PId)) throw new Refused("no damage dealt");
+		foreach (var r in s.bossRankRewards) Reward(r.classId, r.classId == 0 ? r.propId : r.objId, r.valNum);
+		s.bossState.rewardState = 1;
+		return new SCTakeRankReward { rewardState = 1 };
+	}
+
+	private object ChatSend(CSChatSend r)
+	{
+		if (r.baseInfo == null) throw new Refused("empty chat message");
+		if (r.baseInfo.chatType == 0 && ++s.worldChatSent > s.Cost("worldChatFree")) Pay("Ruby", s.Cost("worldChatRuby"));
+		s.chat.Add(new ChatListItem { baseInfo = r.baseInfo, sendPid = s.player.PId, sendTime = Now });
+		return new SCChatGet { chatList = s.chat.Where(c => c.baseInfo.chatType == r.baseInfo.chatType).ToList() };
+	}
+}

@@ -1,0 +1,58 @@
+// Stand-in for the game server's copy of the dictionary tables: the rows its answers rest on, read from the SQL the client's database is built from.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Microsoft.Data.Sqlite;
+
+public class Rules
+{
+	public readonly Dictionary<string, int> equipGoods = new Dictionary<string, int>();
+	public readonly Dictionary<int, List<int[]>> compound = new Dictionary<int, List<int[]>>();
+	public readonly Dictionary<int, int[]> heroSouls = new Dictionary<int, int[]>();
+	public readonly Dictionary<int, List<int>> heroFirstSkills = new Dictionary<int, List<int>>();
+	public readonly Dictionary<int, int[]> copies = new Dictionary<int, int[]>();
+	public readonly Dictionary<int, List<int[]>> copyDrops = new Dictionary<int, List<int[]>>();
+
+	public static string EquipKey(int heroId, int hqId, int location) { return heroId + ":" + hqId + ":" + location; }
+
+	/// <summary>Runs the *.sql files of the folder, in name order, into a database in memory and keeps the rows it needs.</summary>
+	public Rules(string sqlDir)
+	{
+		if (!Directory.Exists(sqlDir)) return;
+		using (var db = new SqliteConnection("Data Source=:memory:"))
+		{
+			db.Open();
+			foreach (string file in Directory.GetFiles(sqlDir, "*.sql").OrderBy(f => f, StringComparer.Ordinal))
+				Run(db, File.ReadAllText(file), null);
+			Run(db, "SELECT HeroId, HQId, EquipLocation, GoodsId FROM Dict_Hero_Quality_Equip", r => equipGoods[EquipKey(r[0], r[1], r[2])] = r[3]);
+			Run(db, "SELECT GoodsId, NeedGoodsId, NeedNum FROM Dict_Goods_Compound_Rule", r => List(compound, r[0]).Add(new[] { r[1], r[2] }));
+			Run(db, "SELECT h.HeroId, h.StarGoodsId, s.StarExp FROM Dict_Hero h JOIN Dict_Star s ON s.StarId = h.DefaultStarId", r => heroSouls[r[0]] = new[] { r[1], r[2] });
+			Run(db, "SELECT HeroId, HSId FROM Dict_Hero_Skill WHERE LessThanHeroLevel <= 1", r => List(heroFirstSkills, r[0]).Add(r[1]));
+			Run(db, "SELECT CId, CostPower, AddPExp, DropMoney FROM Dict_Copy", r => copies[r[0]] = new[] { r[1], r[2], r[3] });
+			Run(db, "SELECT Cid, GoodsId, Rate FROM Dict_Copy_Drop", r => List(copyDrops, r[0]).Add(new[] { r[1], r[2] }));
+		}
+	}
+
+	private static List<T> List<T>(Dictionary<int, List<T>> d, int key)
+	{
+		List<T> l;
+		if (!d.TryGetValue(key, out l)) d[key] = l = new List<T>();
+		return l;
+	}
+
+	private static void Run(SqliteConnection db, string sql, Action<int[]> row)
+	{
+		using (var cmd = db.CreateCommand())
+		{
+			cmd.CommandText = sql;
+			using (var reader = cmd.ExecuteReader())
+				while (row != null && reader.Read())
+				{
+					var values = new int[reader.FieldCount];
+					for (int i = 0; i < values.Length; i++) values[i] = reader.IsDBNull(i) ? 0 : Convert.ToInt32(reader.GetValue(i));
+					row(values);
+				}
+		}
+	}
+}

@@ -1,0 +1,169 @@
+// Unity engine stand-in: serialized fields, Instantiate (deep copy with remapped references) and the placeholders for missing prefab content.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+
+namespace UnityEngine
+{
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute { }
+
+    static class Serialization
+    {
+        static readonly Assembly engine = typeof(Object).Assembly;
+
+        // Engine types keep every field not marked [NonSerialized]; game and plug-in types keep their public and [SerializeField] fields of a serializable type.
+        internal static IEnumerable<FieldInfo> Fields(Type t, bool withEngine)
+        {
+            for (; t != null && t != typeof(object); t = t.BaseType)
+            {
+                bool eng = t.Assembly == engine;
+                if (eng && !withEngine) yield break;
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsDefined(typeof(NonSerializedAttribute)) || f.IsInitOnly) continue;
+                    if (eng || (f.IsPublic || f.IsDefined(typeof(SerializeField))) && Serializable(f.FieldType)) yield return f;
+                }
+            }
+        }
+
+        internal static bool Serializable(Type t)
+        {
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || t.Assembly == engine || typeof(Object).IsAssignableFrom(t)) return true;
+            if (t.IsArray) return t.GetArrayRank() == 1 && Element(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Element(t.GetGenericArguments()[0]);
+            return CustomClass(t);
+        }
+        static bool Element(Type e) => !e.IsArray && !(e.IsGenericType && e.GetGenericTypeDefinition() == typeof(List<>)) && Serializable(e);
+        internal static bool CustomClass(Type t) =>
+            !t.IsGenericType && t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly && !typeof(Delegate).IsAssignableFrom(t);
+
+        internal static object New(Type t) =>
+            t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(t, true) : RuntimeHelpers.GetUninitializedObject(t);
+
+        internal static void CopyFields(object src, object dst, Dictionary<object, object> map, int depth)
+        {
+            foreach (var f in Fields(src.GetType(), true)) f.SetValue(dst, Copy(f.GetValue(src), map, depth));
+        }
+
+        static object Copy(object v, Dictionary<object, object> map, int depth)
+        {
+            switch (v)
+            {
+                case null: return null;
+                case Object o: return map.TryGetValue(o, out var m) ? m : o;
+                case string _: case ValueType _: return v;
+                case Array a:
+                    var r = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
+                    for (int i = 0; i < a.Length; i++) r.SetValue(Copy(a.GetValue(i), map, depth), i);
+                    return r;
+                case IList l:
+                    var n = (IList)Activator.CreateInstance(v.GetType());
+                    foreach (var x in l) n.Add(Copy(x, map, depth));
+                    return n;
+                case AnimationCurve c: return new AnimationCurve(c.keys);
+            }
+            if (depth > 7) return null;
+            var copy = New(v.GetType());
+            CopyFields(v, copy, map, depth + 1);
+            return copy;
+        }
+    }
+
+    static class Cloner
+    {
+        internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
+        {
+            if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
+            var src = original as GameObject ?? (original as Component)?.gameObject;
+            if ((object)src == null)
+            {
+                var o = original.ShallowCopy();
+                o.name = original.name + "(Clone)";
+                return o;
+            }
+            var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
+            var root = Make(src.transform, map);
+            foreach (var kv in map)
+                if (kv.Key is Component c) Serialization.CopyFields(c, kv.Value, map, 0);
+            foreach (var kv in map)
+                if (kv.Value is GameObject go) go.inScene = true;
+                else if (kv.Value is MonoBehaviour mb) PlayerLoop.behaviours.Add(mb);
+            PlayerLoop.roots.Add(root.go);
+            root.go.name = src.name + "(Clone)";
+            root.localPosition = position ?? src.transform.position;
+            root.localRotation = rotation ?? src.transform.rotation;
+            if (root.go.active) PlayerLoop.ActivationChanged(root.go, false);
+            return (Object)map[original];
+        }
+
+        static Transform Make(Transform s, Dictionary<object, object> map)
+        {
+            var go = new GameObject(s.gameObject.name, false, s.gameObject.isPlaceholder) { active = s.gameObject.active, layer = s.gameObject.layer, tag = s.gameObject.tag };
+            map[s.gameObject] = go;
+            map[s] = go.transform;
+            for (int i = 1; i < s.gameObject.components.Count; i++)
+            {
+                var c = s.gameObject.components[i];
+                var n = (Component)Activator.CreateInstance(c.GetType(), true);
+                n.go = go;
+                go.components.Add(n);
+                map[c] = n;
+            }
+            foreach (var ch in s.children)
+            {
+                var t = Make(ch, map);
+                t.p = go.transform;
+                go.transform.children.Add(t);
+            }
+            return go.transform;
+        }
+    }
+
+    static class Placeholders
+    {
+        internal static Transform Child(Transform parent, string name)
+        {
+            var go = new GameObject(name, parent.gameObject.inScene, true);
+            go.transform.SetParent(parent, false);
+            return go.transform;
+        }
+
+        // A component type already on the way up gets no further placeholder of itself, so that fields that refer to their own kind end.
+        static bool Nested(Transform t, Type type)
+        {
+            for (int depth = 0; (object)t != null; t = t.p, depth++)
+                if (depth > 24 || t.gameObject.components.Exists(x => x.GetType() == type)) return true;
+            return false;
+        }
+
+        internal static Component Add(GameObject go, Type t) =>
+            typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters ? go.AddComponent(t) : null;
+
+        // A component on prefab content gets what the missing prefab would have given it: a placeholder child for each null
+        // GameObject or Component field, and empty strings, arrays, lists and serializable objects.
+        internal static void Fill(Component c)
+        {
+            foreach (var f in Serialization.Fields(c.GetType(), false))
+            {
+                var ft = f.FieldType;
+                var v = f.GetValue(c);
+                if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))
+                {
+                    if ((Object)v != null || ft.IsAbstract || ft != typeof(GameObject) && ft != typeof(Transform) && Nested(c.transform, ft)) continue;
+                    var ch = Child(c.transform, f.Name).gameObject;
+                    f.SetValue(c, ft == typeof(GameObject) ? ch : ch.GetComponent(ft));
+                }
+                else if (v == null && !typeof(Object).IsAssignableFrom(ft))
+                {
+                    if (ft == typeof(string)) f.SetValue(c, "");
+                    else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+                    else if (ft.IsClass && !ft.IsAbstract) f.SetValue(c, Serialization.New(ft));
+                }
+            }
+        }
+    }
+}
