@@ -4,3 +4,4 @@ namespace Com.Cyvenex.H1.Datacenter { }
 namespace Com.Cyvenex.Phoenix.Tools { }
 namespace Cyvenex.H1 { }
 namespace ET.Temp { }
+namespace RentaTix { }

@@ -11,6 +11,16 @@ public class Page : MonoBehaviour
 
     public Dictionary<string, string> gParam { get { return opt; } }
 
+    public Dictionary<string, string> mParam { get { return opt; } }
+
+    public Dictionary<string, string> TableData { get { return opt; } }
+
+    public Dictionary<string, string> mContextOption { get { return opt; } }
+
+    public Dictionary<string, string> optString { get { return opt; } }
+
+    public Dictionary<string, string> mOptions { get { return opt; } }
+
     internal void Open(string name, Dictionary<string, string> options)
     {
         pageName = name;

@@ -119,6 +119,8 @@ public partial class SelectHeroUnselectBase
     protected List<GameObject> m_TopObjList { get { return teamList; } set { teamList = value; } }
     protected List<int> mTeamHeroIDList { get { return until; } set { until = value; } }
     protected List<int> m_TopTeam { get { return until; } set { until = value; } }
+    protected List<GameObject> heroObjList { get { return teamList; } set { teamList = value; } }
+    protected List<int> datalist { get { return until; } set { until = value; } }
     protected List<int> teamIdList { get { return until; } set { until = value; } }
     protected List<GameObject> moveObjs { get { return leftMoveObjs; } }
     protected List<Vector3> sourcePosition { get { return leftMoveStart; } }

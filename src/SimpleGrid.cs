@@ -17,6 +17,8 @@ public class SimpleGrid : MonoBehaviour
     public List<GameObject> itemList { get { return gameObjectList; } }
     public List<GameObject> childList { get { return gameObjectList; } }
     public List<GameObject> m_ListGridChild { get { return gameObjectList; } }
+    public List<GameObject> childCount { get { return gameObjectList; } }
+    public List<GameObject> lstitem { get { return gameObjectList; } }
 
     public void AddChild(GameObject go)
     {

@@ -13,10 +13,10 @@ public partial class UserData
     public int MaxTeam = 5;
     public bool IsOpenRoom;
 
-    public long selfPId { get { return PlayerId; } }
-    public int LevelLarge { get { return Level; } }
+    public long selfPId { get { return PId; } }
+    public int LevelLarge { get { return PLId; } }
     public int m_level { get { return Power; } set { Power = value; } }
-    public int _mLevel { get { return Level; } }
+    public int _mLevel { get { return PLId; } }
     public int _mKingDiamond { get { return Ruby; } }
     public int _mSkillPoint { get { return SkillPoint; } }
     public int _mUsableSkillPoint { get { return SkillPoint; } }

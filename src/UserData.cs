@@ -12,16 +12,17 @@ public partial class UserData
     public int ࡃ;
     public int ࢆ;
 
-    public long PlayerId;
+    public long PId;
+    public int HPId;
+    public int PLId;
+    public int Gold;
     public string NickName = string.Empty;
     public int ServerID;
-    public int Level;
     public int MaxLevel;
     public int VipLevel;
     public int MaxVip;
     public int OptionExp;
     public int VipNum;
-    public int Money;
     public int Ruby;
     public int Power;
     public int Exp;
@@ -31,9 +32,8 @@ public partial class UserData
     public int leftSkillLevel;
     public int unlockId;
     public int RoundNum;
-    public int curPortraitID;
     public long registrationTime;
-    public long lastPowerTime;
+    public long LastPowerTime;
     public int buySkillNum;
     public string buySkillCost = string.Empty;
     public string buySkillPointPerNum = string.Empty;
@@ -41,14 +41,17 @@ public partial class UserData
     public bool[] usrHasShow = new bool[0];
     public UI.UIUserGuide guideInfo;
 
-    public long playerId { get { return PlayerId; } }
-    public long PId { get { return PlayerId; } }
-    public long uid { get { return PlayerId; } }
-    public long UserId { get { return PlayerId; } }
-    public long userId { get { return PlayerId; } }
+    public long playerId { get { return PId; } }
+    public long PlayerId { get { return PId; } }
+    public int Level { get { return PLId; } }
+    public int Money { get { return Gold; } }
+    public int curPortraitID { get { return HPId; } }
+    public long uid { get { return PId; } }
+    public long UserId { get { return PId; } }
+    public long userId { get { return PId; } }
     public string nickName { get { return NickName; } }
     public string playerName { get { return NickName; } }
-    public int playerLevel { get { return Level; } }
+    public int playerLevel { get { return PLId; } }
     public int maxHeroLevel { get { return MaxLevel; } }
     public int Vip { get { return VipLevel; } }
     public int VipLV { get { return VipLevel; } }
@@ -58,8 +61,8 @@ public partial class UserData
     public int MaxVipLevel { get { return MaxVip; } }
     public bool IsMaxVip { get { return VipLevel >= MaxVip; } }
     public int ExpVal { get { return Exp; } }
-    public int gold { get { return Money; } }
-    public int counter { get { return Money; } }
+    public int gold { get { return Gold; } }
+    public int counter { get { return Gold; } }
     public int power { get { return Power; } set { Power = value; } }
     public int Action { get { return Power; } set { Power = value; } }
     public int remainAction { get { return Power; } set { Power = value; } }
@@ -76,8 +79,8 @@ public partial class UserData
         Com.Cyvenex.H1.Communication.DbModel.ProtoToModel.CopyFields(row, this);
     }
 
-    public void AddMoney(int value) { Money += value; }
-    public void SubMoney(int value) { Money -= value; }
+    public void AddMoney(int value) { Gold += value; }
+    public void SubMoney(int value) { Gold -= value; }
     public void AddRuby(int value) { Ruby += value; }
     public void AddPower(int value) { Power += value; }
     public void AddExp(int value) { Exp += value; }
@@ -86,7 +89,7 @@ public partial class UserData
     public void AddWorldBossMoney(int value) { WorldBossMoney += value; }
     public void SkillUpgrade() { leftSkillLevel--; }
 
-    public void SetLastPowerTime(long time) { lastPowerTime = time; }
+    public void SetLastPowerTime(long time) { LastPowerTime = time; }
     public void SetBuySkillNum(int num) { buySkillNum = num; }
     public void SetBuySkillCost(string cost) { buySkillCost = cost; }
     public void SetBuySkillPointPerNum(string num) { buySkillPointPerNum = num; }

@@ -89,5 +89,7 @@ namespace Battle
         public bool isWin { get { return IsBattleResult; } }
         public CopyType BattleType { get { return targetCopyType; } set { targetCopyType = value; } }
         public int CopyId { get { return inCopyId; } set { inCopyId = value; } }
+        public SimplePlayerInfoData leftSimplePlayerInfoData { get { return leftPlayerInfo; } set { leftPlayerInfo = value; } }
+        public SimplePlayerInfoData rightSimplePlayerInfoData { get { return rightPlayerInfo; } set { rightPlayerInfo = value; } }
     }
 }

@@ -19,6 +19,7 @@ namespace Battle
         public GameObject mMask;
         public GameObject winPanel;
         public GameObject losePanel;
+        public GameObject dialogPanel;
         public Transform mDefenderPoint;
         public UILabel roundLabel;
         public UILabel moneyLabel;
@@ -56,6 +57,7 @@ namespace Battle
         {
             instance = this;
             gameObject.SetActive(true);
+            _battleDialog.panel = dialogPanel;
             roundNum = 0;
             dropMoney = 0;
             dropNumber = 0;
@@ -105,17 +107,20 @@ namespace Battle
                 forwardPop.SetActive(true);
         }
 
+        // A click on the shown result panel leaves the battle.
         public void ShowResult(bool win)
         {
             isWin = win;
+            GameObject panel = win ? winPanel : losePanel;
             if (winPanel != null)
                 winPanel.SetActive(win);
             if (losePanel != null)
                 losePanel.SetActive(!win);
+            if (panel != null)
+                UIEventListener.Get(panel).onClick = CloseResult;
         }
 
-        // The result panels' button: leaves the battle.
-        public void CloseResult()
+        public void CloseResult(GameObject go)
         {
             BattleManager.GetInstance().SwitchState(BattleStateType.END);
         }
@@ -170,9 +175,10 @@ namespace Battle
         }
     }
 
-    // Shows a level's story lines; the battle stays paused until the dialog is closed.
+    // Shows a level's story lines; the battle stays paused until the dialog panel is clicked.
     public class BattleDialog
     {
+        public GameObject panel;
         public List<DictCopyLevelStory> stories;
         private Action onClose;
 
@@ -180,13 +186,20 @@ namespace Battle
         {
             stories = storyList;
             onClose = close;
-            if (stories == null || stories.Count == 0)
+            if (stories == null || stories.Count == 0 || panel == null)
+            {
                 Close();
+                return;
+            }
+            panel.SetActive(true);
+            UIEventListener.Get(panel).onClick = delegate { Close(); };
         }
 
         public void Close()
         {
             stories = null;
+            if (panel != null)
+                panel.SetActive(false);
             Action close = onClose;
             onClose = null;
             if (close != null)

@@ -223,7 +223,7 @@ namespace Battle
 
                 // starCount is the sum of MAXHP*2 over all attackers. For example, MAXHP 1000 and
                 // 500 give 3000.
-                starCount += attack[i].MAXHP*2;
+                starCount += (int)(attack[i].MAXHP*2);
             }
 
             // Live PvP keeps isPvp false, while both replay setups set it to true.

@@ -35,9 +35,8 @@ namespace Battle
 
 		public void ShowResultUI()
 		{
-            // The flag passed to ShowResult depends on the mode: always true for WORLD_BOSS, the
-            // negation of isResultFailed for non-replay barrage LEVEL or WULIN, and isResultFailed
-            // as is otherwise.
+            // ShowResult takes the win: always true for WORLD_BOSS, the negation of isResultFailed
+            // otherwise.
             if (StaticData.battleInfo.copyType == CopyType.WORLD_BOSS)
             {
                 BattleUIObj.GetInstance().ShowResult(true);
@@ -49,7 +48,7 @@ namespace Battle
             }
             else
             {
-                BattleUIObj.GetInstance().ShowResult(mBattleCtrl.isResultFailed);
+                BattleUIObj.GetInstance().ShowResult(!mBattleCtrl.isResultFailed);
 			}				
 	    }
 

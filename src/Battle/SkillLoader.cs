@@ -7,8 +7,9 @@ using UI;
 namespace Battle
 {
     // Builds the battle's skill and buffer configuration from the Dict_Hero_Skill* tables:
-    // skill -> releases (one OnceCast each) -> target selection, exports, projectile, buffers
-    // -> buffer factors (influences).
+    // skill -> releases (one OnceCast each; a release without a target selection picks no one and
+    // is left out) -> target selection, exports (base value plus growth per level), projectile,
+    // buffers -> buffer factors (influences).
     public static class SkillLoader
     {
         private static Dictionary<int, SkillData> skillCache = new Dictionary<int, SkillData>();
@@ -59,7 +60,11 @@ namespace Battle
             if (releases != null)
             {
                 foreach (DictHeroSkillRelease release in releases)
-                    data.AddOnceCast(LoadOnceCast(release));
+                {
+                    OnceCast once = LoadOnceCast(release);
+                    if (once.Selector != null)
+                        data.AddOnceCast(once);
+                }
             }
             skillCache[skillId] = data;
             return data;
@@ -86,6 +91,10 @@ namespace Battle
                 foreach (DictHeroSkillExport export in exports)
                 {
                     once.SetExport(export);
+                    once.HPDamageppr = (float)export.DefaultNum;
+                    if (once.TransData == null)
+                        once.TransData = new List<TransCell>();
+                    once.TransData.Add(new TransCell(0, 0f, (float)export.GrowUpNum));
                     List<DictHeroSkillExprotTransform> transList = DictHeroSkillExportTransformBlo.GetExportTrans(export.HSEId);
                     if (transList != null)
                     {

@@ -297,7 +297,7 @@ namespace UI
             }
             else
             {
-                Init(m_Equipment.icon_id, m_Equipment.QualityIconName);
+                Init(m_Equipment.QualityIconName, m_Equipment.icon_id);
                 this.WenshiBg.gameObject.SetActive(false);
             }
 
@@ -312,8 +312,6 @@ namespace UI
                 starLabel.SetActive(false);
             }
 
-            // Runs for both branches, after the soul-stone branch has set its sprites.
-            Init(m_Equipment.icon_id, m_Equipment.QualityIconName);
             SetDescPos();
 
         }

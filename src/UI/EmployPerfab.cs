@@ -20,6 +20,7 @@ namespace UI
 
         public UIEmploy m_curEmployData { get { return Employ; } set { Employ = value; } }
         public UIEmploy m_employ { get { return Employ; } }
+        public UIEmploy Info { get { return Employ; } }
         public int Id { get { return Employ.HeroId; } }
         public long FriendObject { get { return Employ.ObjId; } }
 

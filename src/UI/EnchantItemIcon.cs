@@ -15,7 +15,6 @@ namespace UI
         public void Init(int id)
         {
             goodsId = id;
-            kbq = id;
             chosen = 0;
             UIEquipment equipment = UIEquipment.GetEquipById(id);
             icon.spriteName = equipment.Icon;

@@ -41,8 +41,9 @@ namespace UI
 
     public partial class ExpeditionHeroInfo
     {
-        public int enchant;
+        public float enchant;
         public int level;
+        public UIHero eUI;
         public UIHero ࢷ;
         public float ࡹ;
         public float ࡧ;

@@ -25,5 +25,10 @@ namespace UI
         public GameObject mRootTrans { get { return guildCoverPanel; } }
         public GameObject tab_1 { get { return guildCoverPanel; } }
         public int _mGuildId { get { return senderMessages; } }
+
+        public void ShowGuide(Vector3 coverOffset, string tip, Vector3 tipOffset)
+        {
+            ShowGuide(coverOffset, tip, tipOffset, false, true);
+        }
     }
 }

@@ -16,6 +16,12 @@ namespace UI
             Init(reward.StagingNum.Value, reward.GoodsID.Value, reward.ParameterType.Value, (int)reward.GotNum.Value);
         }
 
+        public void Init(int classId, int objId, int propId, int num, Color color)
+        {
+            Init(classId, objId, propId, num);
+            numLabel.color = color;
+        }
+
         public void Init(int classId, int objId, int propId, int num)
         {
             if (classId == 2)

@@ -16,9 +16,11 @@ namespace UI
         public SelectHeroPageBase mpBottomPage { get { return mSelectHeroPageBase; } }
         public SelectHeroPageBase m_TopScrollView { get { return mSelectHeroPageBase; } }
         public SelectHeroPageBase Hero_Page { get { return mSelectHeroPageBase; } }
+        public SelectHeroPageBase parent { get { return mSelectHeroPageBase; } }
 
         protected FSMSystem FSMController { get { return mFSM; } }
         protected FSMSystem m_SelectHeroFsm { get { return mFSM; } }
+        protected FSMSystem _FSM_ { get { return mFSM; } }
 
         public SelectHeroType selectType { get { return mSelectHeroType; } set { mSelectHeroType = value; } }
         public SelectHeroType selectHeroType { get { return mSelectHeroType; } set { mSelectHeroType = value; } }
@@ -27,6 +29,7 @@ namespace UI
         public SelectHeroType openSelectType { get { return mSelectHeroType; } set { mSelectHeroType = value; } }
         public SelectHeroType m_GoShowTypeBtn { get { return mSelectHeroType; } set { mSelectHeroType = value; } }
         public SelectHeroType mBeforeType { get { return mSelectHeroType; } set { mSelectHeroType = value; } }
+        public SelectHeroType _hero_type_ { get { return mSelectHeroType; } set { mSelectHeroType = value; } }
 
         public List<GameObject> itemList { get { return mAllSelectheroItemList; } }
         public List<GameObject> mTopHeroItemObjs { get { return mAllSelectheroItemList; } }
@@ -36,6 +39,7 @@ namespace UI
         public List<GameObject> teamItems { get { return mAllSelectheroItemList; } }
         public List<GameObject> bottomHeroItemList { get { return mAllSelectheroItemList; } }
         public List<GameObject> mList { get { return mAllSelectheroItemList; } }
+        public List<GameObject> _list_obj_ { get { return mAllSelectheroItemList; } }
 
         public List<GameObject> bottomItemList { get { return mBottomTeamHeroItemList; } }
         public List<GameObject> mTeamHeroItemObjs { get { return mBottomTeamHeroItemList; } }
@@ -51,6 +55,7 @@ namespace UI
         public List<int> m_HeroIDList { get { return mSelectedHeroIDs; } set { mSelectedHeroIDs = value; } }
         public List<int> initHeroIDInTeam { get { return mSelectedHeroIDs; } set { mSelectedHeroIDs = value; } }
         public List<int> teamIdList { get { return mSelectedHeroIDs; } set { mSelectedHeroIDs = value; } }
+        public List<int> _list_hero_ { get { return mSelectedHeroIDs; } set { mSelectedHeroIDs = value; } }
 
         public List<GameObject> mTopEmployItemObjs { get { return mForShowUnSelectItemList; } }
         public List<GameObject> m_dictedAllHeros { get { return mForShowUnSelectItemList; } }
@@ -76,6 +81,7 @@ namespace UI
         public SelectHeroCtrlBase ctl { get { return mSelectHeroCtrl; } set { mSelectHeroCtrl = value; } }
         public SelectHeroCtrlBase selectCtrl { get { return mSelectHeroCtrl; } set { mSelectHeroCtrl = value; } }
         public SelectHeroCtrlBase m_SelectHeroCtrl { get { return mSelectHeroCtrl; } set { mSelectHeroCtrl = value; } }
+        public SelectHeroCtrlBase controller { get { return mSelectHeroCtrl; } set { mSelectHeroCtrl = value; } }
 
         public SimpleGrid selectHeroGrid { get { return mHeroGrid; } }
         public SimpleGrid topHeroGrid { get { return mHeroGrid; } }
@@ -83,6 +89,7 @@ namespace UI
         public SimpleGrid m_ScrlGrid { get { return mHeroGrid; } }
         public SimpleGrid _belowUI { get { return mHeroGrid; } }
         public SimpleGrid m_Grid { get { return mHeroGrid; } }
+        public SimpleGrid grid { get { return mHeroGrid; } }
         public Transform selectHeroBottomGrid { get { return mBottomTeamGrid; } }
         public Transform bottomHeroGrid { get { return mBottomTeamGrid; } }
         public Transform GridViewHero2 { get { return mBottomTeamGrid; } }
@@ -94,6 +101,7 @@ namespace UI
         public GameObject PrefabHeroItem { get { return mHeroItem; } }
         public GameObject m_ItemPre { get { return mHeroItem; } }
         public GameObject prefab { get { return mHeroItem; } }
+        public GameObject _topHeroItemEntity { get { return mHeroItem; } }
         public Transform pHeroNode { get { return mBottomTeamGrid; } }
     }
 }

@@ -40,5 +40,7 @@ namespace UI
         public int m_isRewarded { get { return myRewardState; } set { myRewardState = value; } }
         public int m_KillCDTimes { get { return killCDTimes; } set { killCDTimes = value; } }
         public int m_NeedRuby { get { return killCD; } }
+        public long damage { get { return damageShow; } set { damageShow = value; } }
+        public long coin { get { return chipsShow; } set { chipsShow = value; } }
     }
 }

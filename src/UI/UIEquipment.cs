@@ -43,7 +43,7 @@ namespace UI
         public EquipmentType EquipType { get { return Type; } }
         public EquipmentType KIND { get { return Type; } }
         public EquipmentType ChildType { get { return Type; } }
-        public int m_Quality { get { return quality; } }
+        public string m_Quality { get { return QualityIconName; } }
         public GoodsQuality qualityType { get { return (GoodsQuality)quality; } }
         public GoodsQuality iColorLv { get { return (GoodsQuality)quality; } }
         public string icon_id { get { return Icon; } }
@@ -78,19 +78,15 @@ namespace UI
         public UIEquipment(DictGoods data)
         {
             EquipId = data.GoodsId;
-            ࢥ = data.GoodsId;
             name = data.GoodsName;
             voiceover = data.Voiceover;
             Type = (EquipmentType)data.GTId;
-            ࡓ = (EquipmentType)data.GTId;
             quality = data.GQId;
-            cmu = (GoodsQuality)data.GQId;
             Icon = data.ResourceName;
             ExpValue = data.EnchantingExp;
             equipMoney = data.CompoundPrice;
             sellMoney = data.SellPrice;
             LevelLimit = data.NeedHeroLevel;
-            ࢶ = data.StackNum;
             enchantFlags = Type == EquipmentType.EQUIPMENT ? 1 : 0;
         }
 
@@ -138,7 +134,6 @@ namespace UI
         public void InitByGoods(InstPlayerGoods data)
         {
             Count = data.Num;
-            ࢭ = data.Num;
         }
 
         public void AddCount(int num)

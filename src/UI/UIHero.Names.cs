@@ -175,6 +175,9 @@ namespace UI
         public float prop_hp { get { return Hp; } }
         public float prop_addHp { get { return HpAdd; } }
         public long ࡗ;
+        public bool ࠕ;
+        public int jzd;
+        public int ࢴ;
         public bool hasSwitchHero;
         public bool IsHaveMercenary;
         public bool isDiscountHero;

@@ -39,7 +39,7 @@ namespace UI
         /// <summary>
         /// heroid
         /// </summary>
-        protected int heroId;
+        public int heroId;
         /// <summary>
         /// 知名度
         /// </summary>
@@ -51,7 +51,7 @@ namespace UI
         /// <summary>
         /// 定位
         /// </summary>
-        protected PositionType position;
+        public PositionType position;
         /// <summary>
         /// 排序
         /// </summary>

@@ -16,7 +16,7 @@ namespace UI
         public EquipmentState ࡼ;
         public GoodsQuality cmu;
         public string cmy;
-        public bool cog;
+        public dynamic cog;
         public int ࢵ;
         public int coh;
         public int coi;

@@ -40,12 +40,10 @@ namespace UI
         public void SetData(Com.Cyvenex.H1.DbModel.InstPlayerTask data, DictTask task, List<DictTaskReward> rewards, List<DictTaskTarget> targets)
         {
             QuestID = task.TaskId;
-            cow = task.TaskId;
             ModelID = task.JobText;
             ModelContent = task.JobDisZh;
             Progress = data.Progress;
             State = data.State;
-            cox = data.State != (int)TaskStates.Award;
             TaskReward = rewards.FindAll(r => r.TaskId == task.TaskId);
             TotalProgress = 0;
             foreach (DictTaskTarget target in targets)

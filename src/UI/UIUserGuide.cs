@@ -22,6 +22,8 @@ namespace UI
         public bool[] funcGuide { get { return isShowed; } }
         public bool[] other_info { get { return isShowed; } }
         public bool[] guideCompletedFlagDic { get { return isShowed; } }
+        public bool[] _mArray { get { return isShowed; } }
+        public bool[] mbHasCompleteDialogID { get { return isShowed; } }
 
         public UIUserGuide(int actionId, int levelId, int actionFlag, bool levelFlag)
         {

@@ -77,12 +77,10 @@ namespace UI
 
         public void SetWorShipTimeInfo(SCGetWorshipInfo info)
         {
-            cqb = info.count;
         }
 
         public void GetWorShipReward()
         {
-            cqb = 0;
         }
     }
 }

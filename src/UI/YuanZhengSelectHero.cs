@@ -10,7 +10,7 @@ namespace UI
 	/// Expedition variant of the hero picker: heroes come from StaticData.expInfo and the fielded
 	/// list is StaticData.expInfo.downHeros, shared with the rest of the expedition flow.
 	/// </summary>
-	public class YuanZhengSelectHero : SelectHeroCtrl {
+	public partial class YuanZhengSelectHero : SelectHeroCtrl {
 
 		public YuanZhengSelectHeroUI LoyalGrid;
 		public GameObject selectBtnRoot;

@@ -84,7 +84,7 @@ namespace UI
 
 		}
 	}
-	public class YuanZhengSelectHeroUI : SelectHeroUI
+	public partial class YuanZhengSelectHeroUI : SelectHeroUI
 	{
 		public YuanZhengSelectHero expUI;
 		

@@ -58,7 +58,8 @@ namespace UnityEngine
                 if (i.owner.destroyed) { invokes.Remove(i); continue; }
                 if (Time.time < i.due || !invokes.Contains(i)) continue;
                 if (i.rate > 0) i.due += i.rate; else invokes.Remove(i);
-                Call(i.owner, i.method, None);
+                Call(i.owner, i.method, None, out bool called);
+                if (!called) Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");
             }
             Resume(false);
             Broadcast("LateUpdate");

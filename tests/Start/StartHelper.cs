@@ -40,7 +40,13 @@ namespace Tests.Start
 
 		public static GameObject Box(string name)
 		{
-			return GameObject.Find("BoxRoot/" + name);
+			GameObject root = GameObject.Find("BoxRoot");
+			for (int i = root == null ? -1 : root.transform.childCount - 1; i >= 0; i--)
+			{
+				Transform box = root.transform.GetChild(i);
+				if (box.name == name && box.gameObject.activeInHierarchy) return box.gameObject;
+			}
+			return null;
 		}
 
 		public static string BoxText(string name)

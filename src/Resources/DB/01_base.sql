@@ -54,17 +54,18 @@ INSERT INTO Dict_Prop (PropId,PropName,StaticName) VALUES
 
 INSERT INTO Dict_Class (ClassId,ClassName,StaticName) VALUES
 (0,'基础','Base'),
-(1,'普通关卡','NormalCopy'),
-(2,'精英关卡','EliteCopy'),
-(3,'英雄关卡','HeroCopy'),
-(4,'限时关卡','TimeCopy'),
-(5,'远征','LongCopy'),
-(6,'竞技场','PVP'),
-(7,'世界BOSS','WorldBoss'),
-(8,'矿场','Mineral'),
+(2,'关卡','Copy'),
 (10,'物品','Goods'),
 (11,'英雄','Hero'),
-(18,'VIP','VIP');
+(12,'试炼','HeroCopy'),
+(18,'VIP','VIP'),
+(19,'竞技场','PVP'),
+(20,'普通关卡','NormalCopy'),
+(22,'精英关卡','EliteCopy'),
+(23,'限时关卡','TimeCopy'),
+(24,'远征','LongCopy'),
+(25,'矿场','Mineral'),
+(26,'世界BOSS','WorldBoss');
 
 INSERT INTO Dict_Career (CareerId,CareerName,StaticName) VALUES
 (1,'力量','STRENGTH'),

@@ -1,8 +1,9 @@
 -- Rows of the dictionary database.
 INSERT INTO Dict_BigCopy (BCId,CopyClassId,CopyPropId,BigCopyName,BattleLimit,OrderId,Background) VALUES
-(1,1,0,'初入江湖',1,1,'bg_chapter1'),
-(2,1,0,'少林风云',1,2,'bg_chapter2'),
-(11,2,0,'精英·初入江湖',1,3,'bg_chapter1');
+(1,20,0,'初入江湖',1,1,'bg_chapter1'),
+(2,20,0,'少林风云',1,2,'bg_chapter2'),
+(11,22,0,'精英·初入江湖',1,3,'bg_chapter1'),
+(21,12,47,'试炼·烟雨',1,4,'bg_trial');
 
 INSERT INTO Dict_BigCopy_Limit (BCLId,BCId,ClassId,ObjId,PropId,ValNum) VALUES
 (1,2,0,0,26,5.0),
@@ -11,7 +12,8 @@ INSERT INTO Dict_BigCopy_Limit (BCLId,BCId,ClassId,ObjId,PropId,ValNum) VALUES
 INSERT INTO Dict_BigCopy_Resource (BCId,Background) VALUES
 (1,'bg_chapter1'),
 (2,'bg_chapter2'),
-(11,'bg_chapter1');
+(11,'bg_chapter1'),
+(21,'bg_trial');
 
 INSERT INTO Dict_Copy (CId,CopyName,BCId,CostPower,AddPExp,AddHexp,CopyDesc,BattleLimit,OrderId,DropMoney,PosX,PosY,IconName,AttackerChangeNum,DefenderChangeNum) VALUES
 (101,'小镇',1,6,10,20,'小镇：击败所有敌人。',1,1,100,100.0,200.0,'copy_101',1.0,1.0),
@@ -19,7 +21,8 @@ INSERT INTO Dict_Copy (CId,CopyName,BCId,CostPower,AddPExp,AddHexp,CopyDesc,Batt
 (103,'客栈',1,6,10,20,'客栈：击败所有敌人。',1,3,100,300.0,200.0,'copy_103',1.0,1.0),
 (201,'少林寺外',2,6,10,20,'少林寺外：击败所有敌人。',1,4,100,400.0,200.0,'copy_201',1.0,1.0),
 (202,'藏经阁',2,6,10,20,'藏经阁：击败所有敌人。',1,5,100,500.0,200.0,'copy_202',1.0,1.0),
-(1101,'精英·小镇',11,12,10,20,'精英·小镇：击败所有敌人。',1,6,100,600.0,200.0,'copy_1101',1.0,1.0);
+(1101,'精英·小镇',11,12,10,20,'精英·小镇：击败所有敌人。',1,6,100,600.0,200.0,'copy_1101',1.0,1.0),
+(2101,'烟雨楼',21,6,10,20,'烟雨楼：击败所有敌人。',1,7,100,700.0,200.0,'copy_2101',1.0,1.0);
 
 INSERT INTO Dict_Copy_Resource (CId,Icon,BigIcon) VALUES
 (101,'copy_101','copy_big_101'),
@@ -27,7 +30,8 @@ INSERT INTO Dict_Copy_Resource (CId,Icon,BigIcon) VALUES
 (103,'copy_103','copy_big_103'),
 (201,'copy_201','copy_big_201'),
 (202,'copy_202','copy_big_202'),
-(1101,'copy_1101','copy_big_1101');
+(1101,'copy_1101','copy_big_1101'),
+(2101,'copy_2101','copy_big_2101');
 
 INSERT INTO Dict_Copy_Lev (CLId,CId,BattleTime,OrderId,Background) VALUES
 (1011,101,90,1,'bg_101'),
@@ -41,7 +45,9 @@ INSERT INTO Dict_Copy_Lev (CLId,CId,BattleTime,OrderId,Background) VALUES
 (2021,202,90,1,'bg_202'),
 (2022,202,90,2,'bg_202'),
 (11011,1101,90,1,'bg_1101'),
-(11012,1101,90,2,'bg_1101');
+(11012,1101,90,2,'bg_1101'),
+(21011,2101,90,1,'bg_2101'),
+(21012,2101,90,2,'bg_2101');
 
 INSERT INTO Dict_Copy_Enemy (CEId,CLId,HeroId,HeroStarId,HQId,HeroLev,IsBoss,BattleOrder,DropMoney,HQInfluence) VALUES
 (10111,1011,3,1,1,2,0,1,20,1.0),
@@ -67,7 +73,11 @@ INSERT INTO Dict_Copy_Enemy (CEId,CLId,HeroId,HeroStarId,HQId,HeroLev,IsBoss,Bat
 (110111,11011,3,1,1,12,0,1,20,1.0),
 (110112,11011,4,1,1,12,0,2,20,1.0),
 (110121,11012,3,1,1,13,0,1,20,1.0),
-(110122,11012,6,2,2,13,1,2,20,1.5);
+(110122,11012,6,2,2,13,1,2,20,1.5),
+(210111,21011,3,1,1,22,0,1,20,1.0),
+(210112,21011,4,1,1,22,0,2,20,1.0),
+(210121,21012,3,1,1,23,0,1,20,1.0),
+(210122,21012,6,2,2,23,1,2,20,1.5);
 
 INSERT INTO Dict_Copy_Enemy_Skill_Level (CESId,CEId,HSId,SkillLev) VALUES
 (10111,10111,301,2),
@@ -93,7 +103,11 @@ INSERT INTO Dict_Copy_Enemy_Skill_Level (CESId,CEId,HSId,SkillLev) VALUES
 (110111,110111,301,2),
 (110112,110112,401,2),
 (110121,110121,301,3),
-(110122,110122,601,3);
+(110122,110122,601,3),
+(210111,210111,301,2),
+(210112,210112,401,2),
+(210121,210121,301,3),
+(210122,210122,601,3);
 
 INSERT INTO Dict_Copy_Drop (CDId,Cid,CEId,GoodsId,Rate,IsShow) VALUES
 (1010,101,0,2006,3000,1),
@@ -107,7 +121,9 @@ INSERT INTO Dict_Copy_Drop (CDId,Cid,CEId,GoodsId,Rate,IsShow) VALUES
 (2020,202,0,2005,3000,1),
 (2021,202,0,4001,5000,1),
 (11010,1101,0,2004,3000,1),
-(11011,1101,0,4001,5000,1);
+(11011,1101,0,4001,5000,1),
+(21010,2101,0,2002,3000,1),
+(21011,2101,0,4001,5000,1);
 
 INSERT INTO Dict_Copy_First_Drop (CFDId,CId,CEId,GoodsId) VALUES
 (101,101,0,3002),
@@ -115,7 +131,8 @@ INSERT INTO Dict_Copy_First_Drop (CFDId,CId,CEId,GoodsId) VALUES
 (103,103,0,3004),
 (201,201,0,3002),
 (202,202,0,3003),
-(1101,1101,0,3002);
+(1101,1101,0,3002),
+(2101,2101,0,3002);
 
 INSERT INTO Dict_Copy_Jump (DCJId,CId,GoodsId,GoodsNum) VALUES
 (1,102,4001,1),

@@ -6,7 +6,7 @@ public class UIPanel : MonoBehaviour
     public enum RenderQueue { Automatic, StartAt, Explicit }
 
     public Vector2 clipOffset;
-    public Vector4 baseClipRegion;
+    internal Vector4 baseClipRegion;
     public RenderQueue renderQueue = RenderQueue.Automatic;
     public int startingRenderQueue = 3000;
     public int sortingOrder;

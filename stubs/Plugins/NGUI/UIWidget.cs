@@ -18,7 +18,7 @@ public class UIWidget : MonoBehaviour
 
     public void SetDimensions(int w, int h) { width = w; height = h; }
 
-    public static Vector2 PivotOffset(Pivot p) => new Vector2((int)p % 3 * 0.5f, 1f - (int)p / 3 * 0.5f);
+    internal static Vector2 PivotOffset(Pivot p) => new Vector2((int)p % 3 * 0.5f, 1f - (int)p / 3 * 0.5f);
 
     // Local rectangle the widget covers: (left, bottom, right, top).
     public Vector4 drawingDimensions
@@ -42,7 +42,7 @@ public class UILabel : UIWidget
 {
     static readonly Regex markup = new Regex(@"\[[0-9a-fA-F]{6}\]|\[-\]");
     string mText = "";
-    public int fontSize = 16;
+    const int fontSize = 16;
     public int spacingY;
     public FontStyle fontStyle = FontStyle.Normal;
     public string ipn;

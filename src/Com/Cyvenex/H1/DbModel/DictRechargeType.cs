@@ -10,5 +10,7 @@ namespace Com.Cyvenex.H1.DbModel
         public string RTType;
         public int ChannelId;
         public int PlatformId;
+        public int ChargeId { get { return RTId; } }
+        public string ChargeFrame { get { return RTType; } }
     }
 }

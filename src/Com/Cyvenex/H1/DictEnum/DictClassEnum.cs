@@ -1,15 +1,16 @@
 namespace Com.Cyvenex.H1.DictEnum
 {
-    // CopyClassId values of Dict_BigCopy (ClassId of Dict_Class).
+    // ClassId values of Dict_Class for the kinds of battle (CopyClassId of Dict_BigCopy, the "Class" of the
+    // hero selection page).
     public enum DictClassEnum
     {
-        NormalCopy = 1,
-        EliteCopy = 2,
-        HeroCopy = 3,
-        TimeCopy = 4,
-        LongCopy = 5,
-        PVP = 6,
-        WorldBoss = 7,
-        Mineral = 8
+        HeroCopy = 12,
+        PVP = 19,
+        NormalCopy = 20,
+        EliteCopy = 22,
+        TimeCopy = 23,
+        LongCopy = 24,
+        Mineral = 25,
+        WorldBoss = 26
     }
 }

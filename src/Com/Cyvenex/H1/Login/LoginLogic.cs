@@ -58,6 +58,8 @@ namespace Com.Cyvenex.H1.Login
         {
             if (!pResult)
             {
+                BoxManager.CleanAllBox();
+                BoxManager.CreateOneDelMsgBox(LanguageTools.GetText(2808), BeginGame);
                 return;
             }
             m_loginUI.HideServerListUI();
