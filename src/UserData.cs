@@ -81,7 +81,12 @@ public partial class UserData
 
     public void AddMoney(int value) { Gold += value; }
     public void SubMoney(int value) { Gold -= value; }
-    public void AddRuby(int value) { Ruby += value; }
+    public bool AddRuby(int value)
+    {
+        if (Ruby + value < 0) return false;
+        Ruby += value;
+        return true;
+    }
     public void AddPower(int value) { Power += value; }
     public void AddExp(int value) { Exp += value; }
     public void AddYZMoney(int value) { YZMoney += value; }

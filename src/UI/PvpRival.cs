@@ -3,7 +3,7 @@ namespace UI
 	/// <summary>
 	/// The selected arena opponent. OnRevenge fills only pid and rank.
 	/// </summary>
-	public class PvpRival : UnityEngine.MonoBehaviour
+	public partial class PvpRival : UnityEngine.MonoBehaviour
 	{
 		public int rank;
 		public int mWin;
