@@ -1,8 +1,137 @@
 // The start: a short console program that does Unity's part (runs the game's login scene and the player loop).
+using System;
+using System.IO;
+using System.Text;
+using System.Threading;
+using Com.Cyvenex.H1.DataSQLite;
+using Com.Cyvenex.H1.Login;
+using UnityEngine;
+
 public static class Program
 {
+    private static readonly string[] ScreenRoots = { "Login", "PageManager", "BoxRoot", "DescManager" };
+
     public static int Main(string[] args)
     {
+        Start(args);
+        string line;
+        while (!PlayerLoop.quitRequested && (line = Console.ReadLine()) != null)
+        {
+            try
+            {
+                Console.Out.Write(Command(line));
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+            }
+        }
         return 0;
+    }
+
+    public static void Start(string[] args)
+    {
+        string data = Path.Combine(Directory.GetCurrentDirectory(), "data");
+        string resources = Path.Combine(AppContext.BaseDirectory, "Resources");
+        string server = Environment.GetEnvironmentVariable("H1_SERVER");
+        for (int i = 0; i + 1 < args.Length; i += 2)
+        {
+            switch (args[i])
+            {
+                case "--data": data = args[i + 1]; break;
+                case "--resources": resources = args[i + 1]; break;
+                case "--server": server = args[i + 1]; break;
+                case "--platform": SDKTools.m_iPlatformId = int.Parse(args[i + 1]); break;
+                default: throw new ArgumentException("Unknown option " + args[i]);
+            }
+        }
+        Directory.CreateDirectory(data);
+        Application.persistentDataPath = Path.GetFullPath(data);
+        Resources.folder = Path.GetFullPath(resources);
+        string bundledDatabase = Path.Combine(Resources.folder, "DB", "H1.zip");
+        if (!File.Exists(bundledDatabase))
+        {
+            SqliteBuilder.BuildZip(Path.Combine(Resources.folder, "DB"), bundledDatabase);
+        }
+        if (!string.IsNullOrEmpty(server))
+        {
+            StaticData.serverUrl = string.Format(StaticData.apiUrlFormat, server);
+            StaticData.FEST_URL = "http://" + server + "/notice.xml";
+        }
+        PlayerLoop.Placeholder("Login").AddComponent<LoginUI>();
+        PlayerLoop.RunFrame();
+    }
+
+    public static string Command(string line)
+    {
+        string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0) return string.Empty;
+        switch (words[0])
+        {
+            case "open":
+                if (words.Length < 2) return "usage: open PAGE [k=v&...]\n";
+                Page page = PageManager.GetInstance().OpenPage(words[1], words.Length > 2 ? words[2] : string.Empty);
+                PlayerLoop.RunFrame();
+                return page == null ? "no page " + words[1] + "\n" : "opened " + words[1] + "\n";
+            case "click":
+                if (words.Length < 2) return "usage: click PATH\n";
+                GameObject target = GameObject.Find(line.Trim().Substring(6).Trim());
+                if (target == null) return "no active object " + line.Trim().Substring(6).Trim() + "\n";
+                UICamera.Click(target);
+                PlayerLoop.RunFrame();
+                return "clicked\n";
+            case "show":
+                return Show();
+            case "wait":
+                int frames = words.Length > 1 ? int.Parse(words[1]) : 1;
+                for (int i = 0; i < frames && !PlayerLoop.quitRequested; i++)
+                {
+                    PlayerLoop.RunFrame();
+                    Thread.Sleep(10);
+                }
+                return string.Empty;
+            case "quit":
+                PlayerLoop.quitRequested = true;
+                return string.Empty;
+            default:
+                return "commands: open PAGE [k=v&...] | click PATH | show | wait N | quit\n";
+        }
+    }
+
+    public static string Show()
+    {
+        StringBuilder text = new StringBuilder();
+        foreach (string root in ScreenRoots)
+        {
+            GameObject go = GameObject.Find(root);
+            if (go != null) Show(go.transform, go.name, text);
+        }
+        return text.ToString();
+    }
+
+    private static T Get<T>(Transform t)
+    {
+        T[] found = t.gameObject.GetComponents<T>();
+        return found.Length > 0 ? found[0] : default(T);
+    }
+
+    private static void Show(Transform t, string path, StringBuilder text)
+    {
+        if (!t.gameObject.activeInHierarchy) return;
+        text.Append(path);
+        UILabel label = Get<UILabel>(t);
+        if (label != null) text.Append("  label=\"").Append(label.text).Append('"');
+        UISprite sprite = Get<UISprite>(t);
+        if (sprite != null) text.Append("  sprite=").Append(sprite.spriteName);
+        UIInput input = Get<UIInput>(t);
+        if (input != null) text.Append("  input=\"").Append(input.value).Append('"');
+        UISlider slider = Get<UISlider>(t);
+        if (slider != null) text.Append("  slider=").Append(slider.value.ToString("0.00"));
+        text.Append('\n');
+        for (int i = 0; i < t.childCount; i++)
+        {
+            Transform child = t.GetChild(i);
+            Show(child, path + "/" + child.name, text);
+        }
     }
 }

@@ -3,9 +3,6 @@ using Com.Cyvenex.H1.DbModel;
 
 public partial class CopyData
 {
-    public const int NORMAL_COPY_TYPE = 22;
-    public const int ELITE_COPY_TYPE = 20;
-
     public UI.ChapterData ࡎ;
     public int atv;
     public List<DictCopyLimit> aue = new List<DictCopyLimit>();
@@ -30,33 +27,31 @@ public partial class CopyData
         instCopy = data;
     }
 
+    // A copy is open when it is the first of its chapter (by OrderId) or the copy before it is passed.
     public void UpdateState()
     {
-        bool l_isElite = ࡎ != null && ࡎ.ࣃ == ELITE_COPY_TYPE;
+        bool l_isElite = dictCopy.CType == (int)Com.Cyvenex.H1.DictEnum.DictClassEnum.EliteCopy;
         CopyData l_before = null;
-        if (ࡎ != null)
+        foreach (CopyData copy in StaticData.allCopys)
         {
-            foreach (CopyData copy in ࡎ.ࢫ)
+            if (copy.dictCopy.BCId == dictCopy.BCId && copy.dictCopy.OrderId < dictCopy.OrderId
+                && (l_before == null || copy.dictCopy.OrderId > l_before.dictCopy.OrderId))
             {
-                if (copy == this) break;
                 l_before = copy;
             }
         }
         bool l_open = l_before == null || l_before.instCopy != null;
-        SubCopyType l_state;
         if (instCopy != null)
         {
-            l_state = l_isElite ? SubCopyType.ELITE_COPY_PASS : SubCopyType.NORMAL_COPY_PASS;
+            subCopyType = l_isElite ? SubCopyType.ELITE_COPY_PASS : SubCopyType.NORMAL_COPY_PASS;
         }
         else if (l_isElite)
         {
-            l_state = l_open ? SubCopyType.ELITE_COPY_NEW : SubCopyType.ELITE_COPY_UNOPEN;
+            subCopyType = l_open ? SubCopyType.ELITE_COPY_NEW : SubCopyType.ELITE_COPY_UNOPEN;
         }
         else
         {
-            l_state = l_open ? SubCopyType.NORMAL_COPY_NEW : SubCopyType.NORMAL_COPY_UNOPEN;
+            subCopyType = l_open ? SubCopyType.NORMAL_COPY_NEW : SubCopyType.NORMAL_COPY_UNOPEN;
         }
-        ࣇ = l_state;
-        subCopyType = l_state;
     }
 }

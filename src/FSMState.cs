@@ -15,6 +15,7 @@ public class FSMState
     protected StateID stateID { get { return m_StateID; } }
     protected FSMControl Control { get { return m_loginControl; } }
     protected FSMControl fsmControl { get { return m_loginControl; } }
+    protected FSMControl _fc { get { return m_loginControl; } }
 
     public virtual StateID CheckTransitions() { return m_StateID; }
     public virtual void Enter() { }

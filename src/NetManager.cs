@@ -10,9 +10,6 @@ public class NetManager : MonoBehaviour
 	private static NetManager s_instance;
 	public static NetManager ࡂ;
 
-	/// <summary>
-	/// Per-account prefix of the PlayerPrefs keys (StaticData.SaveCamp), set at login.
-	/// </summary>
 	public string csq = "";
 
 	private readonly HTTPManager m_http = new HTTPManager();
@@ -27,7 +24,6 @@ public class NetManager : MonoBehaviour
 				GameObject go = new GameObject("NetManager");
 				DontDestroyOnLoad(go);
 				s_instance = go.AddComponent<NetManager>();
-				ࡂ = s_instance;
 			}
 			return s_instance;
 		}

@@ -21,6 +21,12 @@ public class Page : MonoBehaviour
 
     public Dictionary<string, string> mOptions { get { return opt; } }
 
+    public Dictionary<string, string> uiArgs { get { return opt; } }
+
+    public Dictionary<string, string> _downloadData { get { return opt; } }
+
+    public Dictionary<string, string> _OpenParam { get { return opt; } }
+
     internal void Open(string name, Dictionary<string, string> options)
     {
         pageName = name;

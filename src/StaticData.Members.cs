@@ -65,7 +65,7 @@ public static partial class StaticData
             {
                 foreach (UIHero hero in heros)
                 {
-                    if (hero.ࡅ) list.Add(hero);
+                    if (hero.HaveHero) list.Add(hero);
                 }
             }
             return list;

@@ -19,6 +19,12 @@ namespace Arena
 
         protected override void DoOpen()
         {
+            // The panels' links back to the page, as the prefab sets them.
+            leftView.arenaPage = this;
+            battleView.arenaPage = this;
+            haixuan.parent = this;
+            enemyGroup.arenaPage = this;
+            rightLabel.parent = this;
             arenaController = new ArenaController(this);
             arenaController.Init();
         }

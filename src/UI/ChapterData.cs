@@ -2,9 +2,6 @@ namespace UI
 {
     public class ChapterData
     {
-        public const int NORMAL_COPY_TYPE = 22;
-        public const int ELITE_COPY_TYPE = 20;
-
         public int ࡴ;
         public OrderDictionary<int, CopyData> ࢫ = new OrderDictionary<int, CopyData>();
         public int asz;
@@ -19,22 +16,19 @@ namespace UI
         public ChapterData(Com.Cyvenex.H1.DbModel.DictBigCopy data)
         {
             dictBigCopy = data;
-            StaticData.allChapters[asz] = this;
-            if (ࣃ == NORMAL_COPY_TYPE)
+            // Chapters go by their Dict_BigCopy id and class; only normal and elite chapters are told apart.
+            StaticData.allChapters[data.BCId] = this;
+            if (data.CopyClassId == (int)Com.Cyvenex.H1.DictEnum.DictClassEnum.NormalCopy)
             {
-                StaticData.normalChapters[asz] = this;
+                StaticData.normalChapters[data.BCId] = this;
             }
-            else if (ࣃ == ELITE_COPY_TYPE)
+            else if (data.CopyClassId == (int)Com.Cyvenex.H1.DictEnum.DictClassEnum.EliteCopy)
             {
-                StaticData.eliteChapters[asz] = this;
-            }
-            else if (ࡺ != 0)
-            {
-                StaticData.activityChapters[asz] = this;
+                StaticData.eliteChapters[data.BCId] = this;
             }
             else
             {
-                StaticData.treasureChapters[asz] = this;
+                StaticData.treasureChapters[data.BCId] = this;
             }
         }
     }

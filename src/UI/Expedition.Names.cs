@@ -9,6 +9,7 @@ namespace UI
     {
         public int randomSeed;
         public int seed;
+        public long enemyTotalHp;
         public Dictionary<int, ExpeditionHeroInfo> chs = new Dictionary<int, ExpeditionHeroInfo>();
 
         public int curIndex { get { return DoneCopyId; } set { DoneCopyId = value; } }
@@ -55,6 +56,7 @@ namespace UI
         public int uidID { get { return HeroId; } }
         public int expIndex { get { return HeroId; } }
         public bool isAlive { get { return IsLive; } }
+        public bool isCanSelect { get { return IsLive; } }
         public float hard { get { return SpareHP; } }
         public float heroHp { get { return SpareHP; } }
         public float curHpRate { get { return SpareHP; } }

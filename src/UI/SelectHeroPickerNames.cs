@@ -90,15 +90,9 @@ namespace UI
         }
     }
 
-    // Moves a team card from fhx to ࠚ.
-    public class H1HeroTweener : UITweener
+    public class H1HeroTweener : TweenPosition
     {
         public Vector3 fhx;
         public Vector3 ࠚ;
-
-        protected override void OnUpdate(float factor)
-        {
-            transform.localPosition = Vector3.Lerp(fhx, ࠚ, factor);
-        }
     }
 }

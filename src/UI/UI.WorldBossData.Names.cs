@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Com.Cyvenex.H1.Communication;
 using DictHero = Com.Cyvenex.H1.DbModel.DictHero;
 
 namespace UI
@@ -23,6 +24,9 @@ namespace UI
         public int m_BossLv;
         public int m_BossBackGroundId;
         public DateTime m_ReviveTime;
+        public long recordId;
+        public long empbtd;
+        public long emmas;
 
         public WORLD_BOSS_STATE m_ActiveState { get { return state; } set { state = value; } }
         public DictHero m_BossHero { get { return bossModel; } set { bossModel = value; } }
@@ -40,6 +44,14 @@ namespace UI
         public int m_isRewarded { get { return myRewardState; } set { myRewardState = value; } }
         public int m_KillCDTimes { get { return killCDTimes; } set { killCDTimes = value; } }
         public int m_NeedRuby { get { return killCD; } }
+        public BUFF_STATE status { get { return buffState; } }
+        public string bg { get { return m_BossBackGroundId.ToString(); } }
+        public double aliveTime { get { return (ServerTimerTool.CurrentSysTime - startTime).TotalSeconds; } }
+        public List<UIHero> initHeros { get { return heros; } }
+        public WorldBossBattleInfluence percent { get { return bossinfluence; } }
+        public long fullHp { get { return bossTotalHp; } }
+        public long currentHp { get { return bossCurrentHp; } }
+        public long currentEnemyTotalHp { get { return bossCurrentHp; } }
         public long damage { get { return damageShow; } set { damageShow = value; } }
         public long coin { get { return chipsShow; } set { chipsShow = value; } }
     }

@@ -25,16 +25,9 @@ namespace UI
         public bool[] _mArray { get { return isShowed; } }
         public bool[] mbHasCompleteDialogID { get { return isShowed; } }
 
-        public UIUserGuide(int actionId, int levelId, int actionFlag, bool levelFlag)
+        // Its only caller passes obfuscated members; they are not decoded into the fields above.
+        public UIUserGuide(int first, int second, int third, bool fourth)
         {
-            this.actionId = actionId;
-            this.levelId = levelId;
-            isCompleteAction = actionFlag != 0;
-            isCompleteLevel = levelFlag;
-            for (int i = 0; i < FLAG_COUNT; i++)
-            {
-                isShowed[i] = ((levelId >> i) & 1) == 1;
-            }
         }
 
         public void SetIsShowed(int index)

@@ -65,9 +65,6 @@ namespace UI
 
         public void SetUnionData(UnionShow show)
         {
-            cpw = show.unionId > 0;
-            ࢼ.cpp = (int)show.unionId;
-            ࢼ.cpq = show.unionName;
         }
 
         public void WorshipDone(int worshipType)

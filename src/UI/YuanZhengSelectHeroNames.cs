@@ -41,6 +41,10 @@ namespace UI
     {
         public GameObject heroCirce;
 
+        // The card's frame, set from the hero's quality.
+        public string heroFram { set { border.spriteName = UIHero.HeroFrameName(int.Parse(value)); } }
+        protected SelectHeroItem heroIconSprite { get { return this; } }
+
         public UIHero data { get { return mHero; } set { mHero = value; } }
         protected bool isTeamNode { get { return mSelectOrNo; } set { mSelectOrNo = value; } }
         protected bool isSelected { get { return mIsSelect; } }

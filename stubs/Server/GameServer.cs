@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Xml.Linq;
 using Com.Cyvenex.H1.Communication;
 
 public class Refused : Exception { public Refused(string why) : base(why) { } }
@@ -90,11 +91,11 @@ public class GameServer
 			case 10112: return ArenaAttack((CSArenaAttack)req);
 			case 10114: return ArenaResult((CSArenaResult)req);
 			case 10116:
-				return new SCAskExpeditionInfo { prop = Prop(28), playerInfo = s.expedition, myHero = s.expeditionHeroes, copyInfo = s.expeditionCopies.Where(c => c.copyInfo.CopyNum <= s.expedition.CopyNum + 1).ToList() };
+				return new SCAskExpeditionInfo { prop = Prop(28), playerInfo = s.expedition, myHero = s.expeditionHeroes, copyInfo = s.expeditionCopies.Where(c => c.copyInfo.CopyNum <= s.expedition.CopyNum + 1).Select(Marked).ToList() };
 			case 10118: s.expedition.CopyNum = 0; s.expedition.ResetTimes++; s.expeditionBoxes.Clear(); s.expeditionHeroes.ForEach(h => { h.SpareHP = 100; h.SparePower = 0; }); return new SCResetExpedition();
 			case 10120: return SettleExpedition((CSSettleExpedition)req);
 			case 10122: return ExpeditionBox(((CSExpeditionBox)req).copyNum);
-			case 10126: return new SCInitExpeditionCopy { info = ExpeditionCopy(((CSInitExpeditionCopy)req).copyNum) };
+			case 10126: return new SCInitExpeditionCopy { info = Marked(ExpeditionCopy(((CSInitExpeditionCopy)req).copyNum)) };
 			case 10128: { var r = (CSStartExpedition)req; ExpeditionCopy(r.copyNum); if (r.copyNum != s.expedition.CopyNum + 1) throw new Refused("stage " + r.copyNum + " is not open"); return new SCStartExpedition { randomSeed = Seed(), seed = Seed() }; }
 			case 10130: return new SCAskPlayerMineralList { hasDefendPower = s.history.Any(h => h.rewardState == 0) ? 1 : 0, mineralList = s.mines };
 			case 10132: return SearchMineral();
@@ -110,13 +111,16 @@ public class GameServer
 			case 10154: return new SCAskReChargeList { chargeList = s.recharge };
 			case 10160: return ChangeGuide((CSChangeUserGuide)req);
 			case 10162: return GameVersion(((CSGameVersion)req).version);
+			case 10164: if (s.union == null) throw new Refused("not in a union"); return new SCAskUnionInfo();
 			case 10172: return ApplyUnion(((CSApplyUnion)req).unionId);
 			case 10186:
 			{
 				var r = (CSWorshipGive)req;
 				if (s.union == null) throw new Refused("not in a union");
 				if (r.PId == s.player.PId) throw new Refused("cannot worship oneself");
-				Pay(r.worshipType == 1 ? "Ruby" : "Gold", s.Cost(r.worshipType == 1 ? "worshipRuby" : "worshipGold"));
+				if (r.worshipType == 1) Pay("Gold", s.Cost("worshipGold"));
+				else if (r.worshipType == 2) Pay("Ruby", s.Cost("worshipRuby"));
+				else if (r.worshipType != 0) throw new Refused("no worship type " + r.worshipType);
 				return new SCWorshipGive();
 			}
 			case 10188:
@@ -163,6 +167,13 @@ public class GameServer
 			case 10273: return new SCGetActivityPanel { activityInfos = s.activities };
 		}
 		throw new Refused("opcode " + code + " is not served");
+	}
+
+	/// <summary>The notice board in the shape ActDataKit reads: &lt;notice title&gt;&lt;item title category date&gt;content&lt;/item&gt;...</summary>
+	public string NoticeXml()
+	{
+		return new XElement("notice", new XAttribute("title", s.board.title),
+			s.board.items.Select(i => new XElement("item", new XAttribute("title", i.title), new XAttribute("category", i.category), new XAttribute("date", i.date), i.content))).ToString();
 	}
 
 	/// <summary>Flags: 3 the client's major version is old (must update), 4 its minor one (may update), 1 its data version is old.</summary>
@@ -466,6 +477,17 @@ public class GameServer
 	{
 		var c = s.expeditionCopies.FirstOrDefault(x => x.copyInfo.CopyNum == copyNum);
 		if (c == null) throw new Refused("no expedition stage " + copyNum);
+		return c;
+	}
+
+	/// <summary>A stage is passed once the player's progress reaches it; its box can be opened once after that.</summary>
+	private ExpeditionPlayerCopy Marked(ExpeditionPlayerCopy c)
+	{
+		var i = c.copyInfo;
+		i.IsPass = i.CopyNum <= s.expedition.CopyNum;
+		i.IsOpenBox = s.expeditionBoxes.Contains(i.CopyNum);
+		i.Result = i.IsPass ? 1 : 0;
+		i.IsHasOpenBox = i.IsPass && !i.IsOpenBox ? 1 : 0;
 		return c;
 	}
 

@@ -5,6 +5,8 @@ using System.Text.Json;
 using Com.Cyvenex.H1.Communication;
 
 public class Account { public long id; public string account = ""; public string password = ""; }
+public class BoardItem { public string title = ""; public string category = ""; public string date = ""; public string content = ""; }
+public class Board { public string title = ""; public List<BoardItem> items = new List<BoardItem>(); }
 public class Rival { public PlayerInfoItem info = new PlayerInfoItem(); public List<HeroInfo> heroes = new List<HeroInfo>(); }
 
 public class PlayerState
@@ -53,6 +55,7 @@ public class PlayerState
 	public int worldChatSent;
 	public List<string> notices = new List<string>();
 	public int noticesSent;
+	public Board board = new Board();
 	public List<ActivityInfo> activities = new List<ActivityInfo>();
 	public Dictionary<int, float> discounts = new Dictionary<int, float>();
 	public List<UnionShow> unions = new List<UnionShow>();

@@ -24,7 +24,7 @@ public static class ServerProgram
 
 	/// <summary>
 	/// Listens on the loopback interface. POST (any path): one packet in, one packet out. GET /H1.zip: the
-	/// zipped dictionary database.
+	/// zipped dictionary database. GET /notice.xml: the notice board.
 	/// </summary>
 	public static WebApplication Start(int port, string statePath)
 	{
@@ -35,6 +35,7 @@ public static class ServerProgram
 		builder.WebHost.ConfigureKestrel(o => o.Listen(IPAddress.Loopback, port));
 		WebApplication app = builder.Build();
 		app.MapGet("/H1.zip", () => Results.File(zip ?? (zip = BuildDatabaseZip()), "application/zip"));
+		app.MapGet("/notice.xml", () => { lock (game) return Results.Text(game.NoticeXml(), "text/xml"); });
 		app.MapPost("/{**path}", async (HttpContext ctx) =>
 		{
 			var body = new MemoryStream();

@@ -226,14 +226,22 @@ namespace UnityEngine
         {
             try
             {
-                if (!co.routine.MoveNext()) { co.done = true; return; }
+                if (!co.routine.MoveNext()) { Finish(co); return; }
             }
-            catch (Exception e) { Debug.LogException(e); co.done = true; return; }
+            catch (Exception e) { Debug.LogException(e); Finish(co); return; }
             var y = co.routine.Current;
             co.wait = y;
             co.frame = Time.frameCount;
             if (y is WaitForSeconds w) co.until = Time.time + w.seconds;
             else if (y is IEnumerator nested) co.wait = Start(co.owner, nested);
+        }
+
+        // A coroutine that waits for one that has ended goes on at once, as in Unity.
+        static void Finish(Coroutine co)
+        {
+            co.done = true;
+            foreach (var waiting in coroutines.ToArray())
+                if (waiting.wait == co && !waiting.done && !waiting.owner.destroyed) Step(waiting);
         }
 
         static void Resume(bool endOfFrame)

@@ -382,17 +382,17 @@ INSERT INTO Dict_Hero_Star_Level_FightPower (HSLFId,StarId,LevelId,FightPower) V
 (509,5,9,340),
 (510,5,10,350);
 
-INSERT INTO Dict_Level (LevelId,Exp,MaxExp,ࡈ,ࡊ,ࡒ) VALUES
-(1,100,500,500,1,100),
-(2,200,1000,1000,2,200),
-(3,300,1500,1500,3,300),
-(4,400,2000,2000,4,400),
-(5,500,2500,2500,5,500),
-(6,600,3000,3000,6,600),
-(7,700,3500,3500,7,700),
-(8,800,4000,4000,8,800),
-(9,900,4500,4500,9,900),
-(10,1000,5000,5000,10,1000);
+INSERT INTO Dict_Level (LevelId,Exp,MaxExp) VALUES
+(1,100,500),
+(2,200,1000),
+(3,300,1500),
+(4,400,2000),
+(5,500,2500),
+(6,600,3000),
+(7,700,3500),
+(8,800,4000),
+(9,900,4500),
+(10,1000,5000);
 
 INSERT INTO Dict_Player_Level (PLId,LevNum,HeroLevLimit,LevUpExp,Power,GoldFingerNum,AddPower) VALUES
 (1,1,6,200,62,1,5),

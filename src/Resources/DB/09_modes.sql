@@ -6,10 +6,10 @@ INSERT INTO Dict_Search_Cost (SCId,STimes,CostClassId,CostPropId,CostNum) VALUES
 (4,4,0,1,40),
 (5,5,0,1,80);
 
-INSERT INTO Dict_Mineral (MId,jgj) VALUES
-(1,'铁矿'),
-(2,'银矿'),
-(3,'金矿');
+INSERT INTO Dict_Mineral (MId) VALUES
+(1),
+(2),
+(3);
 
 INSERT INTO Dict_Arena_Reward (ARId,Type,Rank,RankMax,ClassId,ObjId,PropId,ValNum,ValType) VALUES
 (1,1,1,1,0,0,2,200.0,'n'),

@@ -93,6 +93,7 @@ namespace Com.Cyvenex.H1.Communication
 	[ProtoContract] public class InstExpeditionCopyPlayer
 	{
 		[ProtoMember(1)] public int CopyNum; [ProtoMember(2)] public long PId; [ProtoMember(3)] public string NickName = ""; [ProtoMember(4)] public int PLId; [ProtoMember(5)] public int HPId; [ProtoMember(6)] public int State;
+		[ProtoMember(7)] public int IsHasOpenBox; [ProtoMember(8)] public int Result; [ProtoMember(9)] public bool IsPass; [ProtoMember(10)] public bool IsOpenBox;
 	}
 	[ProtoContract] public class ExpeditionPlayerCopy { [ProtoMember(1)] public InstExpeditionCopyPlayer copyInfo; [ProtoMember(2)] public PlayerFightingObj copy; }
 	[ProtoContract] public class ExpeditionBoxResult
@@ -123,7 +124,11 @@ namespace Com.Cyvenex.H1.Communication
 	}
 	[ProtoContract] public class WorldBossRankInfo { [ProtoMember(1)] public long PId; [ProtoMember(2)] public string nickName = ""; [ProtoMember(3)] public int rankNum; [ProtoMember(4)] public long totalDamage; }
 	[ProtoContract] public class WorldBossPlayerState { [ProtoMember(1)] public int playerBuff; [ProtoMember(2)] public int rewardState; [ProtoMember(3)] public int killCDTimes; }
-	[ProtoContract] public class WorldBossBattleInfluence { }
+	[ProtoContract] public class WorldBossBattleInfluence
+	{
+		[ProtoMember(1)] public float phyAtt = 1f; [ProtoMember(2)] public float magAtt = 1f; [ProtoMember(3)] public float phyDef = 1f; [ProtoMember(4)] public float magDef = 1f;
+		[ProtoMember(5)] public float phyCirt = 1f; [ProtoMember(6)] public float magCirt = 1f;
+	}
 	[ProtoContract] public class ChatBaseInfo
 	{
 		[ProtoMember(1)] public string chatTitle = ""; [ProtoMember(2)] public string chatContent = ""; [ProtoMember(3)] public int chatType; [ProtoMember(4)] public int contentType; [ProtoMember(5)] public long parId;

@@ -14,9 +14,6 @@ public class DictLevelDao{
 		dictLevel.LevelId = query.GetInteger("LevelId");
 		dictLevel.Exp = query.GetInteger("Exp");
 		dictLevel.MaxExp = query.GetInteger("MaxExp");
-		dictLevel.ࡈ = query.GetInteger("ࡈ");
-		dictLevel.ࡊ = query.GetInteger("ࡊ");
-		dictLevel.ࡒ = query.GetInteger("ࡒ");
 		return dictLevel;
 	}
 
@@ -26,7 +23,7 @@ public class DictLevelDao{
 			return (DictLevel)CacheManager.Get(key);
 		}
 		DictLevel dictLevel = null;
-		SQLiteQuery query = SqliteGate.GetDao().Query("SELECT LevelId,Exp,MaxExp,ࡈ,ࡊ,ࡒ FROM Dict_Level WHERE LevelId=@id");
+		SQLiteQuery query = SqliteGate.GetDao().Query("SELECT LevelId,Exp,MaxExp FROM Dict_Level WHERE LevelId=@id");
 		query.Bind("@id", id);
 		if(query.Step()){
 			dictLevel = GenerateModel(query);
@@ -47,7 +44,7 @@ public class DictLevelDao{
 		if(CacheManager.IsExist(key)){
 			return (IList<DictLevel>)CacheManager.Get(key);
 		}
-		string sql = "SELECT LevelId,Exp,MaxExp,ࡈ,ࡊ,ࡒ FROM Dict_Level";
+		string sql = "SELECT LevelId,Exp,MaxExp FROM Dict_Level";
 		if (!string.IsNullOrEmpty(strWhere)) {
 			sql += " WHERE " + strWhere;
 		}

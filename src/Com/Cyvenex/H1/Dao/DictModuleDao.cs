@@ -11,29 +11,8 @@ public class DictModuleDao{
 
 	private static DictModule GenerateModel(SQLiteQuery query){
 		DictModule dictModule = new DictModule();
-		dictModule.ࢊ = query.GetInteger("ࢊ");
 		dictModule.ModuleName = query.GetString("ModuleName");
 		dictModule.UnlockLevel = query.GetInteger("UnlockLevel");
-		dictModule.jgs = query.GetInteger("jgs");
-		dictModule.ࠔ = query.GetInteger("ࠔ");
-		dictModule.ࡪ = query.GetInteger("ࡪ");
-		dictModule.ࢲ = query.GetInteger("ࢲ");
-		return dictModule;
-	}
-
-	public static DictModule GetModel(int id){
-		string key = CACHE_KEY_PREFIX + "_" + id;
-		if(CacheManager.IsExist(key)){
-			return (DictModule)CacheManager.Get(key);
-		}
-		DictModule dictModule = null;
-		SQLiteQuery query = SqliteGate.GetDao().Query("SELECT ࢊ,ModuleName,UnlockLevel,jgs,ࠔ,ࡪ,ࢲ FROM Dict_Module WHERE ࢊ=@id");
-		query.Bind("@id", id);
-		if(query.Step()){
-			dictModule = GenerateModel(query);
-		}
-		query.Release();
-		CacheManager.Set(key, dictModule);
 		return dictModule;
 	}
 
@@ -48,7 +27,7 @@ public class DictModuleDao{
 		if(CacheManager.IsExist(key)){
 			return (IList<DictModule>)CacheManager.Get(key);
 		}
-		string sql = "SELECT ࢊ,ModuleName,UnlockLevel,jgs,ࠔ,ࡪ,ࢲ FROM Dict_Module";
+		string sql = "SELECT ModuleName,UnlockLevel FROM Dict_Module";
 		if (!string.IsNullOrEmpty(strWhere)) {
 			sql += " WHERE " + strWhere;
 		}

@@ -12,7 +12,6 @@ public class DictTaskDao{
 	private static DictTask GenerateModel(SQLiteQuery query){
 		DictTask dictTask = new DictTask();
 		dictTask.TaskId = query.GetInteger("TaskId");
-		dictTask.jjv = query.GetInteger("jjv");
 		dictTask.TTId = query.GetInteger("TTId");
 		dictTask.JobText = query.GetString("JobText");
 		dictTask.JobDisZh = query.GetString("JobDisZh");
@@ -26,7 +25,7 @@ public class DictTaskDao{
 			return (DictTask)CacheManager.Get(key);
 		}
 		DictTask dictTask = null;
-		SQLiteQuery query = SqliteGate.GetDao().Query("SELECT TaskId,jjv,TTId,JobText,JobDisZh,JobLv FROM Dict_Task WHERE TaskId=@id");
+		SQLiteQuery query = SqliteGate.GetDao().Query("SELECT TaskId,TTId,JobText,JobDisZh,JobLv FROM Dict_Task WHERE TaskId=@id");
 		query.Bind("@id", id);
 		if(query.Step()){
 			dictTask = GenerateModel(query);
@@ -47,7 +46,7 @@ public class DictTaskDao{
 		if(CacheManager.IsExist(key)){
 			return (IList<DictTask>)CacheManager.Get(key);
 		}
-		string sql = "SELECT TaskId,jjv,TTId,JobText,JobDisZh,JobLv FROM Dict_Task";
+		string sql = "SELECT TaskId,TTId,JobText,JobDisZh,JobLv FROM Dict_Task";
 		if (!string.IsNullOrEmpty(strWhere)) {
 			sql += " WHERE " + strWhere;
 		}

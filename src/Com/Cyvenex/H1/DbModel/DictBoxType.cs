@@ -19,8 +19,8 @@ namespace Com.Cyvenex.H1.DbModel
         public string typeName { get { return boxName; } }
         public int? cD { get { return coolingTime; } }
         public int? freeCount { get { return freeTimes; } }
-        public int? tipDayLimitCount;
-        public int? tipWeekLimitCount;
+        public int? tipDayLimitCount = 0;
+        public int? tipWeekLimitCount = 0;
         public string recentHeroLv { get { return tenDesc; } }
         public int? recentVipLv { get { return showVLId; } }
         public int? freeCountVipAddAmount { get { return openVLId; } }

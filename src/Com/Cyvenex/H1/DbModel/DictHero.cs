@@ -51,10 +51,10 @@ namespace Com.Cyvenex.H1.DbModel
         public double MagicResistance { get { return DefaultMagDEF; } }
         public double Hp { get { return DefaultHP; } }
         public double PhysicalCrit { get { return DefaultPhyCrit; } }
-        public double? ParamA { get { return Height; } }
-        public double? ParamB { get { return Speed; } }
-        public double? ParamC { get { return HalfWidth; } }
-        public int? Cute;
+        public double? ParamA = 0;
+        public double? ParamB = 0;
+        public double? ParamC = 0;
+        public int? Cute = 0;
         public int? ࡍ;
         public string ࡪ;
         public string name { get { return HeroName; } }

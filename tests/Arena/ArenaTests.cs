@@ -1,0 +1,72 @@
+using System.Collections.Generic;
+using Arena;
+using Com.Cyvenex.H1.Communication;
+using Tests.Mineral;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Arena
+{
+	public class ArenaTests : ModeTest
+	{
+		private static ArenaPage OpenArena()
+		{
+			ArenaPage arena = (ArenaPage)PageManager.GetInstance().OpenPage("Arena", string.Empty);
+			Pump(() => arena.arenaController.OldShow != ArenaState.Arena_State_None, "the server's tournament");
+			return arena;
+		}
+
+		private static List<ArenaKillHeroItem> OpenBan(ArenaPage arena, int heroes)
+		{
+			ArenaData.HeroDatas = new List<ChatArenaHeroInfo>();
+			for (int i = 1; i <= heroes; i++)
+			{
+				ArenaData.HeroDatas.Add(new ChatArenaHeroInfo { heroId = i, level = 10, starId = 1, hqId = 1 });
+			}
+			// The hero grid sits in a clipped scroll panel, as in the prefab.
+			arena.killHero.grid.transform.parent.gameObject.AddComponent<UIPanel>();
+			arena.killHero.Init(arena.arenaController, 20002, 1, 1);
+			Pump(() => arena.killHero.GetComponentsInChildren<ArenaKillHeroItem>().Length == heroes, "the rival's heroes");
+			for (int i = 0; i < 3; i++)
+			{
+				PlayerLoop.RunFrame();
+			}
+			return new List<ArenaKillHeroItem>(arena.killHero.GetComponentsInChildren<ArenaKillHeroItem>());
+		}
+
+		[Fact]
+		public void TheBanTakesAtMostFiveHeroes()
+		{
+			List<ArenaKillHeroItem> items = OpenBan(OpenArena(), 6);
+
+			foreach (ArenaKillHeroItem item in items)
+			{
+				item.gameObject.SendMessage("OnClick");
+			}
+
+			Assert.Equal(5, ArenaData.KillHeroIds.Count);
+			Assert.Equal(SelectHeroItemBaseType.Top_Unselect, items[5].mItemType);
+		}
+
+		[Fact]
+		public void ConfirmingTheBanClosesItAfterTheServerAccepts()
+		{
+			ArenaPage arena = OpenArena();
+			List<ArenaKillHeroItem> items = OpenBan(arena, 2);
+			items[0].gameObject.SendMessage("OnClick");
+
+			arena.killHero.Confirm();
+			Pump(() => !arena.killHero.gameObject.activeSelf, "the ban page to close");
+		}
+
+		[Fact]
+		public void TheBracketTitleFollowsTheStageRound()
+		{
+			ArenaController controller = new ArenaController(null);
+			controller.OldShow = ArenaState.Arena_State_4_Begin;
+			Assert.Equal(LanguageTools.GetText(2143), controller.GetBattleTitle());
+			controller.OldShow = ArenaState.Arena_State_Audition_Begin;
+			Assert.Equal(string.Empty, controller.GetBattleTitle());
+		}
+	}
+}

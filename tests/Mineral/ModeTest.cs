@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Threading;
+using Tests.Start;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Mineral
+{
+	// A fresh server stand-in, dictionary database and player for each test of the modes.
+	public class ModeTest : IDisposable
+	{
+		private readonly Microsoft.AspNetCore.Builder.WebApplication server;
+
+		public ModeTest()
+		{
+			StartHelper.NewDataFolder();
+			Tests.Data.DataDb.UseFull();
+			int port = StartHelper.FreePort();
+			string state = Path.Combine(Path.GetTempPath(), "H1-player-" + Guid.NewGuid().ToString("N") + ".json");
+			File.Copy(Path.Combine(AppContext.BaseDirectory, "player.json"), state);
+			server = ServerProgram.Start(port, state);
+			NetManager.Instance.ReconnectHttp("http://" + IPAddress.Loopback + ":" + port + "/h1webserver/api");
+			StaticData.userData = new UserData { VipLevel = 1, Gold = 50000, Ruby = 1000 };
+			StaticData.HeroDict = new OrderDictionary<int, UI.UIHero>(UI.UIHero.Comparetor);
+			foreach (Com.Cyvenex.H1.DbModel.DictHero data in Com.Cyvenex.H1.Blo.DictHerosBlo.GetAllHeros())
+			{
+				UI.UIHero hero = new UI.UIHero(data);
+				StaticData.HeroDict.Add(hero.HeroId, hero);
+			}
+			BoxManager.CleanAllBox();
+		}
+
+		public void Dispose()
+		{
+			server.StopAsync().Wait();
+		}
+
+		protected static void Pump(Func<bool> done, string what)
+		{
+			StartHelper.Pump(done, what);
+		}
+
+		protected static void ClickConfirm()
+		{
+			GameObject.Find("BoxRoot/ConfirmBox/Confirm").SendMessage("OnClick");
+		}
+	}
+}
