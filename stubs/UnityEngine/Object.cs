@@ -1,4 +1,4 @@
-// Unity engine stand-in: Object, GameObject, Component, Transform, Behaviour, MonoBehaviour.
+// Unity engine stand-in: Object, GameObject, Component, Behaviour, MonoBehaviour.
 using System;
 using System.Collections;
 using System.Collections.Generic;

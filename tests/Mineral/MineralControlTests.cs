@@ -55,6 +55,23 @@ namespace Tests.Mineral
 		}
 
 		[Fact]
+		public void TheDefendPageClosingReloadsTheMinesAndBringsTheMinePageBack()
+		{
+			GumuPage page = Enter();
+			page.OnSearch();
+			Pump(() => !page.m_kControl.CouldAction(), "the search to start");
+			Pump(() => page.m_kControl.CouldAction(), "the search to end");
+			GumuPage.curMineralInfo = StaticData.myGumuInfo.lsMiningInfo[0];
+			GumuPage.curDefender = GumuPage.curMineralInfo.defender;
+			page.m_kControl.EnterToDefend();
+			Pump(() => !page.m_kControl.CouldAction(), "the defend page to open");
+
+			PageManager.instance.m_currentPage.GetComponent<MineralSelectDefendPage>().Close();
+			Pump(() => page.m_kControl.CouldAction(), "the mine page to wait again");
+			Assert.NotNull(page.m_kControl.m_trFImg);
+		}
+
+		[Fact]
 		public void TheDefenceHistoryOpensAndItsCloseKeepsTheUnclaimedMark()
 		{
 			GumuPage page = Enter();
