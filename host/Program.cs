@@ -34,7 +34,7 @@ public static class Program
         string data = Path.Combine(Directory.GetCurrentDirectory(), "data");
         string resources = Path.Combine(AppContext.BaseDirectory, "Resources");
         string server = Environment.GetEnvironmentVariable("H1_SERVER");
-        for (int i = 0; i + 1 < args.Length; i += 2)
+        for (int i = 0; i < args.Length; i += 2)
         {
             switch (args[i])
             {
@@ -57,6 +57,8 @@ public static class Program
         {
             StaticData.serverUrl = string.Format(StaticData.apiUrlFormat, server);
             StaticData.FEST_URL = "http://" + server + "/notice.xml";
+            StaticData.ServerMeaageURL = StaticData.serverUrl;
+            Chat.StaticChatCtrl.serverUrl = StaticData.serverUrl;
         }
         PlayerLoop.Placeholder("Login").AddComponent<LoginUI>();
         PlayerLoop.RunFrame();

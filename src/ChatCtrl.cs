@@ -62,7 +62,7 @@ public class ChatCtrl
     void Poll()
     {
         pollTime = 0f;
-        StaticChatCtrl.giveUpNetMgr.Send(10235, new CSChatGet(), OnChatGet);
+        StaticChatCtrl.giveUpNetMgr.Send(10235, new CSChatGet { chatType = (int)StaticChatCtrl.playerSendChatType }, OnChatGet);
     }
 
     void OnChatGet(NetWork.Layer.Packet packet, bool success)
@@ -98,7 +98,7 @@ public class ChatCtrl
         {
             return;
         }
-        CSChatSend msg = new CSChatSend();
+        CSChatSend msg = new CSChatSend { baseInfo = new ChatBaseInfo() };
         msg.baseInfo.chatTitle = StaticData.m_curRole.NickName;
         msg.baseInfo.chatType = (int)type;
         msg.baseInfo.chatContent = input.value;

@@ -20,6 +20,7 @@ public partial class CopyData
     public CopyData(DictCopy data)
     {
         dictCopy = data;
+        copyList.AddRange(Com.Cyvenex.H1.Dao.DictCopyLevDao.GetList("CId=" + data.Id, "OrderId"));
     }
 
     public void Update(InstPlayerCopy data)

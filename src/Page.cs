@@ -32,6 +32,7 @@ public class Page : MonoBehaviour
         pageName = name;
         opt = options;
         DoOpen();
+        SendMessage("OnFinishOpen", null, SendMessageOptions.DontRequireReceiver);
     }
 
     internal void Cover()

@@ -14,6 +14,8 @@ namespace UI
         public UILabel sweepLabel;
         public UIGrid heroGrid;
         public UIGrid itemGrid;
+        // The bar that the stage screen shows or hides by its "Slid" option.
+        public twoenemiesbar enemiesBar;
         public List<GameObject> heroes = new List<GameObject>();
         public List<GameObject> items = new List<GameObject>();
         private CopyData copyData;

@@ -195,7 +195,7 @@ public class HeroListItem : MonoBehaviour
 				//HeroDetailInfo
 				if (UIHero.GetHeroById (pHeroID).isGetTo) {
 						//打开到装备界面
-						PageManager.GetInstance ().OpenPage ("HeroDetailInfo", string.Format ("status=3&heroId={0}", pHeroID));
+						PageManager.GetInstance ().OpenPage ("HeroDetailInfo", string.Format ("status=3&heroId={0}&ismine=1", pHeroID));
 				} else {
 						// Unowned hero with enough items asks to summon; otherwise opens the
 						// equipment page to collect more.

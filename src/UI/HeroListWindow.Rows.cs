@@ -16,6 +16,7 @@ namespace UI
                 Destroy(row);
             }
             rows.Clear();
+            StaticData.m_curList_HeroIds_show.Clear();
             itemTemplate.SetActive(false);
             foreach (UIHero hero in UIHero.GetAllHeroData())
             {
@@ -24,6 +25,7 @@ namespace UI
                 row.GetComponent<HeroListItem>().Init(hero.HeroId, hero);
                 row.SetActive(true);
                 rows.Add(row);
+                StaticData.m_curList_HeroIds_show.Add(hero.HeroId);
             }
             grid.repositionNow = true;
         }

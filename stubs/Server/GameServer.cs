@@ -582,11 +582,11 @@ public class GameServer
 
 	private object ReCharge(CSReCharge r)
 	{
-		var item = s.recharge.FirstOrDefault(x => x.rechargeItem.Id == r.rechargeNum);
+		var item = s.recharge.FirstOrDefault(x => x.rechargeItem.RTId == r.rechargeNum);
 		if (item == null) throw new Refused("no recharge " + r.rechargeNum);
 		var order = new PlatformRechargeLog { Id = NewId(), OrderId = "order" + nextId, RechargeNum = r.rechargeNum };
 		s.orders.Add(order);
-		return new SCReCharge { platformRechargeLog = order, rechargeJson = "{\"orderId\":\"" + order.OrderId + "\",\"money\":" + item.rechargeItem.Money + ",\"platformId\":" + r.platformId + "}" };
+		return new SCReCharge { platformRechargeLog = order, rechargeJson = "{\"orderId\":\"" + order.OrderId + "\",\"money\":" + item.rechargeItem.CostMoney + ",\"platformId\":" + r.platformId + "}" };
 	}
 
 	private object ApplyUnion(int unionId)

@@ -144,7 +144,7 @@ namespace UnityEngine
         {
             for (var t = transform; (object)t != null; t = t.p)
                 foreach (var c in t.go.components) if (c is T x) return x;
-            return default;
+            return isPlaceholder ? (T)(object)Placeholders.Add(this, typeof(T)) : default;
         }
 
         public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);

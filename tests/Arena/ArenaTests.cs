@@ -60,6 +60,26 @@ namespace Tests.Arena
 		}
 
 		[Fact]
+		public void TheBracketListsThePlayersOwnMatchFirstThenByGroup()
+		{
+			ArenaPage arena = OpenArena();
+			StaticData.userData.PId = 10001;
+			ArenaData.infoList32.Clear();
+			ArenaData.infoList32.Add(new WuLinBattleInfo { BattleId = 3, group = 2, round = 32, attplayerName = "B" });
+			ArenaData.infoList32.Add(new WuLinBattleInfo { BattleId = 4, group = 3, round = 32, attplayerName = "Me", attPId = 10001 });
+			ArenaData.infoList32.Add(new WuLinBattleInfo { BattleId = 5, group = 1, round = 32, attplayerName = "A" });
+
+			arena.battleView.Init();
+			PlayerLoop.RunFrame();
+
+			Transform rows = arena.battleView.ListRoot;
+			Assert.Equal(3, rows.childCount);
+			Assert.Equal("Me", rows.GetChild(0).GetComponent<UI.WuLinFightResultItem>().Label_leftTeamName.text);
+			Assert.Equal("A", rows.GetChild(1).GetComponent<UI.WuLinFightResultItem>().Label_leftTeamName.text);
+			Assert.Equal("B", rows.GetChild(2).GetComponent<UI.WuLinFightResultItem>().Label_leftTeamName.text);
+		}
+
+		[Fact]
 		public void TheBracketTitleFollowsTheStageRound()
 		{
 			ArenaController controller = new ArenaController(null);

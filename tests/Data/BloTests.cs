@@ -99,7 +99,7 @@ namespace Tests.Data
             Assert.Equal(2, DictTaskDataBlo.GetTaskLevelLimit(5));
             Assert.Equal(2, DictTaskDataBlo.GetTaskRewardsById(1).Count);
             Assert.Single(DictTaskDataBlo.GetTaskTargetsById(7));
-            Assert.Equal(7, DictTaskDataBlo.GetAll().Count);
+            Assert.Equal(9, DictTaskDataBlo.GetAll().Count);
         }
 
         [Fact]

@@ -25,6 +25,26 @@ namespace Tests.Expedition
 		}
 
 		[Fact]
+		public void AutoFightWaitsWhileTheBossIsDeadAndAsksForATeamOnceItLives()
+		{
+			StaticData.worldBossData = new WorldBossData { state = WORLD_BOSS_STATE.OPEN, bossCurrentHp = 0 };
+			StaticData.worldBossCamp = new System.Collections.Generic.List<int>();
+			WorldBossAuto auto = new UnityEngine.GameObject("auto").AddComponent<WorldBossAuto>();
+			StaticData.Hook_Worldboss_Type = WorldBossAutoType.NORMAL_AUTO;
+			PageManager.GetInstance();
+			for (int i = 0; i < 10; i++)
+			{
+				UnityEngine.PlayerLoop.RunFrame();
+			}
+			Assert.NotEqual("SelectHero", PageManager.instance.m_currentPage == null ? null : PageManager.instance.m_currentPage.name);
+
+			StaticData.worldBossData.bossCurrentHp = 100;
+			Pump(() => PageManager.instance.m_currentPage != null && PageManager.instance.m_currentPage.name == "SelectHero", "the team selection");
+			StaticData.Hook_Worldboss_Type = WorldBossAutoType.NONE;
+			UnityEngine.Object.Destroy(auto.gameObject);
+		}
+
+		[Fact]
 		public void BuyingTheNormalBuffPaysItsPriceAndMarksTheBuff()
 		{
 			WorldBossPage page = Enter();

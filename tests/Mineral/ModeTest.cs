@@ -12,6 +12,7 @@ namespace Tests.Mineral
 	public class ModeTest : IDisposable
 	{
 		private readonly Microsoft.AspNetCore.Builder.WebApplication server;
+		protected readonly string serverUrl;
 
 		public ModeTest()
 		{
@@ -21,7 +22,8 @@ namespace Tests.Mineral
 			string state = Path.Combine(Path.GetTempPath(), "H1-player-" + Guid.NewGuid().ToString("N") + ".json");
 			File.Copy(Path.Combine(AppContext.BaseDirectory, "player.json"), state);
 			server = ServerProgram.Start(port, state);
-			NetManager.Instance.ReconnectHttp("http://" + IPAddress.Loopback + ":" + port + "/h1webserver/api");
+			serverUrl = "http://" + IPAddress.Loopback + ":" + port + "/h1webserver/api";
+			NetManager.Instance.ReconnectHttp(serverUrl);
 			StaticData.userData = new UserData { VipLevel = 1, Gold = 50000, Ruby = 1000 };
 			StaticData.HeroDict = new OrderDictionary<int, UI.UIHero>(UI.UIHero.Comparetor);
 			foreach (Com.Cyvenex.H1.DbModel.DictHero data in Com.Cyvenex.H1.Blo.DictHerosBlo.GetAllHeros())

@@ -35,30 +35,15 @@ namespace Tests.Start
 		}
 
 		[Fact]
-		public void EnterUsesTheBuiltInVersionWithoutAVersionFile()
+		public void EnterFollowsTheVersionRules()
 		{
 			Assert.Equal(StaticData.Version, Enter(null));
 			Assert.True(File.Exists(control.DBPath));
-		}
-
-		[Fact]
-		public void EnterKeepsTheDatabaseOfAnEqualVersion()
-		{
 			Assert.Equal("2.4.13.5.1", Enter("2.4.13.5.1"));
 			Assert.True(File.Exists(control.DBPath));
-		}
-
-		[Fact]
-		public void EnterDeletesTheDatabaseOfAMalformedVersion()
-		{
 			Assert.Equal("2.4.13.5.1", Enter("2.4.13"));
 			Assert.False(File.Exists(control.DBPath));
 			Assert.False(File.Exists(control.ZipPath));
-		}
-
-		[Fact]
-		public void EnterTakesTheNewerResourcePartsAndDeletesAnOlderDatabase()
-		{
 			Assert.Equal("2.4.14.5.1", Enter("9.9.14.2.7"));
 			Assert.True(File.Exists(control.DBPath));
 			Assert.Equal("2.4.13.9.1", Enter("2.4.12.9.7"));

@@ -11,7 +11,9 @@ INSERT INTO Dict_Task (TaskId,TTId,JobText,JobDisZh,JobLv) VALUES
 (4,1,'点金','使用点金手1次',5),
 (5,2,'招募英雄','招募1名英雄',2),
 (6,1,'竞技','参加竞技场1次',10),
-(7,0,'关注游戏','关注官方账号获得奖励',1);
+(7,0,'关注游戏','关注官方账号获得奖励',1),
+(10,1,'午餐','12点到14点领取体力',1),
+(11,1,'晚餐','18点到20点领取体力',1);
 
 INSERT INTO Dict_Task_Reward (TRId,TaskId,ParameterType,GoodsID,GotNum,StagingNum) VALUES
 (11,1,1,1,1000.0,0),
@@ -21,10 +23,12 @@ INSERT INTO Dict_Task_Reward (TRId,TaskId,ParameterType,GoodsID,GotNum,StagingNu
 (51,5,1,1,5000.0,0),
 (61,6,1,1,6000.0,0),
 (71,7,1,1,7000.0,0),
-(12,1,10,5002,2.0,0),
-(32,3,10,5002,2.0,0),
-(52,5,10,5002,2.0,0),
-(72,7,10,5002,2.0,0);
+(12,1,10,5002,2.0,2),
+(32,3,10,5002,2.0,2),
+(52,5,10,5002,2.0,2),
+(72,7,10,5002,2.0,2),
+(101,10,103,103,60.0,0),
+(111,11,103,103,60.0,0);
 
 INSERT INTO Dict_Task_Target (TTGId,TaskId,TargetNum) VALUES
 (1,1,1),
@@ -33,7 +37,9 @@ INSERT INTO Dict_Task_Target (TTGId,TaskId,TargetNum) VALUES
 (4,4,1),
 (5,5,1),
 (6,6,1),
-(7,7,1);
+(7,7,1),
+(10,10,1),
+(11,11,1);
 
 INSERT INTO Dict_Module (ModuleName,UnlockLevel) VALUES
 ('江湖',1),

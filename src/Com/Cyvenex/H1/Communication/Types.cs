@@ -56,7 +56,7 @@ namespace Com.Cyvenex.H1.Communication
 		[ProtoMember(1)] public int SIId; [ProtoMember(2)] public int ShopId; [ProtoMember(3)] public int GoodsId; [ProtoMember(4)] public int Num; [ProtoMember(5)] public int BuyState;
 	}
 	[ProtoContract] public class ShopItem { [ProtoMember(1)] public InstShopItem instShopItem; [ProtoMember(2)] public int price; [ProtoMember(3)] public int rebate; [ProtoMember(4)] public int CostType; }
-	[ProtoContract] public class DictRechargeType { [ProtoMember(1)] public int Id; [ProtoMember(2)] public string Name = ""; [ProtoMember(3)] public int Money; [ProtoMember(4)] public int Ruby; }
+	[ProtoContract] public class DictRechargeType { [ProtoMember(1)] public int RTId; [ProtoMember(2)] public string Name = ""; [ProtoMember(3)] public double CostMoney; [ProtoMember(4)] public int RubyNum; [ProtoMember(5)] public string RTType = ""; }
 	[ProtoContract] public class ReChargeList { [ProtoMember(1)] public DictRechargeType rechargeItem; [ProtoMember(2)] public int times; }
 	[ProtoContract] public class PlatformRechargeLog { [ProtoMember(1)] public long Id; [ProtoMember(2)] public string OrderId = ""; [ProtoMember(3)] public int RechargeNum; }
 	[ProtoContract] public class UnionShow { [ProtoMember(1)] public long unionId; [ProtoMember(2)] public string unionName = ""; }
@@ -126,8 +126,8 @@ namespace Com.Cyvenex.H1.Communication
 	[ProtoContract] public class WorldBossPlayerState { [ProtoMember(1)] public int playerBuff; [ProtoMember(2)] public int rewardState; [ProtoMember(3)] public int killCDTimes; }
 	[ProtoContract] public class WorldBossBattleInfluence
 	{
-		[ProtoMember(1)] public float phyAtt = 1f; [ProtoMember(2)] public float magAtt = 1f; [ProtoMember(3)] public float phyDef = 1f; [ProtoMember(4)] public float magDef = 1f;
-		[ProtoMember(5)] public float phyCirt = 1f; [ProtoMember(6)] public float magCirt = 1f;
+		[ProtoMember(1), System.ComponentModel.DefaultValue(1f)] public float phyAtt = 1f; [ProtoMember(2), System.ComponentModel.DefaultValue(1f)] public float magAtt = 1f; [ProtoMember(3), System.ComponentModel.DefaultValue(1f)] public float phyDef = 1f; [ProtoMember(4), System.ComponentModel.DefaultValue(1f)] public float magDef = 1f;
+		[ProtoMember(5), System.ComponentModel.DefaultValue(1f)] public float phyCirt = 1f; [ProtoMember(6), System.ComponentModel.DefaultValue(1f)] public float magCirt = 1f;
 	}
 	[ProtoContract] public class ChatBaseInfo
 	{
@@ -158,7 +158,7 @@ namespace Com.Cyvenex.H1.Communication
 	{
 		[ProtoMember(1)] public long PId; [ProtoMember(2)] public string playerName = ""; [ProtoMember(3)] public int PLId; [ProtoMember(4)] public List<ChatArenaHeroInfo> attackHeros = new List<ChatArenaHeroInfo>();
 	}
-	[ProtoContract] public class ActivityDefine { [ProtoMember(1)] public int Id; [ProtoMember(2)] public string name = ""; }
+	[ProtoContract] public class ActivityDefine { [ProtoMember(1)] public int Id; [ProtoMember(2)] public string name = ""; [ProtoMember(3)] public string describe = ""; }
 	[ProtoContract] public class ActivityDefineTargetReward { [ProtoMember(1)] public int Id; [ProtoMember(2)] public int ClassId; [ProtoMember(3)] public int ObjId; [ProtoMember(4)] public int ValNum; }
 	[ProtoContract] public class ActivityInfo
 	{
