@@ -25,7 +25,7 @@ public static partial class StaticData
     public static UserData chj;
     public static UnionData cho;
     public static OrderDictionary<int, UIEquipment> ࡄ;
-    public static string brzx;
+    public static string brzx = string.Empty;
 
     public static UserData player { get { return userData; } }
     public static UserData PlayerInfo { get { return userData; } }

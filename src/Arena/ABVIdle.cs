@@ -22,7 +22,7 @@ namespace Arena
         {
             this.left = false;
             this.right = false;
-            this.ctrl.page.battleTitle.text = this.ChangeTitle();
+            this.ctrl.page.battleTitle.text = ChangeTitle(this.ctrl.battleType);
 
             if (this.ctrl.battleType == 0)
             {
@@ -135,9 +135,9 @@ namespace Arena
             }
         }
 
-        private string ChangeTitle()
+        internal static string ChangeTitle(int battleType)
         {
-            switch(this.ctrl.battleType)
+            switch(battleType)
             {
                 case 32:
                     // The format text takes two round sizes, for example 32 and 16.

@@ -156,23 +156,7 @@ namespace Arena
 
         public string GetBattleTitle()
         {
-            switch (Round(OldShow))
-            {
-                case 32:
-                    return string.Format(LanguageTools.GetText(2142), 32, 16);
-                case 16:
-                    return string.Format(LanguageTools.GetText(2142), 16, 8);
-                case 8:
-                    return string.Format(LanguageTools.GetText(2142), 8, 4);
-                case 4:
-                    return LanguageTools.GetText(2143);
-                case 3:
-                    return LanguageTools.GetText(2175);
-                case 2:
-                    return LanguageTools.GetText(2144);
-                default:
-                    return string.Empty;
-            }
+            return ABVIdle.ChangeTitle(Round(OldShow));
         }
 
         public void AskBattle(int battleId, long attPId, long defPId, int round)

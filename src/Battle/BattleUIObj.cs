@@ -103,8 +103,10 @@ namespace Battle
 
         public void ShowForwordBtn()
         {
-            if (forwardPop != null)
-                forwardPop.SetActive(true);
+            if (forwardPop == null)
+                return;
+            forwardPop.SetActive(true);
+            UIEventListener.Get(forwardPop).onClick = delegate { StaticData.isForwarding = true; };
         }
 
         // A click on the shown result panel leaves the battle.

@@ -17,7 +17,6 @@ namespace UI
         public int equipMoney;
         public int sellMoney;
         public int LevelLimit;
-        public int enchantFlags;
         public int Wake_up_type;
         private List<int> upgradeIds;
         private List<int> upgradeCounts;
@@ -62,7 +61,8 @@ namespace UI
         public string fileDesc { get { return Desc[0]; } }
         public bool IsCopyEquipment { get { return TargetCopyIdList.Count > 0; } }
         public int ReEnchantLevel { get { return enchantFlags; } }
-        public bool isEnchanted { get { return enchantFlags > 0; } }
+        public bool isEnchanted { get { return UpgradeEquipmentIdList.Count > 0; } }
+        public int enchantFlags { get { return Count; } }
         public int Slot { get { return quality; } }
         public GoodsQuality equipQuality { get { return (GoodsQuality)quality; } }
         public int currLevel { get { return LevelLimit; } }
@@ -87,7 +87,6 @@ namespace UI
             equipMoney = data.CompoundPrice;
             sellMoney = data.SellPrice;
             LevelLimit = data.NeedHeroLevel;
-            enchantFlags = Type == EquipmentType.EQUIPMENT ? 1 : 0;
         }
 
         public List<string> Desc

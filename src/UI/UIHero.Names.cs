@@ -166,7 +166,7 @@ namespace UI
         public bool IsFirstGet { get { return haveHero; } }
         public bool isMaxAdvance { get { return starLevel >= MaxStarLevel; } }
         public int starLevelMax { get { return MaxStarLevel; } }
-        public int advanceMaterial { get { return EvolveChipCost; } }
+        public int advanceMaterial { get { return haveHero ? EvolveChipCost : SummonChipCount; } }
         public int equipId { get { return ChipId; } }
         public int cb_MaxSkillLevel { get { return levelId; } }
         public int bloodNum { get { return starLevel; } }

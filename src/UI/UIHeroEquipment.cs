@@ -44,7 +44,7 @@ namespace UI
         public EquipmentState equipState { get { return State; } }
         public EquipmentState state { get { return State; } }
         public int equipEnchantLevel { get { return EnchantLevel; } }
-        public int EquipEnchantLevel { get { return EnchantLevel; } }
+        public int EquipEnchantLevel { get { return State == EquipmentState.DRESSED ? 0 : 1; } }
         public int equipNum { get { UIEquipment e = UIEquipment.GetEquipById(EquipId); return e != null ? e.Count : 0; } }
 
         public UIHeroEquipment(DictGoods goods, int heroId, int location)

@@ -91,17 +91,17 @@ public class GameServer
 			case 10112: return ArenaAttack((CSArenaAttack)req);
 			case 10114: return ArenaResult((CSArenaResult)req);
 			case 10116:
-				return new SCAskExpeditionInfo { prop = Prop(28), playerInfo = s.expedition, myHero = s.expeditionHeroes, copyInfo = s.expeditionCopies.Where(c => c.copyInfo.CopyNum <= s.expedition.CopyNum + 1).Select(Marked).ToList() };
+				return new SCAskExpeditionInfo { prop = Prop(28), playerInfo = s.expedition, myHero = s.expeditionHeroes, copyInfo = s.expeditionCopies.Where(c => c.copyInfo.CopyNum <= NextStage()).Select(Marked).ToList() };
 			case 10118: s.expedition.CopyNum = 0; s.expedition.ResetTimes++; s.expeditionBoxes.Clear(); s.expeditionHeroes.ForEach(h => { h.SpareHP = 100; h.SparePower = 0; }); return new SCResetExpedition();
 			case 10120: return SettleExpedition((CSSettleExpedition)req);
 			case 10122: return ExpeditionBox(((CSExpeditionBox)req).copyNum);
-			case 10126: return new SCInitExpeditionCopy { info = Marked(ExpeditionCopy(((CSInitExpeditionCopy)req).copyNum)) };
-			case 10128: { var r = (CSStartExpedition)req; ExpeditionCopy(r.copyNum); if (r.copyNum != s.expedition.CopyNum + 1) throw new Refused("stage " + r.copyNum + " is not open"); return new SCStartExpedition { randomSeed = Seed(), seed = Seed() }; }
+			case 10126: { int n = ((CSInitExpeditionCopy)req).copyNum; if (n > NextStage()) throw new Refused("stage " + n + " is not open"); return new SCInitExpeditionCopy { info = Marked(ExpeditionCopy(n)) }; }
+			case 10128: { var r = (CSStartExpedition)req; ExpeditionCopy(r.copyNum); if (r.copyNum <= s.expedition.CopyNum || r.copyNum != NextStage()) throw new Refused("stage " + r.copyNum + " is not open"); return new SCStartExpedition { randomSeed = Seed(), seed = Seed() }; }
 			case 10130: return new SCAskPlayerMineralList { hasDefendPower = s.history.Any(h => h.rewardState == 0) ? 1 : 0, mineralList = s.mines };
 			case 10132: return SearchMineral();
 			case 10134: { Pay("Power", s.Cost("minePower")); return new SCBeginAttackMineral { randomSeed = Seed(), seed = Seed() }; }
 			case 10136: return EndAttackMineral((CSEndAttackMineral)req);
-			case 10138: { var r = (CSChangeDefendHero)req; Mine(r.PMId); s.mineDefenders[r.PMId] = new List<int>(r.heroIds); return new SCChangeDefendHero(); }
+			case 10138: { var r = (CSChangeDefendHero)req; var m = Mine(r.PMId); m.heroInfos = r.heroIds.Select(id => new HeroInfo { instPlayerHeros = Hero(id), spareHP = 100 }).ToList(); return new SCChangeDefendHero(); }
 			case 10140: return LeaveMineral(((CSLeaveMineral)req).PMId);
 			case 10144: return new SCViewDefendHistory { historyList = s.history };
 			case 10146: { long id = ((CSViewDefendHistoryDetail)req).DHId; History(id); List<MineralHistoryDetail> d; return new SCViewDefendHistoryDetail { detailList = s.historyDetails.TryGetValue(id, out d) ? d : new List<MineralHistoryDetail>() }; }
@@ -138,15 +138,30 @@ public class GameServer
 			case 10226: return AttackWorldBoss((CSBeginBattleWorldBoss)req);
 			case 10228:
 				if (bossNextAttack <= Now) throw new Refused("no attack cool down");
-				Pay("Ruby", s.Cost("bossCD") * (s.bossState.killCDTimes + 1));
+				Pay("Ruby", KillCDPrice());
 				s.bossState.killCDTimes++;
 				bossNextAttack = 0;
 				return new SCClearWorldBossBattleCD { killCDTimes = s.bossState.killCDTimes };
-			case 10230: { var r = (CSBuyBattleBuff)req; Pay("Gold", s.Cost("bossBuff") * r.buffId); s.bossState.playerBuff = r.buffId; return new SCBuyBattleBuff { playerBuff = r.buffId }; }
+			case 10230:
+			{
+				var r = (CSBuyBattleBuff)req;
+				int price = s.Cost("bossBuff" + r.buffId);
+				if (price <= 0) throw new Refused("no buff " + r.buffId);
+				if (r.buffId <= s.bossState.playerBuff) throw new Refused("buff " + r.buffId + " already bought");
+				Pay("Ruby", price);
+				s.bossState.playerBuff = r.buffId;
+				return new SCBuyBattleBuff { playerBuff = r.buffId };
+			}
 			case 10232: return TakeRankReward();
 			case 10234: return ChatSend((CSChatSend)req);
 			case 10235: { int type = ((CSChatGet)req).chatType; return new SCChatGet { chatList = s.chat.Where(c => c.baseInfo.chatType == type).ToList() }; }
-			case 10241: s.wulin.serverTime = Now; return s.wulin;
+			case 10241:
+			{
+				s.wulin.serverTime = Now;
+				var g = Group(WuLinRival());
+				s.wulin.forbidHeros = g == null ? new List<ChatArenaHeroInfo>() : g.attackHeros;
+				return s.wulin;
+			}
 			case 10251:
 			{
 				var r = (CSAskWuLinBattleInfo)req;
@@ -157,12 +172,18 @@ public class GameServer
 			case 10259:
 			{
 				var r = (CSConfirmForbidWuLinHero)req;
-				if (!s.wulin.battleInfos.Any(b => b.BattleId == r.battleId && b.round == r.round)) throw new Refused("no battle " + r.battleId + " in round " + r.round);
-				foreach (string id in (r.heriList == null ? "" : r.heriList.HeroStr).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-					if (!s.wulin.forbidHeros.Any(h => h.heroId == int.Parse(id))) s.wulin.forbidHeros.Add(new ChatArenaHeroInfo { heroId = int.Parse(id) });
+				long me = s.player.PId;
+				if (!s.wulin.battleInfos.Any(b => b.BattleId == r.battleId && b.round == r.round && (b.attPId == me && b.defPId == r.forbidPId || b.defPId == me && b.attPId == r.forbidPId)))
+					throw new Refused("no battle " + r.battleId + " in round " + r.round + " against " + r.forbidPId);
+				var ids = (r.heriList == null ? "" : r.heriList.HeroStr).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToList();
+				if (ids.Count > 5) throw new Refused("at most 5 heroes can be banned");
+				var g = Group(r.forbidPId);
+				foreach (int id in ids)
+					if (g == null || !g.attackHeros.Any(h => h.heroId == id)) throw new Refused("hero " + id + " is not in the rival's team");
+				s.wulinBans[r.battleId] = ids;
 				return new SCConfirmForbidWuLinHero();
 			}
-			case 10269: { float d; return new SCGetDiscountState { discount = s.discounts.TryGetValue(((CSGetDiscountState)req).mid, out d) ? d : 1f }; }
+			case 10269: return new SCGetDiscountState { discount = Discount(((CSGetDiscountState)req).mid) };
 			case 10271: { var reply = new SCRefreshRollNotice { notice = s.notices.Skip(s.noticesSent).ToList() }; s.noticesSent = s.notices.Count; return reply; }
 			case 10273: return new SCGetActivityPanel { activityInfos = s.activities };
 		}
@@ -196,6 +217,22 @@ public class GameServer
 		int n;
 		return version.Split('.').Select(p => int.TryParse(p, out n) ? n : 0).ToArray();
 	}
+
+	private float Discount(int mid)
+	{
+		float d;
+		return s.discounts.TryGetValue(mid, out d) ? d : 1f;
+	}
+
+	/// <summary>The other player of the player's match in the latest round (rounds count down to the final).</summary>
+	private long WuLinRival()
+	{
+		long me = s.player.PId;
+		var b = s.wulin.battleInfos.Where(x => x.attPId == me || x.defPId == me).OrderBy(x => x.round).FirstOrDefault();
+		return b == null ? 0 : b.attPId == me ? b.defPId : b.attPId;
+	}
+
+	private WuLinGroupInfo Group(long pid) { return s.wulin.groupInfos.FirstOrDefault(x => x.PId == pid); }
 
 	private long NewId() { return ++nextId; }
 	private int Seed() { return random.Next(1, int.MaxValue); }
@@ -440,6 +477,7 @@ public class GameServer
 	}
 
 	private long arenaRival;
+	private string arenaVersion = "";
 	private object ArenaAttack(CSArenaAttack r)
 	{
 		if (s.arenaCoolDownEnd > Now) throw new Refused("arena cooling down");
@@ -447,6 +485,7 @@ public class GameServer
 		if (rival.info.rank != r.rankNum) throw new Refused("rival's rank changed");
 		foreach (int id in r.heroIds) Hero(id);
 		arenaRival = r.PId;
+		arenaVersion = r.version;
 		var obj = new PlayerFightingObj { instPlayers = new InstPlayer { PId = rival.info.PId, NickName = rival.info.playerName, HPId = rival.info.HPId, PLId = rival.info.PLId }, heroInfos = rival.heroes };
 		return new SCArenaAttack { seed = Seed(), randomSeed = Seed(), playerArenReport = obj };
 	}
@@ -466,11 +505,18 @@ public class GameServer
 		s.reports.Add(new ArenaAttackReport
 		{
 			AttackObject = new PlayerFightingObj { instPlayers = s.player }, AttackedObject = new PlayerFightingObj { instPlayers = new InstPlayer { PId = rival.info.PId, NickName = rival.info.playerName }, heroInfos = rival.heroes },
-			playerArenReports = new InstPlayerArenReport { PARId = NewId(), AttackPId = s.player.PId, AttackedPId = rival.info.PId, AttackState = r.result.ToString(), AttackTime = Now,
+			playerArenReports = new InstPlayerArenReport { PARId = NewId(), AttackPId = s.player.PId, AttackedPId = rival.info.PId, AttackState = r.result.ToString(), AttackTime = Now, AttackVersion = arenaVersion,
 				AttackBeforeRank = before, AttackAfterRank = reply.afterRank, AttackedBeforeRank = reply.afterRank == before ? rival.info.rank : reply.afterRank, AttackedAfterRank = rival.info.rank, RandomSeed = r.seed },
 		});
 		arenaRival = 0;
 		return reply;
+	}
+
+	/// <summary>The stage after the last passed one opens once that stage's box is opened.</summary>
+	private int NextStage()
+	{
+		int done = s.expedition.CopyNum;
+		return done == 0 || s.expeditionBoxes.Contains(done) ? done + 1 : done;
 	}
 
 	private ExpeditionPlayerCopy ExpeditionCopy(int copyNum)
@@ -533,7 +579,11 @@ public class GameServer
 	private object SearchMineral()
 	{
 		if (s.minePool.Count == 0) throw new Refused("no mine found");
-		Pay("Gold", s.Cost("mineSearch"));
+		var count = Prop((int)Com.Cyvenex.H1.DictEnum.DictPropEnum.SearchMineral);
+		int? cost = rules.SearchCost(count.Times + 1);
+		if (cost == null) throw new Refused("no search cost");
+		Pay("Gold", (int)(cost.Value * Discount(13)));
+		count.Times++;
 		searched = s.minePool[random.Next(s.minePool.Count)];
 		return new SCSearchMineral { searchInfo = searched };
 	}
@@ -548,7 +598,7 @@ public class GameServer
 		target.PId = s.player.PId;
 		target.playerName = s.player.NickName;
 		s.mines.Add(target);
-		s.mineDefenders[target.PMId] = r.attacker == null ? new List<int>() : r.attacker.heroInfos.Where(h => h.instPlayerHeros != null).Select(h => h.instPlayerHeros.HeroId).ToList();
+		target.heroInfos = new List<HeroInfo>();
 		searched = null;
 		return new SCEndAttackMineral { PMId = target.PMId };
 	}
@@ -557,7 +607,6 @@ public class GameServer
 	{
 		var m = Mine(pmId);
 		s.mines.Remove(m);
-		s.mineDefenders.Remove(pmId);
 		int gold = s.Cost("mineGold");
 		Reward(0, 1, gold);
 		return new SCLeaveMineral { classId = 0, propId = 1, objId = 0, valNum = gold };
@@ -618,10 +667,25 @@ public class GameServer
 		return mine ?? new WorldBossRankInfo { PId = s.player.PId, nickName = s.player.NickName };
 	}
 
+	/// <summary>The config WorldBossKillCD: '|'-separated tiers "min:max:cost" or "min:cost"; the first that holds the next clear wins.</summary>
+	private int KillCDPrice()
+	{
+		var c = s.configs.FirstOrDefault(x => x.Key == "WorldBossKillCD");
+		int n = s.bossState.killCDTimes;
+		foreach (string tier in (c == null ? "" : c.Value).Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
+		{
+			int[] t = tier.Split(':').Select(int.Parse).ToArray();
+			if (t.Length == 3 && n + 1 >= t[0] && n <= t[1] || t.Length == 2 && n + 1 >= t[0]) return t[t.Length - 1];
+		}
+		return 0;
+	}
+
 	private long bossNextAttack;
 	private SCEnterWorldBoss EnterWorldBoss()
 	{
 		long now = Now;
+		// Reward state as the client reads it: 0 nothing to take, 1 the boss is dead and the player dealt damage, 2 taken.
+		if (s.bossState.rewardState != 2) s.bossState.rewardState = s.boss.currentHp <= 0 && s.bossRanks.Any(x => x.PId == s.player.PId) ? 1 : 0;
 		var t = new WorldBossTimeUtil { serverCurrentTime = now, beginTime = now - 3600000, endTime = now + 3600000, nextAttackCD = (int)Math.Max(0, (bossNextAttack - now) / 1000) };
 		return new SCEnterWorldBoss
 		{
@@ -652,12 +716,12 @@ public class GameServer
 
 	private object TakeRankReward()
 	{
-		if (s.bossState.rewardState != 0) throw new Refused("reward already taken");
+		if (s.bossState.rewardState == 2) throw new Refused("reward already taken");
 		if (s.boss.currentHp > 0) throw new Refused("the boss still lives");
 		if (!s.bossRanks.Any(x => x.PId == s.player.PId)) throw new Refused("no damage dealt");
 		foreach (var r in s.bossRankRewards) Reward(r.classId, r.classId == 0 ? r.propId : r.objId, r.valNum);
-		s.bossState.rewardState = 1;
-		return new SCTakeRankReward { rewardState = 1 };
+		s.bossState.rewardState = 2;
+		return new SCTakeRankReward { rewardState = 2 };
 	}
 
 	private object ChatSend(CSChatSend r)

@@ -43,7 +43,6 @@ public class PlayerState
 	public List<int> expeditionBoxes = new List<int>();
 	public List<MineralSearchInfo> minePool = new List<MineralSearchInfo>();
 	public List<MineralSearchInfo> mines = new List<MineralSearchInfo>();
-	public Dictionary<long, List<int>> mineDefenders = new Dictionary<long, List<int>>();
 	public List<MineralHistory> history = new List<MineralHistory>();
 	public Dictionary<long, List<MineralHistoryDetail>> historyDetails = new Dictionary<long, List<MineralHistoryDetail>>();
 	public WorldBossInfo boss = new WorldBossInfo();
@@ -62,6 +61,7 @@ public class PlayerState
 	public UnionShow union;
 	public int worshipCount;
 	public SCGetWuLinInfo wulin = new SCGetWuLinInfo();
+	public Dictionary<int, List<int>> wulinBans = new Dictionary<int, List<int>>();
 	public Dictionary<int, long> wulinReports = new Dictionary<int, long>();
 
 	public static PlayerState Load(string path)

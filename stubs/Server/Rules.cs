@@ -13,6 +13,7 @@ public class Rules
 	public readonly Dictionary<int, List<int>> heroFirstSkills = new Dictionary<int, List<int>>();
 	public readonly Dictionary<int, int[]> copies = new Dictionary<int, int[]>();
 	public readonly Dictionary<int, List<int[]>> copyDrops = new Dictionary<int, List<int[]>>();
+	public readonly List<int[]> searchCosts = new List<int[]>();
 
 	public static string EquipKey(int heroId, int hqId, int location) { return heroId + ":" + hqId + ":" + location; }
 
@@ -31,7 +32,16 @@ public class Rules
 			Run(db, "SELECT HeroId, HSId FROM Dict_Hero_Skill WHERE LessThanHeroLevel <= 1", r => List(heroFirstSkills, r[0]).Add(r[1]));
 			Run(db, "SELECT CId, CostPower, AddPExp, DropMoney FROM Dict_Copy", r => copies[r[0]] = new[] { r[1], r[2], r[3] });
 			Run(db, "SELECT Cid, GoodsId, Rate FROM Dict_Copy_Drop", r => List(copyDrops, r[0]).Add(new[] { r[1], r[2] }));
+			Run(db, "SELECT STimes, CostNum FROM Dict_Search_Cost ORDER BY STimes", r => searchCosts.Add(r));
 		}
+	}
+
+	/// <summary>The search cost of that count: its row, else the row of the highest count; none when the table is empty.</summary>
+	public int? SearchCost(int count)
+	{
+		if (searchCosts.Count == 0) return null;
+		int[] row = searchCosts.LastOrDefault(c => c[0] == count) ?? searchCosts[searchCosts.Count - 1];
+		return row[1];
 	}
 
 	private static List<T> List<T>(Dictionary<int, List<T>> d, int key)

@@ -16,13 +16,10 @@ namespace Tests.Arena
 			return arena;
 		}
 
-		private static List<ArenaKillHeroItem> OpenBan(ArenaPage arena, int heroes)
+		// The ban of the rival's heroes (ArenaData.HeroDatas, the server's forbidHeros unless a test sets others).
+		private static List<ArenaKillHeroItem> OpenBan(ArenaPage arena)
 		{
-			ArenaData.HeroDatas = new List<ChatArenaHeroInfo>();
-			for (int i = 1; i <= heroes; i++)
-			{
-				ArenaData.HeroDatas.Add(new ChatArenaHeroInfo { heroId = i, level = 10, starId = 1, hqId = 1 });
-			}
+			int heroes = ArenaData.HeroDatas.Count;
 			// The hero grid sits in a clipped scroll panel, as in the prefab.
 			arena.killHero.grid.transform.parent.gameObject.AddComponent<UIPanel>();
 			arena.killHero.Init(arena.arenaController, 20002, 1, 1);
@@ -37,7 +34,13 @@ namespace Tests.Arena
 		[Fact]
 		public void TheBanTakesAtMostFiveHeroes()
 		{
-			List<ArenaKillHeroItem> items = OpenBan(OpenArena(), 6);
+			ArenaPage arena = OpenArena();
+			ArenaData.HeroDatas = new List<ChatArenaHeroInfo>();
+			for (int i = 1; i <= 6; i++)
+			{
+				ArenaData.HeroDatas.Add(new ChatArenaHeroInfo { heroId = i, level = 10, starId = 1, hqId = 1 });
+			}
+			List<ArenaKillHeroItem> items = OpenBan(arena);
 
 			foreach (ArenaKillHeroItem item in items)
 			{
@@ -49,14 +52,28 @@ namespace Tests.Arena
 		}
 
 		[Fact]
-		public void ConfirmingTheBanClosesItAfterTheServerAccepts()
+		public void TheBanOffersTheRivalsTeamAndClosesOnceTheServerAcceptsIt()
 		{
 			ArenaPage arena = OpenArena();
-			List<ArenaKillHeroItem> items = OpenBan(arena, 2);
+			Assert.Equal(new[] { 2 }, ArenaData.HeroDatas.ConvertAll(h => h.heroId).ToArray());
+			List<ArenaKillHeroItem> items = OpenBan(arena);
 			items[0].gameObject.SendMessage("OnClick");
 
 			arena.killHero.Confirm();
 			Pump(() => !arena.killHero.gameObject.activeSelf, "the ban page to close");
+		}
+
+		[Fact]
+		public void BanningAHeroOutsideTheRivalsTeamIsRefusedAndTheBanStaysOpen()
+		{
+			ArenaPage arena = OpenArena();
+			ArenaData.HeroDatas = new List<ChatArenaHeroInfo> { new ChatArenaHeroInfo { heroId = 1, level = 10, starId = 1, hqId = 1 } };
+			OpenBan(arena)[0].gameObject.SendMessage("OnClick");
+
+			arena.killHero.Confirm();
+			Settle();
+
+			Assert.True(arena.killHero.gameObject.activeSelf);
 		}
 
 		[Fact]

@@ -66,8 +66,11 @@ namespace Tests.Heroes
 
 		protected static UIHero Own(int heroId, int level, int quality, int star)
 		{
-			UIHero.TotalGetHero(heroId, new InstPlayerHero { Id = heroId * 100, HeroId = heroId, LevelId = level, HQId = quality, StartId = star }, new List<InstHeroSkill>());
-			return UIHero.GetHeroById(heroId);
+			UIHero hero = UIHero.GetHeroById(heroId);
+			hero.SetHeroData(new InstPlayerHero { Id = heroId * 100, HeroId = heroId, LevelId = level, HQId = quality, StartId = star });
+			hero.RefreshEqupmentsState();
+			hero.RefreshHeroAttribute();
+			return hero;
 		}
 
 		// The missing prefab's list fields: n placeholder slots under the owner.

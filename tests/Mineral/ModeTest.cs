@@ -44,6 +44,16 @@ namespace Tests.Mineral
 			StartHelper.Pump(done, what);
 		}
 
+		// Lets a reply that changes nothing (a refusal) arrive.
+		protected static void Settle()
+		{
+			for (int i = 0; i < 60; i++)
+			{
+				PlayerLoop.RunFrame();
+				Thread.Sleep(5);
+			}
+		}
+
 		protected static void ClickConfirm()
 		{
 			GameObject.Find("BoxRoot/ConfirmBox/Confirm").SendMessage("OnClick");

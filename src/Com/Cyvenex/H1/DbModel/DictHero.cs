@@ -36,7 +36,7 @@ namespace Com.Cyvenex.H1.DbModel
         public string Sex { get { return HeroSex; } }
         public string ModelName { get { return ResourceName; } }
         public string Avatar { get { return ResourceName; } }
-        public string Picture;
+        public string Picture { get { return ResourceName; } }
         public int ChipID { get { return StarGoodsId; } }
         public int Position { get { return BattlePos; } }
         public int DoorID { get { return BattlePosWeight; } }

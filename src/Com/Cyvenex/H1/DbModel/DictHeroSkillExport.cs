@@ -13,7 +13,7 @@ namespace Com.Cyvenex.H1.DbModel
         public string ValType;
         public double Distance;
         public string IsActivity;
-        public int SkillType;
+        public int SkillType { get { return SEId; } }
         public double Speed;
     }
 }

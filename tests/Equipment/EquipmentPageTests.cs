@@ -1,0 +1,95 @@
+using System.Collections.Generic;
+using Tests.Heroes;
+using UI;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Equipment
+{
+	public class EquipmentPageTests : HeroPageTest
+	{
+		// The prefab's references from the detail panel to its page and to the craft panel beside it.
+		public EquipmentPageTests()
+		{
+			EquipDetailPage page = Prefab("EquipDetailPage").GetComponent<EquipDetailPage>();
+			EquipDetailWindow detail = page.equipDetailWindow.GetComponent<EquipDetailWindow>();
+			detail.mEquipDetailPage = page.gameObject;
+			detail.mEquipCraftWindow = page.equipCraftWindow;
+		}
+
+		[Fact]
+		public void EquipDetailPage_ShowsTheSlotsItemAndEquipsIt()
+		{
+			UIHero hero = Own(1, 10, 1, 1);
+			UIEquipment.GetEquipById(2002).Count = 1;
+			hero.RefreshEqupmentsState();
+			Open("EquipDetailPage", "status=0&heroid=1&equipindex=1&equipid=2002");
+			string shown = Program.Show();
+			Assert.Contains("equipmentName  label=\"布衣\"", shown);
+			Assert.Contains("布衣：附魔一后锋芒更盛。", shown);
+			GameObject.Find("PageManager/EquipDetailPage/equipDetailWindow").GetComponent<EquipDetailWindow>().OnButtonClick();
+			Pump(() => hero.Equipments[1].State == EquipmentState.DRESSED, "the equip reply");
+			Assert.Equal(0, UIEquipment.GetEquipById(2002).Count);
+			Pump(() => GameObject.Find("PageManager/EquipDetailPage") == null, "the page to close");
+		}
+
+		[Fact]
+		public void TotalEquips_DressesTheSlotsFromTheServersReply()
+		{
+			UIHero hero = Own(1, 10, 1, 1);
+			StaticData.DressEquipIndex.Add(1);
+			UIHero.TotalEquipsToHero(1, false, UIHero.OnlyTotalEquipToHeroCallBack);
+			Pump(() => hero.Equipments[1].State == EquipmentState.DRESSED, "the equip reply");
+			Assert.Empty(StaticData.DressEquipIndex);
+		}
+
+		[Fact]
+		public void TotalEquips_RefusedForASlotAlreadyFilled()
+		{
+			UIHero hero = Own(1, 10, 1, 1);
+			StaticData.DressEquipIndex.Add(0);
+			bool? accepted = null;
+			UIHero.TotalEquipsToHero(1, false, (reply, ok) => { accepted = ok; UIHero.OnlyTotalEquipToHeroCallBack(reply, ok); });
+			Pump(() => accepted == false, "the refusal");
+			Assert.NotEqual(EquipmentState.DRESSED, hero.Equipments[0].State);
+			Assert.Equal(new List<int> { 0 }, StaticData.DressEquipIndex);
+		}
+
+		[Fact]
+		public void EquipDetailPage_SoulStoneStatusShowsChipsAgainstTheSummonNeed()
+		{
+			UIEquipment.GetEquipById(3003).Count = 4;
+			Open("EquipDetailPage", "status=2&heroid=3");
+			Assert.Contains("4 / 10", Program.Show());
+		}
+
+		static EquipCraftIconController OpenCraft()
+		{
+			Own(1, 10, 2, 1);
+			Open("EquipDetailPage", "status=0&heroid=1&equipindex=0&equipid=2007");
+			GameObject.Find("PageManager/EquipDetailPage/equipDetailWindow").GetComponent<EquipDetailWindow>().OnButtonClick();
+			EquipCraftIconController craft = GameObject.Find("PageManager/EquipDetailPage/equipCraftWindow").GetComponent<EquipCraftWindow>().equipCraftView.MyEquipCraftController;
+			EventDelegate.Add(craft.GetComponent<TweenAlpha>().onFinished, craft.OnTweenDone);
+			Pump(() => craft.CraftingIcon.transform.Find("Label").GetComponent<UILabel>().text != "", "the recipe");
+			return craft;
+		}
+
+		[Fact]
+		public void Craft_FromTheSlotSpendsTheGoldOnTheServersWord()
+		{
+			UIEquipment.GetEquipById(4001).Count = 3;
+			OpenCraft().OnButtonClick();
+			Pump(() => StaticData.userData.Gold == 49500, "the craft reply");
+		}
+
+		[Fact]
+		public void Craft_RefusedWithTooFewMaterials()
+		{
+			UIEquipment.GetEquipById(4001).Count = 2;
+			OpenCraft().OnButtonClick();
+			PlayerLoop.RunFrame();
+			Assert.NotNull(Tests.Start.StartHelper.Box("PopupText"));
+			Assert.Equal(50000, StaticData.userData.Gold);
+		}
+	}
+}
