@@ -3,12 +3,12 @@ namespace UI
     public enum EquipmentType
     {
         EQUIPMENT = 1,
-        EQUIP_FRAGMEN = 2,
-        ROULEAU_FRAGMEN = 3,
-        SOUL_STONE = 4,
+        SOUL_STONE = 2,
+        EQUIP_FRAGMEN = 3,
+        SWEEP_ROULEAU = 4,
         EXP_WATER = 5,
-        ENCHANTING = 6,
-        SWEEP_ROULEAU = 7,
+        ROULEAU_FRAGMEN = 6,
+        ENCHANTING = 7,
         ONLY_SELL = 8
     }
 

@@ -17,7 +17,7 @@ namespace UI
         public bool isFriendHelp;
 
         public int heroId { get { return HeroId; } }
-        public int id { get { return SkillId; } }
+        public long id { get { return PlayerSkillId; } }
         public int index { get { return PlayerSkillSlot; } }
         public int cb_index { get { return PlayerSkillSlot; } }
         public int SkillIndexType { get { return PlayerSkillSlot; } }

@@ -30,7 +30,7 @@ public static class ServerProgram
 	{
 		var game = new GameServer(PlayerState.Load(statePath), new Rules(Path.Combine(AppContext.BaseDirectory, "Resources", "DB")));
 		byte[] zip = null;
-		var builder = WebApplication.CreateSlimBuilder();
+		var builder = WebApplication.CreateSlimBuilder(new[] { "--hostBuilder:reloadConfigOnChange=false" });
 		builder.Logging.ClearProviders();
 		builder.WebHost.ConfigureKestrel(o => o.Listen(IPAddress.Loopback, port));
 		WebApplication app = builder.Build();

@@ -5,8 +5,6 @@ namespace UnityEngine
 {
     public class UnityException : Exception
     {
-        public UnityException() { }
-        public UnityException(string message) : base(message) { }
     }
 
     public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
@@ -26,9 +24,6 @@ namespace UnityEngine
     public class Material : Object
     {
         public Texture mainTexture;
-        public Color color = Color.white;
-        public Material() { }
-        public Material(Material source) { mainTexture = source.mainTexture; color = source.color; name = source.name; }
     }
 
     public class AudioClip : Object { }
@@ -44,12 +39,10 @@ namespace UnityEngine
         public bool isPlaying => false;
         public bool Play() => false;
         public void Rewind() { }
-        public void Stop() { }
     }
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 1f;
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {

@@ -17,7 +17,6 @@ namespace UnityEngine
             return an || bn ? an && bn : ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => o != null;
         public override bool Equals(object o) => o is Object u ? this == u : o == null && destroyed;
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name + " (" + GetType().FullName + ")";
@@ -26,20 +25,6 @@ namespace UnityEngine
         public static Object Instantiate(Object original) => Cloner.Instantiate(original, null, null);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Instantiate(original, position, rotation);
         public static void Destroy(Object obj) => PlayerLoop.Destroy(obj, 0f);
-        public static void Destroy(Object obj, float t) => PlayerLoop.Destroy(obj, t);
-        public static void DestroyImmediate(Object obj) => PlayerLoop.DestroyNow(obj);
-        public static Object FindObjectOfType(Type type) { var a = FindObjectsOfType(type); return a.Length > 0 ? a[0] : null; }
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            var l = new List<Object>();
-            foreach (var go in PlayerLoop.All())
-                if (go.activeInHierarchy)
-                {
-                    if (type.IsInstanceOfType(go)) l.Add(go);
-                    foreach (var c in go.components) if (type.IsInstanceOfType(c)) l.Add(c);
-                }
-            return l.ToArray();
-        }
         public static void DontDestroyOnLoad(Object target)
         {
             var go = target is Component c ? c.gameObject : target as GameObject;
@@ -58,10 +43,6 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true, false) { }
-        public GameObject(string name, params Type[] components) : this(name, true, false)
-        {
-            foreach (var t in components) AddComponent(t);
-        }
         internal GameObject(string name, bool inScene, bool placeholder)
         {
             this.name = name;
@@ -156,21 +137,6 @@ namespace UnityEngine
             if (!PlayerLoop.Message(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
-        public void BroadcastMessage(string methodName) => BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        public void BroadcastMessage(string methodName, object value) => BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-        {
-            if (!activeInHierarchy) return;
-            bool got = false;
-            Broadcast(transform, methodName, value, ref got);
-            if (!got && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-        }
-        static void Broadcast(Transform t, string m, object v, ref bool got)
-        {
-            if (!t.go.activeInHierarchy) return;
-            got |= PlayerLoop.Message(t.go, m, v);
-            foreach (var ch in t.children.ToArray()) Broadcast(ch, m, v, ref got);
-        }
 
         public static GameObject Find(string name)
         {
@@ -199,19 +165,10 @@ namespace UnityEngine
         public GameObject gameObject => go;
         public Transform transform => go?.transform;
         public override string name { get => go?.name; set { if ((object)go != null) go.name = value; } }
-        public string tag { get => go.tag; set => go.tag = value; }
-        public Animation animation => GetComponent<Animation>();
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
-        public T[] GetComponents<T>() => go.GetComponents<T>();
-        public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
-        public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-        public void SendMessage(string methodName) => go.SendMessage(methodName);
-        public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
         public void SendMessage(string methodName, object value, SendMessageOptions options) => go.SendMessage(methodName, value, options);
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options) => go.BroadcastMessage(methodName, value, options);
     }
 
     public class Behaviour : Component
@@ -222,7 +179,6 @@ namespace UnityEngine
             get => on;
             set { if (on == value) return; on = value; if (this is MonoBehaviour mb) PlayerLoop.EnabledChanged(mb); }
         }
-        public bool isActiveAndEnabled => on && (object)go != null && go.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -230,18 +186,9 @@ namespace UnityEngine
         [NonSerialized] internal bool awoken, live, started;
 
         public Coroutine StartCoroutine(IEnumerator routine) => PlayerLoop.Start(this, routine);
-        public Coroutine StartCoroutine(string methodName) => PlayerLoop.Start(this, PlayerLoop.Call(this, methodName, PlayerLoop.None) as IEnumerator, methodName);
-        public void StopCoroutine(IEnumerator routine) => PlayerLoop.StopCoroutines(this, c => c.routine == routine);
-        public void StopCoroutine(Coroutine routine) => PlayerLoop.StopCoroutines(this, c => c == routine);
-        public void StopCoroutine(string methodName) => PlayerLoop.StopCoroutines(this, c => c.method == methodName);
-        public void StopAllCoroutines() => PlayerLoop.StopCoroutines(this, c => true);
         public void Invoke(string methodName, float time) => PlayerLoop.invokes.Add(new PlayerLoop.Invocation { owner = this, method = methodName, due = Time.time + time });
-        public void InvokeRepeating(string methodName, float time, float repeatRate) =>
-            PlayerLoop.invokes.Add(new PlayerLoop.Invocation { owner = this, method = methodName, due = Time.time + time, rate = repeatRate });
         public void CancelInvoke() => PlayerLoop.invokes.RemoveAll(i => i.owner == (object)this);
         public void CancelInvoke(string methodName) => PlayerLoop.invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName);
         public bool IsInvoking() => PlayerLoop.invokes.Exists(i => i.owner == (object)this);
-        public bool IsInvoking(string methodName) => PlayerLoop.invokes.Exists(i => i.owner == (object)this && i.method == methodName);
-        public static void print(object message) => Debug.Log(message);
     }
 }

@@ -7,26 +7,18 @@ using System.Reflection;
 namespace UnityEngine
 {
     public class YieldInstruction { }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal float seconds;
-        public WaitForSeconds(float seconds) { this.seconds = seconds; }
-    }
     public sealed class Coroutine : YieldInstruction
     {
         internal IEnumerator routine;
         internal MonoBehaviour owner;
-        internal string method;
         internal object wait;
         internal int frame;
-        internal float until;
         internal bool done;
     }
 
     public static class PlayerLoop
     {
-        internal class Invocation { public MonoBehaviour owner; public string method; public float due, rate; }
+        internal class Invocation { public MonoBehaviour owner; public string method; public float due; }
         internal static readonly List<GameObject> roots = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Invocation> invokes = new List<Invocation>();
@@ -57,7 +49,7 @@ namespace UnityEngine
             {
                 if (i.owner.destroyed) { invokes.Remove(i); continue; }
                 if (Time.time < i.due || !invokes.Contains(i)) continue;
-                if (i.rate > 0) i.due += i.rate; else invokes.Remove(i);
+                invokes.Remove(i);
                 Call(i.owner, i.method, None, out bool called);
                 if (!called) Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");
             }
@@ -208,7 +200,7 @@ namespace UnityEngine
             foreach (var go in roots.ToArray()) if (!go.dontDestroy) Destroy(go, 0f);
         }
 
-        internal static Coroutine Start(MonoBehaviour mb, IEnumerator routine, string method = null)
+        internal static Coroutine Start(MonoBehaviour mb, IEnumerator routine)
         {
             if (routine == null) return null;
             if ((object)mb.go != null && !mb.go.activeInHierarchy)
@@ -216,7 +208,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { routine = routine, owner = mb, method = method };
+            var co = new Coroutine { routine = routine, owner = mb };
             coroutines.Add(co);
             Step(co);
             return co;
@@ -232,8 +224,7 @@ namespace UnityEngine
             var y = co.routine.Current;
             co.wait = y;
             co.frame = Time.frameCount;
-            if (y is WaitForSeconds w) co.until = Time.time + w.seconds;
-            else if (y is IEnumerator nested) co.wait = Start(co.owner, nested);
+            if (y is IEnumerator nested) co.wait = Start(co.owner, nested);
         }
 
         // A coroutine that waits for one that has ended goes on at once, as in Unity.
@@ -252,8 +243,6 @@ namespace UnityEngine
                 if (co.done) { coroutines.Remove(co); continue; }
                 bool ready = co.wait switch
                 {
-                    WaitForEndOfFrame _ => endOfFrame,
-                    WaitForSeconds _ => !endOfFrame && Time.time >= co.until,
                     Coroutine c => c.done,
                     WWW w => w.isDone,
                     _ => !endOfFrame && Time.frameCount > co.frame,

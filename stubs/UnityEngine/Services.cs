@@ -13,7 +13,6 @@ namespace UnityEngine
     {
         static float scale = 1f;
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
@@ -27,7 +26,6 @@ namespace UnityEngine
         internal static void Advance(float seconds)
         {
             frameCount++;
-            unscaledDeltaTime = seconds;
             deltaTime = seconds * scale;
             time += deltaTime;
             realtimeSinceStartup += seconds;
@@ -37,11 +35,8 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.Error.WriteLine(message);
-        public static void Log(object message, Object context) => Log(message);
         public static void LogWarning(object message) => Console.Error.WriteLine("Warning: " + message);
-        public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
-        public static void LogError(object message, Object context) => LogError(message);
         public static void LogException(Exception exception) => Console.Error.WriteLine("Exception: " + exception);
     }
 
@@ -55,12 +50,10 @@ namespace UnityEngine
         }
         public static string dataPath => AppContext.BaseDirectory.TrimEnd('/', '\\');
         public static bool isPlaying => true;
-        public static string loadedLevelName { get; private set; } = "";
         public static void OpenURL(string url) => Debug.Log("Application.OpenURL " + url);
         public static void Quit() => PlayerLoop.quitRequested = true;
         public static void LoadLevel(string name)
         {
-            loadedLevelName = name;
             PlayerLoop.LoadLevel();
         }
     }
@@ -111,10 +104,8 @@ namespace UnityEngine
         static string Get(string key, char type) => Values().TryGetValue(key, out var v) && v[0] == type ? v.Substring(1) : null;
 
         public static int GetInt(string key, int defaultValue) => Get(key, 'i') is string v ? int.Parse(v) : defaultValue;
-        public static int GetInt(string key) => GetInt(key, 0);
         public static void SetInt(string key, int value) => Set(key, "i" + value);
         public static string GetString(string key, string defaultValue) => Get(key, 's') ?? defaultValue;
-        public static string GetString(string key) => GetString(key, "");
         public static void SetString(string key, string value) => Set(key, "s" + value);
     }
 
@@ -167,7 +158,7 @@ namespace UnityEngine
         public static void UnloadUnusedAssets() { }
     }
 
-    public class WWW : IDisposable
+    public class WWW
     {
         static readonly HttpClient http = new HttpClient();
         readonly Task task;
@@ -176,23 +167,20 @@ namespace UnityEngine
         volatile float fraction;
 
         public string url { get; }
-        public WWW(string url) : this(url, null) { }
-        public WWW(string url, byte[] postData)
+        public WWW(string url)
         {
             this.url = url;
-            task = Task.Run(() => Fetch(postData));
+            task = Task.Run(Fetch);
         }
 
-        async Task Fetch(byte[] postData)
+        async Task Fetch()
         {
             try
             {
                 if (url.StartsWith("file://")) body = await File.ReadAllBytesAsync(Uri.UnescapeDataString(url.Substring(7)));
                 else if (url.StartsWith("http://") || url.StartsWith("https://"))
                 {
-                    using var request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
-                    if (postData != null) request.Content = new ByteArrayContent(postData);
-                    using var response = await http.SendAsync(request, HttpCompletionOption.ResponseHeadersRead);
+                    using var response = await http.GetAsync(url, HttpCompletionOption.ResponseHeadersRead);
                     long total = response.Content.Headers.ContentLength ?? 0;
                     using var stream = await response.Content.ReadAsStreamAsync();
                     var ms = new MemoryStream();
@@ -216,7 +204,6 @@ namespace UnityEngine
         public string error => isDone ? fault : null;
         public byte[] bytes => isDone && body != null ? body : new byte[0];
         public string text => Decode(bytes);
-        public void Dispose() { }
 
         internal static string Decode(byte[] b) => b.Length >= 3 && b[0] == 0xEF && b[1] == 0xBB && b[2] == 0xBF
             ? Encoding.UTF8.GetString(b, 3, b.Length - 3) : Encoding.UTF8.GetString(b);

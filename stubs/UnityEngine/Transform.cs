@@ -31,7 +31,6 @@ namespace UnityEngine
         public Vector3 lossyScale => (object)p == null ? ls : Vector3.Scale(p.lossyScale, ls);
         public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
         public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
-        public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.FromToRotation(Vector3.forward, value); }
 
         public Vector3 TransformPoint(Vector3 v)
         {

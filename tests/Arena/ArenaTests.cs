@@ -16,6 +16,31 @@ namespace Tests.Arena
 			return arena;
 		}
 
+		[Fact]
+		public void TheArenaOpensAtTheServersStageWithThePlayersEntryAndTeam()
+		{
+			ArenaPage arena = OpenArena();
+
+			Assert.Equal(ArenaState.Arena_State_Apply_Begin, arena.arenaController.OldShow);
+			Assert.True(arena.leftView.MyGroup.activeSelf);
+			Transform team = arena.leftView.ArenaMyTeamView.smallTeamTran;
+			Assert.Equal(new[] { "1", "2" }, new[] { team.GetChild(0).name, team.GetChild(1).name });
+			Assert.Equal(LanguageTools.GetText(2251), arena.rightLabel.IdleText1.text);
+		}
+
+		[Fact]
+		public void TheAuditionListsItsMatchesAndTheOtherPlayersOfTheGroup()
+		{
+			ArenaPage arena = OpenArena();
+			arena.arenaController.OldShow = ArenaState.Arena_State_Audition_Begin;
+
+			arena.arenaController.Show();
+
+			Assert.Equal("1", Assert.Single(arena.haixuan.grid.GetComponentsInChildren<ArenaHaixuanItem>()).name);
+			Assert.Equal(1, arena.enemyGroup.itemTran.childCount);
+			Assert.False(arena.battleView.gameObject.activeSelf);
+		}
+
 		// The ban of the rival's heroes (ArenaData.HeroDatas, the server's forbidHeros unless a test sets others).
 		private static List<ArenaKillHeroItem> OpenBan(ArenaPage arena)
 		{

@@ -91,5 +91,21 @@ namespace Tests.Equipment
 			Assert.NotNull(Tests.Start.StartHelper.Box("PopupText"));
 			Assert.Equal(50000, StaticData.userData.Gold);
 		}
+
+		[Fact]
+		public void Details_ShowsWhyAnItemWithoutSourcesHasNone()
+		{
+			Open("Details", "id=3003&quality=3&icon=soul_3");
+			Pump(() => GameObject.Find("PageManager/Details/_lb_SelfName").GetComponent<UILabel>().text == "T1229", "the soul-stone note");
+		}
+
+		// EnchantPage reads the player through StaticData.chj, which no plain code fills: it stops at its Init.
+		[Fact]
+		public void EnchantPage_StopsWhereItsDataCrossesObfuscatedNames()
+		{
+			Own(1, 10, 1, 1);
+			Assert.Throws<System.NullReferenceException>(() => Open("EnchantPage", ""));
+			Assert.True(GameObject.Find("PageManager/EnchantPage/chooseHeroTips").activeSelf);
+		}
 	}
 }

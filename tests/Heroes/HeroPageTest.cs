@@ -56,6 +56,7 @@ namespace Tests.Heroes
 			BoxManager.CleanAllBox();
 			PlayerLoop.RunFrame();
 			server.StopAsync().Wait();
+			server.DisposeAsync().AsTask().Wait();
 		}
 
 		static IEnumerable<Transform> Children(string path)

@@ -1,18 +1,41 @@
 using System.Collections.Generic;
 using UI;
+using Tests.Start;
 using UnityEngine;
 
 namespace Tests.Selection
 {
-	// Gives a page's missing prefab what its selection code indexes: the ten relation labels of the team bar.
+	// What the missing lobby and prefabs hold for the selection pages.
 	internal static class PagePrefab
 	{
+		// The lobby's guide object, and a guide record with the selection steps done.
+		public static void GuideDone()
+		{
+			if (GameObject.FindWithTag("GuideManager") == null)
+			{
+				GameObject guide = PlayerLoop.Placeholder("GuideManager");
+				guide.AddComponent<UI.GuideManager>();
+				guide.tag = "GuideManager";
+			}
+			StaticData.userData.guideInfo = new UIUserGuide(0, 0, 0, false);
+			StaticData.userData.guideInfo.isShowed[0] = StaticData.userData.guideInfo.isShowed[4] = true;
+			StaticData.userData.guideInfo.isShowed[(int)PlayerGuideInto.into_firstlvel] = true;
+		}
+
+		// The ten relation labels of the team bar, which the selection code indexes.
 		public static void WithYuanLabels<T>(string prefab) where T : SelectHeroPageBase
 		{
 			T page = ((GameObject)Resources.Load(prefab)).GetComponent<T>();
 			page.mYuanLabelList = new List<UILabel>();
 			for (int i = 0; i < 10; i++)
 				page.mYuanLabelList.Add(page.transform.Find("Yuan" + i).GetComponent<UILabel>());
+		}
+
+		// A click on the hero's roster card, then the frames until the team bar holds teamSize.
+		public static void Click(SelectHeroCtrlBase ctrl, int heroId, int teamSize)
+		{
+			ctrl.m_List.Find(o => o.name == heroId.ToString()).SendMessage("OnClick");
+			StartHelper.Pump(() => ctrl.m_BottomTeamList.Count == teamSize && ctrl.CouldSelectHero(), "the team bar to settle");
 		}
 	}
 }

@@ -31,7 +31,7 @@ namespace Tests.Start
 			NetManager.Instance.ReconnectHttp(null);
 			StaticData.ResetUserdata();
 			StaticData.ResetSdyncInit();
-			Program.Start(new[] { "--data", data, "--server", "127.0.0.1:" + port });
+			Program.Start(new[] { "--data", data, "--server", System.Net.IPAddress.Loopback + ":" + port });
 
 			StartHelper.Pump(() => GameObject.Find("Login/m_loginTypeUI") != null, "the login type screen");
 			Assert.Equal("2.4.13.6.1", File.ReadAllText(Path.Combine(data, "version.txt")));

@@ -109,7 +109,7 @@ namespace Tests.Start
 		[Fact]
 		public void AFailedVersionRequestShowsARetryBoxThatAsksAgain()
 		{
-			NetManager.Instance.ReconnectHttp("http://127.0.0.1:" + StartHelper.FreePort() + "/");
+			NetManager.Instance.ReconnectHttp("http://" + System.Net.IPAddress.Loopback + ":" + StartHelper.FreePort() + "/");
 			try
 			{
 				control.LocalVersion = StaticData.Version;

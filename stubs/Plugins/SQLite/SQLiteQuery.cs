@@ -31,8 +31,6 @@ public class SQLiteQuery
 		return reader.GetOrdinal(field);
 	}
 
-	public bool IsNULL(string field) { return reader.IsDBNull(Col(field)); }
-
 	public int GetInteger(string field)
 	{
 		int i = Col(field);

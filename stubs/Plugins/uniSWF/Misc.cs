@@ -30,12 +30,6 @@ namespace pumpkin.tweener
 		public float duration;
 		public Action<float> onUpdate;
 
-		public TweenerObj(float duration, Action<float> onUpdate)
-		{
-			this.duration = duration;
-			this.onUpdate = onUpdate;
-		}
-
 		public void tweenUpdate()
 		{
 			progress = duration > 0 ? Mathf.Min(1f, progress + Time.deltaTime / duration) : 1f;

@@ -113,7 +113,7 @@ namespace Com.Cyvenex.H1.Communication
 	[ProtoContract] public class MineralFightRecord { [ProtoMember(1)] public PlayerFightingObj attacker; [ProtoMember(2)] public PlayerFightingObj defender; }
 	[ProtoContract] public class MineralHistoryDetail { [ProtoMember(1)] public int fightState; [ProtoMember(2)] public MineralFightRecord records; }
 	[ProtoContract] public class ConfigGameResourceUpdate { }
-	[ProtoContract] public class DictHero { [ProtoMember(1)] public int HeroId; [ProtoMember(2)] public string Name = ""; }
+	[ProtoContract] public class DictHero { [ProtoMember(1)] public int HeroId; [ProtoMember(2)] public string HeroName = ""; [ProtoMember(3)] public string ResourceName = ""; }
 	[ProtoContract] public class WorldBossInfo
 	{
 		[ProtoMember(1)] public DictHero dictHero; [ProtoMember(2)] public long currentHp; [ProtoMember(3)] public long totalHp; [ProtoMember(4)] public int lev; [ProtoMember(5)] public int backGround;

@@ -70,7 +70,7 @@ namespace Com.Cyvenex.H1.DbModel
         public string SkillQuality;
         public double SpecialAttackBuff;
         public double SpecialAttackSP;
-        public int UnKnownType;
+        public int UnKnownType { get { return SkillSeq; } }
         public int jdr;
         public int ࠌ;
         public int ࡑ;

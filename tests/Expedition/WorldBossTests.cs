@@ -1,0 +1,117 @@
+using System.Collections.Generic;
+using Tests.Mineral;
+using UI;
+using Xunit;
+
+namespace Tests.Expedition
+{
+	public class WorldBossTests : ModeTest
+	{
+		private static readonly UnityEngine.GameObject Prefab = UnityEngine.Resources.Load<UnityEngine.GameObject>("UI/Pages/WorldBossPage");
+
+		// The top-ten rows stand in the page prefab.
+		private static List<UILabel> Rows(string name)
+		{
+			var rows = new List<UILabel>();
+			for (int i = 1; i <= 10; i++)
+			{
+				rows.Add(Prefab.transform.Find(name + i).GetComponent<UILabel>());
+			}
+			return rows;
+		}
+
+		private static WorldBossPage Enter()
+		{
+			WorldBossPage prefab = Prefab.GetComponent<WorldBossPage>();
+			prefab.m_RankNameList = Rows("RankName");
+			prefab.m_RankDamageList = Rows("RankDamage");
+			StaticData.worldBossData = new WorldBossData();
+			WorldBossPage page = (WorldBossPage)PageManager.GetInstance().OpenPage("WorldBossPage", string.Empty);
+			Pump(() => StaticData.worldBossData.state != WORLD_BOSS_STATE.NONE, "the world boss reply");
+			return page;
+		}
+
+		[Fact]
+		public void EnteringKeepsTheServersBossInTheOneBossState()
+		{
+			WorldBossPage page = Enter();
+
+			Assert.Equal(WORLD_BOSS_STATE.OPEN, StaticData.worldBossData.state);
+			Assert.NotNull(StaticData.worldBossData.bossModel);
+			Assert.True(StaticData.worldBossData.bossTotalHp > 0);
+			Assert.Equal("01 Rival", page.m_RankNameList[0].text);
+			Assert.Equal(StaticData.worldBossData.bossModel.name, page.m_BossNameLabel.text);
+		}
+
+		[Fact]
+		public void AutoFightWaitsWhileTheBossIsDeadAndAsksForATeamOnceItLives()
+		{
+			StaticData.worldBossData = new WorldBossData { state = WORLD_BOSS_STATE.OPEN, bossCurrentHp = 0 };
+			StaticData.worldBossCamp = new List<int>();
+			WorldBossAuto auto = new UnityEngine.GameObject("auto").AddComponent<WorldBossAuto>();
+			StaticData.Hook_Worldboss_Type = WorldBossAutoType.NORMAL_AUTO;
+			PageManager.GetInstance();
+			for (int i = 0; i < 10; i++)
+			{
+				UnityEngine.PlayerLoop.RunFrame();
+			}
+			Assert.NotEqual("SelectHero", PageManager.instance.m_currentPage == null ? null : PageManager.instance.m_currentPage.name);
+
+			StaticData.worldBossData.bossCurrentHp = 100;
+			Pump(() => PageManager.instance.m_currentPage != null && PageManager.instance.m_currentPage.name == "SelectHero", "the team selection");
+			StaticData.Hook_Worldboss_Type = WorldBossAutoType.NONE;
+			UnityEngine.Object.Destroy(auto.gameObject);
+		}
+
+		[Fact]
+		public void EachBuffPaysItsRubyPriceAndTheServerKeepsTheBoughtBuff()
+		{
+			WorldBossPage page = Enter();
+			int ruby = StaticData.myPlayerInfo.Ruby;
+
+			page.OnBuyNormalBuffButtonClick();
+			ClickConfirm();
+			Pump(() => StaticData.worldBossData.buffState == BUFF_STATE.ONCE, "the normal buff");
+			page.OnBuySuperBuffButtonClick();
+			ClickConfirm();
+			Pump(() => StaticData.worldBossData.buffState == BUFF_STATE.ALL, "the super buff");
+
+			Assert.Equal(ruby - WorldBossData.m_NormalBuffDiamondPrice - WorldBossData.m_SuperBuffDiamondPrice, StaticData.myPlayerInfo.Ruby);
+			Enter();
+			Assert.Equal(BUFF_STATE.ALL, StaticData.worldBossData.buffState);
+		}
+
+		[Fact]
+		public void AfterAnAttackRubiesClearTheCooldownAndOpenTheTeamSelection()
+		{
+			Enter();
+			bool attacked = false;
+			WorldBossData.GetWorldBossFightInfo(new List<int> { 1 }, (packet, ok) => attacked = ok);
+			Pump(() => attacked, "the attack");
+			WorldBossPage page = Enter();
+			Assert.False(StaticData.worldBossData.m_IsCanAttack);
+
+			page.OnRubyChallengeButtonClick();
+			ClickConfirm();
+			Pump(() => PageManager.instance.m_currentPage.name == "SelectHero", "the team selection");
+
+			Assert.Equal(1, StaticData.worldBossData.killCDTimes);
+		}
+
+		[Fact]
+		public void TheRankingListsTheServersDamageWithNoRewardWhileTheBossLives()
+		{
+			Enter();
+			bool attacked = false;
+			WorldBossData.GetWorldBossFightInfo(new List<int> { 1, 2 }, (packet, ok) => attacked = ok);
+			Pump(() => attacked, "the attack");
+			Enter();
+			MyRankDetailWindow ranking = UnityEngine.PlayerLoop.Placeholder("MyRankDetailWindow").AddComponent<MyRankDetailWindow>();
+			Pump(() => ranking.myDamageNum.text != string.Empty, "the ranking");
+
+			Assert.Equal(new[] { "Rival", "Hero" }, StaticData.worldBossData.ranks.ConvertAll(r => r.nickName).ToArray());
+			Assert.Equal("2", ranking.myDamageNum.text);
+			Assert.Equal(0, StaticData.worldBossData.myRewardState);
+		}
+	}
+}
