@@ -61,6 +61,10 @@ public static class Program
             Chat.StaticChatCtrl.serverUrl = StaticData.serverUrl;
         }
         PlayerLoop.Placeholder("Login").AddComponent<LoginUI>();
+        // The lobby scene that holds the guide is missing; its tagged object stands here.
+        GameObject guide = PlayerLoop.Placeholder("GuideManager");
+        guide.tag = "GuideManager";
+        guide.AddComponent<UI.GuideManager>();
         PlayerLoop.RunFrame();
     }
 

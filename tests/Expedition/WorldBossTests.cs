@@ -50,6 +50,7 @@ namespace Tests.Expedition
 			StaticData.worldBossCamp = new List<int>();
 			WorldBossAuto auto = new UnityEngine.GameObject("auto").AddComponent<WorldBossAuto>();
 			StaticData.Hook_Worldboss_Type = WorldBossAutoType.NORMAL_AUTO;
+			Tests.Selection.PagePrefab.WithYuanLabels<SelectHeroNormalPage>("UI/Pages/SelectHero"); Tests.Selection.PagePrefab.GuideDone();
 			PageManager.GetInstance();
 			for (int i = 0; i < 10; i++)
 			{
@@ -82,6 +83,22 @@ namespace Tests.Expedition
 		}
 
 		[Fact]
+		public void RefreshingShowsTheHpTheServerNowHolds()
+		{
+			WorldBossPage page = Enter();
+			long hp = StaticData.worldBossData.bossCurrentHp;
+			bool attacked = false;
+			WorldBossData.GetWorldBossFightInfo(new List<int> { 1 }, (packet, ok) => attacked = ok);
+			Pump(() => attacked, "the attack");
+
+			page.OnRefreshButtonClick();
+			Pump(() => StaticData.worldBossData.bossCurrentHp < hp, "the refresh");
+
+			Assert.Equal(hp - 500, StaticData.worldBossData.bossCurrentHp);
+			Assert.Equal(WORLD_BOSS_STATE.OPEN, StaticData.worldBossData.state);
+		}
+
+		[Fact]
 		public void AfterAnAttackRubiesClearTheCooldownAndOpenTheTeamSelection()
 		{
 			Enter();
@@ -91,6 +108,7 @@ namespace Tests.Expedition
 			WorldBossPage page = Enter();
 			Assert.False(StaticData.worldBossData.m_IsCanAttack);
 
+			Tests.Selection.PagePrefab.WithYuanLabels<SelectHeroNormalPage>("UI/Pages/SelectHero"); Tests.Selection.PagePrefab.GuideDone();
 			page.OnRubyChallengeButtonClick();
 			ClickConfirm();
 			Pump(() => PageManager.instance.m_currentPage.name == "SelectHero", "the team selection");

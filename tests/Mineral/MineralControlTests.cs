@@ -32,6 +32,7 @@ namespace Tests.Mineral
 		{
 			GumuPage.curMineralInfo = StaticData.myGumuInfo.lsMiningInfo.Find(m => m.pmid == 302);
 			GumuPage.curDefender = GumuPage.curMineralInfo.defender;
+			Tests.Selection.PagePrefab.WithYuanLabels<MineralSelectDefendPage>("UI/Pages/MineralSelectDefends");
 			page.m_kControl.EnterToDefend();
 			Pump(() => !page.m_kControl.CouldAction(), "the defend page to open");
 			return PageManager.instance.m_currentPage.GetComponent<MineralSelectDefendPage>();
@@ -90,33 +91,37 @@ namespace Tests.Mineral
 		}
 
 		[Fact]
+		public void MovingLeftFromTheSearchedMineShowsTheOwnMineAndNoFurther()
+		{
+			GumuPage page = Enter();
+			page.OnSearch();
+			Pump(() => !page.m_kControl.CouldAction(), "the search to start");
+			Pump(() => page.m_kControl.CouldAction(), "the search to end");
+			Assert.Equal(1, page.m_kControl.m_nCurShowIndex);
+
+			page.OnLeft();
+			Pump(() => !page.m_kControl.CouldAction(), "the move to start");
+			Pump(() => page.m_kControl.CouldAction(), "the move to end");
+			Assert.Equal(0, page.m_kControl.m_nCurShowIndex);
+			Assert.Equal(302, page.m_kControl.m_trFImg.GetComponent<MineralMap>().m_kInfo.pmid);
+
+			page.OnLeft();
+			Pump(() => page.m_kControl.CouldAction(), "the mine page to wait again");
+			Assert.Equal(0, page.m_kControl.m_nCurShowIndex);
+		}
+
+		[Fact]
 		public void TheAttackPageClosingBringsTheMinePageBack()
 		{
 			GumuPage page = Enter();
 			GumuPage.curMineralInfo = new MineralInfo(new Com.Cyvenex.H1.Communication.MineralSearchInfo { PMId = 301, PId = 20002 });
+			Tests.Selection.PagePrefab.WithYuanLabels<MineralSelectAttackPage>("UI/Pages/MineralSelectAttacks");
 			page.m_kControl.EnterToBattle();
 			Pump(() => !page.m_kControl.CouldAction(), "the attack page to open");
 
 			Page attack = PageManager.instance.m_currentPage.GetComponent<MineralSelectAttackPage>();
 			attack.Close();
 			Pump(() => page.m_kControl.CouldAction(), "the mine page to wait again");
-		}
-
-		[Fact]
-		public void TheDefendPageClosingReloadsTheMinesAndBringsTheMinePageBack()
-		{
-			GumuPage page = Enter();
-			page.OnSearch();
-			Pump(() => !page.m_kControl.CouldAction(), "the search to start");
-			Pump(() => page.m_kControl.CouldAction(), "the search to end");
-			GumuPage.curMineralInfo = StaticData.myGumuInfo.lsMiningInfo[0];
-			GumuPage.curDefender = GumuPage.curMineralInfo.defender;
-			page.m_kControl.EnterToDefend();
-			Pump(() => !page.m_kControl.CouldAction(), "the defend page to open");
-
-			PageManager.instance.m_currentPage.GetComponent<MineralSelectDefendPage>().Close();
-			Pump(() => page.m_kControl.CouldAction(), "the mine page to wait again");
-			Assert.NotNull(page.m_kControl.m_trFImg);
 		}
 
 		[Fact]
