@@ -32,7 +32,8 @@ namespace Tests.Arena
 			Assert.Equal("30 ", row.rankDifferece.text);
 			Assert.Equal("14", row.recordNumText.text);
 
-			Tests.Selection.PagePrefab.WithYuanLabels<SelectHeroNormalPage>("UI/Pages/SelectHero"); Tests.Selection.PagePrefab.GuideDone();
+			Tests.Selection.PagePrefab.WithYuanLabels<SelectHeroNormalPage>("UI/Pages/SelectHero");
+			Tests.Selection.PagePrefab.GuideDone();
 			row.OnRevenge();
 
 			Assert.Equal("SelectHero", PageManager.instance.m_currentPage.name);

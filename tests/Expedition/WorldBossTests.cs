@@ -50,7 +50,8 @@ namespace Tests.Expedition
 			StaticData.worldBossCamp = new List<int>();
 			WorldBossAuto auto = new UnityEngine.GameObject("auto").AddComponent<WorldBossAuto>();
 			StaticData.Hook_Worldboss_Type = WorldBossAutoType.NORMAL_AUTO;
-			Tests.Selection.PagePrefab.WithYuanLabels<SelectHeroNormalPage>("UI/Pages/SelectHero"); Tests.Selection.PagePrefab.GuideDone();
+			Tests.Selection.PagePrefab.WithYuanLabels<SelectHeroNormalPage>("UI/Pages/SelectHero");
+			Tests.Selection.PagePrefab.GuideDone();
 			PageManager.GetInstance();
 			for (int i = 0; i < 10; i++)
 			{
@@ -108,7 +109,8 @@ namespace Tests.Expedition
 			WorldBossPage page = Enter();
 			Assert.False(StaticData.worldBossData.m_IsCanAttack);
 
-			Tests.Selection.PagePrefab.WithYuanLabels<SelectHeroNormalPage>("UI/Pages/SelectHero"); Tests.Selection.PagePrefab.GuideDone();
+			Tests.Selection.PagePrefab.WithYuanLabels<SelectHeroNormalPage>("UI/Pages/SelectHero");
+			Tests.Selection.PagePrefab.GuideDone();
 			page.OnRubyChallengeButtonClick();
 			ClickConfirm();
 			Pump(() => PageManager.instance.m_currentPage.name == "SelectHero", "the team selection");
