@@ -21,6 +21,12 @@ public partial class CopyData
     {
         dictCopy = data;
         copyList.AddRange(Com.Cyvenex.H1.Dao.DictCopyLevDao.GetList("CId=" + data.Id, "OrderId"));
+        // The stage screen shows each monster and each shown drop once.
+        foreach (DictCopyLev lev in copyList)
+            foreach (DictCopyEnemy enemy in Com.Cyvenex.H1.Blo.DictCopyEnemyBlo.GetCopyEnemysByCopyLev(lev.copyLevelId))
+                if (!MonsterList.Contains(enemy.HeroId)) MonsterList.Add(enemy.HeroId);
+        foreach (DictCopyDrop drop in Com.Cyvenex.H1.Blo.DictGoodsBlo.getAllCopyDrops(new List<int> { data.Id }))
+            if (drop.IsShow == 1 && !ItemList.Contains(drop.TypeValue)) ItemList.Add(drop.TypeValue);
     }
 
     public void Update(InstPlayerCopy data)

@@ -82,7 +82,7 @@ public static partial class StaticData
     public static OrderDictionary<int, UIEquipment> equipment_s { get { return equipments; } }
     public static OrderDictionary<int, UIEquipment> EquipList { get { return equipments; } }
     public static List<int> DressEquipIndex = new List<int>();
-    public static List<int> pendingPatchHeroEquip = new List<int>();
+    public static List<int> pendingPatchHeroEquip { get { return equipReport; } }
     public static List<int> equipReport = new List<int>();
 
     public static OrderDictionary<int, CopyData> copysDict { get { return allCopys; } }
@@ -96,11 +96,11 @@ public static partial class StaticData
     public static int mCopyKey { get { return currentCopyId; } set { currentCopyId = value; } }
     public static int currentSelectCopyData { get { return currentCopyId; } }
     public static CopyData DictCopyMapItem { get { return allCopys[currentCopyId]; } }
-    public static int SweepMinVip;
+    public static int SweepMinVip { get { return sweepTenVipLevel; } }
     public static int recordCostRuby;
     public static long eliteChallengeTimes;
     public static int eliteRewardTimes;
-    public static Dictionary<int, StarCondition> allStarConditions = new Dictionary<int, StarCondition>();
+    public static Dictionary<int, StarCondition> allStarConditions = new Dictionary<int, StarCondition> { { 0, new StarCondition() } };
 
     public static OrderDictionary<int, UIMail> mail_box { get { return mails; } }
     public static OrderDictionary<int, UIMail> mail_back_List { get { return mails; } }
@@ -153,7 +153,7 @@ public static partial class StaticData
     public static List<CharactorData> BattleDataList { get { return playerHeros; } }
     public static List<ObjCondition> Objlist { get { return objConditions; } }
     public static List<ObjCondition> battleObjlist { get { return objConditions; } }
-    public static List<ObjCondition> giftList = new List<ObjCondition>();
+    public static List<ObjCondition> giftList { get { return objConditions; } }
     public static List<int> LeftOurCharacters = new List<int>();
     public static List<int> LeftOtherCharacters = new List<int>();
     public static bool isForwarding;
@@ -195,12 +195,12 @@ public static partial class StaticData
     public static List<int> arenaReport { get { return worldBossCamp; } }
     public static List<int> yuanZhengList { get { return crusadeCamp; } }
     public static List<int> teamIdList { get { return crusadeCamp; } }
-    public static List<int> myRainList = new List<int>();
+    public static List<int> myRainList { get { return magicCamp; } }
     public static List<int> eliteGoblinReport { get { return myRainList; } }
-    public static List<int> myCloudList = new List<int>();
+    public static List<int> myCloudList { get { return physicsCamp; } }
     public static List<int> ringbattleReport { get { return myCloudList; } }
-    public static List<int> myLightList = new List<int>();
+    public static List<int> myLightList { get { return girlCamp; } }
     public static List<int> secretLabLeftHeroIDs { get { return myLightList; } }
     public static List<int> LongDefenseFormation = new List<int>();
-    public static List<int> GuMuList = new List<int>();
+    public static List<int> GuMuList { get { return stoneHouseCamp; } }
 }

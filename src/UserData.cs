@@ -18,7 +18,7 @@ public partial class UserData
     public int Gold;
     public string NickName = string.Empty;
     public int ServerID;
-    public int MaxLevel;
+    public int MaxLevel { get { return PLId; } set { PLId = value; } }
     public int VipLevel;
     public int MaxVip;
     public int OptionExp;
@@ -29,7 +29,7 @@ public partial class UserData
     public int YZMoney;
     public int PvpMoney;
     public int WorldBossMoney;
-    public int leftSkillLevel;
+    public int leftSkillLevel { get { return SkillPoint; } set { SkillPoint = value; } }
     public int unlockId;
     public int RoundNum;
     public long registrationTime;

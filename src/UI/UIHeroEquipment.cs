@@ -137,6 +137,7 @@ namespace UI
         {
             UIEquipment.GetEquipById(EquipId).AddCount(-1);
             SetData(data);
+            UIHero.GetHeroById(heroId).ATTR_AddEquip(Location);
         }
     }
 }

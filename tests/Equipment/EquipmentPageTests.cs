@@ -33,6 +33,22 @@ namespace Tests.Equipment
 			Pump(() => GameObject.Find("PageManager/EquipDetailPage") == null, "the page to close");
 		}
 
+		// Equipping over the hero page: the page shows the rise once it comes back, and only once.
+		[Fact]
+		public void EquipOverTheHeroPage_ShowsTheRiseOnReturn()
+		{
+			UIHero hero = Own(1, 10, 1, 1);
+			UIEquipment.GetEquipById(2002).Count = 1;
+			hero.RefreshEqupmentsState();
+			Tests.Heroes.HeroPageTests.InfoPrefab();
+			Open("HeroDetailInfo", "heroId=1&status=0&ismine=1");
+			Open("EquipDetailPage", "status=0&heroid=1&equipindex=1&equipid=2002");
+			GameObject.Find("PageManager/EquipDetailPage/equipDetailWindow").GetComponent<EquipDetailWindow>().OnButtonClick();
+			Pump(() => GameObject.Find("PageManager/EquipDetailPage") == null, "the page to close");
+			Assert.Contains(" + ", Program.Show());
+			Assert.Empty(StaticData.equipReport);
+		}
+
 		[Fact]
 		public void TotalEquips_DressesTheSlotsFromTheServersReply()
 		{

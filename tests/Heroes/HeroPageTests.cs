@@ -8,7 +8,7 @@ namespace Tests.Heroes
 {
 	public class HeroPageTests : HeroPageTest
 	{
-		static HeroInfoWindow InfoPrefab()
+		internal static HeroInfoWindow InfoPrefab()
 		{
 			HeroInfoWindow info = Prefab("HeroDetailInfo").GetComponent<HeroInfoWindow>();
 			MainHeroWindow main = info.main_window.GetComponent<MainHeroWindow>();

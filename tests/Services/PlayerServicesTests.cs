@@ -245,5 +245,17 @@ namespace Tests.Services
 			Assert.Equal(1020, StaticData.userData.Ruby);
 			Assert.Equal(3, page.lastSign);
 		}
+
+		// Ten sweeps at once wait for the VIP level the data names; below it the box says which level.
+		[Fact]
+		public void SweepingTenTimesIsRefusedBelowItsVipLevel()
+		{
+			StaticData.sweepTenVipLevel = Com.Cyvenex.H1.Blo.DictVIPDataBlo.GetSweepTenthFunOpenVIPLevel();
+			Assert.True(StaticData.sweepTenVipLevel > 0);
+			StaticData.userData.VipLevel = StaticData.sweepTenVipLevel - 1;
+			new GameObject("BattleBefore").AddComponent<BattleBeforeCtrl>().SweepTenth();
+			Assert.Equal(string.Format(LanguageTools.GetText(4121), StaticData.sweepTenVipLevel), Tests.Start.StartHelper.BoxText("ConfirmBox"));
+			StaticData.sweepTenVipLevel = 0;
+		}
 	}
 }

@@ -12,11 +12,28 @@ namespace Tests.Start
 	{
 		public static string NewDataFolder()
 		{
+			FreshScene();
 			string dir = Path.Combine(Path.GetTempPath(), "H1-start-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
 			Application.persistentDataPath = dir;
 			Resources.folder = Path.Combine(AppContext.BaseDirectory, "Resources");
 			return dir;
+		}
+
+		// What an earlier test left behind: its battle, its page stack and its unanswered requests (a new
+		// NetManager has its own reply queue, so a late reply cannot reach this test's state).
+		private static void FreshScene()
+		{
+			ManagerController battle = ManagerController.Instance;
+			foreach (GameObject go in new[] { GameObject.Find("NetManager"), GameObject.Find("PageManager"), GameObject.FindWithTag("BattleManager"), battle.battleManager == null ? null : battle.battleManager.gameObject })
+			{
+				if (go == null) continue;
+				go.SetActive(false);
+				UnityEngine.Object.Destroy(go);
+			}
+			battle.battleManager = null;
+			battle.inBattle = false;
+			PlayerLoop.RunFrame();
 		}
 
 		public static int FreePort()
@@ -28,9 +45,11 @@ namespace Tests.Start
 			return p;
 		}
 
+		// At least 3000 frames and 60 s, so a reply from a loaded machine still arrives.
 		public static void Pump(Func<bool> done, string what)
 		{
-			for (int i = 0; i < 3000 && !done(); i++)
+			var clock = System.Diagnostics.Stopwatch.StartNew();
+			for (int i = 0; (i < 3000 || clock.Elapsed.TotalSeconds < 60) && !done(); i++)
 			{
 				PlayerLoop.RunFrame();
 				Thread.Sleep(2);

@@ -9,6 +9,6 @@ namespace Com.Cyvenex.H1.DbModel
         public string Background;
         public int copyLevelId { get { return CLId; } }
         public string backgroundName { get { return Background; } }
-        public float backgroundOffset;
+        public float backgroundOffset { get { return BattleTime; } }
     }
 }
