@@ -52,7 +52,13 @@ namespace Tests.Battle
 			// The confirm saves the team under NetManager.ࡂ, an obfuscated member nothing sets, and stops there; the
 			// request it would send goes out here with the page's own reply handler.
 			var begun = (NetWork.Layer.HttpHandler)System.Delegate.CreateDelegate(typeof(NetWork.Layer.HttpHandler), ctrl, "BattleBeginDone");
-			NetManager.Instance.SendHttp(10028, new Com.Cyvenex.H1.Communication.CSBeginBattle { copyId = 101 }, begun);
+			// The server draws the fight's seeds at random and some draws lose the first wave: the fight runs on fixed seeds.
+			NetManager.Instance.SendHttp(10028, new Com.Cyvenex.H1.Communication.CSBeginBattle { copyId = 101 }, (reply, ok) =>
+			{
+				var seeds = (Com.Cyvenex.H1.Communication.SCBeginBattle)reply.csb;
+				seeds.battleRandomSeed = seeds.displayRandomSeed = seeds.seed = 1;
+				begun(reply, ok);
+			});
 			Pump(() => ManagerController.Instance.inBattle, "the battle");
 			StaticData.playerExp = -1;
 			return ManagerController.Instance.battleManager;

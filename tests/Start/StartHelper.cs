@@ -20,7 +20,7 @@ namespace Tests.Start
 			return dir;
 		}
 
-		// What an earlier test left behind: its battle, its page stack and its unanswered requests (a new
+		// What an earlier test left behind: its battle (and its slow motion), its page stack and its unanswered requests (a new
 		// NetManager has its own reply queue, so a late reply cannot reach this test's state).
 		private static void FreshScene()
 		{
@@ -33,6 +33,7 @@ namespace Tests.Start
 			}
 			battle.battleManager = null;
 			battle.inBattle = false;
+			Time.timeScale = 1f;
 			PlayerLoop.RunFrame();
 		}
 
