@@ -1,0 +1,147 @@
+using System;
+using System.Linq;
+using Chat;
+using Tests.Mineral;
+using UI;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Services
+{
+	public class CommunityTests : ModeTest
+	{
+		private static ChatPage OpenChat(string url)
+		{
+			StaticChatCtrl.serverUrl = url;
+			StaticChatCtrl.comingNetMgr = null;
+			StaticChatCtrl.worldChatList.Clear();
+			StaticChatCtrl.sendToWorldTimes = 0;
+			StaticChatCtrl.oldUpTime = new DateTime(2000, 1, 1);
+			StaticChatCtrl.playerSendChatType = ChatType.CHAT_WORLD;
+			StaticData.userData.NickName = "Hero";
+			ChatPage page = PlayerLoop.Placeholder("ChatPage").AddComponent<ChatPage>();
+			// The prefab's three channel tabs.
+			page.selectIndicators = new[] { new GameObject("World"), new GameObject("Group"), new GameObject("Private") };
+			page.coundDowns = new[] { new GameObject("WorldDown"), new GameObject("GroupDown"), new GameObject("PrivateDown") };
+			PlayerLoop.RunFrame();
+			return page;
+		}
+
+		[Fact]
+		public void AChatMessageSentIsListedBackFromTheServer()
+		{
+			ChatPage page = OpenChat(serverUrl);
+			page.nativeMessageInput.value = "hello";
+			page.Send();
+			Pump(() => StaticChatCtrl.worldChatList.Any(c => c.baseInfo.chatContent == "hello"), "the sent message");
+			Assert.Equal(1, StaticChatCtrl.sendToWorldTimes);
+			Assert.Equal(string.Empty, page.nativeMessageInput.value);
+			Assert.Contains(page.tipLabel.GetComponentsInChildren<UILabel>(), l => l.text == "Hero: hello");
+			Assert.Equal("UI_button_03_an", page.sendBtn.normalSprite);
+		}
+
+		[Fact]
+		public void AnArenaBattleSharedToChatIsListedAsABattle()
+		{
+			ChatPage page = OpenChat(serverUrl);
+			StaticChatCtrl.ChatSharePVP(ChatType.CHAT_WORLD, "Hero vs Rival", 5);
+			ChatSharePVPBox box = SharedBox();
+			Assert.Equal(ChatType.CHAT_WORLD, StaticChatCtrl.sharePVPChatType);
+			box.content.value = "gg";
+			box.Share();
+			Pump(() => StaticChatCtrl.worldChatList.Any(c => c.baseInfo.contentType == 1 && c.baseInfo.parId == 5), "the shared battle");
+			Assert.Equal(1, StaticChatCtrl.sendToWorldTimes);
+			Assert.Equal(1000, StaticData.userData.Ruby);
+		}
+
+		private static ChatSharePVPBox SharedBox()
+		{
+			return GameObject.Find("BoxRoot").GetComponentsInChildren<ChatSharePVPBox>().Last();
+		}
+
+		private static GuideManager Guide(int actionId)
+		{
+			StaticData.userData.guideInfo = new UIUserGuide(0, 0, 0, false) { actionId = actionId };
+			for (GameObject old = GameObject.FindGameObjectWithTag("GuideManager"); old != null; old = GameObject.FindGameObjectWithTag("GuideManager"))
+			{
+				old.tag = "Untagged";
+				UnityEngine.Object.Destroy(old);
+			}
+			GameObject go = PlayerLoop.Placeholder("GuideManager");
+			go.tag = "GuideManager";
+			return go.AddComponent<GuideManager>();
+		}
+
+		[Fact]
+		public void TheGuidesProgressReachesTheServerAndStartsTheNextActionAtStepZero()
+		{
+			GuideManager guide = Guide(0);
+			guide.LocalGuideStep = 3;
+			guide.ActionGuide();
+			Pump(() => StaticData.userData.guideInfo.actionId == 1, "the server's guide reply");
+			Assert.Equal(0, guide.LocalGuideStep);
+		}
+
+		[Fact]
+		public void TheNoticeBoardShowsTheServedNotices()
+		{
+			StaticData.FEST_URL = new Uri(serverUrl).GetLeftPart(UriPartial.Authority) + "/notice.xml";
+			Publisher board = PlayerLoop.Placeholder("Publisher").AddComponent<Publisher>();
+			Pump(() => board.m_itemPanel.GetComponentsInChildren<NoticeItem>().Length > 0, "the notices");
+			Assert.False(board.m_loadingSign.activeSelf);
+			Assert.Equal("Notices", board.m_publisher.GetComponent<UILabel>().text);
+			Assert.Equal(new[] { "Server opened", "Double gold" }, board.m_itemPanel.GetComponentsInChildren<NoticeItem>().Select(i => i.lbl_title.text).ToArray());
+			Assert.Equal("The stand-in server is open.\nHave fun.", board.m_itemPanel.GetComponentsInChildren<NoticeItem>()[0].lbl_content.text);
+		}
+			[Fact]
+		public void PastTenWorldMessagesAPlayerBelowVipFiveIsRefused()
+		{
+			ChatPage page = OpenChat(serverUrl);
+			StaticChatCtrl.sendToWorldTimes = 10;
+			page.nativeMessageInput.value = "again";
+			page.Send();
+			Assert.Equal(LanguageTools.GetText(2710), Tests.Start.StartHelper.BoxText("PopupText"));
+			Assert.Equal("again", page.nativeMessageInput.value);
+		}
+
+		[Fact]
+		public void TheCollegeGuideWalksItsStepsInOrderThenReportsTheAction()
+		{
+			// A lobby page that is neither the town nor the lottery: each step advances without a target.
+			PageManager.GetInstance().m_currentPage = new GameObject("Lobby");
+			GuideManager guide = Guide(1);
+			for (int step = 1; step <= 4; step++)
+			{
+				guide.ActionGuide();
+				Assert.Equal(step, guide.LocalGuideStep);
+				Assert.Equal(step == 3, guide.LocalCover.activeSelf);
+			}
+			guide.ActionGuide();
+			Pump(() => StaticData.userData.guideInfo.actionId == 2, "the server's guide reply");
+			Assert.Equal(0, guide.LocalGuideStep);
+		}
+			[Fact]
+		public void TheMarqueeRollsTheServersNewNoticesThreeTimes()
+		{
+			StaticData.ServerMeaageURL = serverUrl;
+			Marquee marquee = PlayerLoop.Placeholder("Marquee").AddComponent<Marquee>();
+			marquee.interval = 0.1f;
+			PlayerLoop.RunFrame();
+			Assert.False(marquee.rollpanel.activeSelf);
+			Pump(() => marquee.rollpanel.activeSelf, "the rolling notice");
+			Assert.Equal("Welcome to the server stand-in.    ", marquee.text.text);
+			Assert.Equal(3, marquee.hitTime);
+		}
+			[Fact]
+		public void TheNewPlayerGuideTakesTheServersActionAndRestartsTheSteps()
+		{
+			GuideManager guide = Guide(0);
+			guide.LocalGuideStep = 2;
+			NewHandGuideProtocolInteractiveModel model = PlayerLoop.Placeholder("NewHandGuide").AddComponent<NewHandGuideProtocolInteractiveModel>();
+			model.SendUserGuide(3);
+			Pump(() => StaticData.userData.guideInfo.actionId == 3, "the server's guide reply");
+			Assert.True(StaticData.userData.guideInfo.isCompleteAction);
+			Assert.Equal(0, guide.LocalGuideStep);
+		}
+	}
+}
