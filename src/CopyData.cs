@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Com.Cyvenex.H1.DbModel;
 
 public partial class CopyData
@@ -20,7 +21,7 @@ public partial class CopyData
     public CopyData(DictCopy data)
     {
         dictCopy = data;
-        copyList.AddRange(Com.Cyvenex.H1.Dao.DictCopyLevDao.GetList("CId=" + data.Id, "OrderId"));
+        copyList.AddRange(Com.Cyvenex.H1.Dao.DictCopyLevDao.GetList(string.Empty, "OrderId").Where(x => x.CId == data.Id));
         // The stage screen shows each monster and each shown drop once.
         foreach (DictCopyLev lev in copyList)
             foreach (DictCopyEnemy enemy in Com.Cyvenex.H1.Blo.DictCopyEnemyBlo.GetCopyEnemysByCopyLev(lev.copyLevelId))

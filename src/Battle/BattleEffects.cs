@@ -3,8 +3,7 @@ using UnityEngine;
 
 namespace Battle
 {
-    // A floating picture word over a unit ("UI_shanbi" dodge, "UI_wmz" immune, ...); it returns
-    // to its pool after a moment.
+    // A floating picture word over a unit; it returns to its pool after a moment.
     public class WordsTip : MonoBehaviour
     {
         public const float SHOW_TIME = 1f;

@@ -188,7 +188,6 @@ namespace UI
         public int mID { get { return heroId; } }
         public int nID { get { return heroId; } }
         public int objId { get { return heroId; } }
-        public int tempId { get { return heroId; } }
         public string TableID { get { return heroId.ToString(); } }
         public string HeroName { get { return Name; } }
         public int star { get { return starLevel; } }

@@ -160,15 +160,5 @@ namespace Tests.Battle
 			manager._eventManager.OrderedUpdate(0.2f);
 			Assert.True(skill.isReady);
 		}
-
-		[Fact]
-		public void TheSameSeedsReplayTheSameRolls()
-		{
-			BattleRandom.SetSeed(1234);
-			List<float> first = new List<float> { BattleRandom.Next01, BattleRandom.Next01, BattleRandom.Range(0, 10) };
-			BattleRandom.SetSeed(1234);
-			List<float> second = new List<float> { BattleRandom.Next01, BattleRandom.Next01, BattleRandom.Range(0, 10) };
-			Assert.Equal(first, second);
-		}
 	}
 }

@@ -9,12 +9,15 @@ namespace Tests.Data
     public class CacheAndEmptyTests
     {
         [Fact]
-        public void CachedMiss_StaysNull_AndListIsShared()
+        public void CachedMiss_StaysNull_SetOverwrites_AndListIsShared()
         {
             DataDb.UseFull();
             Assert.Null(DictHeroDao.GetModel(999));
             Assert.True(CacheManager.IsExist("DictHero_999"));
             Assert.Null(CacheManager.Get("DictHero_999"));
+            CacheManager.Set("row", 1);
+            CacheManager.Set("row", 2);
+            Assert.Equal(2, CacheManager.Get("row"));
             Assert.Same(DictShopBlo.GetAllShops(), DictShopBlo.GetAllShops());
         }
 

@@ -1,42 +1,24 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Net;
 using Com.Cyvenex.H1.Blo;
 using Com.Cyvenex.H1.DbModel;
-using Tests.Start;
 using UI;
 using UnityEngine;
 
 namespace Tests.Heroes
 {
-	// A fresh server stand-in, dictionary database and player for each test of the hero and equipment pages.
+	// The mode fixture with the goods, a finished guide and the player's ids, for the hero and equipment pages.
 	// StaticData.InitHeros/InitEquips key by obfuscated members, so the heroes and goods are put in under their plain ids.
-	public class HeroPageTest : IDisposable
+	public class HeroPageTest : Tests.Mineral.ModeTest
 	{
-		private readonly Microsoft.AspNetCore.Builder.WebApplication server;
-
 		public HeroPageTest()
 		{
-			StartHelper.NewDataFolder();
-			Tests.Data.DataDb.UseFull();
-			int port = StartHelper.FreePort();
-			string state = Path.Combine(Path.GetTempPath(), "H1-player-" + Guid.NewGuid().ToString("N") + ".json");
-			File.Copy(Path.Combine(AppContext.BaseDirectory, "player.json"), state);
-			server = ServerProgram.Start(port, state);
-			NetManager.Instance.ReconnectHttp("http://" + IPAddress.Loopback + ":" + port + "/h1webserver/api");
-			StaticData.userData = new UserData { PId = 10001, PLId = 10, VipLevel = 1, Gold = 50000, Ruby = 1000, guideInfo = new UIUserGuide(0, 0, 0, false) };
+			StaticData.userData.PId = 10001;
+			StaticData.userData.PLId = 10;
 			for (int i = 0; i < StaticData.userData.guideInfo.isShowed.Length; i++) StaticData.userData.guideInfo.isShowed[i] = true;
 			StaticData.equipments = new OrderDictionary<int, UIEquipment>(UIEquipment.Comparetor);
 			foreach (DictGoods goods in DictGoodsBlo.GetAllGoods())
 			{
 				StaticData.equipments.Add(goods.GoodsId, new UIEquipment(goods));
-			}
-			StaticData.HeroDict = new OrderDictionary<int, UIHero>(UIHero.Comparetor);
-			foreach (DictHero data in DictHerosBlo.GetAllHeros())
-			{
-				UIHero hero = new UIHero(data);
-				StaticData.HeroDict.Add(hero.HeroId, hero);
 			}
 			if (GameObject.FindGameObjectWithTag("GuideManager") == null)
 			{
@@ -44,10 +26,9 @@ namespace Tests.Heroes
 				guide.tag = "GuideManager";
 				guide.AddComponent<GuideManager>();
 			}
-			BoxManager.CleanAllBox();
 		}
 
-		public void Dispose()
+		public override void Dispose()
 		{
 			foreach (Transform page in new List<Transform>(Children("PageManager")))
 			{
@@ -55,8 +36,7 @@ namespace Tests.Heroes
 			}
 			BoxManager.CleanAllBox();
 			PlayerLoop.RunFrame();
-			server.StopAsync().Wait();
-			server.DisposeAsync().AsTask().Wait();
+			base.Dispose();
 		}
 
 		static IEnumerable<Transform> Children(string path)
@@ -95,11 +75,6 @@ namespace Tests.Heroes
 			Page opened = PageManager.GetInstance().OpenPage(page, options);
 			PlayerLoop.RunFrame();
 			return opened;
-		}
-
-		protected static void Pump(Func<bool> done, string what)
-		{
-			StartHelper.Pump(done, what);
 		}
 	}
 }

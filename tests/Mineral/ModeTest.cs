@@ -34,9 +34,10 @@ namespace Tests.Mineral
 			BoxManager.CleanAllBox();
 		}
 
-		public void Dispose()
+		public virtual void Dispose()
 		{
 			server.StopAsync().Wait();
+			server.DisposeAsync().AsTask().Wait();
 		}
 
 		protected static void Pump(Func<bool> done, string what)

@@ -1,10 +1,10 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using Com.Cyvenex.H1.Communication;
 using NetWork.Layer;
+using Tests.Start;
 using Xunit;
 
 namespace Tests.Protocol
@@ -12,7 +12,7 @@ namespace Tests.Protocol
 	/// <summary>Runs the server stand-in on a free loopback port for each test.</summary>
 	public abstract class ServerTestBase : IDisposable
 	{
-		private readonly int port = FreePort();
+		private readonly int port = StartHelper.FreePort();
 		private readonly Microsoft.AspNetCore.Builder.WebApplication server;
 		protected readonly string url;
 
@@ -25,15 +25,6 @@ namespace Tests.Protocol
 		public void Dispose()
 		{
 			server.StopAsync().Wait();
-		}
-
-		internal static int FreePort()
-		{
-			var l = new TcpListener(IPAddress.Loopback, 0);
-			l.Start();
-			int p = ((IPEndPoint)l.LocalEndpoint).Port;
-			l.Stop();
-			return p;
 		}
 
 		internal static void Await(Func<bool> done, Action tick)
@@ -73,7 +64,7 @@ namespace Tests.Protocol
 		public void UnreachableServerReachesHandlerWithFailure()
 		{
 			var http = new HTTPManager();
-			http.SetServerUrl("http://" + IPAddress.Loopback + ":" + FreePort() + "/h1webserver/api");
+			http.SetServerUrl("http://" + IPAddress.Loopback + ":" + StartHelper.FreePort() + "/h1webserver/api");
 			var (reply, ok) = Send(http, 10196, new CSRefreshData());
 			Assert.False(ok);
 			Assert.Null(reply.csb);

@@ -33,7 +33,7 @@ namespace Tests.Protocol
 		[Fact]
 		public void UnreachableFeedFails()
 		{
-			ActDataKit kit = Load("http://" + IPAddress.Loopback + ":" + FreePort() + "/notice.xml");
+			ActDataKit kit = Load("http://" + IPAddress.Loopback + ":" + Tests.Start.StartHelper.FreePort() + "/notice.xml");
 			Assert.Equal(ActDataState.LOAD_FAIL, kit.m_state);
 			Assert.Null(kit.datum);
 		}

@@ -91,8 +91,7 @@ namespace Tests.Services
 			Assert.Equal("60 rubies", row.nameLabel.text);
 
 			page.OnChargeListItemClick(row.gameObject);
-			System.Diagnostics.Stopwatch order = System.Diagnostics.Stopwatch.StartNew();
-			Pump(() => order.ElapsedMilliseconds > 300, "the order reply");
+			Settle();
 			Assert.Equal(1000, StaticData.userData.Ruby);
 
 			page.OnRefreshButtonClick();
@@ -175,12 +174,6 @@ namespace Tests.Services
 			shop.SellItem(7);
 			Assert.True(shop.GetShopItem(7).IsBought);
 		}
-			private static void Settle()
-		{
-			System.Diagnostics.Stopwatch wait = System.Diagnostics.Stopwatch.StartNew();
-			Pump(() => wait.ElapsedMilliseconds > 300, "the server's reply");
-		}
-
 		private static MailContent OpenMail(int id)
 		{
 			Open<MailBox>("MailBox");

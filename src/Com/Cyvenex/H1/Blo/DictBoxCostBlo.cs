@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Com.Cyvenex.H1.DbModel;
 using Com.Cyvenex.H1.Dao;
 
@@ -11,7 +12,7 @@ namespace Com.Cyvenex.H1.Blo
         /// </summary>
         public static int GetCostByBoxTypeId(int boxTypeId)
         {
-            List<DictBoxCost> list = (List<DictBoxCost>)DictBoxCostDao.GetList("BTId=" + boxTypeId, string.Empty);
+            List<DictBoxCost> list = DictBoxCostDao.GetList(string.Empty, string.Empty).Where(x => x.bTId == boxTypeId).ToList();
             return list.Count > 0 ? (int)list[0].valNum : 0;
         }
 
@@ -20,7 +21,7 @@ namespace Com.Cyvenex.H1.Blo
         /// </summary>
         public static int GetCostTypeByBoxTypeId(int boxTypeId)
         {
-            List<DictBoxCost> list = (List<DictBoxCost>)DictBoxCostDao.GetList("BTId=" + boxTypeId, string.Empty);
+            List<DictBoxCost> list = DictBoxCostDao.GetList(string.Empty, string.Empty).Where(x => x.bTId == boxTypeId).ToList();
             return list.Count > 0 ? list[0].propId : 0;
         }
     }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Com.Cyvenex.H1.DbModel;
 using Com.Cyvenex.H1.Dao;
 
@@ -11,7 +12,7 @@ namespace Com.Cyvenex.H1.Blo
         /// </summary>
         public static List<DictCopyEnemy> GetCopyEnemysByCopyLev(int copyLevelId)
         {
-            return (List<DictCopyEnemy>)DictCopyEnemyDao.GetList("CLId=" + copyLevelId, "BattleOrder");
+            return DictCopyEnemyDao.GetList(string.Empty, "BattleOrder").Where(x => x.CLId == copyLevelId).ToList();
         }
     }
 }

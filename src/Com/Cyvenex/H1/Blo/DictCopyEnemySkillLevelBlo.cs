@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Com.Cyvenex.H1.DbModel;
 using Com.Cyvenex.H1.Dao;
 
@@ -11,7 +12,7 @@ namespace Com.Cyvenex.H1.Blo
         /// </summary>
         public static int GetEnemySkillLevelByEmidAndSkillId(int enemyId, int skillId)
         {
-            List<DictCopyEnemySkillLevel> list = (List<DictCopyEnemySkillLevel>)DictCopyEnemySkillLevelDao.GetList("CEId=" + enemyId + " and HSId=" + skillId, string.Empty);
+            List<DictCopyEnemySkillLevel> list = DictCopyEnemySkillLevelDao.GetList(string.Empty, string.Empty).Where(x => x.CEId == enemyId && x.HSId == skillId).ToList();
             return list.Count > 0 ? list[0].SkillLev : 0;
         }
     }

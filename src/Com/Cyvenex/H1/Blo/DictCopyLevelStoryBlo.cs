@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Com.Cyvenex.H1.DbModel;
 using Com.Cyvenex.H1.Dao;
 
@@ -8,7 +9,7 @@ namespace Com.Cyvenex.H1.Blo
     {
         public static List<DictCopyLevelStory> GetCopyStorys(int copyLevelId)
         {
-            return (List<DictCopyLevelStory>)DictCopyLevelStoryDao.GetList("CLId=" + copyLevelId, "OrderNum");
+            return DictCopyLevelStoryDao.GetList(string.Empty, "OrderNum").Where(x => x.CLId == copyLevelId).ToList();
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Com.Cyvenex.H1.DbModel;
 using Com.Cyvenex.H1.Dao;
 
@@ -16,7 +17,7 @@ namespace Com.Cyvenex.H1.Blo
 
         private static DictEquipQualityLevel GetLevel(int quality, int level)
         {
-            List<DictEquipQualityLevel> list = (List<DictEquipQualityLevel>)DictEquipQualityLevelDao.GetList("GQId=" + quality + " and LevelNum=" + level, string.Empty);
+            List<DictEquipQualityLevel> list = DictEquipQualityLevelDao.GetList(string.Empty, string.Empty).Where(x => x.GQId == quality && x.LevelNum == level).ToList();
             return list.Count > 0 ? list[0] : null;
         }
 

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using System.Text.RegularExpressions;
+using System.Linq;
 using Com.Cyvenex.H1.DbModel;
 using Com.Cyvenex.H1.Dao;
 
@@ -17,8 +17,9 @@ namespace Com.Cyvenex.H1.Blo
 
         public static List<DictHeroQualityFightPower> GetAllHeroQualityFightPower(string ids)
         {
-            return (List<DictHeroQualityFightPower>)DictHeroQualityFightPowerDao.GetList(
-                "HeroId in (" + Regex.Replace(ids ?? string.Empty, @"[^0-9,\s\-]", string.Empty) + ")", string.Empty);
+            HashSet<int> set = new HashSet<int>();
+            foreach (string s in (ids ?? string.Empty).Split(',')) { int id; if (int.TryParse(s.Trim(), out id)) set.Add(id); }
+            return DictHeroQualityFightPowerDao.GetList(string.Empty, string.Empty).Where(x => set.Contains(x.HeroId)).ToList();
         }
 
         public static List<DictHeroStarLevelFightPower> GetAllHeroStarLevelFightPower()
@@ -28,13 +29,13 @@ namespace Com.Cyvenex.H1.Blo
 
         public static int GetFighPowerByHeroIdAndHQId(int heroId, int hqId)
         {
-            List<DictHeroQualityFightPower> list = (List<DictHeroQualityFightPower>)DictHeroQualityFightPowerDao.GetList("HeroId=" + heroId + " and HQId=" + hqId, string.Empty);
+            List<DictHeroQualityFightPower> list = DictHeroQualityFightPowerDao.GetList(string.Empty, string.Empty).Where(x => x.HeroId == heroId && x.HQId == hqId).ToList();
             return list.Count > 0 ? (int)list[0].FightPower : 0;
         }
 
         public static int GetFightPowerByEquipIdAndEnchantlevel(int goodsId, int level)
         {
-            List<DictEquipLevelFightPower> list = (List<DictEquipLevelFightPower>)DictEquipLevelFightPowerDao.GetList("GoodsId=" + goodsId + " and LevelId=" + level, string.Empty);
+            List<DictEquipLevelFightPower> list = DictEquipLevelFightPowerDao.GetList(string.Empty, string.Empty).Where(x => x.GoodsId == goodsId && x.LevelId == level).ToList();
             return list.Count > 0 ? (int)list[0].FightPower : 0;
         }
 
@@ -49,7 +50,7 @@ namespace Com.Cyvenex.H1.Blo
 
         public static int GetFightPowerByStarIdAndLevelId(int starId, int level)
         {
-            List<DictHeroStarLevelFightPower> list = (List<DictHeroStarLevelFightPower>)DictHeroStarLevelFightPowerDao.GetList("StarId=" + starId + " and LevelId=" + level, string.Empty);
+            List<DictHeroStarLevelFightPower> list = DictHeroStarLevelFightPowerDao.GetList(string.Empty, string.Empty).Where(x => x.StarId == starId && x.LevelId == level).ToList();
             return list.Count > 0 ? list[0].FightPower : 0;
         }
     }

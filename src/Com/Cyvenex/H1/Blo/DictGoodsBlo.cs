@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using System.Text.RegularExpressions;
+using System.Linq;
 using Com.Cyvenex.H1.DbModel;
 using Com.Cyvenex.H1.Dao;
 
@@ -24,8 +24,9 @@ namespace Com.Cyvenex.H1.Blo
 
         public static List<DictGoodsProp> GetAllGoodsProps(string ids)
         {
-            return (List<DictGoodsProp>)DictGoodsPropDao.GetList(
-                "GoodsId in (" + Regex.Replace(ids ?? string.Empty, @"[^0-9,\s\-]", string.Empty) + ")", string.Empty);
+            HashSet<int> set = new HashSet<int>();
+            foreach (string s in (ids ?? string.Empty).Split(',')) { int id; if (int.TryParse(s.Trim(), out id)) set.Add(id); }
+            return DictGoodsPropDao.GetList(string.Empty, string.Empty).Where(x => set.Contains(x.GoodsId)).ToList();
         }
 
         /// <summary>
@@ -33,7 +34,8 @@ namespace Com.Cyvenex.H1.Blo
         /// </summary>
         public static List<DictCopyDrop> getAllCopyDrops(List<int> copyIds)
         {
-            return (List<DictCopyDrop>)DictCopyDropDao.GetList("Cid in (" + string.Join(",", copyIds) + ")", string.Empty);
+            HashSet<int> set = new HashSet<int>(copyIds);
+            return DictCopyDropDao.GetList(string.Empty, string.Empty).Where(x => set.Contains(x.CId)).ToList();
         }
 
         /// <summary>
@@ -41,7 +43,7 @@ namespace Com.Cyvenex.H1.Blo
         /// </summary>
         public static List<DictGoodsCompoundRule> GetCompoundGoodsByGoodsId(int goodsId)
         {
-            return (List<DictGoodsCompoundRule>)DictGoodsCompoundRuleDao.GetList("GoodsId=" + goodsId, string.Empty);
+            return DictGoodsCompoundRuleDao.GetList(string.Empty, string.Empty).Where(x => x.GoodsId == goodsId).ToList();
         }
 
         public static DictGoods GetGoodById(int goodsId)
@@ -54,7 +56,7 @@ namespace Com.Cyvenex.H1.Blo
         /// </summary>
         public static List<DictHeroQualityEquip> GetHeroEquipByGoodsId(int goodsId)
         {
-            return (List<DictHeroQualityEquip>)DictHeroQualityEquipDao.GetList("GoodsId=" + goodsId, string.Empty);
+            return DictHeroQualityEquipDao.GetList(string.Empty, string.Empty).Where(x => x.GoodsId == goodsId).ToList();
         }
     }
 }

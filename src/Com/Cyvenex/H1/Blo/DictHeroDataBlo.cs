@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Com.Cyvenex.H1.DbModel;
 using Com.Cyvenex.H1.Dao;
 
@@ -13,7 +14,7 @@ namespace Com.Cyvenex.H1.Blo
 
         public static List<DictHeroSkill> GetDictHeroSkillsById(int heroId)
         {
-            return (List<DictHeroSkill>)DictHeroSkillDao.GetList("HeroId=" + heroId, "SkillSeq");
+            return DictHeroSkillDao.GetList(string.Empty, "SkillSeq").Where(x => x.HeroId == heroId).ToList();
         }
 
         /// <summary>
@@ -22,7 +23,7 @@ namespace Com.Cyvenex.H1.Blo
         public static List<DictGoods> GetDictHeroEquipmentsById(int heroId, int qualityId)
         {
             List<DictGoods> goods = new List<DictGoods>();
-            foreach (DictHeroQualityEquip equip in DictHeroQualityEquipDao.GetList("HeroId=" + heroId + " and HQId=" + qualityId, "EquipLocation"))
+            foreach (DictHeroQualityEquip equip in DictHeroQualityEquipDao.GetList(string.Empty, "EquipLocation").Where(x => x.HeroId == heroId && x.HQId == qualityId))
             {
                 goods.Add(DictGoodsDao.GetModel(equip.GoodsId));
             }
@@ -34,7 +35,7 @@ namespace Com.Cyvenex.H1.Blo
         /// </summary>
         public static int GetHeroIdBySoulStone(int goodsId)
         {
-            IList<DictHero> heros = DictHeroDao.GetList("StarGoodsId=" + goodsId, string.Empty);
+            List<DictHero> heros = DictHeroDao.GetList(string.Empty, string.Empty).Where(x => x.StarGoodsId == goodsId).ToList();
             return heros.Count > 0 ? heros[0].HeroId : -1;
         }
 

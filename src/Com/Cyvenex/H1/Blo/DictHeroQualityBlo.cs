@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using System.Text.RegularExpressions;
+using System.Linq;
 using Com.Cyvenex.H1.DbModel;
 using Com.Cyvenex.H1.Dao;
 
@@ -19,8 +19,9 @@ namespace Com.Cyvenex.H1.Blo
 
         public static List<DictHeroQualityProp> GetAllDictHeroQualityProp(string ids)
         {
-            return (List<DictHeroQualityProp>)DictHeroQualityPropDao.GetList(
-                "HeroId in (" + Regex.Replace(ids ?? string.Empty, @"[^0-9,\s\-]", string.Empty) + ")", string.Empty);
+            HashSet<int> set = new HashSet<int>();
+            foreach (string s in (ids ?? string.Empty).Split(',')) { int id; if (int.TryParse(s.Trim(), out id)) set.Add(id); }
+            return DictHeroQualityPropDao.GetList(string.Empty, string.Empty).Where(x => set.Contains(x.HeroId)).ToList();
         }
 
         /// <summary>
@@ -44,7 +45,7 @@ namespace Com.Cyvenex.H1.Blo
         /// </summary>
         public static List<DictHeroQualityProp> GetHeroQualityAddions(int heroId, int hqId)
         {
-            return (List<DictHeroQualityProp>)DictHeroQualityPropDao.GetList("HeroId=" + heroId + " and HQId=" + hqId, string.Empty);
+            return DictHeroQualityPropDao.GetList(string.Empty, string.Empty).Where(x => x.HeroId == heroId && x.HQId == hqId).ToList();
         }
     }
 }

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using System.Text.RegularExpressions;
+using System.Linq;
 using Com.Cyvenex.H1.DbModel;
 using Com.Cyvenex.H1.Dao;
 
@@ -12,8 +12,9 @@ namespace Com.Cyvenex.H1.Blo
         /// </summary>
         public static List<DictHeroSkill> GetAll(string ids)
         {
-            return (List<DictHeroSkill>)DictHeroSkillDao.GetList(
-                "HeroId in (" + Regex.Replace(ids ?? string.Empty, @"[^0-9,\s\-]", string.Empty) + ")", string.Empty);
+            HashSet<int> set = new HashSet<int>();
+            foreach (string s in (ids ?? string.Empty).Split(',')) { int id; if (int.TryParse(s.Trim(), out id)) set.Add(id); }
+            return DictHeroSkillDao.GetList(string.Empty, string.Empty).Where(x => set.Contains(x.HeroId)).ToList();
         }
     }
 }

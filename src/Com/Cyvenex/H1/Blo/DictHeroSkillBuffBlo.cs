@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using System.Text.RegularExpressions;
+using System.Linq;
 using Com.Cyvenex.H1.DbModel;
 using Com.Cyvenex.H1.Dao;
 
@@ -12,13 +12,14 @@ namespace Com.Cyvenex.H1.Blo
         /// </summary>
         public static IList<DictHeroSkillBuff> GetAll(string ids)
         {
-            return DictHeroSkillBuffDao.GetList(
-                "HSId in (" + Regex.Replace(ids ?? string.Empty, @"[^0-9,\s\-]", string.Empty) + ")", string.Empty);
+            HashSet<int> set = new HashSet<int>();
+            foreach (string s in (ids ?? string.Empty).Split(',')) { int id; if (int.TryParse(s.Trim(), out id)) set.Add(id); }
+            return DictHeroSkillBuffDao.GetList(string.Empty, string.Empty).Where(x => set.Contains(x.HSId)).ToList();
         }
 
         public static List<DictHeroSkillBuff> GetBuffsByHeroSkillId(int heroSkillId)
         {
-            return (List<DictHeroSkillBuff>)DictHeroSkillBuffDao.GetList("HSId=" + heroSkillId, string.Empty);
+            return DictHeroSkillBuffDao.GetList(string.Empty, string.Empty).Where(x => x.HSId == heroSkillId).ToList();
         }
     }
 }

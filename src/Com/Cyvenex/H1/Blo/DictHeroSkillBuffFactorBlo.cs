@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using System.Text.RegularExpressions;
+using System.Linq;
 using Com.Cyvenex.H1.DbModel;
 using Com.Cyvenex.H1.Dao;
 
@@ -12,13 +12,14 @@ namespace Com.Cyvenex.H1.Blo
         /// </summary>
         public static List<DictHeroSkillBuffFactor> GetAll(string ids)
         {
-            return (List<DictHeroSkillBuffFactor>)DictHeroSkillBuffFactorDao.GetList(
-                "HSBId in (" + Regex.Replace(ids ?? string.Empty, @"[^0-9,\s\-]", string.Empty) + ")", string.Empty);
+            HashSet<int> set = new HashSet<int>();
+            foreach (string s in (ids ?? string.Empty).Split(',')) { int id; if (int.TryParse(s.Trim(), out id)) set.Add(id); }
+            return DictHeroSkillBuffFactorDao.GetList(string.Empty, string.Empty).Where(x => set.Contains(x.HSBId)).ToList();
         }
 
         public static List<DictHeroSkillBuffFactor> GetFactors(int buffId)
         {
-            return (List<DictHeroSkillBuffFactor>)DictHeroSkillBuffFactorDao.GetList("HSBId=" + buffId, string.Empty);
+            return DictHeroSkillBuffFactorDao.GetList(string.Empty, string.Empty).Where(x => x.HSBId == buffId).ToList();
         }
     }
 }
