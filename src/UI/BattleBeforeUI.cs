@@ -155,13 +155,4 @@ namespace UI
             gameObject.SetActive(false);
         }
     }
-
-    // The option string of the "SweepResult" page.
-    public static class SweepControl
-    {
-        public static string GetOptions(int copyId, int count)
-        {
-            return "CopyId=" + copyId + "&Count=" + count;
-        }
-    }
 }

@@ -55,6 +55,7 @@ public class GameServer
 			case 10026: return Summon(((CSSummonHero)req).heroId);
 			case 10028: return BeginBattle(((CSBeginBattle)req).copyId);
 			case 10030: return EndBattle((CSEndBattle)req);
+			case 10032: return Sweep((CSJumpBattle)req);
 			case 10036: return UpgradeSkill(((CSUpgradeHeroSkill)req).IHSId);
 			case 10038: { var r = (CSEquipToHero)req; return new SCEquipToHero { instHeroEquip = Equip(r.heroId, r.equipLocation) }; }
 			case 10040:
@@ -355,12 +356,43 @@ public class GameServer
 		if (!rules.copies.TryGetValue(copyId, out copy)) throw new Refused("no copy " + copyId);
 		Pay("Power", copy[0]);
 		battleCopy = copyId;
-		var reply = new SCBeginBattle { battleRandomSeed = Seed(), displayRandomSeed = Seed(), seed = Seed() };
+		var reply = new SCBeginBattle { battleRandomSeed = Seed(), displayRandomSeed = Seed(), seed = Seed(), drops = Drops(copyId) };
+		battleDrops = reply.drops;
+		return reply;
+	}
+
+	private List<CopyDropItem> Drops(int copyId)
+	{
+		var list = new List<CopyDropItem>();
 		List<int[]> drops;
 		if (rules.copyDrops.TryGetValue(copyId, out drops))
 			foreach (int[] d in drops)
-				if (random.Next(10000) < d[1]) reply.drops.Add(new CopyDropItem { goodsId = d[0], goodsNum = 1 });
-		battleDrops = reply.drops;
+				if (random.Next(10000) < d[1]) list.Add(new CopyDropItem { goodsId = d[0], goodsNum = 1 });
+		return list;
+	}
+
+	// Each sweep is a won fight without the fight: the copy's power, an attempt, its exp, gold and drops; it uses a sweep
+	// ticket, or a ruby where the player holds too few tickets.
+	private object Sweep(CSJumpBattle r)
+	{
+		int[] copy;
+		if (!rules.copies.TryGetValue(r.copyId, out copy) || r.times <= 0) throw new Refused("no copy " + r.copyId);
+		var ticket = s.goods.FirstOrDefault(g => rules.sweepTickets.Contains(g.GoodsId) && g.Num >= r.times);
+		if (ticket == null && s.economy.Ruby < r.times) throw new Refused("not enough Ruby");
+		Pay("Power", copy[0] * r.times);
+		if (ticket != null) ticket.Num -= r.times; else Pay("Ruby", r.times);
+		var c = s.copys.FirstOrDefault(x => x.CId == r.copyId);
+		if (c == null) s.copys.Add(c = new InstPlayerCopy { Id = NewId(), CId = r.copyId });
+		var reply = new SCJumpBattle { player = s.player, economy = s.economy };
+		for (int i = 0; i < r.times; i++)
+		{
+			var battle = new SCEndBattle { drops = Drops(r.copyId), playerExpStr = (s.player.Exp + copy[1]) + "|" + s.player.Exp };
+			c.Times++;
+			s.player.Exp += copy[1];
+			s.economy.Gold += copy[2];
+			foreach (var d in battle.drops) AddGoods(d.goodsId, d.goodsNum);
+			reply.battles.Add(battle);
+		}
 		return reply;
 	}
 

@@ -14,6 +14,7 @@ public class Rules
 	public readonly Dictionary<int, int[]> copies = new Dictionary<int, int[]>();
 	public readonly Dictionary<int, List<int[]>> copyDrops = new Dictionary<int, List<int[]>>();
 	public readonly List<int[]> searchCosts = new List<int[]>();
+	public readonly List<int> sweepTickets = new List<int>();
 
 	public static string EquipKey(int heroId, int hqId, int location) { return heroId + ":" + hqId + ":" + location; }
 
@@ -33,6 +34,8 @@ public class Rules
 			Run(db, "SELECT CId, CostPower, AddPExp, DropMoney FROM Dict_Copy", r => copies[r[0]] = new[] { r[1], r[2], r[3] });
 			Run(db, "SELECT Cid, GoodsId, Rate FROM Dict_Copy_Drop", r => List(copyDrops, r[0]).Add(new[] { r[1], r[2] }));
 			Run(db, "SELECT STimes, CostNum FROM Dict_Search_Cost ORDER BY STimes", r => searchCosts.Add(r));
+			// Goods type 4 is the sweep ticket (the client's EquipmentType.SWEEP_ROULEAU).
+			Run(db, "SELECT GoodsId, GTId FROM Dict_Goods", r => { if (r[1] == 4) sweepTickets.Add(r[0]); });
 		}
 	}
 

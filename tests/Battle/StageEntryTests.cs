@@ -112,7 +112,7 @@ namespace Tests.Battle
 
 		// Stage 101 allows one attempt a day and the player has used it.
 		[Fact]
-		public void UsedUpAttemptsRefuseTheSweepUntilAResetThenTheSweepCostsRubies()
+		public void UsedUpAttemptsRefuseTheSweepUntilAResetThenTheSweepCostsRubiesAndShowsItsLoot()
 		{
 			Lobby();
 			StaticData.subCopy_dic[101].Update(new InstPlayerCopy { CId = 101, Times = 1 });
@@ -127,12 +127,17 @@ namespace Tests.Battle
 			before.ResetCopyTimes();
 			Assert.Equal(LanguageTools.GetText(2028), StartHelper.BoxText("MessageBox"));
 
-			// No sweep tickets: each sweep costs a ruby once confirmed.
+			// No sweep tickets: each sweep costs a ruby once confirmed; the result page sweeps on the server and
+			// shows the loot block of that sweep.
 			BoxManager.CleanAllBox();
 			before.SweepOnce();
 			ClickConfirm();
 			Assert.Equal(1, StaticData.recordCostRuby);
-			Assert.Equal("SweepResult", PageManager.GetInstance().m_currentPage.name);
+			SweepControl result = PageManager.GetInstance().m_currentPage.GetComponent<SweepControl>();
+			Pump(() => StaticData.subCopy_dic[101].CurrentTimes == 1, "the sweep");
+			// The server's 300 rubies less the reset's 50 and the sweep's 1.
+			Assert.Equal(249, StaticData.userData.Ruby);
+			Assert.Single(result.grid.GetComponentsInChildren<SweepLast>());
 		}
 	}
 }

@@ -13,8 +13,6 @@ namespace Com.Cyvenex.H1.Communication
 	[ProtoContract] public class SCEvolvementHero { }
 	[ProtoContract] public class CSAddExpToHero { }
 	[ProtoContract] public class SCAddExpToHero { }
-	[ProtoContract] public class CSJumpBattle { }
-	[ProtoContract] public class SCJumpBattle { }
 	[ProtoContract] public class CSSellGoodsInShop { }
 	[ProtoContract] public class SCSellGoodsInShop { }
 	[ProtoContract] public class SCUpgradeHeroSkill { }

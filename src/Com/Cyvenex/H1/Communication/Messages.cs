@@ -60,6 +60,12 @@ namespace Com.Cyvenex.H1.Communication
 		[ProtoMember(1)] public List<CopyDropItem> drops = new List<CopyDropItem>(); [ProtoMember(2)] public InstPlayerExtendsProp extProp;
 		[ProtoMember(3)] public string playerExpStr = ""; [ProtoMember(4)] public string specialShopStr = "";
 	}
+	[ProtoContract] public class CSJumpBattle { [ProtoMember(1)] public int copyId; [ProtoMember(2)] public int times; }
+	[ProtoContract] public class SCJumpBattle
+	{
+		[ProtoMember(1)] public List<SCEndBattle> battles = new List<SCEndBattle>(); [ProtoMember(2)] public InstPlayer player;
+		[ProtoMember(3)] public InstPlayerEconomy economy;
+	}
 	[ProtoContract] public class CSUpgradeHeroSkill { [ProtoMember(1)] public long IHSId; }
 	[ProtoContract] public class CSEquipToHero { [ProtoMember(1)] public int heroId; [ProtoMember(2)] public int equipLocation; }
 	[ProtoContract] public class SCEquipToHero { [ProtoMember(1)] public InstHeroEquip instHeroEquip; }
