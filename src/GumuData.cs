@@ -10,8 +10,6 @@ public class GumuData
     public List<MineralSearchInfo> m_lsMiningSearchInfo = new List<MineralSearchInfo>();
     public Dictionary<int, MinermiraViosHero> TenentHeros = new Dictionary<int, MinermiraViosHero>();
     public Dictionary<int, MineralAttackHero> attackHeroMaps = new Dictionary<int, MineralAttackHero>();
-    public List<HeroInfo> m_lsAttackDefenders;
-    public string m_sAttackMineralName;
     public bool m_bShowEditDefend;
     public bool m_bShowAttackOrDepend;
 
@@ -60,13 +58,6 @@ public class GumuData
                 && m.defender.lsHeros.Exists(h => h.instPlayerHeros.HeroId == viosHero.heroId));
             TenentHeros[viosHero.heroId] = viosHero;
         }
-    }
-
-    // The mine about to be attacked: its defenders and name.
-    public void SetMineralData(List<HeroInfo> defenders, string mineralName)
-    {
-        m_lsAttackDefenders = defenders;
-        m_sAttackMineralName = mineralName;
     }
 
     // A won attack (pmid > 0) makes the attacked mine the player's, still without defenders,

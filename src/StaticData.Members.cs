@@ -119,7 +119,7 @@ public static partial class StaticData
     public static GumuData myGumuInfo { get { return mineralData; } set { mineralData = value; } }
     public static GumuData MineralData { get { return mineralData; } }
     public static GumuData d_mine_data { get { return mineralData; } }
-    public static GumuData m_mining { get { return mineralData; } }
+    public static LevelData m_mining { get { return levelData; } }
     public static GumuData attackEnemys { get { return mineralData; } }
     public static int m_iCurSearchCount { get { return mineralSearchCount; } set { mineralSearchCount = value; } }
     public static int m_iCurMaxMineralCount;

@@ -5,10 +5,8 @@ public partial class UserData
     public int SkillPoint;
     public int MaxSkillPoint;
     public int MaxSkillHeroCount;
-    public int BuySkillMinVipLevel;
     public int UpVipLevel;
     public int BuySkillCD;
-    public int ForSalAuthority;
     public int Rank;
     public int MaxTeam = 5;
     public bool IsOpenRoom;
@@ -23,11 +21,11 @@ public partial class UserData
     public int _mMaxSkillPoint { get { return MaxSkillPoint; } }
     public int _mMaxSkillHeroCount { get { return MaxSkillHeroCount; } }
     public int _mHasBuySkillTime { get { return buySkillNum; } }
-    public int _mBuySkillMinVipLevel { get { return BuySkillMinVipLevel; } }
+    public int _mBuySkillMinVipLevel { get { return Com.Cyvenex.H1.Blo.DictVIPDataBlo.GetBuySkillPointFunctionOpenLevel(); } }
     public int _mUpVipLevel { get { return UpVipLevel; } }
     public int _mCD { get { return BuySkillCD; } }
-    public int _mForSalAuthority { get { return ForSalAuthority; } }
-    public bool _mHasVip { get { return VipLevel >= BuySkillMinVipLevel; } }
+    public int _mForSalAuthority { get { return Com.Cyvenex.H1.Blo.DictVIPDataBlo.GetUpgradeSkillBuyChanceByVIPLevel(VipLevel); } }
+    public bool _mHasVip { get { return VipLevel >= _mBuySkillMinVipLevel; } }
     public UI.UIUserGuide _mNewbieGuideRecord { get { return guideInfo; } }
     public UI.UIUserGuide mNewbie { get { return guideInfo; } }
 

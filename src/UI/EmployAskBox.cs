@@ -3,7 +3,7 @@ using UnityEngine;
 namespace UI
 {
     // Asks the player to confirm the hired hero before a battle; on confirm the page that opened
-    // it continues with BattleSetEmployBegin(hero).
+    // it continues with its own resume (BattleSetEmployBegin, BeforeStartBattle, BeforeStartGumu or BeforeStartYuanZheng).
     public class EmployAskBox : MonoBehaviour
     {
         public Page ctrl;
@@ -23,7 +23,8 @@ namespace UI
             gameObject.SetActive(false);
             Page page = ctrl != null ? ctrl : GetComponentInParent<Page>();
             if (page != null && employ != null)
-                page.gameObject.SendMessage("BattleSetEmployBegin", employ.heroInst);
+                page.gameObject.SendMessage(page is SetAttacksCtrl ? "BeforeStartGumu" : page is YuanZhengSelectHero ? "BeforeStartYuanZheng"
+                    : page is SelectHeroCtrl ? "BeforeStartBattle" : "BattleSetEmployBegin", employ.heroInst);
         }
 
         public void OnCancel()

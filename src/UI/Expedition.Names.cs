@@ -7,8 +7,8 @@ namespace UI
     // by; the seeds of the stage battle; obfuscated members hold their own values.
     public partial class ExpeditionInfo
     {
-        public int randomSeed;
-        public int seed;
+        public int randomSeed { get { return StaticData.mGameRandomSeed; } set { StaticData.mGameRandomSeed = value; } }
+        public int seed { get { return StaticData.copyRandomSeed; } set { StaticData.copyRandomSeed = value; } }
         public long enemyTotalHp;
         public Dictionary<int, ExpeditionHeroInfo> chs = new Dictionary<int, ExpeditionHeroInfo>();
 
@@ -49,9 +49,9 @@ namespace UI
         public float ࡹ;
         public float ࡧ;
 
-        public UIHero hero { get { return Hero; } }
-        public UIHero heroInfo { get { return Hero; } }
-        public UIHero uiHero { get { return Hero; } }
+        public UIHero hero { get { return tHero; } }
+        public UIHero heroInfo { get { return tHero; } }
+        public UIHero uiHero { get { return tHero; } }
         public int id { get { return HeroId; } }
         public int uidID { get { return HeroId; } }
         public int expIndex { get { return HeroId; } }

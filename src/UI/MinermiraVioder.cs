@@ -16,7 +16,7 @@ namespace UI
         public string zhanDuiMing = string.Empty;
         public List<HeroInfo> lsHeros;
         public int MineralConsume;
-        public string m_curMineralName;
+        public bool m_curMineralName;
         public bool isPirate;
         public DateTime AddAttackTime;
         public List<HeroInfo> cdy = new List<HeroInfo>();

@@ -9,7 +9,7 @@ namespace UI
     // picker's view and current tab.
     public partial class SelectHeroCtrl
     {
-        public List<UIHero> startHeroGrid = new List<UIHero>();
+        public List<UIHero> startHeroGrid { get { return myHeroList; } }
 
         protected HeroUIType employState { get { return showType; } set { showType = value; } }
         protected HeroUIType heroShowType { get { return showType; } set { showType = value; } }
@@ -17,7 +17,7 @@ namespace UI
         protected SetAttacksUI curPage { get { return UI as SetAttacksUI; } }
         protected SelectHeroUI mScoreBox { get { return UI; } }
         protected SimpleGrid mGrid { get { return UI.mGrid; } }
-        protected List<UIHero> m_dictedHero = new List<UIHero>();
+        protected List<UIHero> m_dictedHero { get { return myHeroList; } }
     }
 
     // The picker view's plain-named grids, lists and hire widgets, as its controllers read them.

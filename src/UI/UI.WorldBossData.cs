@@ -172,7 +172,7 @@ namespace UI
 
         //角色模型
         public List<UIHero> heros = new List<UIHero>();
-        public long battleRandomSeed;
+        public long battleRandomSeed { get { return StaticData.mGameRandomSeed; } set { StaticData.mGameRandomSeed = (int)value; } }
         public WorldBossBattleInfluence bossinfluence;
 
         public WorldBossData()

@@ -26,16 +26,16 @@ namespace UI
         public bool isGetAnnex { get { return isHaveAnnex; } set { isHaveAnnex = value; } }
 
         public UIMail(Com.Cyvenex.H1.DbModel.InstPlayerMailbox data)
-            : this((int)data.PMId, data.Title, data.Content, data.SendName, data.SendTime, data.ReadState, data.AccessoryState)
+            : this((int)data.PMId, data.Title, data.Content, data.SendName, data.SendTime, data.ReadState, data.AccessoryState, data.Type)
         {
         }
 
         public UIMail(InstPlayerMailbox data)
-            : this((int)data.PMId, data.Title, data.Content, data.SendName, data.SendTime, data.ReadState, data.AccessoryState)
+            : this((int)data.PMId, data.Title, data.Content, data.SendName, data.SendTime, data.ReadState, data.AccessoryState, data.Type)
         {
         }
 
-        UIMail(int id, string title, string content, string sendName, long sendTime, int readState, int accessoryState)
+        UIMail(int id, string title, string content, string sendName, long sendTime, int readState, int accessoryState, int type)
         {
             this.id = id;
             this.title = title;
@@ -45,6 +45,7 @@ namespace UI
             isShowUINewRed = readState == 0;
             isHaveAnnex = accessoryState == 0;
             isLetter = true;
+            this.type = type;
         }
 
         public static void AskMail(object data)

@@ -15,7 +15,7 @@ namespace UI
 
     public partial class SelectHeroUI
     {
-        public EmployPerfab selectOp;
+        [System.NonSerialized] public EmployPerfab selectOp;
         public GameObject mItemGrid;
 
         public SimpleGrid mCurPage { get { return mGrid; } }

@@ -741,7 +741,7 @@ public class GameServer
 		s.economy.Gold += money;
 		s.bossState.playerBuff = 0;
 		bossNextAttack = Now + s.Cost("bossAttackCD") * 1000L;
-		var reply = new SCBeginBattleWorldBoss { battleRandomSeed = Seed(), bossTotalHp = s.boss.totalHp, bossCurrentHp = s.boss.currentHp + damage, damage = damage, dropMoney = money };
+		var reply = new SCBeginBattleWorldBoss { battleRandomSeed = Seed(), bossTotalHp = s.boss.totalHp, bossCurrentHp = s.boss.currentHp + damage, damage = damage, dropMoney = money, influence = new WorldBossBattleInfluence() };
 		reply.bossInfo.Add(new HeroInfo { instPlayerHeros = new InstPlayerHero { HeroId = s.boss.dictHero.HeroId, LevelId = s.boss.lev, HQId = 1, StartId = 1 }, spareHP = 100 });
 		return reply;
 	}

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using Battle;
+using Com.Cyvenex.H1.DbModel;
 using Tests.Mineral;
 using UI;
 using UnityEngine;
@@ -95,6 +97,83 @@ namespace Tests.Expedition
 			Assert.True(map.copyInfoWindowObj.activeSelf);
 
 			Assert.False(StaticData.expeditionInfo.idToCopyDict[1].IsOpened);
+		}
+
+		// Stage 1's chest claimed, stage 2's window and its start button: the expedition team page. Hero 1 alone has the
+		// tier it lists (a second card goes to a sort by SelectHeroItem.grd, which nothing sets).
+		private static YuanZhengSelectHero OpenTeam(float heroOneHp = 100)
+		{
+			YuanZhengPage map = OpenMap();
+			UICamera.Click(Slot("Treasure1"));
+			Pump(() => StaticData.expeditionInfo.curIndex == 2, "the chest's result");
+			UICamera.Click(Slot("Copy2"));
+			Pump(() => StaticData.expeditionInfo.idToCopyDict.ContainsKey(2), "stage 2's window");
+			foreach (UIHero hero in StaticData.HeroDict)
+				hero.SetHeroData(new InstPlayerHero { Id = hero.HeroId, HeroId = hero.HeroId, HQId = 1, LevelId = hero.HeroId == 1 ? 20 : 5, StartId = 1 });
+			StaticData.expInfo.allExpheros[1].SpareHP = heroOneHp;
+			map.copyInfoWindowObj.GetComponent<YuanZhengCopyInfoWindow>().OnStartBtnClick();
+			Assert.Equal("YuanZhengSelectHero", PageManager.instance.m_currentPage.name);
+			return PageManager.instance.m_currentPage.GetComponent<YuanZhengSelectHero>();
+		}
+
+		[Fact]
+		public void AStageIsFoughtByTheExpeditionTeamAndItsSettlementPassesIt()
+		{
+			YuanZhengSelectHero team = OpenTeam();
+			// A pick goes through SelectHeroItem.grd and the view's obfuscated lists (README): the team goes into the list the begin sends,
+			// and the request goes out with the page's own reply handler, on fixed seeds.
+			StaticData.expInfo.downHeros.AddRange(new[] { 1, 2 });
+			var begun = (NetWork.Layer.HttpHandler)System.Delegate.CreateDelegate(typeof(NetWork.Layer.HttpHandler), team, "BattleBeginCallBack");
+			bool replied = false;
+			ExpeditionInfo.BeginBattle(2, (reply, ok) =>
+			{
+				var seeds = (Com.Cyvenex.H1.Communication.SCStartExpedition)reply.csb;
+				seeds.randomSeed = seeds.seed = 3;
+				replied = ok;
+				begun(reply, ok);
+			});
+			Pump(() => replied, "the begin reply");
+			// The handler set the seeds and the rival's line-up, then stops at ExpeditionHeroInfo.ࢷ, which nothing sets
+			// (README); the rest of it runs here.
+			Assert.Equal(CopyType.CRUSADE, StaticData.allEnemyHeros.targetCopyType);
+			Assert.Equal(3, StaticData.mGameRandomSeed);
+			StaticData.PrepairPlayerHeros(StaticData.expInfo.downHeros);
+			StaticData.expInfo.level_id = 2;
+			ManagerController.Instance.UIToBattle();
+
+			BattleManager manager = ManagerController.Instance.battleManager;
+			BattleUIObj ui = manager._battleUI;
+			Pump(() => (ui.winPanel.activeSelf || ui.losePanel.activeSelf) && manager._curFieldState.mState == BattleStateType.RESULT, "the result screen");
+			Assert.True(ui.winPanel.activeSelf);
+			float hp = StaticData.expInfo.allExpheros[1].SpareHP;
+			Assert.InRange(hp, 1, 100);
+			Assert.True(StaticData.expeditionInfo.idToCopyDict[2].IsOpened);
+			Assert.Equal(0, StaticData.expeditionInfo.idToCopyDict[2].m_EnemyHeroDic[2].hpValue);
+
+			ui.winPanel.SendMessage("OnClick");
+			Pump(() => !ManagerController.Instance.inBattle, "the way back to the pages");
+			Assert.False(manager.gameObject.activeSelf);
+			// The server kept the pass and the team's health.
+			OpenMap();
+			Assert.True(StaticData.expeditionInfo.idToCopyDict[2].IsOpened);
+			Assert.Equal(hp, StaticData.expInfo.allExpheros[1].SpareHP);
+		}
+
+		[Fact]
+		public void AHeroThatFellInAnEarlierStageIsShownDownAndRefusedAPlace()
+		{
+			// Cards another test's team page left: the page keeps them at the root.
+			GameObject old;
+			while ((old = GameObject.Find("iconGameObject(Clone)")) != null)
+				old.SetActive(false);
+			OpenTeam(0);
+			YuanZhengSelectHeroItem card = GameObject.Find("iconGameObject(Clone)").GetComponent<YuanZhengSelectHeroItem>();
+			Assert.True(card.cdHeroInfo.activeSelf);
+
+			card.gameObject.SendMessage("OnClick");
+
+			Assert.Equal(LanguageTools.GetText(4157), Tests.Start.StartHelper.BoxText("PopupText"));
+			Assert.Empty(StaticData.expInfo.downHeros);
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Battle;
 using Tests.Mineral;
 using UI;
 using Xunit;
@@ -132,6 +133,46 @@ namespace Tests.Expedition
 			Assert.Equal(new[] { "Rival", "Hero" }, StaticData.worldBossData.ranks.ConvertAll(r => r.nickName).ToArray());
 			Assert.Equal("2", ranking.myDamageNum.text);
 			Assert.Equal(0, StaticData.worldBossData.myRewardState);
+		}
+
+		// The challenge's team page, two picks, the battle against the boss until its result, and the page after it.
+		[Fact]
+		public void AChallengeTeamFightsTheBossAndThePageComesBackWithTheDamageInItsCooldown()
+		{
+			WorldBossPage page = Enter();
+			long hp = StaticData.worldBossData.bossCurrentHp;
+			Tests.Selection.PagePrefab.WithYuanLabels<SelectHeroNormalPage>("UI/Pages/SelectHero");
+			Tests.Selection.PagePrefab.GuideDone();
+			StaticData.worldBossCamp = new List<int>();
+			StaticData.equipments = new OrderDictionary<int, UIEquipment>(UIEquipment.Comparetor);
+			foreach (UIHero hero in StaticData.HeroDict)
+				hero.SetHeroData(new Com.Cyvenex.H1.DbModel.InstPlayerHero { Id = hero.HeroId, HeroId = hero.HeroId, HQId = 1, LevelId = 5, StartId = 1 });
+			page.OnChallengeButtonClick();
+			Assert.Equal("SelectHero", PageManager.instance.m_currentPage.name);
+			SelectHeroNormalCtrl ctrl = (SelectHeroNormalCtrl)PageManager.instance.m_currentPage.GetComponent<SelectHeroNormalPage>().m_SelectHeroCtrl;
+			Pump(() => ctrl.m_List.Count == 5 && ctrl.CouldSelectHero(), "the roster");
+			Tests.Selection.PagePrefab.Click(ctrl, 1, 1);
+			Tests.Selection.PagePrefab.Click(ctrl, 2, 2);
+			Assert.Equal(new List<int> { 1, 2 }, StaticData.myWorldBossList);
+
+			// The confirm saves the team under NetManager.ࡂ, which nothing sets, and stops there: the page's own attack goes
+			// out here.
+			ctrl.AttackWorldBoss();
+			Pump(() => ManagerController.Instance.inBattle, "the battle");
+			BattleManager manager = ManagerController.Instance.battleManager;
+			Assert.Equal(CopyType.WORLD_BOSS, manager.mBattleType);
+			Pump(() => manager._curFieldState != null && manager._curFieldState.mState == BattleStateType.RESULT && manager._battleUI.winPanel.activeSelf, "the result screen");
+
+			// The boss fight always ends on the win screen; leaving it and the team page shows the page again, refreshed.
+			manager._battleUI.winPanel.SendMessage("OnClick");
+			Pump(() => !ManagerController.Instance.inBattle, "the way back to the pages");
+			PageManager.instance.m_currentPage.GetComponent<SelectHeroNormalPage>().Close();
+			Pump(() => StaticData.worldBossData.bossCurrentHp < hp, "the refresh");
+			// The server's damage: 50 for each level of each hero (its heroes 1 and 2 are at 10 and 8).
+			Assert.Equal(hp - 50 * (10 + 8), StaticData.worldBossData.bossCurrentHp);
+			Assert.False(StaticData.worldBossData.m_IsCanAttack);
+			page.OnChallengeButtonClick();
+			Assert.Equal(LanguageTools.GetText(4716), Tests.Start.StartHelper.BoxText("PopupText"));
 		}
 	}
 }

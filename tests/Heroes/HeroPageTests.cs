@@ -164,6 +164,53 @@ namespace Tests.Heroes
 			Assert.Equal(4, StaticData.userData.leftSkillLevel);
 		}
 
+		// The skill panel with no point left: its add button turns to buying points.
+		static SkillUpgradeItem SkillAddWithoutPoints()
+		{
+			Own(1, 10, 1, 1).SetSkill(new InstHeroSkill { IHSId = 12, HeroId = 1, HSId = 102, HSLevel = 1 });
+			InfoPrefab();
+			Open("HeroDetailInfo", "heroId=1&status=2&ismine=1");
+			GameObject window = GameObject.Find("PageManager/HeroDetailInfo/skill_window");
+			SkillUpgradeItem item = window.GetComponent<HeroSkillWindow>()._mSkill2Item.GetComponent<SkillUpgradeItem>();
+			item.mySkillWindowComponent = window;
+			return item;
+		}
+
+		static string AskedBox()
+		{
+			Pump(() => Tests.Start.StartHelper.Box("ConfirmBox") != null, "the discount reply");
+			return Tests.Start.StartHelper.BoxText("ConfirmBox");
+		}
+
+		[Fact]
+		public void SkillAdd_WithoutPointsBuysThemAtTheTablesPrice()
+		{
+			UserData player = StaticData.userData;
+			player.VipLevel = 2;
+			player.SetBuySkillCost("20|40");
+			player.SetBuySkillPointPerNum("10");
+			SkillAddWithoutPoints().OnSkillAddButtonClick();
+			Assert.Equal(LanguageTools.GetText(4120), AskedBox());
+			ClickConfirm();
+			Pump(() => player.SkillPoint == 10, "the purchase reply");
+			Assert.Equal(new[] { 980, 1 }, new[] { player.Ruby, player.buySkillNum });
+		}
+
+		[Fact]
+		public void SkillPointPurchase_RefusedBelowItsVipLevelAndOnceTheLevelsCountIsUsed()
+		{
+			UserData player = StaticData.userData;
+			SkillAddWithoutPoints().OnSkillAddButtonClick();
+			Assert.Equal(string.Format(LanguageTools.GetText(4121), 2), AskedBox());
+			BoxManager.CleanAllBox();
+			PlayerLoop.RunFrame();
+			player.VipLevel = 2;
+			player.SetBuySkillNum(2);
+			GameObject.Find("PageManager/HeroDetailInfo/skill_window").GetComponent<HeroSkillWindow>().BuySkillButtonClick();
+			Assert.Equal(string.Format(LanguageTools.GetText(4078), player._mUpVipLevel, 2), AskedBox());
+			Assert.Equal(new[] { 0, 1000 }, new[] { player.SkillPoint, player.Ruby });
+		}
+
 		[Fact]
 		public void DetailButton_SlidesInTheAttributesFromTheTables()
 		{

@@ -1,4 +1,8 @@
+using System.Collections.Generic;
+using Battle;
 using Com.Cyvenex.H1.Blo;
+using Com.Cyvenex.H1.Communication;
+using Tests.Selection;
 using UI;
 using Xunit;
 
@@ -154,6 +158,94 @@ namespace Tests.Mineral
 			Assert.Equal(8, searched.pmid);
 			Assert.True(searched.m_bIsDefend);
 			Assert.Empty(searched.defender.lsHeros);
+		}
+
+		// The searched mine's attack page with the player's heroes at a level, opened by the mine state machine.
+		private static MineralSelectAttackCtrl OpenAttack(GumuPage page, int level)
+		{
+			page.OnSearch();
+			Pump(() => !page.m_kControl.CouldAction(), "the search to start");
+			Pump(() => page.m_kControl.CouldAction(), "the search to end");
+			PagePrefab.GuideDone();
+			StaticData.m_MGisAttack.Clear();
+			StaticData.equipments = new OrderDictionary<int, UIEquipment>(UIEquipment.Comparetor);
+			foreach (UIHero hero in StaticData.HeroDict)
+				hero.SetHeroData(new Com.Cyvenex.H1.DbModel.InstPlayerHero { Id = hero.HeroId, HeroId = hero.HeroId, HQId = 1, LevelId = level, StartId = 1 });
+			// The searched mine's panel opens this page through MinermiraViodEnemy.ࠍ, an obfuscated member nothing sets:
+			// the mine and its holder are set as its map's click sets them.
+			GumuPage.curMineralInfo = StaticData.myGumuInfo.lsMiningInfo.Find(m => m.type == MineralInfo.MineralType.Search);
+			GumuPage.curDefender = GumuPage.curMineralInfo.defender;
+			PagePrefab.WithYuanLabels<MineralSelectAttackPage>("UI/Pages/MineralSelectAttacks");
+			page.m_kControl.EnterToBattle();
+			Pump(() => !page.m_kControl.CouldAction(), "the attack page to open");
+			MineralSelectAttackCtrl ctrl = (MineralSelectAttackCtrl)PageManager.instance.m_currentPage.GetComponent<MineralSelectAttackPage>().ctl;
+			Pump(() => ctrl.m_List.Count == 5 && ctrl.CouldSelectHero(), "the roster");
+			return ctrl;
+		}
+
+		[Fact]
+		public void AnAttackFromTheAttackPageIsFoughtReportedAndTheWonMineAsksForDefenders()
+		{
+			GumuPage page = Enter();
+			MineralSelectAttackCtrl ctrl = OpenAttack(page, 40);
+			PagePrefab.Click(ctrl, 1, 1);
+			PagePrefab.Click(ctrl, 2, 2);
+			Assert.Equal(new List<int> { 1, 2 }, StaticData.m_MGisAttack);
+
+			// The confirm saves the teams under NetManager.ࡂ, which nothing sets: the request goes out here with the page's
+			// own reply handler, on fixed seeds. That handler sets the mine's defenders as the enemies, then stops there too or
+			// at PrepairPlayerHeros, which looks each hero up by MineralAttackHero.ceh (obfuscated, never set): the team goes
+			// in under its plain ids.
+			var begun = (NetWork.Layer.HttpHandler)System.Delegate.CreateDelegate(typeof(NetWork.Layer.HttpHandler), ctrl, "ToBattleDone");
+			var request = new CSBeginAttackMineral();
+			foreach (int id in StaticData.m_MGisAttack)
+				request.heroCheckInfos.Add(new HeroCheckInfo { heroId = id, spareHP = 100 });
+			StaticData.levelDatas.BattleType = CopyType.LEVEL; // not the mine's, so the wait below is for this reply
+			NetManager.Instance.SendHttp(10134, request, (reply, ok) =>
+			{
+				var seeds = (SCBeginAttackMineral)reply.csb;
+				seeds.randomSeed = seeds.seed = 1;
+				begun(reply, ok);
+			});
+			Pump(() => StaticData.levelDatas.copyType == CopyType.TREASURE, "the begin reply");
+			Assert.Equal(2, Assert.Single(StaticData.levelDatas.enemies[0]).mId);
+			StaticData.PrepairPlayerHeros(StaticData.m_MGisAttack);
+			ManagerController.Instance.UIToBattle();
+
+			BattleManager manager = ManagerController.Instance.battleManager;
+			Pump(() =>
+			{
+				if (manager._battleUI._battleDialog.stories != null)
+					manager._battleUI._battleDialog.panel.SendMessage("OnClick");
+				return manager._curFieldState != null && manager._curFieldState.mState == BattleStateType.RESULT
+					&& (manager._battleUI.winPanel.activeSelf || manager._battleUI.losePanel.activeSelf);
+			}, "the result screen");
+			// The report (10136) won the mine: it is the player's now, on the server too, and wants its defenders.
+			Assert.True(manager._battleUI.winPanel.activeSelf);
+			Assert.Equal(MineralInfo.MineralType.Mine, GumuPage.curMineralInfo.type);
+			Assert.True(GumuPage.curMineralInfo.m_bIsDefend);
+			// The heroes' HP after the fight is kept for their next attack.
+			Assert.Equal(new[] { 1, 2 }, new List<int>(StaticData.attackEnemys.attackHeroMaps.Keys).ToArray());
+
+			manager._battleUI.winPanel.SendMessage("OnClick");
+			Pump(() => !ManagerController.Instance.inBattle, "the way back to the pages");
+			// The attack page closes and the mine page goes on to the defender setup of the won mine.
+			PagePrefab.WithYuanLabels<MineralSelectDefendPage>("UI/Pages/MineralSelectDefends");
+			PageManager.instance.m_currentPage.GetComponent<MineralSelectAttackPage>().Close();
+			Pump(() => PageManager.instance.m_currentPage.name == "MineralSelectDefends", "the defender setup");
+			PageManager.instance.m_currentPage.GetComponent<MineralSelectDefendPage>().Close();
+			Pump(() => page.m_kControl.CouldAction(), "the mine page to wait again");
+			Assert.Contains(StaticData.myGumuInfo.lsMiningInfo, m => m.pmid == 301 && m.type == MineralInfo.MineralType.Mine);
+		}
+
+		[Fact]
+		public void AHeroUnderTheLevelLimitIsRefusedOnTheAttackPage()
+		{
+			MineralSelectAttackCtrl ctrl = OpenAttack(Enter(), MineralSelectAttackCtrl.levelLimit - 1);
+			ctrl.m_List.Find(o => o.name == "1").SendMessage("OnClick");
+
+			Assert.Equal(string.Format(LanguageTools.GetText(2501), 35), Tests.Start.StartHelper.BoxText("PopupText"));
+			Assert.Empty(StaticData.m_MGisAttack);
 		}
 	}
 }

@@ -93,7 +93,7 @@ namespace Tests.Services
 			Assert.Equal(new[] { "Server opened", "Double gold" }, board.m_itemPanel.GetComponentsInChildren<NoticeItem>().Select(i => i.lbl_title.text).ToArray());
 			Assert.Equal("The stand-in server is open.\nHave fun.", board.m_itemPanel.GetComponentsInChildren<NoticeItem>()[0].lbl_content.text);
 		}
-			[Fact]
+		[Fact]
 		public void PastTenWorldMessagesAPlayerBelowVipFiveIsRefused()
 		{
 			ChatPage page = OpenChat(serverUrl);
@@ -120,7 +120,7 @@ namespace Tests.Services
 			Pump(() => StaticData.userData.guideInfo.actionId == 2, "the server's guide reply");
 			Assert.Equal(0, guide.LocalGuideStep);
 		}
-			[Fact]
+		[Fact]
 		public void TheMarqueeRollsTheServersNewNoticesThreeTimes()
 		{
 			StaticData.ServerMeaageURL = serverUrl;
@@ -132,7 +132,7 @@ namespace Tests.Services
 			Assert.Equal("Welcome to the server stand-in.    ", marquee.text.text);
 			Assert.Equal(3, marquee.hitTime);
 		}
-			[Fact]
+		[Fact]
 		public void TheNewPlayerGuideTakesTheServersActionAndRestartsTheSteps()
 		{
 			GuideManager guide = Guide(0);

@@ -221,6 +221,42 @@ namespace Tests.Services
 			Assert.True(content.submitbutton.gameObject.activeSelf);
 		}
 
+		private static T OpenRow<T>(MailBox box, int id) where T : Page
+		{
+			box.GetComponentsInChildren<MailItem>().First(m => m.mail_data_id == id).gameObject.SendMessage("OnClick");
+			return PageManager.GetInstance().m_currentPage.GetComponent<T>();
+		}
+
+		// Type 1, a robbed chest: the report shows the robber, the three amounts and a portrait per hero id; closing reports it read.
+		[Fact]
+		public void ARobbedChestMailOpensItsReportAndClosingMarksItRead()
+		{
+			LoadMails();
+			MailContentDefeated page = OpenRow<MailContentDefeated>(Open<MailBox>("MailBox"), 63);
+			Assert.Contains("[dd9900]Bandit[-]", Program.Show());
+			Assert.Equal(new[] { "300", "20", "1" }, new[] { page.goldGet, page.rubyGet, page.silverChestGet }.Select(a => a.numLabel.text).ToArray());
+			Assert.Equal(2, page.grid.transform.childCount);
+			page.OnClickSubmit();
+			Pump(() => !StaticData.mail_box[63].isShowUINewRed, "the read state");
+		}
+
+		// Type 2, a won chest: the report shows the name and the first attachment's amount; claiming credits it and drops the row.
+		[Fact]
+		public void AWonChestMailShowsItsAwardAndClaimingCreditsIt()
+		{
+			LoadMails();
+			StaticData.mail_box[64].accessory.Add(new UIAnnex(new InstPlayerMailAccessory { PMId = 64, ClassId = 0, PropId = 1, ValNum = 300 }));
+			MailBox box = Open<MailBox>("MailBox");
+			MailContentSuccess page = OpenRow<MailContentSuccess>(box, 64);
+			Assert.Contains("[994400]Bandit[-][010101]" + LanguageTools.GetText(1044) + "[-]", Program.Show());
+			Assert.Equal("300", page.award_prefab.numLabel.text);
+			Assert.Equal(1, page.heroGrid.transform.childCount);
+			page.OnGetAnnex();
+			Pump(() => page == null, "the claimed mail to close");
+			Assert.Equal(50300, StaticData.userData.Gold);
+			Assert.DoesNotContain(box.GetComponentsInChildren<MailItem>(), m => m.mail_data_id == 64);
+		}
+
 		[Fact]
 		public void OnlyTheDayAfterTheLastSignedCanBeClaimedAndOnlyOnce()
 		{

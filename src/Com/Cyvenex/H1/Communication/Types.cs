@@ -36,7 +36,7 @@ namespace Com.Cyvenex.H1.Communication
 	[ProtoContract] public class InstPlayerMailbox
 	{
 		[ProtoMember(1)] public long PMId; [ProtoMember(2)] public string Title = ""; [ProtoMember(3)] public string Content = ""; [ProtoMember(4)] public string SendName = "";
-		[ProtoMember(5)] public long SendTime; [ProtoMember(6)] public int ReadState; [ProtoMember(7)] public int AccessoryState;
+		[ProtoMember(5)] public long SendTime; [ProtoMember(6)] public int ReadState; [ProtoMember(7)] public int AccessoryState; [ProtoMember(8)] public int Type;
 	}
 	[ProtoContract] public class InstPlayerMailAccessory
 	{
@@ -113,7 +113,13 @@ namespace Com.Cyvenex.H1.Communication
 	[ProtoContract] public class MineralFightRecord { [ProtoMember(1)] public PlayerFightingObj attacker; [ProtoMember(2)] public PlayerFightingObj defender; }
 	[ProtoContract] public class MineralHistoryDetail { [ProtoMember(1)] public int fightState; [ProtoMember(2)] public MineralFightRecord records; }
 	[ProtoContract] public class ConfigGameResourceUpdate { }
-	[ProtoContract] public class DictHero { [ProtoMember(1)] public int HeroId; [ProtoMember(2)] public string HeroName = ""; [ProtoMember(3)] public string ResourceName = ""; }
+	[ProtoContract] public class DictHero
+	{
+		[ProtoMember(1)] public int HeroId; [ProtoMember(2)] public string HeroName = ""; [ProtoMember(3)] public string ResourceName = ""; [ProtoMember(4)] public string HeroSex = ""; [ProtoMember(5)] public int CareerId;
+		[ProtoMember(6)] public int DefaultStarId; [ProtoMember(7)] public double DefaultSTR; [ProtoMember(8)] public double DefaultAGI; [ProtoMember(9)] public double DefaultINT; [ProtoMember(10)] public double DefaultPhyATK;
+		[ProtoMember(11)] public double DefaultMagATK; [ProtoMember(12)] public double DefaultPhyDEF; [ProtoMember(13)] public double DefaultMagDEF; [ProtoMember(14)] public double DefaultHP; [ProtoMember(15)] public double DefaultPhyCrit;
+		[ProtoMember(16)] public int StarGoodsId; [ProtoMember(17)] public int GoldNum; [ProtoMember(18)] public string HeroDesc = ""; [ProtoMember(19)] public int BattlePos; [ProtoMember(20)] public int BattlePosWeight;
+	}
 	[ProtoContract] public class WorldBossInfo
 	{
 		[ProtoMember(1)] public DictHero dictHero; [ProtoMember(2)] public long currentHp; [ProtoMember(3)] public long totalHp; [ProtoMember(4)] public int lev; [ProtoMember(5)] public int backGround;

@@ -9,6 +9,7 @@ namespace Com.Cyvenex.H1.DbModel
         public long SendTime;
         public int ReadState;
         public int AccessoryState;
+        public int Type;
         public long jrn;
     }
 }
