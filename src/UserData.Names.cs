@@ -3,8 +3,6 @@ using System;
 public partial class UserData
 {
     public int SkillPoint;
-    public int MaxSkillPoint;
-    public int MaxSkillHeroCount;
     public int UpVipLevel;
     public int BuySkillCD;
     public int Rank;
@@ -18,8 +16,8 @@ public partial class UserData
     public int _mKingDiamond { get { return Ruby; } }
     public int _mSkillPoint { get { return SkillPoint; } }
     public int _mUsableSkillPoint { get { return SkillPoint; } }
-    public int _mMaxSkillPoint { get { return MaxSkillPoint; } }
-    public int _mMaxSkillHeroCount { get { return MaxSkillHeroCount; } }
+    public int _mMaxSkillPoint { get { return Com.Cyvenex.H1.Blo.DictVIPDataBlo.GetUpgradeSkillMaxNumByVIPLevel(VipLevel); } }
+    public int _mMaxSkillHeroCount { get { return _mMaxSkillPoint; } }
     public int _mHasBuySkillTime { get { return buySkillNum; } }
     public int _mBuySkillMinVipLevel { get { return Com.Cyvenex.H1.Blo.DictVIPDataBlo.GetBuySkillPointFunctionOpenLevel(); } }
     public int _mUpVipLevel { get { return UpVipLevel; } }
