@@ -9,7 +9,7 @@ namespace UI
 
         public GameObject guildCoverPanel;
         public GameObject ࡡ;
-        public int m_iCurGuildStep;
+        public int m_iCurGuildStep { get { return guideEquipIndex; } }
         public int guideEquipIndex;
         public int senderMessages;
         public bool canAdvanceGuide;

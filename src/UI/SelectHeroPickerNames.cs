@@ -26,7 +26,7 @@ namespace UI
         public SimpleGrid mGrid;
         public SimpleGrid mEmployGrid;
         public GameObject employBox;
-        public EmployPerfab isPatricle;
+        [System.NonSerialized] public EmployPerfab isPatricle;
         public GuideState fromStart;
         public List<GameObject> SpawnGameObject = new List<GameObject>();
         public List<GameObject> mSelectList = new List<GameObject>();
@@ -45,7 +45,7 @@ namespace UI
         public List<GameObject> m_EmployHeros = new List<GameObject>();
         public GameObject m_EmployeeSure;
         public GameObject m_ScrollView;
-        public EmployPerfab curEmployItem;
+        public EmployPerfab curEmployItem { get { return isPatricle; } set { isPatricle = value; } }
     }
 
     public partial class SetAttacksCtrl
@@ -56,7 +56,7 @@ namespace UI
     public partial class SelectHeroItem
     {
         public UIEmploy employeData;
-        public bool ExsitInSelectList;
+        public bool ExsitInSelectList { get { return mIsSelect; } }
         public UIHero grd;
         public bool ࠅ;
 

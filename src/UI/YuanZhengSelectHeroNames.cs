@@ -15,7 +15,7 @@ namespace UI
 
     public partial class SelectHeroUI
     {
-        [System.NonSerialized] public EmployPerfab selectOp;
+        public EmployPerfab selectOp { get { return isPatricle; } set { isPatricle = value; } }
         public GameObject mItemGrid;
 
         public SimpleGrid mCurPage { get { return mGrid; } }

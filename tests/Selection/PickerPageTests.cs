@@ -61,8 +61,6 @@ namespace Tests.Selection
 		{
 			SetAttacksCtrl prefab = ((GameObject)Resources.Load("UI/Pages/SetAttacks")).GetComponent<SetAttacksCtrl>();
 			SetAttacksUI view = prefab.transform.Find("SetAttacksUI").GetComponent<SetAttacksUI>();
-			view.curEmployItem = null;
-			view.isPatricle = null;
 			view.m_EmployeeSure.GetComponent<EmployAskBox>().ctrl = prefab;
 			prefab.UI = view;
 			prefab.SelectType = SelectHeroComefrom.GUMU_LEVEL;
