@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Text;
 using UnityEngine;
 using UI;
 
@@ -8,6 +7,8 @@ public class DescManager : MonoBehaviour
     private static DescManager m_instance;
 
     public UILabel descLabel;
+    public YuanDesc yuanDesc;
+    public YuanInfoDesc yuanInfoDesc;
 
     public static DescManager instance
     {
@@ -22,6 +23,8 @@ public class DescManager : MonoBehaviour
                 label.transform.parent = go.transform;
                 m_instance.descLabel = label.AddComponent<UILabel>();
                 label.SetActive(false);
+                m_instance.yuanDesc = Popup<YuanDesc>(go.transform);
+                m_instance.yuanInfoDesc = Popup<YuanInfoDesc>(go.transform);
             }
             return m_instance;
         }
@@ -30,6 +33,22 @@ public class DescManager : MonoBehaviour
     public static DescManager Instance { get { return instance; } }
 
     public static DescManager defultDesc { get { return instance; } }
+
+    // A bond popup from its prefab, hidden until it is called.
+    private static T Popup<T>(Transform root) where T : Component
+    {
+        GameObject go = (GameObject)Instantiate(Resources.Load("UI/Desc/" + typeof(T).Name));
+        go.transform.parent = root;
+        go.SetActive(false);
+        T popup = go.GetComponent<T>();
+        return popup != null ? popup : go.AddComponent<T>();
+    }
+
+    private static void Place(Component popup, Transform target, Vector3 offset)
+    {
+        popup.transform.position = target.position + offset;
+        popup.gameObject.SetActive(true);
+    }
 
     private void Show(Transform target, Vector3 offset, string text)
     {
@@ -50,21 +69,20 @@ public class DescManager : MonoBehaviour
 
     public void CallYuanDesc(Transform target, Vector3 offset, RelationData data)
     {
-        Show(target, offset, data.SummaryDesc + "\n" + data.ReachDesc);
+        Place(yuanDesc, target, offset);
+        yuanDesc.Init(data);
     }
 
     public void CallYuanInfoDesc(Transform target, Vector3 offset, List<RelationData> datas)
     {
-        StringBuilder text = new StringBuilder();
-        foreach (RelationData data in datas)
-        {
-            text.AppendLine(data.SummaryDesc);
-        }
-        Show(target, offset, text.ToString().TrimEnd());
+        Place(yuanInfoDesc, target, offset);
+        yuanInfoDesc.Init(datas);
     }
 
     public void HideDesc()
     {
         descLabel.gameObject.SetActive(false);
+        yuanDesc.gameObject.SetActive(false);
+        yuanInfoDesc.gameObject.SetActive(false);
     }
 }

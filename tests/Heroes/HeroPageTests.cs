@@ -43,6 +43,24 @@ namespace Tests.Heroes
 		}
 
 		[Fact]
+		public void HoldingABondShowsItsHeroesInThePopupUntilReleased()
+		{
+			Own(1, 3, 1, 1);
+			InfoPrefab();
+			RelationData.BuildHeroRelationData();
+			Open("HeroDetailInfo", "heroId=1&status=5&ismine=1");
+			GameObject hotArea = GameObject.Find("PageManager/HeroDetailInfo/yuan_window").GetComponent<YuanWindow>().itemList[0].GetComponent<YuanItem>().hotArea.gameObject;
+			UICamera.Press(hotArea, true);
+			YuanDesc popup = DescManager.instance.yuanDesc;
+			Assert.True(popup.gameObject.activeInHierarchy);
+			Assert.Equal(UIHero.GetHeroById(1).smallIconId, popup.seed.spriteName);
+			// The brothers' bond needs hero 4 beside hero 1: one member icon.
+			Assert.Single(popup.content.gameObjectList);
+			UICamera.Press(hotArea, false);
+			Assert.False(popup.gameObject.activeSelf);
+		}
+
+		[Fact]
 		public void HeroList_RowOpensTheHeroAndTheArrowStepsToTheNext()
 		{
 			Own(1, 3, 1, 1);
