@@ -8,7 +8,7 @@ public partial class CopyData
     public int cutTime;
     public int starCount;
     public int copyMonsterNum;
-    public int dictEventTypeId;
+    public int dictEventTypeId { get { return dictCopy.DictEventTypeId; } }
     public float copyHelp = 1f;
     public float iconID = 1f;
     public List<DictCopyLev> copyList = new List<DictCopyLev>();

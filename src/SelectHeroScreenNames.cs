@@ -5,7 +5,7 @@ using UnityEngine;
 public partial class SelectHeroExpeditionCtrl
 {
     public List<int> canBattleHeroIdList = new List<int>();
-    public int SelectExpeditionId;
+    public int SelectExpeditionId { get { return ((SelectHeroExpditionPage)Hero_Page).limitNum; } }
 
     public new List<int> teamList { get { return mSelectedHeroIDs; } set { mSelectedHeroIDs = value; } }
     public object m_NewHero { get { return selectedItem; } }

@@ -760,7 +760,13 @@ public class GameServer
 	{
 		if (r.baseInfo == null) throw new Refused("empty chat message");
 		if (r.baseInfo.chatType == 0 && ++s.worldChatSent > s.Cost("worldChatFree")) Pay("Ruby", s.Cost("worldChatRuby"));
-		s.chat.Add(new ChatListItem { baseInfo = r.baseInfo, sendPid = s.player.PId, sendTime = Now });
+		// A battle share carries both sides of the shared arena report.
+		var report = r.baseInfo.contentType == 1 ? s.reports.FirstOrDefault(x => x.playerArenReports.PARId == r.baseInfo.parId) : null;
+		Func<PlayerFightingObj, List<ChatArenaHeroInfo>> heroes = o => o.heroInfos.Select(h => new ChatArenaHeroInfo { heroId = h.instPlayerHeros.HeroId, level = h.instPlayerHeros.LevelId, starId = h.instPlayerHeros.StartId, hqId = h.instPlayerHeros.HQId }).ToList();
+		var arena = report == null ? null : new ChatArenaInfo { attackHPId = report.AttackObject.instPlayers.HPId, attackPLId = report.AttackObject.instPlayers.PLId, attackNickName = report.AttackObject.instPlayers.NickName,
+			attackHeros = heroes(report.AttackObject), defenceHPId = report.AttackedObject.instPlayers.HPId, defencePLId = report.AttackedObject.instPlayers.PLId,
+			defenceNickName = report.AttackedObject.instPlayers.NickName, defenceHeros = heroes(report.AttackedObject), isAttackWin = report.playerArenReports.AttackState == "1" ? 1 : 0 };
+		s.chat.Add(new ChatListItem { baseInfo = r.baseInfo, arenaInfo = arena, sendPid = s.player.PId, sendTime = Now });
 		return new SCChatGet { chatList = s.chat.Where(c => c.baseInfo.chatType == r.baseInfo.chatType).ToList() };
 	}
 }

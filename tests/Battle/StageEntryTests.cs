@@ -86,6 +86,8 @@ namespace Tests.Battle
 		public void AStageIsEnteredFromItsScreenFoughtAndReported()
 		{
 			BattleManager manager = Enter();
+			// The begin reply's drops (drawn at random from the stage's goods) wait as kits of their goods.
+			Assert.All(StaticData.DropData._dropKit.Keys, k => Assert.Contains(k, new[] { 2006, 4001 }));
 			List<BattleStateType> states = Fight(manager);
 
 			Assert.Equal(new List<BattleStateType> { BattleStateType.RESOURCES_LOAD, BattleStateType.BATTLE_PREPARE, BattleStateType.BATTLING,

@@ -44,14 +44,19 @@ namespace Tests.Services
 		public void AnArenaBattleSharedToChatIsListedAsABattle()
 		{
 			ChatPage page = OpenChat(serverUrl);
-			StaticChatCtrl.ChatSharePVP(ChatType.CHAT_WORLD, "Hero vs Rival", 5);
+			StaticChatCtrl.ChatSharePVP(ChatType.CHAT_WORLD, "Hero vs Rival", 501);
 			ChatSharePVPBox box = SharedBox();
 			Assert.Equal(ChatType.CHAT_WORLD, StaticChatCtrl.sharePVPChatType);
 			box.content.value = "gg";
 			box.Share();
-			Pump(() => StaticChatCtrl.worldChatList.Any(c => c.baseInfo.contentType == 1 && c.baseInfo.parId == 5), "the shared battle");
+			Pump(() => StaticChatCtrl.worldChatList.Any(c => c.baseInfo.contentType == 1 && c.baseInfo.parId == 501), "the shared battle");
 			Assert.Equal(1, StaticChatCtrl.sendToWorldTimes);
 			Assert.Equal(1000, StaticData.userData.Ruby);
+			// The battle card opened from the message shows both sides of the shared report.
+			page.OpenPVPView(StaticChatCtrl.worldChatList.Last(c => c.baseInfo.parId == 501));
+			Assert.Equal("Rival", page.pvpCtrl.defenceNameLabel.text);
+			Assert.Equal("14", page.pvpCtrl.defenceLvLabel.text);
+			Assert.Equal("UI_lunjian_win", page.pvpCtrl.attackResultSpr.spriteName);
 		}
 
 		private static ChatSharePVPBox SharedBox()

@@ -78,7 +78,8 @@ namespace Com.Cyvenex.H1.Communication.DbModel
         public static List<M.InstPlayerTask> toInstPlayerTasks(IEnumerable s) { return ToList<M.InstPlayerTask>(s); }
         public static List<M.InstGameConfig> toInstGameConfigs(IEnumerable s) { return ToList<M.InstGameConfig>(s); }
         public static List<M.InstPlayerExtendsProp> toInstPlayerExtendsProps(IEnumerable s) { return ToList<M.InstPlayerExtendsProp>(s); }
-        public static List<M.DictCopyDrop> toDictCopyDrops(IEnumerable s) { return ToList<M.DictCopyDrop>(s); }
+        // A reply's drop is one kit of its goods.
+        public static List<M.DictCopyDrop> toDictCopyDrops(IEnumerable<CopyDropItem> s) { List<M.DictCopyDrop> l = new List<M.DictCopyDrop>(); if (s != null) foreach (CopyDropItem d in s) l.Add(new M.DictCopyDrop { kitId = d.goodsId }); return l; }
         public static List<M.InstShopItem> toInstShopItems(IEnumerable s) { return ToList<M.InstShopItem>(s); }
         public static List<M.ActivityDefineTargetReward> toActivityDefineTargetRewards(IEnumerable s) { return ToList<M.ActivityDefineTargetReward>(s); }
         public static List<M.InstExpeditionMyHero> toInstExpeditionMyHeros(IEnumerable s) { return ToList<M.InstExpeditionMyHero>(s); }
