@@ -73,7 +73,16 @@ public class GameServer
 			case 10072: Mail(((CSMailReadState)req).PMId).ReadState = 1; return new SCMailReadState();
 			case 10074: return MailAccessory(((CSGetMailAccessory)req).PMId);
 			case 10080: Pay("Ruby", s.Cost("skillPoint")); s.economy.SkillPoint += s.Cost("skillPointNum"); return new SCBuySkillPoint();
-			case 10086: { var c = Copy(((CSResetCopyTimes)req).CId); Pay("Ruby", s.Cost("resetCopy")); c.Times = 0; return new SCResetCopyTimes(); }
+			case 10086:
+			{
+				// Each reset of a copy costs the table's price for its reset count, as the client quotes it.
+				var c = Copy(((CSResetCopyTimes)req).CId);
+				int n; s.copyResets.TryGetValue(c.CId, out n);
+				Pay("Ruby", rules.ResetCost(n + 1));
+				s.copyResets[c.CId] = n + 1;
+				c.Times = 0;
+				return new SCResetCopyTimes();
+			}
 			case 10088: return Enchant((CSEquipEnchanting)req);
 			case 10090: { var e = EquipRow(((CSAutoEquipEnchanting)req).equipId); Pay("Gold", s.Cost("enchant") * (e.Level + 1)); e.Level++; return new SCAutoEquipEnchanting(); }
 			case 10102:
@@ -92,8 +101,8 @@ public class GameServer
 			case 10112: return ArenaAttack((CSArenaAttack)req);
 			case 10114: return ArenaResult((CSArenaResult)req);
 			case 10116:
-				return new SCAskExpeditionInfo { prop = Prop(28), playerInfo = s.expedition, myHero = s.expeditionHeroes, copyInfo = s.expeditionCopies.Where(c => c.copyInfo.CopyNum <= NextStage()).Select(Marked).ToList() };
-			case 10118: s.expedition.CopyNum = 0; s.expedition.ResetTimes++; s.expeditionBoxes.Clear(); s.expeditionHeroes.ForEach(h => { h.SpareHP = 100; h.SparePower = 0; }); return new SCResetExpedition();
+				return new SCAskExpeditionInfo { prop = Prop(ExpeditionTimes), playerInfo = s.expedition, myHero = s.expeditionHeroes, copyInfo = s.expeditionCopies.Where(c => c.copyInfo.CopyNum <= NextStage()).Select(Marked).ToList() };
+			case 10118: s.expedition.CopyNum = 0; s.expedition.ResetTimes++; Prop(ExpeditionTimes).Times++; s.expeditionBoxes.Clear(); s.expeditionHeroes.ForEach(h => { h.SpareHP = 100; h.SparePower = 0; }); return new SCResetExpedition();
 			case 10120: return SettleExpedition((CSSettleExpedition)req);
 			case 10122: return ExpeditionBox(((CSExpeditionBox)req).copyNum);
 			case 10126: { int n = ((CSInitExpeditionCopy)req).copyNum; if (n > NextStage()) throw new Refused("stage " + n + " is not open"); return new SCInitExpeditionCopy { info = Marked(ExpeditionCopy(n)) }; }
@@ -259,7 +268,7 @@ public class GameServer
 	{
 		if (classId == 0 && id == 1) s.economy.Gold += valNum;
 		else if (classId == 0 && id == 2) s.economy.Ruby += valNum;
-		else if (classId == 0 && id == 3) s.economy.Power += valNum;
+		else if (classId == 0 && id == 24) s.economy.Power += valNum;
 		else AddGoods(id, valNum);
 	}
 
@@ -327,16 +336,16 @@ public class GameServer
 		AddGoods(souls[0], -souls[1]);
 		var h = new InstPlayerHero { Id = NewId(), PId = s.player.PId, HeroId = heroId, HQId = 1, LevelId = 1, StartId = 1 };
 		s.heroes.Add(h);
-		var reply = new SCSummonHero { hero = h };
+		return new SCSummonHero { hero = h, heroSkills = FirstSkills(heroId) };
+	}
+
+	// A new hero's skills: those of its first level, added to the player's.
+	private List<InstHeroSkill> FirstSkills(int heroId)
+	{
 		List<int> first;
-		if (rules.heroFirstSkills.TryGetValue(heroId, out first))
-			foreach (int hsId in first)
-			{
-				var skill = new InstHeroSkill { IHSId = NewId(), PId = s.player.PId, HeroId = heroId, HSId = hsId, HSLevel = 1 };
-				s.skills.Add(skill);
-				reply.heroSkills.Add(skill);
-			}
-		return reply;
+		var skills = rules.heroFirstSkills.TryGetValue(heroId, out first) ? first.Select(hsId => new InstHeroSkill { IHSId = NewId(), PId = s.player.PId, HeroId = heroId, HSId = hsId, HSLevel = 1 }).ToList() : new List<InstHeroSkill>();
+		s.skills.AddRange(skills);
+		return skills;
 	}
 
 	private object Compound(int goodsId)
@@ -492,6 +501,7 @@ public class GameServer
 				var h = new InstPlayerHero { Id = NewId(), PId = s.player.PId, HeroId = a.ObjId, HQId = 1, LevelId = 1, StartId = 1 };
 				s.heroes.Add(h);
 				reply.hero.Add(h);
+				reply.heroSkills.AddRange(FirstSkills(a.ObjId));
 			}
 			else Reward(a.ClassId, a.ClassId == 0 ? a.PropId : a.ObjId, a.ValNum);
 			s.mailAccessories.Remove(a);
@@ -510,6 +520,7 @@ public class GameServer
 
 	private long arenaRival;
 	private string arenaVersion = "";
+	private PlayerFightingObj arenaAttacker, arenaDefender;
 	private object ArenaAttack(CSArenaAttack r)
 	{
 		if (s.arenaCoolDownEnd > Now) throw new Refused("arena cooling down");
@@ -518,8 +529,10 @@ public class GameServer
 		foreach (int id in r.heroIds) Hero(id);
 		arenaRival = r.PId;
 		arenaVersion = r.version;
-		var obj = new PlayerFightingObj { instPlayers = new InstPlayer { PId = rival.info.PId, NickName = rival.info.playerName, HPId = rival.info.HPId, PLId = rival.info.PLId }, heroInfos = rival.heroes };
-		return new SCArenaAttack { seed = Seed(), randomSeed = Seed(), playerArenReport = obj };
+		arenaDefender = new PlayerFightingObj { instPlayers = new InstPlayer { PId = rival.info.PId, NickName = rival.info.playerName, HPId = rival.info.HPId, PLId = rival.info.PLId }, heroInfos = rival.heroes };
+		// The report's replay rebuilds the player's team as it fought: each hero with its equipment and skills.
+		arenaAttacker = new PlayerFightingObj { instPlayers = s.player, heroInfos = r.heroIds.Select(id => new HeroInfo { instPlayerHeros = Hero(id), instHeroEquips = s.equips.Where(e => e.HeroId == id).ToList(), instHeroSkills = s.skills.Where(k => k.HeroId == id).ToList() }).ToList() };
+		return new SCArenaAttack { seed = Seed(), randomSeed = Seed(), playerArenReport = arenaDefender };
 	}
 
 	private object ArenaResult(CSArenaResult r)
@@ -536,13 +549,16 @@ public class GameServer
 		else s.arenaCoolDownEnd = Now + 600000;
 		s.reports.Add(new ArenaAttackReport
 		{
-			AttackObject = new PlayerFightingObj { instPlayers = s.player }, AttackedObject = new PlayerFightingObj { instPlayers = new InstPlayer { PId = rival.info.PId, NickName = rival.info.playerName }, heroInfos = rival.heroes },
+			AttackObject = arenaAttacker, AttackedObject = arenaDefender,
 			playerArenReports = new InstPlayerArenReport { PARId = NewId(), AttackPId = s.player.PId, AttackedPId = rival.info.PId, AttackState = r.result.ToString(), AttackTime = Now, AttackVersion = arenaVersion,
 				AttackBeforeRank = before, AttackAfterRank = reply.afterRank, AttackedBeforeRank = reply.afterRank == before ? rival.info.rank : reply.afterRank, AttackedAfterRank = rival.info.rank, RandomSeed = r.seed },
 		});
 		arenaRival = 0;
 		return reply;
 	}
+
+	// The expedition's extends prop, whose Times the client reads as the resets used: the VIP table's expedition prop (PropVIPEnum.YuanZheng).
+	private const int ExpeditionTimes = 63;
 
 	/// <summary>The stage after the last passed one opens once that stage's box is opened.</summary>
 	private int NextStage()
@@ -629,6 +645,7 @@ public class GameServer
 		s.minePool.Remove(target);
 		target.PId = s.player.PId;
 		target.playerName = s.player.NickName;
+		target.PLId = s.player.PLId; target.HPId = s.player.HPId;
 		s.mines.Add(target);
 		target.heroInfos = new List<HeroInfo>();
 		searched = null;

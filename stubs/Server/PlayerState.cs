@@ -22,6 +22,7 @@ public class PlayerState
 	public List<InstHeroEquip> equips = new List<InstHeroEquip>();
 	public List<InstPlayerGoods> goods = new List<InstPlayerGoods>();
 	public List<InstPlayerCopy> copys = new List<InstPlayerCopy>();
+	public Dictionary<int, int> copyResets = new Dictionary<int, int>();
 	public List<InstPlayerMailbox> mails = new List<InstPlayerMailbox>();
 	public List<InstPlayerMailAccessory> mailAccessories = new List<InstPlayerMailAccessory>();
 	public InstPlayerSignIn signIn = new InstPlayerSignIn();

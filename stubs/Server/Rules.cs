@@ -15,6 +15,7 @@ public class Rules
 	public readonly Dictionary<int, List<int[]>> copyDrops = new Dictionary<int, List<int[]>>();
 	public readonly List<int[]> searchCosts = new List<int[]>();
 	public readonly List<int> sweepTickets = new List<int>();
+	public readonly List<int[]> resetCosts = new List<int[]>();
 
 	public static string EquipKey(int heroId, int hqId, int location) { return heroId + ":" + hqId + ":" + location; }
 
@@ -35,6 +36,7 @@ public class Rules
 			Run(db, "SELECT Cid, GoodsId, Rate FROM Dict_Copy_Drop", r => List(copyDrops, r[0]).Add(new[] { r[1], r[2] }));
 			Run(db, "SELECT STimes, CostNum FROM Dict_Search_Cost ORDER BY STimes", r => searchCosts.Add(r));
 			// Goods type 4 is the sweep ticket (the client's EquipmentType.SWEEP_ROULEAU).
+			Run(db, "SELECT ReCount, ReCostNum FROM Dict_Copy_ReCost_Rule ORDER BY ReCount", r => resetCosts.Add(r));
 			Run(db, "SELECT GoodsId, GTId FROM Dict_Goods", r => { if (r[1] == 4) sweepTickets.Add(r[0]); });
 		}
 	}
@@ -45,6 +47,13 @@ public class Rules
 		if (searchCosts.Count == 0) return null;
 		int[] row = searchCosts.LastOrDefault(c => c[0] == count) ?? searchCosts[searchCosts.Count - 1];
 		return row[1];
+	}
+
+	/// <summary>The price of a copy's n-th reset: the first rule that covers n, else the last rule's.</summary>
+	public int ResetCost(int n)
+	{
+		int[] rule = resetCosts.FirstOrDefault(r => r[0] >= n) ?? resetCosts.LastOrDefault();
+		return rule == null ? 0 : rule[1];
 	}
 
 	private static List<T> List<T>(Dictionary<int, List<T>> d, int key)

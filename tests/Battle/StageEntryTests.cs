@@ -137,8 +137,8 @@ namespace Tests.Battle
 			Assert.Equal(1, StaticData.recordCostRuby);
 			SweepControl result = PageManager.GetInstance().m_currentPage.GetComponent<SweepControl>();
 			Pump(() => StaticData.subCopy_dic[101].CurrentTimes == 1, "the sweep");
-			// The server's 300 rubies less the reset's 50 and the sweep's 1.
-			Assert.Equal(249, StaticData.userData.Ruby);
+			// The server's 300 rubies less the first reset's 20 (the recost table) and the sweep's 1.
+			Assert.Equal(279, StaticData.userData.Ruby);
 			Assert.Single(result.grid.GetComponentsInChildren<SweepLast>());
 		}
 	}

@@ -86,6 +86,10 @@ namespace Tests.Expedition
 		[Fact]
 		public void ResettingStartsOverAtStageOneWhoseInfoIsThenAskedOfTheServer()
 		{
+			// A claimed chest's exploit is no reset used: the map opened again still offers the reset.
+			OpenMap();
+			UICamera.Click(Slot("Treasure1"));
+			Pump(() => StaticData.expeditionInfo.curIndex == 2, "the chest's result");
 			YuanZhengPage map = OpenMap();
 			map.OnResetButtonClick();
 			ClickConfirm();

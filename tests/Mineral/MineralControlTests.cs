@@ -235,7 +235,8 @@ namespace Tests.Mineral
 			Pump(() => PageManager.instance.m_currentPage.name == "MineralSelectDefends", "the defender setup");
 			PageManager.instance.m_currentPage.GetComponent<MineralSelectDefendPage>().Close();
 			Pump(() => page.m_kControl.CouldAction(), "the mine page to wait again");
-			Assert.Contains(StaticData.myGumuInfo.lsMiningInfo, m => m.pmid == 301 && m.type == MineralInfo.MineralType.Mine);
+			// It is listed under the player, at the player's level.
+			Assert.Contains(StaticData.myGumuInfo.lsMiningInfo, m => m.pmid == 301 && m.type == MineralInfo.MineralType.Mine && m.defender.playerLv == 12);
 		}
 
 		[Fact]
