@@ -473,8 +473,8 @@ public class GameServer
 	{
 		if (s.signIn.State == "1") throw new Refused("already signed in today");
 		if (curNum != s.signIn.Times + 1) throw new Refused("sign-in " + curNum + " is not next");
-		var reward = s.signRewards.FirstOrDefault(x => x.Day == curNum);
-		if (reward != null) Reward(reward.ClassId, reward.ObjId, reward.ValNum);
+		var reward = s.signRewards.FirstOrDefault(x => x.DayNum == curNum);
+		if (reward != null) Reward(reward.ClassId, reward.ClassId == 0 ? reward.PropId : reward.ObjId, reward.ValNum);
 		s.signIn.Times = curNum;
 		s.signIn.State = "1";
 		s.signIn.Time = Now;

@@ -44,7 +44,8 @@ namespace Com.Cyvenex.H1.Communication
 	}
 	[ProtoContract] public class DictSignInReward
 	{
-		[ProtoMember(1)] public int Id; [ProtoMember(2)] public int Day; [ProtoMember(3)] public int ClassId; [ProtoMember(4)] public int ObjId; [ProtoMember(5)] public int ValNum;
+		[ProtoMember(1)] public int SRId; [ProtoMember(2)] public int DayNum; [ProtoMember(3)] public int ClassId; [ProtoMember(4)] public int ObjId; [ProtoMember(5)] public int ValNum;
+		[ProtoMember(6)] public int PropId; [ProtoMember(7)] public int VLId; [ProtoMember(8)] public int MultipleNum;
 	}
 	[ProtoContract] public class InstPlayerTask { [ProtoMember(1)] public long Id; [ProtoMember(2)] public int TaskId; [ProtoMember(3)] public int Progress; [ProtoMember(4)] public int State; }
 	[ProtoContract] public class InstGameConfig { [ProtoMember(1)] public string Key = ""; [ProtoMember(2)] public string Value = ""; }
