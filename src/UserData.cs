@@ -30,7 +30,7 @@ public partial class UserData
     public int PvpMoney;
     public int WorldBossMoney;
     public int leftSkillLevel { get { return SkillPoint; } set { SkillPoint = value; } }
-    public int unlockId;
+    public int unlockId { get { return PLId; } }
     public int RoundNum;
     public long registrationTime;
     public long LastPowerTime;

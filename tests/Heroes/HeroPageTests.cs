@@ -177,7 +177,10 @@ namespace Tests.Heroes
 			StaticData.userData.leftSkillLevel = 5;
 			InfoPrefab();
 			Open("HeroDetailInfo", "heroId=1&status=2&ismine=1");
-			GameObject.Find("PageManager/HeroDetailInfo/skill_window").GetComponent<HeroSkillWindow>()._mSkill2Item.GetComponent<SkillUpgradeItem>().OnSkillAddButtonClick();
+			SkillUpgradeItem item = GameObject.Find("PageManager/HeroDetailInfo/skill_window").GetComponent<HeroSkillWindow>()._mSkill2Item.GetComponent<SkillUpgradeItem>();
+			// The add button opens from player level 7; the fixture's player is at 10.
+			Assert.True(item.addButton.GetComponent<BoxCollider>().enabled);
+			item.OnSkillAddButtonClick();
 			Pump(() => hero.heroSkillList[2].level == 2, "the upgrade reply");
 			Assert.Equal(4, StaticData.userData.leftSkillLevel);
 		}
