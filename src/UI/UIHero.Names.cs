@@ -187,7 +187,7 @@ namespace UI
 
         public int mID { get { return heroId; } }
         public int nID { get { return heroId; } }
-        public int objId { get { return heroId; } }
+        public long objId { get { return UID; } }
         public string TableID { get { return heroId.ToString(); } }
         public string HeroName { get { return Name; } }
         public int star { get { return starLevel; } }
