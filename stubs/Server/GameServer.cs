@@ -50,8 +50,9 @@ public class GameServer
 			case 10008: return Login((CSLogin)req);
 			case 10010: return BeginGame((CSBeginGame)req);
 			case 10016: return Compound(((CSGoodsCompound)req).goodsID);
-			case 10020: { var h = Hero(((CSAdvanceHero)req).heroId); Pay("Gold", s.Cost("advance") * h.HQId); h.HQId++; return new SCAdvanceHero(); }
-			case 10022: { var h = Hero(((CSEvolvementHero)req).heroId); Pay("Gold", s.Cost("evolve") * h.StartId); h.StartId++; return new SCEvolvementHero(); }
+			// An advance costs no gold (the client charges none); the worn items go into the new quality.
+			case 10020: { var h = Hero(((CSAdvanceHero)req).heroId); s.equips.RemoveAll(e => e.HeroId == h.HeroId); h.HQId++; return new SCAdvanceHero(); }
+			case 10022: return Evolve(((CSEvolvementHero)req).heroId);
 			case 10026: return Summon(((CSSummonHero)req).heroId);
 			case 10028: return BeginBattle(((CSBeginBattle)req).copyId);
 			case 10030: return EndBattle((CSEndBattle)req);
@@ -72,7 +73,7 @@ public class GameServer
 			case 10070: return new SCGetMail { playerMailboxs = s.mails, playerMailAccessorys = s.mailAccessories };
 			case 10072: Mail(((CSMailReadState)req).PMId).ReadState = 1; return new SCMailReadState();
 			case 10074: return MailAccessory(((CSGetMailAccessory)req).PMId);
-			case 10080: Pay("Ruby", s.Cost("skillPoint")); s.economy.SkillPoint += s.Cost("skillPointNum"); return new SCBuySkillPoint();
+			case 10080: return BuySkillPoint();
 			case 10086:
 			{
 				// Each reset of a copy costs the table's price for its reset count, as the client quotes it.
@@ -331,9 +332,13 @@ public class GameServer
 	private object Summon(int heroId)
 	{
 		if (s.heroes.Any(x => x.HeroId == heroId)) throw new Refused("hero " + heroId + " already owned");
-		int[] souls;
-		if (!rules.heroSouls.TryGetValue(heroId, out souls)) throw new Refused("no hero " + heroId);
-		AddGoods(souls[0], -souls[1]);
+		int[] hero;
+		if (!rules.heroes.TryGetValue(heroId, out hero)) throw new Refused("no hero " + heroId);
+		// The client's summon price: the chips of every star up to the hero's first one, and its recruit gold.
+		int chips = 0;
+		for (int star = 1; star <= hero[1]; star++) chips += rules.StarChips(star);
+		AddGoods(hero[0], -chips);
+		Pay("Gold", hero[2]);
 		var h = new InstPlayerHero { Id = NewId(), PId = s.player.PId, HeroId = heroId, HQId = 1, LevelId = 1, StartId = 1 };
 		s.heroes.Add(h);
 		return new SCSummonHero { hero = h, heroSkills = FirstSkills(heroId) };
@@ -348,11 +353,22 @@ public class GameServer
 		return skills;
 	}
 
+	// A star more for the price the client quotes and deducts: the next star's chips and its own star's gold (Dict_Star).
+	private object Evolve(int heroId)
+	{
+		var h = Hero(heroId);
+		if (h.StartId < 1 || h.StartId > rules.stars.Count) throw new Refused("no star " + h.StartId);
+		AddGoods(rules.heroes[heroId][0], -rules.StarChips(h.StartId + 1));
+		Pay("Gold", rules.stars[h.StartId - 1][1]);
+		h.StartId++;
+		return new SCEvolvementHero();
+	}
+
 	private object Compound(int goodsId)
 	{
 		List<int[]> needs;
 		if (!rules.compound.TryGetValue(goodsId, out needs)) throw new Refused("goods " + goodsId + " cannot be compounded");
-		Pay("Gold", s.Cost("compound"));
+		Pay("Gold", rules.compoundPrices[goodsId]);
 		foreach (int[] n in needs) AddGoods(n[0], -n[1]);
 		AddGoods(goodsId, 1);
 		return new SCGoodsCompound();
@@ -433,7 +449,7 @@ public class GameServer
 		var k = s.skills.FirstOrDefault(x => x.IHSId == ihsId);
 		if (k == null) throw new Refused("no skill " + ihsId);
 		if (s.economy.SkillPoint <= 0) throw new Refused("no skill point");
-		Pay("Gold", s.Cost("skill") * k.HSLevel);
+		Pay("Gold", rules.SkillGold(k.HSId, k.HSLevel));
 		s.economy.SkillPoint--;
 		k.HSLevel++;
 		return new SCUpgradeHeroSkill();
@@ -467,6 +483,26 @@ public class GameServer
 		if (used == 0) throw new Refused("nothing to enchant with");
 		e.Level += used;
 		return new SCEquipEnchanting();
+	}
+
+	// Priced and counted by the begin-game configs as the client is: this purchase's price (the last one's past the list),
+	// discounted, for the points of one purchase; the count is the extends prop the client reads it from.
+	private object BuySkillPoint()
+	{
+		var count = Prop((int)Com.Cyvenex.H1.DictEnum.DictPropEnum.BuySkillPointNum);
+		int[] prices = Config("BuySkillPointCost").Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray();
+		if (prices.Length > 0) Pay("Ruby", (int)(prices[Math.Min(count.Times, prices.Length - 1)] * Discount(21)));
+		int num;
+		int.TryParse(Config("BuySkillPointNum"), out num);
+		s.economy.SkillPoint += num;
+		count.Times++;
+		return new SCBuySkillPoint();
+	}
+
+	private string Config(string key)
+	{
+		var c = s.configs.FirstOrDefault(x => x.Key == key);
+		return c == null ? "" : c.Value;
 	}
 
 	private object SignIn(int curNum)
@@ -719,9 +755,8 @@ public class GameServer
 	/// <summary>The config WorldBossKillCD: '|'-separated tiers "min:max:cost" or "min:cost"; the first that holds the next clear wins.</summary>
 	private int KillCDPrice()
 	{
-		var c = s.configs.FirstOrDefault(x => x.Key == "WorldBossKillCD");
 		int n = s.bossState.killCDTimes;
-		foreach (string tier in (c == null ? "" : c.Value).Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
+		foreach (string tier in Config("WorldBossKillCD").Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
 		{
 			int[] t = tier.Split(':').Select(int.Parse).ToArray();
 			if (t.Length == 3 && n + 1 >= t[0] && n <= t[1] || t.Length == 2 && n + 1 >= t[0]) return t[t.Length - 1];

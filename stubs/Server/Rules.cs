@@ -9,7 +9,11 @@ public class Rules
 {
 	public readonly Dictionary<string, int> equipGoods = new Dictionary<string, int>();
 	public readonly Dictionary<int, List<int[]>> compound = new Dictionary<int, List<int[]>>();
-	public readonly Dictionary<int, int[]> heroSouls = new Dictionary<int, int[]>();
+	public readonly Dictionary<int, int[]> heroes = new Dictionary<int, int[]>();
+	public readonly List<int[]> stars = new List<int[]>();
+	public readonly Dictionary<int, int> compoundPrices = new Dictionary<int, int>();
+	public readonly Dictionary<int, int> skillOpenLevels = new Dictionary<int, int>();
+	public readonly Dictionary<int, int> levelGold = new Dictionary<int, int>();
 	public readonly Dictionary<int, List<int>> heroFirstSkills = new Dictionary<int, List<int>>();
 	public readonly Dictionary<int, int[]> copies = new Dictionary<int, int[]>();
 	public readonly Dictionary<int, List<int[]>> copyDrops = new Dictionary<int, List<int[]>>();
@@ -30,7 +34,11 @@ public class Rules
 				Run(db, File.ReadAllText(file), null);
 			Run(db, "SELECT HeroId, HQId, EquipLocation, GoodsId FROM Dict_Hero_Quality_Equip", r => equipGoods[EquipKey(r[0], r[1], r[2])] = r[3]);
 			Run(db, "SELECT GoodsId, NeedGoodsId, NeedNum FROM Dict_Goods_Compound_Rule", r => List(compound, r[0]).Add(new[] { r[1], r[2] }));
-			Run(db, "SELECT h.HeroId, h.StarGoodsId, s.StarExp FROM Dict_Hero h JOIN Dict_Star s ON s.StarId = h.DefaultStarId", r => heroSouls[r[0]] = new[] { r[1], r[2] });
+			Run(db, "SELECT HeroId, StarGoodsId, DefaultStarId, GoldNum FROM Dict_Hero", r => heroes[r[0]] = new[] { r[1], r[2], r[3] });
+			Run(db, "SELECT StarExp, CostGold FROM Dict_Star ORDER BY StarId", r => stars.Add(r));
+			Run(db, "SELECT GoodsId, CompoundPrice FROM Dict_Goods", r => compoundPrices[r[0]] = r[1]);
+			Run(db, "SELECT HSId, LessThanHeroLevel FROM Dict_Hero_Skill", r => skillOpenLevels[r[0]] = r[1]);
+			Run(db, "SELECT LevelId, MaxExp FROM Dict_Level", r => levelGold[r[0]] = r[1]);
 			Run(db, "SELECT HeroId, HSId FROM Dict_Hero_Skill WHERE LessThanHeroLevel <= 1", r => List(heroFirstSkills, r[0]).Add(r[1]));
 			Run(db, "SELECT CId, CostPower, AddPExp, DropMoney FROM Dict_Copy", r => copies[r[0]] = new[] { r[1], r[2], r[3] });
 			Run(db, "SELECT Cid, GoodsId, Rate FROM Dict_Copy_Drop", r => List(copyDrops, r[0]).Add(new[] { r[1], r[2] }));
@@ -54,6 +62,17 @@ public class Rules
 	{
 		int[] rule = resetCosts.FirstOrDefault(r => r[0] >= n) ?? resetCosts.LastOrDefault();
 		return rule == null ? 0 : rule[1];
+	}
+
+	/// <summary>The chips a star asks for (the client's DictStarDataBlo.GetDictHeroStarExpMaxById): none past the last star.</summary>
+	public int StarChips(int star) { return star > stars.Count ? 0 : stars[star - 1][0]; }
+
+	/// <summary>The gold of a skill's next level, as the client's UIHeroSkill prices it: the level row of its open level plus its level, else none.</summary>
+	public int SkillGold(int hsId, int level)
+	{
+		int open, gold;
+		skillOpenLevels.TryGetValue(hsId, out open);
+		return levelGold.TryGetValue(open + level, out gold) ? gold : 0;
 	}
 
 	private static List<T> List<T>(Dictionary<int, List<T>> d, int key)
