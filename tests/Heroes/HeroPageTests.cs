@@ -96,9 +96,13 @@ namespace Tests.Heroes
 			UIHero hero = Own(1, 10, 1, 1);
 			for (int i = 0; i < 6; i++) hero.SetEquip(new InstHeroEquip { HeroId = 1, EquipLocation = i, GoodsId = 2001 + i });
 			MainHeroWindow main = OpenInfo(1);
+			// The prefab's last slot icon carries no tween until the advance adds one with its finish callback.
+			new GameObject("Icon").transform.parent = main.equipIconList[5].transform;
 			main.OnAdvanceHeroClick();
 			Pump(() => hero.QualityId == 2, "the advance reply");
 			Assert.Equal(2007, hero.Equipments[0].EquipId);
+			// The slots' tweens run, then the success page opens.
+			Pump(() => PageManager.GetInstance().m_currentPage.name == "AdvanceSuccessPage", "the advance page");
 		}
 
 		[Fact]
@@ -122,6 +126,7 @@ namespace Tests.Heroes
 			Pump(() => hero.StarLevel == 2, "the evolve reply");
 			Assert.Equal(5, UIEquipment.GetEquipById(3001).Count);
 			Assert.Equal(40000, StaticData.userData.Gold);
+			Pump(() => PageManager.GetInstance().m_currentPage.name == "EvolveSuccessPage", "the evolve page");
 		}
 
 		[Fact]
