@@ -100,8 +100,7 @@ namespace Battle
             SkillIdx = release.SkillIdx;
             InherentTime = (float)release.InherentTime;
             HPDamageppr = (float)release.HPDamageppr;
-            // Position is nullable, and .Value throws InvalidOperationException when the row has
-            // no position.
+            // Position is nullable; a row with no position gets BODY.
             BufferPositoin = (BufferPositionType)release.Position.GetValueOrDefault();
             Radius = (float)release.Radius;
         }

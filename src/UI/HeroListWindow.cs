@@ -4,7 +4,8 @@ using System.Collections;
 namespace UI
 {
     /// <summary>
-    /// Page for the hero list. Every hook is a placeholder apart from the deferred Reposition.
+    /// Page for the hero list. DoOpen builds the rows; the other hooks are placeholders apart from the
+    /// deferred Reposition.
     /// </summary>
     public partial class HeroListWindow : Page, IRefreshable, IReposition
     {

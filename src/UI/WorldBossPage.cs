@@ -51,7 +51,7 @@ namespace UI
 		public GameObject m_RefreshButtonCollider;
 
 		/// <summary>
-		/// This becomes true only after the enter-boss reply is applied. Update does nothing
+		/// This becomes true only after the enter-boss or refresh reply is applied. Update does nothing
 		/// time-based until then, and DoClose unloads the hero animation only when it is set.
 		/// </summary>
 		private bool m_IsOpenCallBack = false;
