@@ -9,7 +9,7 @@ using UnityEngine;
 
 public static class Program
 {
-    private static readonly string[] ScreenRoots = { "Login", "PageManager", "BoxRoot", "DescManager" };
+    private static readonly string[] ScreenRoots = { "Login", "Lobby", "PageManager", "BoxRoot", "DescManager" };
 
     public static int Main(string[] args)
     {
@@ -60,12 +60,25 @@ public static class Program
             StaticData.ServerMeaageURL = StaticData.serverUrl;
             Chat.StaticChatCtrl.serverUrl = StaticData.serverUrl;
         }
-        PlayerLoop.Placeholder("Login").AddComponent<LoginUI>();
-        // The lobby scene that holds the guide is missing; its tagged object stands here.
+        GameObject login = PlayerLoop.Placeholder("Login");
+        login.AddComponent<LoginUI>();
+        // The login scene's notice board.
+        Part(login, typeof(Publisher));
+        // The lobby scene is missing: its guide (a tagged object), scrolling notice and timed-task tick stand here.
         GameObject guide = PlayerLoop.Placeholder("GuideManager");
         guide.tag = "GuideManager";
         guide.AddComponent<UI.GuideManager>();
+        GameObject lobby = PlayerLoop.Placeholder("Lobby");
+        Part(lobby, typeof(UI.Marquee));
+        Part(lobby, typeof(UI.StateTick));
         PlayerLoop.RunFrame();
+    }
+
+    private static void Part(GameObject scene, Type behaviour)
+    {
+        GameObject go = PlayerLoop.Placeholder(behaviour.Name);
+        go.transform.parent = scene.transform;
+        go.AddComponent(behaviour);
     }
 
     public static string Command(string line)

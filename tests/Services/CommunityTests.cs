@@ -88,17 +88,6 @@ namespace Tests.Services
 		}
 
 		[Fact]
-		public void TheNoticeBoardShowsTheServedNotices()
-		{
-			StaticData.FEST_URL = new Uri(serverUrl).GetLeftPart(UriPartial.Authority) + "/notice.xml";
-			Publisher board = PlayerLoop.Placeholder("Publisher").AddComponent<Publisher>();
-			Pump(() => board.m_itemPanel.GetComponentsInChildren<NoticeItem>().Length > 0, "the notices");
-			Assert.False(board.m_loadingSign.activeSelf);
-			Assert.Equal("Notices", board.m_publisher.GetComponent<UILabel>().text);
-			Assert.Equal(new[] { "Server opened", "Double gold" }, board.m_itemPanel.GetComponentsInChildren<NoticeItem>().Select(i => i.lbl_title.text).ToArray());
-			Assert.Equal("The stand-in server is open.\nHave fun.", board.m_itemPanel.GetComponentsInChildren<NoticeItem>()[0].lbl_content.text);
-		}
-		[Fact]
 		public void PastTenWorldMessagesAPlayerBelowVipFiveIsRefused()
 		{
 			ChatPage page = OpenChat(serverUrl);

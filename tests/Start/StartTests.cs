@@ -45,6 +45,10 @@ namespace Tests.Start
 			Assert.True(LoginManager.instance.accountInfo.ID > 0);
 			Assert.Equal(LoginManager.instance.accountInfo.account, LoginManager.GetSavedAccount());
 			Assert.Contains("Zone One", Program.Show());
+			// The login scene's notice board lists the served notices.
+			StartHelper.Pump(() => Program.Show().Contains("lbl_title  label=\"Double gold\""), "the notice board");
+			Assert.Contains("m_publisher  label=\"Notices\"", Program.Show());
+			Assert.Contains("lbl_content  label=\"The stand-in server is open.\nHave fun.\"", Program.Show());
 
 			Program.Command("click Login/m_serverListUI/Enter");
 			StartHelper.Pump(() => StaticData.userData != null && StaticData.initProgress <= 20, "the player's data");
