@@ -140,9 +140,10 @@ public class PageManager : MonoBehaviour
         }
     }
 
+    // Each page that grants a hero opens GetNewHeroPage itself after UIHero.TotalGetHero; the scene's own hero display
+    // that this call updated belongs to the missing lobby scene.
     public void GetNewHero(int heroId)
     {
-        OpenPage("GetNewHeroPage", "heroid=" + heroId + "&type=1");
     }
 
     public void ClosePage()

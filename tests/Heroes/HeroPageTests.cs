@@ -155,7 +155,11 @@ namespace Tests.Heroes
 			ClickConfirm();
 			UIHero hero = UIHero.GetHeroById(3);
 			Pump(() => hero.HaveHero, "the summon reply");
-			Assert.NotNull(GameObject.Find("PageManager/GetNewHeroPage"));
+			// One page for the new hero, opened by the list row as a new hero (type 0).
+			List<Page> shown = new List<Page>();
+			foreach (Transform page in PageManager.GetInstance().transform)
+				if (page.name == "GetNewHeroPage") shown.Add(page.GetComponent<Page>());
+			Assert.Equal("0", Assert.Single(shown).opt["type"]);
 		}
 
 		[Fact]
