@@ -52,11 +52,13 @@ namespace Tests.Battle
 			// The confirm saves the team under NetManager.ࡂ, an obfuscated member nothing sets, and stops there; the
 			// request it would send goes out here with the page's own reply handler.
 			var begun = (NetWork.Layer.HttpHandler)System.Delegate.CreateDelegate(typeof(NetWork.Layer.HttpHandler), ctrl, "BattleBeginDone");
-			// The server draws the fight's seeds at random and some draws lose the first wave: the fight runs on fixed seeds.
+			// The server draws the fight's seeds and drops at random and some draws lose the first wave: the fight runs on fixed
+			// seeds with one drop.
 			NetManager.Instance.SendHttp(10028, new Com.Cyvenex.H1.Communication.CSBeginBattle { copyId = 101 }, (reply, ok) =>
 			{
 				var seeds = (Com.Cyvenex.H1.Communication.SCBeginBattle)reply.csb;
 				seeds.battleRandomSeed = seeds.displayRandomSeed = seeds.seed = 1;
+				seeds.drops = new List<Com.Cyvenex.H1.Communication.CopyDropItem> { new Com.Cyvenex.H1.Communication.CopyDropItem { goodsId = 4001, goodsNum = 1 } };
 				begun(reply, ok);
 			});
 			Pump(() => ManagerController.Instance.inBattle, "the battle");
@@ -86,8 +88,8 @@ namespace Tests.Battle
 		public void AStageIsEnteredFromItsScreenFoughtAndReported()
 		{
 			BattleManager manager = Enter();
-			// The begin reply's drops (drawn at random from the stage's goods) wait as kits of their goods.
-			Assert.All(StaticData.DropData._dropKit.Keys, k => Assert.Contains(k, new[] { 2006, 4001 }));
+			// The begin reply's drop waits as a kit of its goods.
+			Assert.Equal(4001, Assert.Single(StaticData.DropData._dropKit).Key);
 			List<BattleStateType> states = Fight(manager);
 
 			Assert.Equal(new List<BattleStateType> { BattleStateType.RESOURCES_LOAD, BattleStateType.BATTLE_PREPARE, BattleStateType.BATTLING,
