@@ -8,9 +8,9 @@ using NetWork.Layer;
 public class NetManager : MonoBehaviour
 {
 	private static NetManager s_instance;
-	public static NetManager ࡂ;
+	public static NetManager ࡂ { get { return Instance; } }
 
-	public string csq = "";
+	public string csq { get { return StaticData.userData.PId.ToString(); } }
 
 	private readonly HTTPManager m_http = new HTTPManager();
 	private string m_serverUrl;

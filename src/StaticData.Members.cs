@@ -22,10 +22,10 @@ public static partial class StaticData
     public static int hightVersion { get { return m_iCurrProtoMajorVer; } }
     public static int lowVersion { get { return m_iCurrProtoMinorVer; } }
 
-    public static UserData chj;
-    public static UnionData cho;
-    public static OrderDictionary<int, UIEquipment> ࡄ;
-    public static string brzx = string.Empty;
+    public static UserData chj { get { return userData; } }
+    public static UnionData cho { get { return unionData; } }
+    public static OrderDictionary<int, UIEquipment> ࡄ { get { return equipments; } }
+    public static string brzx { get { return worldBossKillCD ?? string.Empty; } }
 
     public static UserData player { get { return userData; } }
     public static UserData PlayerInfo { get { return userData; } }
