@@ -143,8 +143,25 @@ namespace UnityEngine
         internal static Component Add(GameObject go, Type t) =>
             typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters ? go.AddComponent(t) : null;
 
+        // The lists and arrays of prefab content that code indexes: "Type.field count [name]" lines in UI/Lists under the
+        // resources folder; the entries are placeholder children named name1..nameN (the field's name by default).
+        static Dictionary<string, string[]> lists;
+        static string listsFolder;
+        static string[] Entries(FieldInfo f)
+        {
+            if (lists == null || listsFolder != Resources.folder)
+            {
+                lists = new Dictionary<string, string[]>();
+                listsFolder = Resources.folder;
+                foreach (var line in Resources.Load<TextAsset>("UI/Lists").text.Split('\n'))
+                    if (!line.StartsWith("#") && line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries) is var w && w.Length > 1) lists[w[0]] = w;
+            }
+            return lists.TryGetValue(f.DeclaringType.FullName + "." + f.Name, out var e) ? e : null;
+        }
+
         // A component on prefab content gets what the missing prefab would have given it: a placeholder child for each null
-        // GameObject or Component field, and empty strings, arrays, lists and serializable objects.
+        // GameObject or Component field, the entries of its listed lists and arrays, and empty strings, arrays, lists and
+        // serializable objects.
         internal static void Fill(Component c)
         {
             foreach (var f in Serialization.Fields(c.GetType(), false))
@@ -156,6 +173,17 @@ namespace UnityEngine
                     if ((Object)v != null || ft.IsAbstract || ft != typeof(GameObject) && ft != typeof(Transform) && Nested(c.transform, ft)) continue;
                     var ch = Child(c.transform, f.Name).gameObject;
                     f.SetValue(c, ft == typeof(GameObject) ? ch : ch.GetComponent(ft));
+                }
+                else if ((ft.IsArray || ft.IsGenericType) && Entries(f) is string[] e)
+                {
+                    var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
+                    var items = Array.CreateInstance(et, int.Parse(e[1]));
+                    for (int i = 0; i < items.Length; i++)
+                    {
+                        var ch = Child(c.transform, (e.Length > 2 ? e[2] : f.Name) + (i + 1)).gameObject;
+                        items.SetValue(et == typeof(GameObject) ? ch : ch.GetComponent(et), i);
+                    }
+                    f.SetValue(c, ft.IsArray ? items : Activator.CreateInstance(ft, items));
                 }
                 else if (v == null && !typeof(Object).IsAssignableFrom(ft))
                 {
