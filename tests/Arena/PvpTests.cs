@@ -32,7 +32,6 @@ namespace Tests.Arena
 			Assert.Equal("30 ", row.rankDifferece.text);
 			Assert.Equal("14", row.recordNumText.text);
 
-			Tests.Selection.PagePrefab.WithYuanLabels<SelectHeroNormalPage>("UI/Pages/SelectHero");
 			Tests.Selection.PagePrefab.GuideDone();
 			row.OnRevenge();
 

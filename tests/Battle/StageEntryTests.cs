@@ -28,7 +28,6 @@ namespace Tests.Battle
 			foreach (UIHero hero in StaticData.HeroDict)
 				hero.SetHeroData(new InstPlayerHero { Id = hero.HeroId, HeroId = hero.HeroId, HQId = 1, LevelId = 5, StartId = 1 });
 			StaticData.normalCamp = new List<int>();
-			PagePrefab.WithYuanLabels<SelectHeroNormalPage>("UI/Pages/SelectHero");
 		}
 
 		// The stage screen, its battle button, two picks on the team page, and the begin request.

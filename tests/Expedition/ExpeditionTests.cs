@@ -10,19 +10,6 @@ namespace Tests.Expedition
 {
 	public class ExpeditionTests : ModeTest
 	{
-		private static readonly GameObject Prefab = Resources.Load<GameObject>("UI/Pages/YuanZhengPage");
-
-		// The map's stage, chest, map and cloud objects stand in the page prefab, named as the page reads them.
-		private static List<GameObject> Slots(string name, int first, int count)
-		{
-			var list = new List<GameObject>();
-			for (int i = first; i < first + count; i++)
-			{
-				list.Add(Prefab.transform.Find(name + i).gameObject);
-			}
-			return list;
-		}
-
 		private static GameObject Slot(string name)
 		{
 			return PageManager.instance.m_currentPage.transform.Find(name).gameObject;
@@ -30,11 +17,6 @@ namespace Tests.Expedition
 
 		private static YuanZhengPage OpenMap()
 		{
-			YuanZhengPage map = Prefab.GetComponent<YuanZhengPage>();
-			map.candleObjArray = Slots("Copy", 1, 15);
-			map.treasureObjArray = Slots("Treasure", 1, 15);
-			map.mapObjArray = Slots("Map", 0, 3);
-			map.cloudObjArray = Slots("Cloud", 0, 11);
 			// The bag the chest's goods go to (the start's bag build stops at a table keyed by an obfuscated member).
 			StaticData.equipments = new OrderDictionary<int, UIEquipment>(UIEquipment.Comparetor);
 			StaticData.expeditionInfo = null;

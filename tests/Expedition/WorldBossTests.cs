@@ -8,24 +8,8 @@ namespace Tests.Expedition
 {
 	public class WorldBossTests : ModeTest
 	{
-		private static readonly UnityEngine.GameObject Prefab = UnityEngine.Resources.Load<UnityEngine.GameObject>("UI/Pages/WorldBossPage");
-
-		// The top-ten rows stand in the page prefab.
-		private static List<UILabel> Rows(string name)
-		{
-			var rows = new List<UILabel>();
-			for (int i = 1; i <= 10; i++)
-			{
-				rows.Add(Prefab.transform.Find(name + i).GetComponent<UILabel>());
-			}
-			return rows;
-		}
-
 		private static WorldBossPage Enter()
 		{
-			WorldBossPage prefab = Prefab.GetComponent<WorldBossPage>();
-			prefab.m_RankNameList = Rows("RankName");
-			prefab.m_RankDamageList = Rows("RankDamage");
 			StaticData.worldBossData = new WorldBossData();
 			WorldBossPage page = (WorldBossPage)PageManager.GetInstance().OpenPage("WorldBossPage", string.Empty);
 			Pump(() => StaticData.worldBossData.state != WORLD_BOSS_STATE.NONE, "the world boss reply");
@@ -51,7 +35,6 @@ namespace Tests.Expedition
 			StaticData.worldBossCamp = new List<int>();
 			WorldBossAuto auto = new UnityEngine.GameObject("auto").AddComponent<WorldBossAuto>();
 			StaticData.Hook_Worldboss_Type = WorldBossAutoType.NORMAL_AUTO;
-			Tests.Selection.PagePrefab.WithYuanLabels<SelectHeroNormalPage>("UI/Pages/SelectHero");
 			Tests.Selection.PagePrefab.GuideDone();
 			PageManager.GetInstance();
 			for (int i = 0; i < 10; i++)
@@ -110,7 +93,6 @@ namespace Tests.Expedition
 			WorldBossPage page = Enter();
 			Assert.False(StaticData.worldBossData.m_IsCanAttack);
 
-			Tests.Selection.PagePrefab.WithYuanLabels<SelectHeroNormalPage>("UI/Pages/SelectHero");
 			Tests.Selection.PagePrefab.GuideDone();
 			page.OnRubyChallengeButtonClick();
 			ClickConfirm();
@@ -141,7 +123,6 @@ namespace Tests.Expedition
 		{
 			WorldBossPage page = Enter();
 			long hp = StaticData.worldBossData.bossCurrentHp;
-			Tests.Selection.PagePrefab.WithYuanLabels<SelectHeroNormalPage>("UI/Pages/SelectHero");
 			Tests.Selection.PagePrefab.GuideDone();
 			StaticData.worldBossCamp = new List<int>();
 			StaticData.equipments = new OrderDictionary<int, UIEquipment>(UIEquipment.Comparetor);

@@ -54,17 +54,6 @@ namespace Tests.Heroes
 			return hero;
 		}
 
-		// The missing prefab's list fields: n placeholder slots under the owner.
-		protected static void Slots(List<GameObject> list, Component owner, int n)
-		{
-			for (int i = list.Count; i < n; i++)
-			{
-				GameObject slot = PlayerLoop.Placeholder(owner.name + i);
-				slot.transform.parent = owner.transform;
-				list.Add(slot);
-			}
-		}
-
 		protected static GameObject Prefab(string page)
 		{
 			return (GameObject)Resources.Load("UI/Pages/" + page);

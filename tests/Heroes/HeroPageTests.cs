@@ -14,16 +14,8 @@ namespace Tests.Heroes
 			MainHeroWindow main = info.main_window.GetComponent<MainHeroWindow>();
 			main.heroInfoWindow = info;
 			main.infoBackground.GetComponent<PopupTextController>().goPopupText = (GameObject)Resources.Load("UI/PopupText");
-			Slots(main.normal_js, main, 4);
-			Slots(main.displayPagePanelList, main, 4);
-			Slots(main.equipIconList, main, 6);
-			Slots(main.starLevel.liststartlevel, main.starLevel, 5);
 			HeroPicWindow pic = info.pic_window.GetComponent<HeroPicWindow>();
 			pic._mHeroInfoWindow = info;
-			Slots(pic._mStarGo, pic, 5);
-			Slots(pic._mSkillGo, pic, 4);
-			YuanWindow yuan = info.yuan_window.GetComponent<YuanWindow>();
-			Slots(yuan.itemList, yuan, 4);
 			foreach (GameObject window in new[] { info.main_window, info.detail_window, info.skill_window, info.pic_window, info.yuan_window })
 			{
 				window.SetActive(false);
@@ -66,7 +58,6 @@ namespace Tests.Heroes
 			Own(1, 3, 1, 1);
 			Own(2, 2, 1, 1);
 			InfoPrefab();
-			Slots(Prefab("HeroList").GetComponent<HeroListWindow>().itemTemplate.GetComponent<HeroListItem>().listEquipmentIcons, Prefab("HeroList").GetComponent<HeroListWindow>(), 6);
 			Open("HeroList", "");
 			string list = Program.Show();
 			Assert.Contains("段誉", list);
@@ -149,7 +140,6 @@ namespace Tests.Heroes
 		public void Summon_FromTheListOwnsTheHeroAndShowsIt()
 		{
 			UIEquipment.GetEquipById(3003).Count = 12;
-			Slots(Prefab("HeroList").GetComponent<HeroListWindow>().itemTemplate.GetComponent<HeroListItem>().listEquipmentIcons, Prefab("HeroList").GetComponent<HeroListWindow>(), 6);
 			Open("HeroList", "");
 			Program.Command("click PageManager/HeroList/grid/3");
 			ClickConfirm();

@@ -36,7 +36,6 @@ namespace Tests.Mineral
 		{
 			GumuPage.curMineralInfo = StaticData.myGumuInfo.lsMiningInfo.Find(m => m.pmid == 302);
 			GumuPage.curDefender = GumuPage.curMineralInfo.defender;
-			Tests.Selection.PagePrefab.WithYuanLabels<MineralSelectDefendPage>("UI/Pages/MineralSelectDefends");
 			page.m_kControl.EnterToDefend();
 			Pump(() => !page.m_kControl.CouldAction(), "the defend page to open");
 			return PageManager.instance.m_currentPage.GetComponent<MineralSelectDefendPage>();
@@ -119,7 +118,6 @@ namespace Tests.Mineral
 		{
 			GumuPage page = Enter();
 			GumuPage.curMineralInfo = new MineralInfo(new Com.Cyvenex.H1.Communication.MineralSearchInfo { PMId = 301, PId = 20002 });
-			Tests.Selection.PagePrefab.WithYuanLabels<MineralSelectAttackPage>("UI/Pages/MineralSelectAttacks");
 			page.m_kControl.EnterToBattle();
 			Pump(() => !page.m_kControl.CouldAction(), "the attack page to open");
 
@@ -175,7 +173,6 @@ namespace Tests.Mineral
 			// the mine and its holder are set as its map's click sets them.
 			GumuPage.curMineralInfo = StaticData.myGumuInfo.lsMiningInfo.Find(m => m.type == MineralInfo.MineralType.Search);
 			GumuPage.curDefender = GumuPage.curMineralInfo.defender;
-			PagePrefab.WithYuanLabels<MineralSelectAttackPage>("UI/Pages/MineralSelectAttacks");
 			page.m_kControl.EnterToBattle();
 			Pump(() => !page.m_kControl.CouldAction(), "the attack page to open");
 			MineralSelectAttackCtrl ctrl = (MineralSelectAttackCtrl)PageManager.instance.m_currentPage.GetComponent<MineralSelectAttackPage>().ctl;
@@ -230,7 +227,6 @@ namespace Tests.Mineral
 			manager._battleUI.winPanel.SendMessage("OnClick");
 			Pump(() => !ManagerController.Instance.inBattle, "the way back to the pages");
 			// The attack page closes and the mine page goes on to the defender setup of the won mine.
-			PagePrefab.WithYuanLabels<MineralSelectDefendPage>("UI/Pages/MineralSelectDefends");
 			PageManager.instance.m_currentPage.GetComponent<MineralSelectAttackPage>().Close();
 			Pump(() => PageManager.instance.m_currentPage.name == "MineralSelectDefends", "the defender setup");
 			PageManager.instance.m_currentPage.GetComponent<MineralSelectDefendPage>().Close();

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UI;
 using Tests.Start;
 using UnityEngine;
@@ -20,15 +19,6 @@ namespace Tests.Selection
 			StaticData.userData.guideInfo = new UIUserGuide(0, 0, 0, false);
 			StaticData.userData.guideInfo.isShowed[0] = StaticData.userData.guideInfo.isShowed[4] = true;
 			StaticData.userData.guideInfo.isShowed[(int)PlayerGuideInto.into_firstlvel] = true;
-		}
-
-		// The ten relation labels of the team bar, which the selection code indexes.
-		public static void WithYuanLabels<T>(string prefab) where T : SelectHeroPageBase
-		{
-			T page = ((GameObject)Resources.Load(prefab)).GetComponent<T>();
-			page.mYuanLabelList = new List<UILabel>();
-			for (int i = 0; i < 10; i++)
-				page.mYuanLabelList.Add(page.transform.Find("Yuan" + i).GetComponent<UILabel>());
 		}
 
 		// A click on the hero's roster card, then the frames until the team bar holds teamSize.

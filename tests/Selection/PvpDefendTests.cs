@@ -20,7 +20,6 @@ namespace Tests.Selection
 				if (hero.IsHaveMercenary)
 					ids.Add(hero.HeroId);
 			}
-			PagePrefab.WithYuanLabels<PVPSetDefendPage>("UI/Pages/PVPSetDefendPage");
 			StaticData.PvpDefendHeroIDList = new List<int>();
 			Pvp.IsForce = false;
 			PVPSetDefendPage page = (PVPSetDefendPage)PageManager.GetInstance().OpenPage("PVPSetDefendPage", string.Empty);

@@ -29,7 +29,6 @@ namespace Tests.Selection
 		{
 			List<int> ids = OwnSix(5);
 			StaticData.pvpCamp = new List<int>();
-			PagePrefab.WithYuanLabels<SelectHeroNormalPage>("UI/Pages/SelectHero");
 			SelectHeroNormalPage page = (SelectHeroNormalPage)PageManager.GetInstance().OpenPage("SelectHero", "Class=19&CopyId=-1");
 			SelectHeroCtrlBase ctrl = page.m_SelectHeroCtrl;
 			Pump(() => ctrl.m_List.Count == 6 && ctrl.CouldSelectHero(), "the roster");
@@ -51,7 +50,6 @@ namespace Tests.Selection
 			List<int> ids = OwnSix(35);
 			UIHero.GetHeroById(ids[5]).SetHeroData(new InstPlayerHero { Id = ids[5], HeroId = ids[5], HQId = 1, LevelId = 34, StartId = 1 });
 			StaticData.m_MGisAttack = new List<int>();
-			PagePrefab.WithYuanLabels<MineralSelectAttackPage>("UI/Pages/MineralSelectAttacks");
 			MineralSelectAttackPage page = (MineralSelectAttackPage)PageManager.GetInstance().OpenPage("MineralSelectAttacks", string.Empty);
 			SelectHeroCtrlBase ctrl = page.m_SelectHeroCtrl;
 			Pump(() => ctrl.m_List.Count == 6 && ctrl.CouldSelectHero(), "the roster");

@@ -20,9 +20,6 @@ namespace Tests.Services
 			StaticChatCtrl.playerSendChatType = ChatType.CHAT_WORLD;
 			StaticData.userData.NickName = "Hero";
 			ChatPage page = PlayerLoop.Placeholder("ChatPage").AddComponent<ChatPage>();
-			// The prefab's three channel tabs.
-			page.selectIndicators = new[] { new GameObject("World"), new GameObject("Group"), new GameObject("Private") };
-			page.coundDowns = new[] { new GameObject("WorldDown"), new GameObject("GroupDown"), new GameObject("PrivateDown") };
 			PlayerLoop.RunFrame();
 			return page;
 		}
