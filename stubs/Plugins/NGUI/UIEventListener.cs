@@ -9,7 +9,7 @@ public class UIEventListener : MonoBehaviour
 
     public VoidDelegate onClick;
     public BoolDelegate onPress;
-    public VoidDelegate ࢉ;
+    public VoidDelegate ࢉ { get => onClick; set => onClick = value; }
 
     public static UIEventListener Get(GameObject go)
     {

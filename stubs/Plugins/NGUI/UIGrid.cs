@@ -14,7 +14,7 @@ public class UIGrid : MonoBehaviour
     public bool hideInactive = true;
     public bool repositionNow;
     public bool enableReposition;
-    public bool ilb;
+    public bool ilb { get => repositionNow; set => repositionNow = value; }
 
     public float verticalSpacing { get => cellHeight; set => cellHeight = value; }
 

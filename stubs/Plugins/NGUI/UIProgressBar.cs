@@ -9,7 +9,7 @@ public class UIProgressBar : MonoBehaviour
 
 public class UISlider : UIProgressBar
 {
-    public float ill;
+    public float ill { get => value; set => this.value = value; }
 }
 
 public class UIScrollBar : UISlider

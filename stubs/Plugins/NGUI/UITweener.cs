@@ -89,8 +89,11 @@ public class TweenRotation : UITweener
 public class TweenAlpha : UITweener
 {
     public float from = 1f, to = 1f;
-    public float xv, xw, ࢌ, yz;
-    public List<EventDelegate> ࠔ = new List<EventDelegate>();
+    public float xv { get => from; set => from = value; }
+    public float xw { get => to; set => to = value; }
+    public float ࢌ { get => duration; set => duration = value; }
+    public float yz { get => delay; set => delay = value; }
+    public List<EventDelegate> ࠔ => onFinished;
 
     // The alpha goes to the widget on the same object.
     protected override void OnUpdate(float f)

@@ -9,7 +9,7 @@ public class UIWidget : MonoBehaviour
     public Pivot pivot = Pivot.Center;
     public int depth;
     public Color color = Color.white;
-    public float ing;
+    public float ing { get => alpha; set => alpha = value; }
     protected int mWidth = 100, mHeight = 100;
 
     public virtual int width { get => mWidth; set => mWidth = Mathf.Max(value, 2); }
@@ -45,7 +45,7 @@ public class UILabel : UIWidget
     const int fontSize = 16;
     public int spacingY;
     public FontStyle fontStyle = FontStyle.Normal;
-    public string ipn;
+    public string ipn { get => text; set => text = value; }
 
     public string text { get => mText; set => mText = value ?? ""; }
 
@@ -92,8 +92,8 @@ public class UISprite : UIBasicSprite
     public UIAtlas atlas;
     public string atlasName;
     public string spriteName;
-    public string ࡥ;
-    public UIAtlas ࡩ;
+    public string ࡥ { get => spriteName; set => spriteName = value; }
+    public UIAtlas ࡩ { get => atlas; set => atlas = value; }
 }
 
 public class UITexture : UIBasicSprite
