@@ -6,7 +6,7 @@ public class SimpleGrid : MonoBehaviour
 {
     public float columnSpace = 100f;
     public List<GameObject> gameObjectList = new List<GameObject>();
-    public List<GameObject> ࢴ = new List<GameObject>();
+    public List<GameObject> ࢴ { get { return gameObjectList; } }
 
     public List<GameObject> m_ChildList { get { return gameObjectList; } }
     public List<GameObject> actionObj { get { return gameObjectList; } }

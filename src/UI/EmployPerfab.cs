@@ -15,8 +15,8 @@ namespace UI
         public int currentid;
         public bool isSelected;
         public EmployText employText;
-        public int ࡃ;
-        public long fok;
+        public int ࡃ { get { return Employ.HeroId; } }
+        public long fok { get { return Employ.ObjId; } }
 
         public UIEmploy m_curEmployData { get { return Employ; } set { Employ = value; } }
         public UIEmploy m_employ { get { return Employ; } }

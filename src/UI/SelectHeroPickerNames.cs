@@ -23,14 +23,14 @@ namespace UI
     // The picker view's plain-named grids, lists and hire widgets, as its controllers read them.
     public partial class SelectHeroUI
     {
-        public SimpleGrid mGrid;
+        public SimpleGrid mGrid { get { return ࡔ; } }
         public SimpleGrid mEmployGrid;
         public GameObject employBox;
         [System.NonSerialized] public EmployPerfab isPatricle;
         public GuideState fromStart;
-        public List<GameObject> SpawnGameObject = new List<GameObject>();
-        public List<GameObject> mSelectList = new List<GameObject>();
-        public List<GameObject> mEmployList = new List<GameObject>();
+        public List<GameObject> SpawnGameObject { get { return ࠈ; } }
+        public List<GameObject> mSelectList { get { return ࠋ; } }
+        public List<GameObject> mEmployList { get { return ࣁ; } }
 
         public List<GameObject> itemList { get { return SpawnGameObject; } }
     }
@@ -57,8 +57,8 @@ namespace UI
     {
         public UIEmploy employeData;
         public bool ExsitInSelectList { get { return mIsSelect; } }
-        public UIHero grd;
-        public bool ࠅ;
+        public UIHero grd { get { return mHero; } }
+        public bool ࠅ { get { return mIsSelect; } }
 
         public UIHero MyHero { get { return mHero; } set { mHero = value; } }
     }
@@ -92,7 +92,7 @@ namespace UI
 
     public class H1HeroTweener : TweenPosition
     {
-        public Vector3 fhx;
-        public Vector3 ࠚ;
+        public Vector3 fhx { get { return from; } set { from = value; } }
+        public Vector3 ࠚ { get { return to; } set { to = value; } }
     }
 }

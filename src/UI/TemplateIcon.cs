@@ -6,7 +6,7 @@ namespace UI
     {
         public UISprite border;
         public UISprite icon;
-        public UISprite fje;
+        public UISprite fje { get { return icon; } }
         public GameObject equipIcon;
         public GameObject idBox;
         public UISprite ssStar;
