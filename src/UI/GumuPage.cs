@@ -10,7 +10,7 @@ namespace UI
     {
         public static MineralInfo curMineralInfo;
         public static MinermiraVioder curDefender;
-        public static MinermiraVioder ftn;
+        public static MinermiraVioder ftn { get { return curDefender; } }
 
         public static MineralInfo mineralInfo { get { return curMineralInfo; } }
         public static MinermiraVioder curData { get { return curDefender; } }

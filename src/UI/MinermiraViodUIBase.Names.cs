@@ -2,12 +2,12 @@ using UnityEngine;
 
 namespace UI
 {
-    // Members MinermiraViodEnemy reads under obfuscated names; each holds its own value.
+    // The names MinermiraViodEnemy reads the panel's members by.
     public partial class MinermiraViodUIBase
     {
-        protected MinermiraVioder fsf;
-        public GameObject fsc;
-        public GameObject ࢽ;
-        protected Mineral.FSM.MineralControl ࠍ;
+        protected MinermiraVioder fsf { get { return m_kMD; } }
+        public GameObject fsc { get { return m_objHeroCell; } }
+        public GameObject ࢽ { get { return m_trHeroBox; } }
+        protected Mineral.FSM.MineralControl ࠍ { get { return m_kMineralControl; } }
     }
 }

@@ -19,7 +19,7 @@ namespace UI
         public bool m_curMineralName;
         public bool isPirate;
         public DateTime AddAttackTime;
-        public List<HeroInfo> cdy = new List<HeroInfo>();
+        public List<HeroInfo> cdy { get { return lsHeros; } }
 
         public List<HeroInfo> heros { get { return lsHeros; } set { lsHeros = value; } }
         public List<HeroInfo> heroList { get { return lsHeros; } }
