@@ -171,8 +171,7 @@ namespace Tests.Mineral
 			StaticData.equipments = new OrderDictionary<int, UIEquipment>(UIEquipment.Comparetor);
 			foreach (UIHero hero in StaticData.HeroDict)
 				hero.SetHeroData(new Com.Cyvenex.H1.DbModel.InstPlayerHero { Id = hero.HeroId, HeroId = hero.HeroId, HQId = 1, LevelId = level, StartId = 1 });
-			// The searched mine's panel opens this page through MinermiraViodEnemy.ࠍ, an obfuscated member nothing sets:
-			// the mine and its holder are set as its map's click sets them.
+			// The mine and its holder are set as its map's click sets them; the page opens as the enemy panel's battle button opens it.
 			GumuPage.curMineralInfo = StaticData.myGumuInfo.lsMiningInfo.Find(m => m.type == MineralInfo.MineralType.Search);
 			GumuPage.curDefender = GumuPage.curMineralInfo.defender;
 			PagePrefab.WithYuanLabels<MineralSelectAttackPage>("UI/Pages/MineralSelectAttacks");
@@ -192,10 +191,9 @@ namespace Tests.Mineral
 			PagePrefab.Click(ctrl, 2, 2);
 			Assert.Equal(new List<int> { 1, 2 }, StaticData.m_MGisAttack);
 
-			// The confirm saves the teams under NetManager.ࡂ, which nothing sets: the request goes out here with the page's
-			// own reply handler, on fixed seeds. That handler sets the mine's defenders as the enemies, then stops there too or
-			// at PrepairPlayerHeros, which looks each hero up by MineralAttackHero.ceh (obfuscated, never set): the team goes
-			// in under its plain ids.
+			// The confirm's request goes out here with the page's own reply handler, on fixed seeds. That handler sets the
+			// mine's defenders as the enemies, then stops at PrepairPlayerHeros, which looks each hero up by MineralAttackHero.ceh
+			// (obfuscated, never set): the team goes in under its plain ids.
 			var begun = (NetWork.Layer.HttpHandler)System.Delegate.CreateDelegate(typeof(NetWork.Layer.HttpHandler), ctrl, "ToBattleDone");
 			var request = new CSBeginAttackMineral();
 			foreach (int id in StaticData.m_MGisAttack)

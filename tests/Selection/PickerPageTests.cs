@@ -9,11 +9,9 @@ using Xunit;
 
 namespace Tests.Selection
 {
-	// The older Page-based pickers. Each builds its roster cards with SelectHeroUI, which keeps them in its own obfuscated list
-	// (the roster grid shows SelectHeroUI.SpawnGameObject, which nothing fills), sorts them by SelectHeroItem.grd and puts a
-	// picked hero on the team bar by grd.jza (obfuscated, never set): a roster of one hero opens, a second breaks the sort, and
-	// a pick or unpick stops there. The cards hand their clicks to SelectHeroUI.gru (obfuscated, the prefab's own placeholder
-	// here), so the tests call the page's SelectHero as a click would.
+	// The older Page-based pickers, whose view (SelectHeroUI) builds the roster and team cards. The cards hand their clicks to
+	// SelectHeroUI.gru, which the prefab's placeholder fills with a controller of its own, so the tests call the page's
+	// SelectHero as a click would.
 	public class PickerPageTests : ModeTest
 	{
 		// The player owns these heroes, as the begin-game data loads them.
@@ -21,14 +19,6 @@ namespace Tests.Selection
 		{
 			foreach (int id in ids)
 				UIHero.GetHeroById(id).SetHeroData(new Com.Cyvenex.H1.DbModel.InstPlayerHero { Id = id, HeroId = id, HQId = 1, LevelId = 40, StartId = 1 });
-		}
-
-		// StaticData.SaveCamp keys each saved team by NetManager.ࡂ (never set); this player has saved none, so it writes nothing.
-		private static void NoSavedTeams()
-		{
-			StaticData.normalCamp = new List<int>(); StaticData.pvpCamp = new List<int>(); StaticData.physicsCamp = new List<int>();
-			StaticData.magicCamp = new List<int>(); StaticData.girlCamp = new List<int>(); StaticData.crusadeCamp = new List<int>();
-			StaticData.stoneHouseCamp = new List<int>(); StaticData.worldBossCamp = new List<int>();
 		}
 
 		[Fact]
@@ -132,7 +122,6 @@ namespace Tests.Selection
 			GumuPage.curMineralInfo = new MineralInfo(new MineralSearchInfo { PMId = 301, PId = 20002, heroInfos = { new HeroInfo {
 				instPlayerHeros = new Com.Cyvenex.H1.Communication.InstPlayerHero { HeroId = 2, HQId = 2, LevelId = 12, StartId = 2 }, spareHP = 100 } } });
 			GumuPage.curDefender = GumuPage.curMineralInfo.defender;
-			NoSavedTeams();
 			page.ToBattle();
 			EmployAskBox box = view.m_EmployeeSure.GetComponent<EmployAskBox>();
 			Assert.True(box.gameObject.activeSelf);
