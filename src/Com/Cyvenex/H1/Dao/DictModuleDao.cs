@@ -11,6 +11,7 @@ public class DictModuleDao{
 
 	private static DictModule GenerateModel(SQLiteQuery query){
 		DictModule dictModule = new DictModule();
+		dictModule.ࢊ = query.GetInteger("rowid");
 		dictModule.ModuleName = query.GetString("ModuleName");
 		dictModule.UnlockLevel = query.GetInteger("UnlockLevel");
 		return dictModule;
@@ -27,7 +28,7 @@ public class DictModuleDao{
 		if(CacheManager.IsExist(key)){
 			return (IList<DictModule>)CacheManager.Get(key);
 		}
-		string sql = "SELECT ModuleName,UnlockLevel FROM Dict_Module";
+		string sql = "SELECT rowid,ModuleName,UnlockLevel FROM Dict_Module";
 		if (!string.IsNullOrEmpty(strWhere)) {
 			sql += " WHERE " + strWhere;
 		}

@@ -8,9 +8,9 @@ namespace Com.Cyvenex.H1.DbModel
         public int ObjId;
         public int PropId;
         public double ValNum;
-        public int ixv;
-        public int ixw;
-        public int ixy;
-        public double ixz;
+        public int ixv { get { return BCId; } }
+        public int ixw { get { return ClassId; } }
+        public int ixy { get { return PropId; } }
+        public double ixz { get { return ValNum; } }
     }
 }

@@ -17,7 +17,7 @@ namespace Com.Cyvenex.H1.DbModel
         public string IconName;
         public double AttackerChangeNum;
         public double DefenderChangeNum;
-        public int ࡰ;
+        public int ࡰ { get { return BCId; } }
         public string copyName { get { return Name; } }
         public int parentId { get { return BCId; } }
         public int cpIndex { get { return OrderId; } }

@@ -8,8 +8,8 @@ namespace Com.Cyvenex.H1.DbModel
         public int TypeValue;
         public int Rate;
         public int IsShow;
-        public int izu;
-        public int izv;
+        public int izu { get { return CId; } }
+        public int izv { get { return TypeValue; } }
         public int kitId;
     }
 }

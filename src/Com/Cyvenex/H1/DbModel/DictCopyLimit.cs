@@ -8,6 +8,6 @@ namespace Com.Cyvenex.H1.DbModel
         public int ObjId;
         public int PropId;
         public double ValNum;
-        public int ࡒ;
+        public int ࡒ { get { return CId; } }
     }
 }

@@ -6,7 +6,7 @@ namespace Com.Cyvenex.H1.DbModel
         public string ModuleName;
         public int UnlockLevel;
         public int? jgs;
-        public int? ࠔ;
+        public int? ࠔ { get { return UnlockLevel; } }
         public int? ࡪ;
         public int? ࢲ;
     }

@@ -4,7 +4,7 @@ namespace Com.Cyvenex.H1.DbModel
     {
         public string Key;
         public string Value;
-        public string ࢩ;
-        public string ࢻ;
+        public string ࢩ { get { return Value; } }
+        public string ࢻ { get { return Key; } }
     }
 }

@@ -6,6 +6,6 @@ namespace Com.Cyvenex.H1.DbModel
         public int CId;
         public int BestStar;
         public int Times;
-        public int ࠨ;
+        public int ࠨ { get { return CId; } }
     }
 }

@@ -9,9 +9,9 @@ namespace Com.Cyvenex.H1.DbModel
         public string PropKey;
         public int PropValue;
         public int? ExpeditionTimes { get { return Times; } }
-        public int? jqk;
-        public int? jql;
-        public string ࡘ;
-        public long? ࡾ;
+        public int? jqk { get { return PropId; } }
+        public int? jql { get { return Times; } }
+        public string ࡘ { get { return PropKey; } }
+        public long? ࡾ { get { return Time; } }
     }
 }
