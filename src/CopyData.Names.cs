@@ -27,7 +27,7 @@ public partial class CopyData
     public int enterCnt { get { return dictCopy.BattleLimit; } }
     public int limit { get { return dictCopy.BattleLimit; } }
     public int Exp { get { return dictCopy.AddHexp; } }
-    public int CurrentTimes { get { return instCopy == null ? 0 : instCopy.Times; } set { if (instCopy != null) instCopy.Times = value; } }
+    public int CurrentTimes { get { return instCopy == null ? 0 : instCopy.Times; } set { if (instCopy == null) instCopy = new InstPlayerCopy { CId = dictCopy.Id }; instCopy.Times = value; } }
     public int nLeftTimes { get { return CanPlayTimes - CurrentTimes; } }
     public int starScore { get { return instCopy == null ? 0 : instCopy.BestStar; } }
     public SubCopyType dictSubCopyClass { get { return subCopyType; } }

@@ -5,15 +5,15 @@ using Com.Cyvenex.H1.DbModel;
 public partial class CopyData
 {
     public UI.ChapterData ࡎ;
-    public int atv;
+    public int atv { get { return dictCopy.Id; } }
     public List<DictCopyLimit> aue = new List<DictCopyLimit>();
-    public SubCopyType ࣇ;
-    public int atz;
-    public int ࡧ;
-    public int ࠉ;
+    public SubCopyType ࣇ { get { return subCopyType; } set { subCopyType = value; } }
+    public int atz { get { return CurrentTimes; } set { CurrentTimes = value; } }
+    public int ࡧ { get { return starScore; } set { if (instCopy != null) instCopy.BestStar = value; } }
+    public int ࠉ { get { return CopyNeedPower; } }
     public int ࡐ;
-    public string atw = string.Empty;
-    public string aub = string.Empty;
+    public string atw { get { return dictCopy.Desc; } }
+    public string aub { get { return CopyIconId; } }
 
     public DictCopy dictCopy;
     public InstPlayerCopy instCopy;

@@ -4,7 +4,7 @@ public static class ServerTimerTool
 {
     private static readonly DateTime JavaEpoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
     private static TimeSpan m_offset = TimeSpan.Zero;
-    public static DateTime ࢰ;
+    public static DateTime ࢰ { get { return CurrentSysTime; } }
 
     public static DateTime Java2CSTime(long javaMillis)
     {

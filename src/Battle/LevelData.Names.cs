@@ -2,8 +2,8 @@ namespace Battle
 {
     public partial class LevelData
     {
-        public CopyType ࢼ;
-        public int cej;
-        public float cel;
+        public CopyType ࢼ { get { return targetCopyType; } }
+        public int cej { get { return inCopyId; } }
+        public float cel { get { return starNum; } }
     }
 }

@@ -4,11 +4,11 @@ namespace UI
     {
         public int ࡴ;
         public OrderDictionary<int, CopyData> ࢫ = new OrderDictionary<int, CopyData>();
-        public int asz;
+        public int asz { get { return dictBigCopy.BCId; } }
         public int ࢶ;
         public long ata;
-        public int ࣃ;
-        public int ࡺ;
+        public int ࣃ { get { return dictBigCopy.CopyClassId; } }
+        public int ࡺ { get { return dictBigCopy.CopyPropId; } }
         public bool ࡣ;
 
         public Com.Cyvenex.H1.DbModel.DictBigCopy dictBigCopy;

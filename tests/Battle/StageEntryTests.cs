@@ -12,8 +12,7 @@ namespace Tests.Battle
 {
 	public class StageEntryTests : ModeTest
 	{
-		// The lobby's guide object, the player's power, and the stages under their plain ids (the
-		// begin-game build keys them by obfuscated names, so only the first would land).
+		// The lobby's guide object, the player's power, and the stages.
 		private static void Lobby()
 		{
 			PagePrefab.GuideDone();
@@ -22,9 +21,6 @@ namespace Tests.Battle
 			// The star condition of a stage without a limit; nothing in the game fills this table.
 			StaticData.allStarConditions[0] = new StaticData.StarCondition();
 			StaticData.InitCopys(new List<InstPlayerCopy>(), false);
-			foreach (DictCopy data in Com.Cyvenex.H1.Blo.DictCopyBlo.GetAllCopys())
-				if (!StaticData.subCopy_dic.ContainsKey(data.Id))
-					StaticData.subCopy_dic.Add(data.Id, new CopyData(data));
 			foreach (UIHero hero in StaticData.HeroDict)
 				hero.SetHeroData(new InstPlayerHero { Id = hero.HeroId, HeroId = hero.HeroId, HQId = 1, LevelId = 5, StartId = 1 });
 			StaticData.normalCamp = new List<int>();
