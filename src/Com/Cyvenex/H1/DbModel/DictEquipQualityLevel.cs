@@ -7,8 +7,8 @@ namespace Com.Cyvenex.H1.DbModel
         public int LevelNum;
         public int ExpNum;
         public string EnchantingName;
-        public int jbc;
-        public int ࡧ;
-        public int ࣈ;
+        public int jbc { get { return ExpNum; } }
+        public int ࡧ { get { return LevelNum; } }
+        public int ࣈ { get { return GQId; } }
     }
 }

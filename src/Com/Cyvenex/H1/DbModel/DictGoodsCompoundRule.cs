@@ -7,8 +7,8 @@ namespace Com.Cyvenex.H1.DbModel
         public int NeedGoodsId;
         public int NeedNum;
         public int ItemId { get { return NeedGoodsId; } }
-        public int ࡵ;
-        public int ࢣ;
-        public int ࢻ;
+        public int ࡵ { get { return GoodsId; } }
+        public int ࢣ { get { return NeedGoodsId; } }
+        public int ࢻ { get { return NeedNum; } }
     }
 }

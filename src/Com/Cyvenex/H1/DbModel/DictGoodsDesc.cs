@@ -6,7 +6,7 @@ namespace Com.Cyvenex.H1.DbModel
         public int GoodsId;
         public int EQLId;
         public string GoodsDesc;
-        public int? jcb;
-        public string jcc;
+        public int? jcb { get { return GoodsId; } }
+        public string jcc { get { return GoodsDesc; } }
     }
 }

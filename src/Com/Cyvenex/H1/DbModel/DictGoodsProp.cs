@@ -10,9 +10,9 @@ namespace Com.Cyvenex.H1.DbModel
         public double ValNum;
         public double LevelProp;
         public string ValType;
-        public int jcd;
-        public int ࡎ;
-        public double ࢡ;
-        public double ࢢ;
+        public int jcd { get { return GoodsId; } }
+        public int ࡎ { get { return PropId; } }
+        public double ࢡ { get { return ValNum; } }
+        public double ࢢ { get { return LevelProp; } }
     }
 }

@@ -8,9 +8,9 @@ namespace Com.Cyvenex.H1.DbModel
         public int EquipLocation;
         public int GoodsId;
         public int Quality { get { return HQId; } }
-        public int jdh;
-        public int ࡱ;
-        public int ࢮ;
-        public int ࢶ;
+        public int jdh { get { return EquipLocation; } }
+        public int ࡱ { get { return HQId; } }
+        public int ࢮ { get { return GoodsId; } }
+        public int ࢶ { get { return HeroId; } }
     }
 }

@@ -13,10 +13,10 @@ namespace Com.Cyvenex.H1.DbModel
         public int EquipPos { get { return EquipLocation; } }
         public int Exp { get { return EnchantExp; } }
         public bool job;
-        public int jod;
-        public int joe;
-        public int jof;
-        public int jog;
-        public int ࢋ;
+        public int jod { get { return GoodsId; } }
+        public int joe { get { return Level; } }
+        public int jof { get { return EnchantExp; } }
+        public int jog { get { return EquipLocation; } }
+        public int ࢋ { get { return HeroId; } }
     }
 }

@@ -5,6 +5,6 @@ namespace Com.Cyvenex.H1.DbModel
         public long Id;
         public int GoodsId;
         public int Num;
-        public int ࡥ;
+        public int ࡥ { get { return GoodsId; } }
     }
 }
