@@ -7,8 +7,6 @@ namespace UI
     {
         public int EquipId;
         public string name;
-        private string voiceover;
-        private List<string> descs;
         public EquipmentType Type;
         public int quality;
         public string Icon;
@@ -18,18 +16,16 @@ namespace UI
         public int sellMoney;
         public int LevelLimit;
         public int Wake_up_type;
-        private List<int> upgradeIds;
-        private List<int> upgradeCounts;
-        public List<int> TargetCopyIdList = new List<int>();
+        public List<int> TargetCopyIdList { get { return cnc; } }
 
-        public int ࢥ;
-        public int ࣃ;
-        public int ࢭ;
+        public int ࢥ { get { return EquipId; } }
+        public int ࣃ { get { return ExpValue; } }
+        public int ࢭ { get { return Count; } set { Count = value; } }
         public int ࢶ;
         public long cna;
         public string ࡵ;
-        public EquipmentType ࡓ;
-        public GoodsQuality cmu;
+        public EquipmentType ࡓ { get { return Type; } }
+        public GoodsQuality cmu { get { return (GoodsQuality)quality; } }
         public List<string> ࢳ = new List<string>();
         public List<int> ࠏ = new List<int>();
         public List<int> cnb = new List<int>();
@@ -79,7 +75,6 @@ namespace UI
         {
             EquipId = data.GoodsId;
             name = data.GoodsName;
-            voiceover = data.Voiceover;
             Type = (EquipmentType)data.GTId;
             quality = data.GQId;
             Icon = data.ResourceName;
@@ -87,48 +82,13 @@ namespace UI
             equipMoney = data.CompoundPrice;
             sellMoney = data.SellPrice;
             LevelLimit = data.NeedHeroLevel;
+            ࢶ = data.StackNum;
         }
 
-        public List<string> Desc
-        {
-            get
-            {
-                if (descs == null)
-                {
-                    descs = new List<string>();
-                    foreach (DictGoodsDesc desc in Com.Cyvenex.H1.Blo.DictGoodsBlo.GetAllGoodsDescs())
-                    {
-                        if (desc.GoodsId == EquipId)
-                        {
-                            descs.Add(desc.GoodsDesc);
-                        }
-                    }
-                    if (descs.Count == 0)
-                    {
-                        descs.Add(voiceover);
-                    }
-                }
-                return descs;
-            }
-        }
+        public List<string> Desc { get { return ࢳ; } }
 
-        public List<int> UpgradeEquipmentIdList { get { LoadCompound(); return upgradeIds; } }
-        public List<int> UpgradeEquipmentIdCountList { get { LoadCompound(); return upgradeCounts; } }
-
-        void LoadCompound()
-        {
-            if (upgradeIds != null)
-            {
-                return;
-            }
-            upgradeIds = new List<int>();
-            upgradeCounts = new List<int>();
-            foreach (DictGoodsCompoundRule rule in Com.Cyvenex.H1.Blo.DictGoodsBlo.GetCompoundGoodsByGoodsId(EquipId))
-            {
-                upgradeIds.Add(rule.NeedGoodsId);
-                upgradeCounts.Add(rule.NeedNum);
-            }
-        }
+        public List<int> UpgradeEquipmentIdList { get { return ࠏ; } }
+        public List<int> UpgradeEquipmentIdCountList { get { return cnb; } }
 
         public void InitByGoods(InstPlayerGoods data)
         {

@@ -8,9 +8,12 @@ namespace Tests.Equipment
 {
 	public class EquipmentPageTests : HeroPageTest
 	{
-		// The prefab's references from the detail panel to its page and to the craft panel beside it.
+		// The goods table as the begin-game build makes it; the prefab's references from the detail panel to its page and to
+		// the craft panel beside it.
 		public EquipmentPageTests()
 		{
+			StaticData.InitCopys(new List<Com.Cyvenex.H1.DbModel.InstPlayerCopy>(), false);
+			StaticData.InitEquips();
 			EquipDetailPage page = Prefab("EquipDetailPage").GetComponent<EquipDetailPage>();
 			EquipDetailWindow detail = page.equipDetailWindow.GetComponent<EquipDetailWindow>();
 			detail.mEquipDetailPage = page.gameObject;
@@ -115,7 +118,7 @@ namespace Tests.Equipment
 			Pump(() => GameObject.Find("PageManager/Details/_lb_SelfName").GetComponent<UILabel>().text == "T1229", "the soul-stone note");
 		}
 
-		// EnchantPage reads the player through StaticData.chj, which no plain code fills: it stops at its Init.
+		// EnchantPage's open runs its Init, then reads the guide record through UserData.ࠁ, which nothing sets yet: it stops there.
 		[Fact]
 		public void EnchantPage_StopsWhereItsDataCrossesObfuscatedNames()
 		{
