@@ -13,21 +13,21 @@ namespace UI
         public string equipIcon;
         public EquipmentType Type;
         public EquipmentState State = EquipmentState.NOT_HAVE;
-        public EquipmentState ࡼ;
-        public GoodsQuality cmu;
+        public EquipmentState ࡼ { get { return State; } set { State = value; } }
+        public GoodsQuality cmu { get { return (GoodsQuality)quality; } }
         public string cmy;
         public dynamic cog;
-        public int ࢵ;
+        public int ࢵ { get { return heroId; } set { heroId = value; } }
         public int coh;
         public int coi;
-        public int coj;
-        public int ࡃ;
+        public int coj { get { return Location; } set { Location = value; } }
+        public int ࡃ { get { return EnchantExp; } set { EnchantExp = value; } }
         public int ࣃ;
-        public int ࣅ;
-        public bool ࢇ;
-        public Dictionary<int, float> col = new Dictionary<int, float>();
-        public Dictionary<int, float> cok = new Dictionary<int, float>();
-        public Dictionary<int, float> ࣂ = new Dictionary<int, float>();
+        public int ࣅ { get { return EnchantLevel; } set { EnchantLevel = value; } }
+        public bool ࢇ { get { return ࣅ >= coi; } }
+        public Dictionary<int, float> col { get { return TotalAttrAdds; } }
+        public Dictionary<int, float> cok { get { return EnchantAttrAdds; } }
+        public Dictionary<int, float> ࣂ { get { return EnchantTotalAttrAdds; } }
         public int EnchantLevel;
         public int EnchantExp;
         public Dictionary<int, float> TotalAttrAdds = new Dictionary<int, float>();
@@ -55,6 +55,7 @@ namespace UI
             quality = goods.GQId;
             equipIcon = goods.ResourceName;
             Type = (EquipmentType)goods.GTId;
+            cmy = goods.GoodsName;
             foreach (DictGoodsProp prop in DictGoodsBlo.GetAllGoodsProps(goods.GoodsId.ToString()))
             {
                 TotalAttrAdds[prop.PropId] = (float)prop.ValNum;
@@ -71,6 +72,7 @@ namespace UI
         public void SetData(InstHeroEquip data)
         {
             State = EquipmentState.DRESSED;
+            cog = data.Id;
             EnchantLevel = data.Level;
             EnchantExp = data.Exp;
             RefreshEnchantAdds();
