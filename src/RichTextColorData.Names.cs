@@ -3,9 +3,9 @@ using UnityEngine;
 public partial class RichTextColorData
 {
     public static Color WHITE = new Color(255f, 255f, 255f);
-    public static Color cfn;
-    public static Color cfm;
-    public static Color ࢆ;
+    public static Color cfn { get { return WHITE; } }
+    public static Color cfm { get { return color_Red; } }
+    public static Color ࢆ { get { return color_LightGreen; } }
 
     public static Color add { get { return color_LightGreen; } }
     public static Color GREEN { get { return color_LightGreen; } }

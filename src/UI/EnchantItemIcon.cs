@@ -9,7 +9,7 @@ namespace UI
         public UILabel countLabel;
         public GameObject removeButton;
         public int goodsId;
-        public int kbq;
+        public int kbq { get { return goodsId; } }
         private int chosen;
 
         public void Init(int id)

@@ -7,7 +7,9 @@ namespace UI
     {
         public UISlider slider;
         public UILabel label;
-        public float kbo;
+        private float start;
+        private List<float> levels;
+        public float kbo { set { Init(start, levels, value); } }
 
         public void Init(string text)
         {
@@ -17,6 +19,8 @@ namespace UI
 
         public void Init(float startLevel, List<float> levelValues, float value)
         {
+            start = startLevel;
+            levels = levelValues;
             float part = value - (int)value;
             if (part == 0f && value > 0f)
             {
