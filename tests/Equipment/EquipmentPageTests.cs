@@ -99,6 +99,7 @@ namespace Tests.Equipment
 			UIEquipment.GetEquipById(4001).Count = 3;
 			OpenCraft().OnButtonClick();
 			Pump(() => StaticData.userData.Gold == 49500, "the craft reply");
+			Assert.Equal(new[] { 0, 1 }, new[] { UIEquipment.GetEquipById(4001).Count, UIEquipment.GetEquipById(2007).Count });
 		}
 
 		[Fact]
