@@ -2,19 +2,19 @@ namespace UI
 {
     public partial class UIHero
     {
-        public int jza;
-        public bool ࡅ;
-        public int ࡾ;
-        public int ࢂ;
-        public int jze;
-        public int jzf;
-        public int cnq;
-        public int cns;
-        public int cnt;
-        public int cnu;
-        public string jzb;
-        public UIHeroSkill[] coe = new UIHeroSkill[5];
-        public UIHeroEquipment[] cof = new UIHeroEquipment[6];
+        public int jza { get { return heroId; } }
+        public bool ࡅ { get { return haveHero; } set { haveHero = value; } }
+        public int ࡾ { get { return qualityId; } set { qualityId = value; } }
+        public int ࢂ { get { return levelId; } set { levelId = value; } }
+        public int jze { get { return starLevel; } set { starLevel = value; } }
+        public int jzf { get { return exp; } set { exp = value; } }
+        public int cnq { get { return LevelUpExp; } set { LevelUpExp = value; } }
+        public int cns { get { return EvolveChipCost; } set { EvolveChipCost = value; } }
+        public int cnt { get { return EvolveCost; } set { EvolveCost = value; } }
+        public long cnu { get { return InstId; } set { InstId = value; } }
+        public string jzb { get { return Name; } }
+        public UIHeroSkill[] coe { get { return Skills; } }
+        public UIHeroEquipment[] cof { get { return Equipments; } }
 
         public int Id { get { return heroId; } }
         public int ID { get { return heroId; } }
@@ -174,10 +174,10 @@ namespace UI
         public int Key { get { return heroId; } }
         public float prop_hp { get { return Hp; } }
         public float prop_addHp { get { return HpAdd; } }
-        public long ࡗ;
-        public bool ࠕ;
-        public int jzd;
-        public int ࢴ;
+        public long ࡗ { get { return UID; } }
+        public bool ࠕ { get { return hasSwitchHero; } }
+        public int jzd { get { return order; } }
+        public int ࢴ { get { return FightScore; } }
         public bool hasSwitchHero;
         public bool IsHaveMercenary;
         public bool isDiscountHero;

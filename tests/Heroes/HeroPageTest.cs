@@ -7,13 +7,14 @@ using UnityEngine;
 namespace Tests.Heroes
 {
 	// The mode fixture with the goods, a finished guide and the player's ids, for the hero and equipment pages.
-	// StaticData.InitHeros/InitEquips key by obfuscated members, so the heroes and goods are put in under their plain ids.
+	// StaticData.InitEquips keys by obfuscated members, so the goods are put in under their plain ids.
 	public class HeroPageTest : Tests.Mineral.ModeTest
 	{
 		public HeroPageTest()
 		{
 			StaticData.userData.PId = 10001;
 			StaticData.userData.PLId = 10;
+			StaticData.InitHeros();
 			for (int i = 0; i < StaticData.userData.guideInfo.isShowed.Length; i++) StaticData.userData.guideInfo.isShowed[i] = true;
 			StaticData.equipments = new OrderDictionary<int, UIEquipment>(UIEquipment.Comparetor);
 			foreach (DictGoods goods in DictGoodsBlo.GetAllGoods())

@@ -5,6 +5,6 @@ namespace Com.Cyvenex.H1.Blo
 {
     public partial class DictStarDataBlo
     {
-        public static List<DictStar> ࡥ;
+        public static List<DictStar> ࡥ { get { return AllDictStarData; } }
     }
 }

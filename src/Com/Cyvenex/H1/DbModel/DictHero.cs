@@ -55,8 +55,8 @@ namespace Com.Cyvenex.H1.DbModel
         public double? ParamB = 0;
         public double? ParamC = 0;
         public int? Cute = 0;
-        public int? ࡍ;
-        public string ࡪ;
+        public int? ࡍ { get { return TypeClassId; } }
+        public string ࡪ { get { return ResourceName; } }
         public string name { get { return HeroName; } }
         public int resourceId { get { return HeroId; } }
         public string heroType { get { return ResourceName; } }

@@ -5,8 +5,8 @@ namespace Com.Cyvenex.H1.DbModel
         public int LevelId;
         public int Exp;
         public int? MaxExp;
-        public int ࡈ;
-        public int ࡊ;
-        public int ࡒ;
+        public int? ࡈ { get { return MaxExp; } }
+        public int ࡊ { get { return LevelId; } }
+        public int ࡒ { get { return Exp; } }
     }
 }

@@ -17,11 +17,11 @@ namespace Com.Cyvenex.H1.DbModel
         public int dictHeroId { get { return HeroId; } }
         public int hid { get { return HeroId; } }
         public int ServerID { get { return HeroId; } }
-        public int ࢬ;
-        public int ࢥ;
-        public int jqr;
-        public int ࡲ;
-        public int ࡎ;
-        public int jqp;
+        public int ࢬ { get { return HeroId; } }
+        public int ࢥ { get { return HQId; } }
+        public int jqr { get { return LevelId; } }
+        public int ࡲ { get { return StartId; } }
+        public int ࡎ { get { return Exp; } }
+        public long jqp { get { return Id; } }
     }
 }
