@@ -4,15 +4,15 @@ namespace UI
 {
     public partial class UIHeroSkill
     {
-        public int cki;
-        public bool ࠎ;
-        public int ࢀ;
-        public long ckn;
-        public int ࢵ;
-        public int ࠐ;
-        public Battle.SkillClassId ࣄ;
-        public List<SkillAddDesc> ckm = new List<SkillAddDesc>();
-        public Dictionary<int, SkillAddAttr> ࠏ = new Dictionary<int, SkillAddAttr>();
+        public int cki { get { return SkillId; } }
+        public bool ࠎ { get { return IsGetSkill; } set { IsGetSkill = value; } }
+        public int ࢀ { get { return SLLevel; } set { SLLevel = value; } }
+        public long ckn { get { return PlayerSkillId; } set { PlayerSkillId = value; } }
+        public int ࢵ { get { return OpenLevel; } }
+        public int ࠐ { get { return SLLevelUpGold; } set { SLLevelUpGold = value; } }
+        public Battle.SkillClassId ࣄ { get { return SkillArttibute; } }
+        public List<SkillAddDesc> ckm { get { return SkillDesc; } }
+        public Dictionary<int, SkillAddAttr> ࠏ { get { return addAttr; } }
         public bool isMaxLevel;
         public bool isFriendHelp;
 
@@ -48,9 +48,9 @@ namespace UI
 
     public partial class SkillAddAttr
     {
-        public float cla;
-        public float ࡏ;
-        public float clb;
+        public float cla { get { return AtrrBase; } set { AtrrBase = value; } }
+        public float ࡏ { get { return AttrPerLevel; } set { AttrPerLevel = value; } }
+        public float clb { get { return AttrValue; } set { AttrValue = value; } }
 
         public float PropValue { get { return AttrValue; } }
     }

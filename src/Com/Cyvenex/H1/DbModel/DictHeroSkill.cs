@@ -71,9 +71,9 @@ namespace Com.Cyvenex.H1.DbModel
         public double SpecialAttackBuff;
         public double SpecialAttackSP;
         public int UnKnownType { get { return SkillSeq; } }
-        public int jdr;
-        public int ࠌ;
-        public int ࡑ;
-        public int ࡱ;
+        public int jdr { get { return HSId; } }
+        public int ࠌ { get { return SCId; } }
+        public int ࡑ { get { return HeroId; } }
+        public int ࡱ { get { return SkillSeq; } }
     }
 }

@@ -14,7 +14,7 @@ namespace Com.Cyvenex.H1.DbModel
         public int STId;
         public string BuffAnimation;
         public int BuffFactor { get { return HSBId; } }
-        public int ࡇ;
-        public int ࡺ;
+        public int ࡇ { get { return HSId; } }
+        public int ࡺ { get { return HSBId; } }
     }
 }

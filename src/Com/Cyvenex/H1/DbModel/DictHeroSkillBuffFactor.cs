@@ -16,9 +16,9 @@ namespace Com.Cyvenex.H1.DbModel
         public double LvRatio { get { return GrowUpNum; } }
         public string Pro { get { return ValType; } }
         public double Plus;
-        public int jen;
-        public double jeo;
-        public double ࡂ;
-        public int ࡺ;
+        public int jen { get { return HSBId; } }
+        public double jeo { get { return GrowUpNum; } }
+        public double ࡂ { get { return DefaultBFNum; } }
+        public int ࡺ { get { return BFId; } }
     }
 }

@@ -12,6 +12,6 @@ namespace Com.Cyvenex.H1.DbModel
         public string MainDesc { get { return SkillDesc; } }
         public double? ParameterBase { get { return InitVal; } }
         public double? ParameterRate { get { return GrowVal; } }
-        public int jfq;
+        public int jfq { get { return HSId; } }
     }
 }

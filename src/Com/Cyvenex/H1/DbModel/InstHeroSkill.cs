@@ -12,9 +12,9 @@ namespace Com.Cyvenex.H1.DbModel
         public int? SkillId { get { return HSId; } }
         public int? hsId { get { return HSId; } }
         public int? hid { get { return HeroId; } }
-        public int joj;
-        public int jok;
-        public int ࡸ;
-        public int? ࢮ;
+        public int? joj { get { return HeroId; } }
+        public int jok { get { return HSId; } }
+        public long ࡸ { get { return IHSId; } }
+        public int? ࢮ { get { return HSLevel; } }
     }
 }
