@@ -11,10 +11,10 @@ public class MineralAttackHero
     public bool bIsDependGuangLian;
     public UIEmploy emp;
     public UIEmploy m_employ;
-    public int ceh;
-    public float cei;
-    public float ࢦ;
-    public UIEmploy ࢁ;
+    public int ceh { get { return m_hero_id; } }
+    public float cei { get { return HP; } }
+    public float ࢦ { get { return MP; } }
+    public UIEmploy ࢁ { get { return emp; } }
 
     public int heroId { get { return m_hero_id; } }
     public int id { get { return m_hero_id; } }

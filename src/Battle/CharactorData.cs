@@ -55,10 +55,10 @@ namespace Battle
         public float dmg_thld;
         public List<SkillEntry> skills = new List<SkillEntry>();
 
-        public double ࢽ;
-        public double ࣃ;
-        public int ࡅ;
-        public int ࡕ;
+        public double ࢽ { get { return hp; } set { hp = value; } }
+        public double ࣃ { get { return HP; } }
+        public int ࡅ { get { return power; } set { power = value; } }
+        public int ࡕ { get { return powerMax; } }
 
         public int _id { get { return mId; } }
         public int HeroId { get { return mId; } }

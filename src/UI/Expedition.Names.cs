@@ -4,13 +4,13 @@ using Com.Cyvenex.H1.Communication;
 namespace UI
 {
     // The names the expedition pages, the select-hero states and the battle read the expedition
-    // by; the seeds of the stage battle; obfuscated members hold their own values.
+    // by; the seeds of the stage battle.
     public partial class ExpeditionInfo
     {
         public int randomSeed { get { return StaticData.mGameRandomSeed; } set { StaticData.mGameRandomSeed = value; } }
         public int seed { get { return StaticData.copyRandomSeed; } set { StaticData.copyRandomSeed = value; } }
         public long enemyTotalHp;
-        public Dictionary<int, ExpeditionHeroInfo> chs = new Dictionary<int, ExpeditionHeroInfo>();
+        public Dictionary<int, ExpeditionHeroInfo> chs { get { return SpareHeros; } }
 
         public int curIndex { get { return DoneCopyId; } set { DoneCopyId = value; } }
         public int yzPoint { get { return SpareTimes; } }
@@ -45,9 +45,9 @@ namespace UI
         public float enchant;
         public int level;
         public UIHero eUI;
-        public UIHero ࢷ;
-        public float ࡹ;
-        public float ࡧ;
+        public UIHero ࢷ { get { return tHero; } }
+        public float ࡹ { get { return SpareHP; } }
+        public float ࡧ { get { return SparePower; } }
 
         public UIHero hero { get { return tHero; } }
         public UIHero heroInfo { get { return tHero; } }

@@ -18,7 +18,7 @@ namespace UI
         }
 
         public static List<UIEmploy> mDictEmployHeroList = new List<UIEmploy>();
-        public static List<UIEmploy> cmp = new List<UIEmploy>();
+        public static List<UIEmploy> cmp { get { return mDictEmployHeroList; } }
         public static List<int> lisEmployHeroID = new List<int>();
         public static UIEmploy m_SelectedFriendEmpData;
         public static UIHero eHeroInfo;
@@ -57,9 +57,9 @@ namespace UI
         public float mLockTime;
         public int jza;
         public long ࡗ;
-        public int cme;
-        public float cmk;
-        public float ࢭ;
+        public int cme { get { return mHeroId; } }
+        public float cmk { get { return hp; } }
+        public float ࢭ { get { return anger; } }
 
         public bool isExpedition { get { return CurBattleType == BattleType.YuanZheng; } }
         public static List<UIEmploy> BattleEmployList { get { return mDictEmployHeroList; } }

@@ -137,13 +137,9 @@ namespace Tests.Expedition
 				begun(reply, ok);
 			});
 			Pump(() => replied, "the begin reply");
-			// The handler set the seeds and the rival's line-up, then stops at ExpeditionHeroInfo.ࢷ, which nothing sets
-			// (README); the rest of it runs here.
+			// The handler set the seeds, the rival's line-up and the team with its expedition health, and went to the battle.
 			Assert.Equal(CopyType.CRUSADE, StaticData.allEnemyHeros.targetCopyType);
 			Assert.Equal(3, StaticData.mGameRandomSeed);
-			StaticData.PrepairPlayerHeros(StaticData.expInfo.downHeros);
-			StaticData.expInfo.level_id = 2;
-			ManagerController.Instance.UIToBattle();
 
 			BattleManager manager = ManagerController.Instance.battleManager;
 			BattleUIObj ui = manager._battleUI;
