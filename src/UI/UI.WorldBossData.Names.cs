@@ -25,8 +25,8 @@ namespace UI
         public int m_BossBackGroundId;
         public DateTime m_ReviveTime;
         public long recordId;
-        public long empbtd;
-        public long emmas;
+        public long empbtd { get { return damageShow; } set { damageShow = value; } }
+        public long emmas { get { return chipsShow; } set { chipsShow = value; } }
 
         public WORLD_BOSS_STATE m_ActiveState { get { return state; } set { state = value; } }
         public DictHero m_BossHero { get { return bossModel; } set { bossModel = value; } }

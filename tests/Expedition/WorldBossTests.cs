@@ -155,9 +155,9 @@ namespace Tests.Expedition
 			Tests.Selection.PagePrefab.Click(ctrl, 2, 2);
 			Assert.Equal(new List<int> { 1, 2 }, StaticData.myWorldBossList);
 
-			// The confirm saves the team under NetManager.ࡂ, which nothing sets, and stops there: the page's own attack goes
-			// out here.
-			ctrl.AttackWorldBoss();
+			// Two of the five: the start asks once more, and the confirm saves the team and sends the attack.
+			ctrl._RightBottomBtn();
+			ClickConfirm();
 			Pump(() => ManagerController.Instance.inBattle, "the battle");
 			BattleManager manager = ManagerController.Instance.battleManager;
 			Assert.Equal(CopyType.WORLD_BOSS, manager.mBattleType);
