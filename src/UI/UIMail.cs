@@ -16,7 +16,7 @@ namespace UI
         public bool isShowUINewRed;
         public bool isHaveAnnex;
         public List<UIAnnex> accessory = new List<UIAnnex>();
-        public List<UIAnnex> cor = new List<UIAnnex>();
+        public List<UIAnnex> cor { get { return accessory; } }
 
         public int mail_id { get { return id; } }
         public string title_param { get { return title; } }

@@ -25,13 +25,13 @@ namespace UI
         public int State;
         public List<DictTaskReward> TaskReward = new List<DictTaskReward>();
 
-        public int cow;
-        public string coz;
-        public string cpa;
+        public int cow { get { return QuestID; } set { QuestID = value; } }
+        public string coz { get { return ModelID; } set { ModelID = value; } }
+        public string cpa { get { return ModelContent; } set { ModelContent = value; } }
         public int coy;
         public int ࡶ;
         public bool cox;
-        public List<DictTaskReward> cpe;
+        public List<DictTaskReward> cpe { get { return TaskReward; } set { TaskReward = value; } }
         public List<DictTaskTarget> cpf;
 
         public int state { get { return State; } set { State = value; } }
@@ -45,6 +45,10 @@ namespace UI
             Progress = data.Progress;
             State = data.State;
             TaskReward = rewards.FindAll(r => r.TaskId == task.TaskId);
+            coy = task.TTId;
+            ࡶ = task.JobLv ?? 0;
+            cox = State != (int)TaskStates.Award;
+            cpf = targets.FindAll(t => t.TaskId == task.TaskId);
             TotalProgress = 0;
             foreach (DictTaskTarget target in targets)
             {

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Com.Cyvenex.H1.Communication;
 using Tests.Mineral;
 using UI;
@@ -26,14 +28,21 @@ namespace Tests.Services
 
 		private static int mailRead = -1;
 
-		private static void LoadMails()
+		private static void LoadGoods()
 		{
 			StaticData.equipments = new OrderDictionary<int, UIEquipment>(UIEquipment.Comparetor);
+			foreach (Com.Cyvenex.H1.DbModel.DictGoods goods in Com.Cyvenex.H1.Blo.DictGoodsBlo.GetAllGoods())
+			{
+				StaticData.equipments.Add(goods.GoodsId, new UIEquipment(goods));
+			}
+		}
+
+		private static void LoadMails()
+		{
+			LoadGoods();
 			StaticData.mailLoaded = false;
 			UIMail.AskMail(null);
 			Pump(() => StaticData.mailLoaded, "the mails");
-			// StaticData.InitMailAnnex files attachments under the obfuscated UIMail.cor; the pages read accessory.
-			StaticData.mail_box[61].accessory.Add(new UIAnnex(new InstPlayerMailAccessory { PMId = 61, ClassId = 0, PropId = 1, ValNum = 1000 }));
 		}
 
 		[Fact]
@@ -57,12 +66,8 @@ namespace Tests.Services
 
 		private static SignIn OpenSignIn()
 		{
-			StaticData.signRewards = new OrderDictionary<int, UISign>();
-			foreach (int day in new[] { 1, 2, 3, 4 })
-			{
-				// StaticData.InitSign keys the month by the obfuscated DictSignInReward.jiz: the days go in under their own number.
-				StaticData.signRewards.Add(day, new UISign(new Com.Cyvenex.H1.DbModel.DictSignInReward { DayNum = day, ClassId = 0, PropId = 2, ValNum = 20, VLId = 0, MultipleNum = 2 }));
-			}
+			List<Com.Cyvenex.H1.DbModel.DictSignInReward> month = new[] { 1, 2, 3, 4 }.Select(day => new Com.Cyvenex.H1.DbModel.DictSignInReward { DayNum = day, ClassId = 0, PropId = 2, ValNum = 20, VLId = 0, MultipleNum = 2 }).ToList();
+			typeof(StaticData).GetMethod("InitSign", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { month });
 			SignIn page = Open<SignIn>("SignIn");
 			// The prefab keeps its dialogs hidden until asked.
 			page.askGetWitget.SetActive(false);
@@ -108,25 +113,16 @@ namespace Tests.Services
 			Assert.Equal("[000000]Charge once for 100 rubies.[-]", page.describe.GetComponent<UILabel>().text);
 			Assert.Equal("0/1", page.scheduleText.GetComponent<UILabel>().text);
 		}
-			private static UITask Task(int id, int state)
+			private static void InitTask(int id, int state)
 		{
-			UITask task = new UITask();
-			task.SetData(new Com.Cyvenex.H1.DbModel.InstPlayerTask { State = state }, Com.Cyvenex.H1.Blo.DictTaskDataBlo.GetAll().First(t => t.TaskId == id),
-				Com.Cyvenex.H1.Blo.DictTaskDataBlo.GetAllTaskReward(), Com.Cyvenex.H1.Blo.DictTaskDataBlo.GetAllDictTaskTarget());
-			return task;
+			StaticData.InitPlayerTasks(new List<Com.Cyvenex.H1.DbModel.InstPlayerTask> { new Com.Cyvenex.H1.DbModel.InstPlayerTask { TaskId = id, State = state } });
 		}
 
 		[Fact]
 		public void ATaskRowShowsItsTaskAndTheRewardPopupNamesIt()
 		{
-			// StaticData.InitPlayerTasks keys tasks by the obfuscated UITask.cow: the open tasks go in under their QuestID.
-			StaticData.openTasks.Clear();
-			StaticData.openTasks.Add(1, Task(1, (int)TaskStates.Finish));
-			StaticData.equipments = new OrderDictionary<int, UIEquipment>(UIEquipment.Comparetor);
-			foreach (Com.Cyvenex.H1.DbModel.DictGoods goods in Com.Cyvenex.H1.Blo.DictGoodsBlo.GetAllGoods())
-			{
-				StaticData.equipments.Add(goods.GoodsId, new UIEquipment(goods));
-			}
+			InitTask(1, (int)TaskStates.Finish);
+			LoadGoods();
 			MissionListItem row = PlayerLoop.Placeholder("MissionListItem").AddComponent<MissionListItem>();
 			GameObject claimed = null;
 			row.Init(StaticData.openTasks[1], go => claimed = go);
@@ -142,8 +138,7 @@ namespace Tests.Services
 		[Fact]
 		public void TheLunchTickOpensTheTimedTaskOnce()
 		{
-			StaticData.openTasks.Clear();
-			StaticData.openTasks.Add(10, Task(10, 0));
+			InitTask(10, 0);
 			System.DateTime noon = System.DateTime.Today.AddHours(12.5);
 			ServerTimerTool.CorrectTime(new System.DateTimeOffset(noon).ToUnixTimeMilliseconds());
 			try
@@ -245,7 +240,6 @@ namespace Tests.Services
 		public void AWonChestMailShowsItsAwardAndClaimingCreditsIt()
 		{
 			LoadMails();
-			StaticData.mail_box[64].accessory.Add(new UIAnnex(new InstPlayerMailAccessory { PMId = 64, ClassId = 0, PropId = 1, ValNum = 300 }));
 			MailBox box = Open<MailBox>("MailBox");
 			MailContentSuccess page = OpenRow<MailContentSuccess>(box, 64);
 			Assert.Contains("[994400]Bandit[-][010101]" + LanguageTools.GetText(1044) + "[-]", Program.Show());

@@ -13,6 +13,6 @@ namespace Com.Cyvenex.H1.DbModel
         public int VLId;
         public int MultipleNum;
         public int DayNum;
-        public int? jiz;
+        public int? jiz { get { return DayNum; } }
     }
 }

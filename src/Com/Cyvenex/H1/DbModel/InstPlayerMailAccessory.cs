@@ -8,6 +8,6 @@ namespace Com.Cyvenex.H1.DbModel
         public int ObjId;
         public int PropId;
         public int ValNum;
-        public long? jrf;
+        public long? jrf { get { return PMId; } }
     }
 }

@@ -10,6 +10,6 @@ namespace Com.Cyvenex.H1.DbModel
         public int ReadState;
         public int AccessoryState;
         public int Type;
-        public long jrn;
+        public long jrn { get { return PMId; } }
     }
 }

@@ -6,6 +6,6 @@ namespace Com.Cyvenex.H1.DbModel
         public int TaskId;
         public int Progress;
         public int State;
-        public int? jsj;
+        public int? jsj { get { return TaskId; } }
     }
 }
