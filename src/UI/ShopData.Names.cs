@@ -4,7 +4,7 @@ namespace UI
 {
     public partial class ShopData
     {
-        public int ࡆ;
-        public DateTime ࣂ;
+        public int ࡆ { get { return RefreshCount; } set { RefreshCount = value; } }
+        public DateTime? ࣂ { get { return RefreshTime; } set { RefreshTime = value; } }
     }
 }

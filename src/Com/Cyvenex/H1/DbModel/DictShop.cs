@@ -18,6 +18,6 @@ namespace Com.Cyvenex.H1.DbModel
         public int CoinId;
         public int Refresh;
         public int BuyId;
-        public int ࢬ;
+        public int ࢬ { get { return Sid; } }
     }
 }
