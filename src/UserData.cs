@@ -1,16 +1,16 @@
 public partial class UserData
 {
-    public int kae;
+    public int kae { get { return Power; } set { Power = value; } }
     public int crh;
-    public int ࢮ;
+    public int ࢮ { get { return BuyPower.boughtTimes; } set { BuyPower.boughtTimes = value; } }
     public int ࠅ;
-    public int cqy;
-    public int ࣀ;
-    public int ࣆ;
-    public UI.UIUserGuide ࠁ;
-    public int cqw;
-    public int ࡃ;
-    public int ࢆ;
+    public int cqy { get { return VipNum; } set { VipNum = value; } }
+    public int ࣀ { get { return VipLevel; } }
+    public int ࣆ { get { return PLId; } }
+    public UI.UIUserGuide ࠁ { get { return guideInfo; } set { guideInfo = value; } }
+    public int cqw { get { return Gold; } set { Gold = value; } }
+    public int ࡃ { get { return Ruby; } set { Ruby = value; } }
+    public long ࢆ { get { return PId; } }
 
     public long PId;
     public int HPId;

@@ -11,9 +11,9 @@ namespace UI
         public bool isCompleteAnimaAdd;
         public bool current_pg_state;
         public bool shouldGuide;
-        public bool ࡏ;
+        public bool ࡏ { get { return shouldGuide; } }
         public bool[] isShowed = new bool[FLAG_COUNT];
-        public bool[] cqi = new bool[FLAG_COUNT];
+        public bool[] cqi { get { return isShowed; } }
 
         public bool[] IsShowed { get { return isShowed; } }
         public bool[] isShowedId { get { return isShowed; } }
@@ -25,9 +25,16 @@ namespace UI
         public bool[] _mArray { get { return isShowed; } }
         public bool[] mbHasCompleteDialogID { get { return isShowed; } }
 
-        // Its only caller passes obfuscated members; they are not decoded into the fields above.
         public UIUserGuide(int first, int second, int third, bool fourth)
         {
+            actionId = first;
+            levelId = second;
+            isCompleteAction = third != 0;
+            isCompleteLevel = fourth;
+            for (int i = 0; i < FLAG_COUNT; i++)
+            {
+                isShowed[i] = (second & (1 << i)) != 0;
+            }
         }
 
         public void SetIsShowed(int index)

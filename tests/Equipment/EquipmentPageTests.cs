@@ -115,12 +115,12 @@ namespace Tests.Equipment
 			Pump(() => GameObject.Find("PageManager/Details/_lb_SelfName").GetComponent<UILabel>().text == "T1229", "the soul-stone note");
 		}
 
-		// EnchantPage reads the player through StaticData.chj, which no plain code fills: it stops at its Init.
+		// EnchantPage opens on its hero choice.
 		[Fact]
-		public void EnchantPage_StopsWhereItsDataCrossesObfuscatedNames()
+		public void EnchantPage_OpensOnItsHeroChoice()
 		{
 			Own(1, 10, 1, 1);
-			Assert.Throws<System.NullReferenceException>(() => Open("EnchantPage", ""));
+			Open("EnchantPage", "");
 			Assert.True(GameObject.Find("PageManager/EnchantPage/chooseHeroTips").activeSelf);
 		}
 	}

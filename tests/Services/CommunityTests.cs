@@ -66,7 +66,7 @@ namespace Tests.Services
 
 		private static GuideManager Guide(int actionId)
 		{
-			StaticData.userData.guideInfo = new UIUserGuide(0, 0, 0, false) { actionId = actionId };
+			StaticData.userData.guideInfo = new UIUserGuide(actionId, 0, 0, false);
 			for (GameObject old = GameObject.FindGameObjectWithTag("GuideManager"); old != null; old = GameObject.FindGameObjectWithTag("GuideManager"))
 			{
 				old.tag = "Untagged";

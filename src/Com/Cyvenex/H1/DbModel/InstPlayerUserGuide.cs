@@ -6,9 +6,9 @@ namespace Com.Cyvenex.H1.DbModel
         public int LevelId;
         public bool ActionFlag;
         public bool LevelFlag;
-        public int? jso;
-        public int? ࠌ;
-        public int? jsp;
-        public bool? ࡦ;
+        public int? jso { get { return ActionId; } }
+        public int? ࠌ { get { return LevelId; } }
+        public int? jsp { get { return ActionFlag ? 1 : 0; } }
+        public bool? ࡦ { get { return LevelFlag; } }
     }
 }
