@@ -14,7 +14,7 @@ public class PageManager : MonoBehaviour
 
     public GameObject m_currentPage;
 
-    public GameObject ࣁ;
+    public GameObject ࣁ { get { return m_currentPage; } }
 
     public Page topBarPage;
 

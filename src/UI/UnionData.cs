@@ -28,7 +28,7 @@ namespace UI
         public int cqd;
         public int ࢪ;
         public int ࡳ;
-        public bool kab;
+        public bool kab { get { return StaticData.userData.VipLevel >= cqc; } }
         public int cpz;
         public int cqb;
         public bool cqa;
@@ -65,6 +65,9 @@ namespace UI
 
         public void SetUnionData(UnionShow show)
         {
+            cpw = show.unionId > 0;
+            ࢼ.cpp = (int)show.unionId;
+            ࢼ.cpq = show.unionName;
         }
 
         public void WorshipDone(int worshipType)
@@ -74,10 +77,12 @@ namespace UI
 
         public void SetWorShipTimeInfo(SCGetWorshipInfo info)
         {
+            cqb = info.count;
         }
 
         public void GetWorShipReward()
         {
+            cqb = 0;
         }
     }
 }
