@@ -5,10 +5,10 @@ namespace UI
     public partial class GuideManager
     {
         public static GuideManager _mInstance { get { return Instance; } }
-        public static GuideManager ࡼ;
+        public static GuideManager ࡼ { get { return Instance; } }
 
         public GameObject guildCoverPanel;
-        public GameObject ࡡ;
+        public GameObject ࡡ { get { return guildCoverPanel; } }
         public int m_iCurGuildStep { get { return guideEquipIndex; } }
         public int guideEquipIndex;
         public int senderMessages;
@@ -19,7 +19,7 @@ namespace UI
         public bool isQuitSystemFouceActive;
         public bool mCouldDrag;
         public bool mWaitSeeGuideEmployRemind;
-        public bool gxm;
+        public bool gxm { get { return mWaitSeeGuideEmployRemind; } set { mWaitSeeGuideEmployRemind = value; } }
 
         public GameObject guideSourceMaskPanel { get { return guildCoverPanel; } }
         public GameObject mRootTrans { get { return guildCoverPanel; } }
