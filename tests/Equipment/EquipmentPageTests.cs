@@ -119,12 +119,11 @@ namespace Tests.Equipment
 			Pump(() => GameObject.Find("PageManager/Details/_lb_SelfName").GetComponent<UILabel>().text == "T1229", "the soul-stone note");
 		}
 
-		// EnchantPage's open runs its Init, then reads the guide record through UserData.ࠁ, which nothing sets yet: it stops there.
 		[Fact]
-		public void EnchantPage_StopsWhereItsDataCrossesObfuscatedNames()
+		public void EnchantPage_OpensOnItsHeroChoice()
 		{
 			Own(1, 10, 1, 1);
-			Assert.Throws<System.NullReferenceException>(() => Open("EnchantPage", ""));
+			Open("EnchantPage", "");
 			Assert.True(GameObject.Find("PageManager/EnchantPage/chooseHeroTips").activeSelf);
 		}
 	}
