@@ -51,11 +51,16 @@ namespace Tests.Start
 			Assert.Contains("lbl_content  label=\"The stand-in server is open.\nHave fun.\"", Program.Show());
 
 			Program.Command("click Login/m_serverListUI/Enter");
-			StartHelper.Pump(() => StaticData.userData != null && StaticData.initProgress <= 20, "the player's data");
+			StartHelper.Pump(() => StaticData.initProgress == 0, "the begin-game data build");
 			Assert.Equal("Hero", StaticData.userData.NickName);
 			Assert.Equal(1, StaticData.userData.VipLevel);
 			Assert.Equal(10001, StaticData.userData.PlayerId);
 			Assert.Equal(50000, StaticData.userData.Money);
+			// The heroes and goods of the server's player.json.
+			Assert.Equal(new[] { 1, 2 }, StaticData.ActivedHeroList.ConvertAll(h => h.heroId));
+			Assert.Equal(10, UI.UIHero.GetHeroById(1).Level);
+			Assert.Equal(12, UI.UIEquipment.GetEquipById(3003).Count);
+			Assert.Equal(4, StaticData.mails.Count);
 			Assert.Null(GameObject.Find("Login/m_serverListUI"));
 			Assert.Equal("opened GoldHand\n", Program.Command("open GoldHand istopbarshow=0"));
 		}
