@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests.Mineral
 {
-	// A fresh server stand-in, dictionary database and player for each test of the modes.
+	// A fresh server stand-in, dictionary database and begun game for each test of the modes.
 	public class ModeTest : IDisposable
 	{
 		private readonly Microsoft.AspNetCore.Builder.WebApplication server;
@@ -24,13 +24,7 @@ namespace Tests.Mineral
 			server = ServerProgram.Start(port, state);
 			serverUrl = "http://" + IPAddress.Loopback + ":" + port + "/h1webserver/api";
 			NetManager.Instance.ReconnectHttp(serverUrl);
-			StaticData.userData = new UserData { VipLevel = 1, Gold = 50000, Ruby = 1000, guideInfo = new UI.UIUserGuide(0, 0, 0, false) };
-			StaticData.HeroDict = new OrderDictionary<int, UI.UIHero>(UI.UIHero.Comparetor);
-			foreach (Com.Cyvenex.H1.DbModel.DictHero data in Com.Cyvenex.H1.Blo.DictHerosBlo.GetAllHeros())
-			{
-				UI.UIHero hero = new UI.UIHero(data);
-				StaticData.HeroDict.Add(hero.HeroId, hero);
-			}
+			StartHelper.BeginGame();
 			BoxManager.CleanAllBox();
 		}
 

@@ -48,7 +48,7 @@ namespace Tests.Services
 			box.Share();
 			Pump(() => StaticChatCtrl.worldChatList.Any(c => c.baseInfo.contentType == 1 && c.baseInfo.parId == 501), "the shared battle");
 			Assert.Equal(1, StaticChatCtrl.sendToWorldTimes);
-			Assert.Equal(1000, StaticData.userData.Ruby);
+			Assert.Equal(300, StaticData.userData.Ruby);
 			// The battle card opened from the message shows both sides of the shared report.
 			page.OpenPVPView(StaticChatCtrl.worldChatList.Last(c => c.baseInfo.parId == 501));
 			Assert.Equal("Rival", page.pvpCtrl.defenceNameLabel.text);

@@ -84,7 +84,7 @@ namespace Tests.Services
 			page.dictSignl[3].gameObject.SendMessage("OnClick");
 			page.OnClickSendSignInToday();
 			Pump(() => page.signState == 2, "the sign-in reply");
-			Assert.Equal(1020, StaticData.userData.Ruby);
+			Assert.Equal(320, StaticData.userData.Ruby);
 			Assert.Equal(3, page.lastSign);
 		}
 			[Fact]
@@ -97,8 +97,9 @@ namespace Tests.Services
 
 			page.OnChargeListItemClick(row.gameObject);
 			Settle();
-			Assert.Equal(1000, StaticData.userData.Ruby);
+			Assert.Equal(300, StaticData.userData.Ruby);
 
+			StaticData.userData.Ruby = 0;
 			page.OnRefreshButtonClick();
 			Pump(() => StaticData.userData.Ruby == 300 && page.GetComponentsInChildren<ChargeListItem>().Length == 1, "the refreshed economy");
 			Assert.Equal(0, StaticData.rechargeItemsInfo[0]._useCount);
@@ -204,7 +205,7 @@ namespace Tests.Services
 			content.OnGetAnnex();
 			Pump(() => content == null, "the claimed mail to close");
 			UserData p = StaticData.userData;
-			Assert.Equal(new[] { 51000, 1020, 5, 30, 40 }, new[] { p.Gold, p.Ruby, p.Power, p.PvpMoney, p.WorldBossMoney });
+			Assert.Equal(new[] { 51000, 320, 65, 30, 40 }, new[] { p.Gold, p.Ruby, p.Power, p.PvpMoney, p.WorldBossMoney });
 		}
 
 		[Fact]
@@ -265,7 +266,7 @@ namespace Tests.Services
 			Pump(() => page.signState == 2, "the sign-in reply");
 			page.SendSignInToServer(3);
 			Settle();
-			Assert.Equal(1020, StaticData.userData.Ruby);
+			Assert.Equal(320, StaticData.userData.Ruby);
 			Assert.Equal(3, page.lastSign);
 		}
 

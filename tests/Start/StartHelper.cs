@@ -37,6 +37,18 @@ namespace Tests.Start
 			PlayerLoop.RunFrame();
 		}
 
+		// What the login does once a zone is chosen (LoginLogic.BeginGame and EnterGame): 10010, the base data build, the saved teams.
+		public static void BeginGame()
+		{
+			Com.Cyvenex.H1.Communication.SCBeginGame reply = null;
+			NetManager.Instance.SendHttp(10010, new Com.Cyvenex.H1.Communication.CSBeginGame { accountId = 1, zoneId = 1 }, (p, ok) => reply = (Com.Cyvenex.H1.Communication.SCBeginGame)p.csb);
+			Pump(() => reply != null, "the begin-game reply");
+			StaticData.ResetSdyncInit();
+			NetManager.Instance.StartCoroutine(StaticData.AsycInitBaseData(reply));
+			Pump(() => StaticData.initProgress == 0, "the base data build");
+			StaticData.LoadCamp();
+		}
+
 		public static int FreePort()
 		{
 			var l = new TcpListener(IPAddress.Loopback, 0);
