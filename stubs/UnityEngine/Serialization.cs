@@ -143,20 +143,53 @@ namespace UnityEngine
         internal static Component Add(GameObject go, Type t) =>
             typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters ? go.AddComponent(t) : null;
 
-        // The lists and arrays of prefab content that code indexes: "Type.field count [name]" lines in UI/Lists under the
-        // resources folder; the entries are placeholder children named name1..nameN (the field's name by default).
+        // The prefab content that code needs, in UI/Lists under the resources folder: "Type.field count [name]" lines for the
+        // lists and arrays that code indexes (placeholder children named name1..nameN, the field's name by default),
+        // "Type.field off" for a field's object that starts inactive, "Type.field @path" for a field that is the object at
+        // path from the component's own (.. its parent), "Type.field res path" for a field that is a prefab of the resources,
+        // and "Type[.path] Component.list Method" for an event list (a button's onClick, a tween's onFinished) of that
+        // component on the object at path that runs the component's Method.
         static Dictionary<string, string[]> lists;
+        static List<string[]> events;
         static string listsFolder;
         static string[] Entries(FieldInfo f)
         {
             if (lists == null || listsFolder != Resources.folder)
             {
                 lists = new Dictionary<string, string[]>();
+                events = new List<string[]>();
                 listsFolder = Resources.folder;
                 foreach (var line in Resources.Load<TextAsset>("UI/Lists").text.Split('\n'))
-                    if (!line.StartsWith("#") && line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries) is var w && w.Length > 1) lists[w[0]] = w;
+                    if (!line.StartsWith("#") && line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries) is var w && w.Length > 1)
+                        if (w.Length > 2 && w[1].Contains('.')) events.Add(w); else lists[w[0]] = w;
             }
-            return lists.TryGetValue(f.DeclaringType.FullName + "." + f.Name, out var e) ? e : null;
+            return f != null && lists.TryGetValue(f.DeclaringType.FullName + "." + f.Name, out var e) ? e : null;
+        }
+
+        static GameObject At(Transform t, string path)
+        {
+            foreach (var part in path.Split('/', StringSplitOptions.RemoveEmptyEntries))
+                if ((object)t != null) t = part == ".." ? t.p : t.Seek(part, true);
+            return (object)t == null ? null : t.gameObject;
+        }
+
+        static void Wire(Component c)
+        {
+            Entries(null);
+            string type = c.GetType().FullName;
+            foreach (var w in events)
+            {
+                if (w[0] != type && !w[0].StartsWith(type + ".")) continue;
+                var on = w[1].Split('.');
+                var target = At(c.transform, w[0].Length > type.Length ? w[0].Substring(type.Length + 1) : "");
+                var owner = target.GetComponent(Array.Find(AppDomain.CurrentDomain.GetAssemblies(), a => a.GetType(on[0]) != null).GetType(on[0]));
+                var list = (IList)owner.GetType().GetField(on[1]).GetValue(owner);
+                var kind = list.GetType().GetGenericArguments()[0];
+                var method = c.GetType().GetMethod(w[2], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
+                list.Add(Activator.CreateInstance(kind, Delegate.CreateDelegate(kind.GetNestedType("Callback"), c, method)));
+                // A tween that reports its end waits, as on the prefab, until code plays it.
+                if (on[1] == "onFinished") ((Behaviour)owner).enabled = false;
+            }
         }
 
         // A component on prefab content gets what the missing prefab would have given it: a placeholder child for each null
@@ -170,9 +203,15 @@ namespace UnityEngine
                 var v = f.GetValue(c);
                 if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))
                 {
-                    if ((Object)v != null || ft.IsAbstract || ft != typeof(GameObject) && ft != typeof(Transform) && Nested(c.transform, ft)) continue;
-                    var ch = Child(c.transform, f.Name).gameObject;
-                    f.SetValue(c, ft == typeof(GameObject) ? ch : ch.GetComponent(ft));
+                    if ((Object)v != null || ft.IsAbstract) continue;
+                    var e = Entries(f);
+                    var at = e != null && e[1][0] == '@' ? At(c.transform, e[1].Substring(1)) : null;
+                    // A link to a component holds where the object there has one.
+                    Object linked = ft == typeof(GameObject) ? at : at?.components.Find(ft.IsInstanceOfType);
+                    if ((object)linked == null && ft != typeof(GameObject) && ft != typeof(Transform) && Nested(c.transform, ft)) continue;
+                    var ch = (object)linked != null ? at : e?[1] == "res" ? (GameObject)Resources.Load(e[2]) : c.transform.Seek(f.Name, true).gameObject;
+                    if (e != null && e[1] == "off") ch.SetActive(false);
+                    f.SetValue(c, ft == typeof(GameObject) ? ch : (object)linked ?? ch.GetComponent(ft));
                 }
                 else if ((ft.IsArray || ft.IsGenericType) && Entries(f) is string[] e)
                 {
@@ -192,6 +231,7 @@ namespace UnityEngine
                     else if (ft.IsClass && !ft.IsAbstract) f.SetValue(c, Serialization.New(ft));
                 }
             }
+            Wire(c);
         }
     }
 }
