@@ -2,7 +2,7 @@ namespace UI
 {
     public partial class HeroInfoWindow
     {
-        public bool isHeroHasEpicBeSelected;
+        public bool isHeroHasEpicBeSelected { get { return isFormalHero; } }
 
         public HeroInfoWindowStatus _mStatus { get { return status; } }
         public bool _mIsPicInfoStatus { get { return status == HeroInfoWindowStatus.ENUM_SKILL; } }
