@@ -64,13 +64,15 @@ public static class Program
         login.AddComponent<LoginUI>();
         // The login scene's notice board.
         Part(login, typeof(Publisher));
-        // The lobby scene is missing: its guide (a tagged object), scrolling notice and timed-task tick stand here.
+        // The lobby scene is missing: its guide (a tagged object), scrolling notice, timed-task tick and debug skill upgrader
+        // stand here.
         GameObject guide = PlayerLoop.Placeholder("GuideManager");
         guide.tag = "GuideManager";
         guide.AddComponent<UI.GuideManager>();
         GameObject lobby = PlayerLoop.Placeholder("Lobby");
         Part(lobby, typeof(UI.Marquee));
         Part(lobby, typeof(UI.StateTick));
+        Part(lobby, typeof(UI.SkillUpTest));
         PlayerLoop.RunFrame();
     }
 
@@ -95,7 +97,15 @@ public static class Program
             case "click":
                 if (words.Length < 2) return "usage: click PATH\n";
                 GameObject target = GameObject.Find(line.Trim().Substring(6).Trim());
-                if (target == null) return "no active object " + line.Trim().Substring(6).Trim() + "\n";
+                if (target == null)
+                {
+                    // Else an OnGUI button with that text takes the click.
+                    GUI.click = line.Trim().Substring(6).Trim();
+                    PlayerLoop.RunFrame();
+                    bool taken = GUI.click == null;
+                    GUI.click = null;
+                    return taken ? "clicked\n" : "no active object " + line.Trim().Substring(6).Trim() + "\n";
+                }
                 UICamera.Click(target);
                 PlayerLoop.RunFrame();
                 return "clicked\n";

@@ -77,7 +77,14 @@ namespace UnityEngine
 
     public static class GUI
     {
-        public static bool Button(Rect position, string text) => false;
+        // A click on a button's text (the host's); the next Button drawn with that text takes it.
+        public static string click;
+        public static bool Button(Rect position, string text)
+        {
+            if (click != text) return false;
+            click = null;
+            return true;
+        }
         public static void Label(Rect position, string text) { }
     }
 
