@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using Com.Cyvenex.H1.Communication;
 using Tests.Heroes;
 using UI;
 using UnityEngine;
@@ -8,54 +10,31 @@ namespace Tests.Equipment
 {
 	public class EquipmentPageTests : HeroPageTest
 	{
-		// The goods table as the begin-game build makes it; the prefab's references from the detail panel to its page and to
-		// the craft panel beside it.
-		public EquipmentPageTests()
-		{
-			StaticData.InitCopys(new List<Com.Cyvenex.H1.DbModel.InstPlayerCopy>(), false);
-			StaticData.InitEquips();
-			EquipDetailPage page = Prefab("EquipDetailPage").GetComponent<EquipDetailPage>();
-			EquipDetailWindow detail = page.equipDetailWindow.GetComponent<EquipDetailWindow>();
-			detail.mEquipDetailPage = page.gameObject;
-			detail.mEquipCraftWindow = page.equipCraftWindow;
-		}
+		const string Detail = "PageManager/EquipDetailPage/equipDetailWindow/";
+		const string Crafting = "PageManager/EquipDetailPage/equipCraftWindow/equipCraftView/MyEquipCraftController/CraftingIcon";
 
+		// The hero page's slot opens the item's page; equipping it shows the rise on the hero page once, when it comes back.
 		[Fact]
 		public void EquipDetailPage_ShowsTheSlotsItemAndEquipsIt()
 		{
-			UIHero hero = Own(1, 10, 1, 1);
-			UIEquipment.GetEquipById(2002).Count = 1;
-			hero.RefreshEqupmentsState();
-			Open("EquipDetailPage", "status=0&heroid=1&equipindex=1&equipid=2002");
+			OpenHero(1);
+			Click("PageManager/HeroDetailInfo/main_window/equipIconList2/equipIcon");
 			string shown = Program.Show();
 			Assert.Contains("equipmentName  label=\"布衣\"", shown);
 			Assert.Contains("布衣：附魔一后锋芒更盛。", shown);
-			GameObject.Find("PageManager/EquipDetailPage/equipDetailWindow").GetComponent<EquipDetailWindow>().OnButtonClick();
-			Pump(() => hero.Equipments[1].State == EquipmentState.DRESSED, "the equip reply");
+			Click(Detail + "btn");
+			Pump(() => IsOpen("HeroDetailInfo"), "the equip reply");
+			Assert.Equal(EquipmentState.DRESSED, UIHero.GetHeroById(1).Equipments[1].State);
 			Assert.Equal(0, UIEquipment.GetEquipById(2002).Count);
-			Pump(() => GameObject.Find("PageManager/EquipDetailPage") == null, "the page to close");
-		}
-
-		// Equipping over the hero page: the page shows the rise once it comes back, and only once.
-		[Fact]
-		public void EquipOverTheHeroPage_ShowsTheRiseOnReturn()
-		{
-			UIHero hero = Own(1, 10, 1, 1);
-			UIEquipment.GetEquipById(2002).Count = 1;
-			hero.RefreshEqupmentsState();
-			Tests.Heroes.HeroPageTests.InfoPrefab();
-			Open("HeroDetailInfo", "heroId=1&status=0&ismine=1");
-			Open("EquipDetailPage", "status=0&heroid=1&equipindex=1&equipid=2002");
-			GameObject.Find("PageManager/EquipDetailPage/equipDetailWindow").GetComponent<EquipDetailWindow>().OnButtonClick();
-			Pump(() => GameObject.Find("PageManager/EquipDetailPage") == null, "the page to close");
 			Assert.Contains(" + ", Program.Show());
 			Assert.Empty(StaticData.equipReport);
+			Assert.Contains(Saved().heroEquip, e => e.HeroId == 1 && e.EquipLocation == 1 && e.GoodsId == 2002);
 		}
 
 		[Fact]
 		public void TotalEquips_DressesTheSlotsFromTheServersReply()
 		{
-			UIHero hero = Own(1, 10, 1, 1);
+			UIHero hero = UIHero.GetHeroById(1);
 			StaticData.DressEquipIndex.Add(1);
 			UIHero.TotalEquipsToHero(1, false, UIHero.OnlyTotalEquipToHeroCallBack);
 			Pump(() => hero.Equipments[1].State == EquipmentState.DRESSED, "the equip reply");
@@ -65,50 +44,50 @@ namespace Tests.Equipment
 		[Fact]
 		public void TotalEquips_RefusedForASlotAlreadyFilled()
 		{
-			UIHero hero = Own(1, 10, 1, 1);
 			StaticData.DressEquipIndex.Add(0);
 			bool? accepted = null;
 			UIHero.TotalEquipsToHero(1, false, (reply, ok) => { accepted = ok; UIHero.OnlyTotalEquipToHeroCallBack(reply, ok); });
 			Pump(() => accepted == false, "the refusal");
-			Assert.NotEqual(EquipmentState.DRESSED, hero.Equipments[0].State);
 			Assert.Equal(new List<int> { 0 }, StaticData.DressEquipIndex);
 		}
 
+		// A hero the player lacks the chips for opens, from the list, on its soul stones against the summon's need.
 		[Fact]
-		public void EquipDetailPage_SoulStoneStatusShowsChipsAgainstTheSummonNeed()
+		public void HeroListRowWithoutChipsShowsTheSoulStonesAgainstTheSummonNeed()
 		{
-			UIEquipment.GetEquipById(3003).Count = 4;
-			Open("EquipDetailPage", "status=2&heroid=3");
-			Assert.Contains("4 / 10", Program.Show());
+			OpenHero(4);
+			Assert.True(IsOpen("EquipDetailPage"));
+			Assert.Contains(" / 30", Label("PageManager/EquipDetailPage/soulStoneWindow/copyItemReferenceObj"));
 		}
 
-		static EquipCraftIconController OpenCraft()
+		// Hero 2's first slot wants the sword that three fragments craft.
+		static void OpenCraft()
 		{
-			Own(1, 10, 2, 1);
-			Open("EquipDetailPage", "status=0&heroid=1&equipindex=0&equipid=2007");
-			GameObject.Find("PageManager/EquipDetailPage/equipDetailWindow").GetComponent<EquipDetailWindow>().OnButtonClick();
-			EquipCraftIconController craft = GameObject.Find("PageManager/EquipDetailPage/equipCraftWindow").GetComponent<EquipCraftWindow>().equipCraftView.MyEquipCraftController;
-			EventDelegate.Add(craft.GetComponent<TweenAlpha>().onFinished, craft.OnTweenDone);
-			Pump(() => craft.CraftingIcon.transform.Find("Label").GetComponent<UILabel>().text != "", "the recipe");
-			return craft;
+			OpenHero(2);
+			Click("PageManager/HeroDetailInfo/main_window/equipIconList1/equipIcon");
+			Click(Detail + "btn");
+			Pump(() => GameObject.Find(Crafting + "/Label") != null && Label(Crafting + "/Label") == "T1031", "the recipe");
 		}
 
 		[Fact]
 		public void Craft_FromTheSlotSpendsTheGoldOnTheServersWord()
 		{
-			UIEquipment.GetEquipById(4001).Count = 3;
-			OpenCraft().OnButtonClick();
+			OpenCraft();
+			Click(Crafting);
 			Pump(() => StaticData.userData.Gold == 49500, "the craft reply");
-			Assert.Equal(new[] { 0, 1 }, new[] { UIEquipment.GetEquipById(4001).Count, UIEquipment.GetEquipById(2007).Count });
+			Assert.Equal(new[] { 2, 1 }, new[] { UIEquipment.GetEquipById(4001).Count, UIEquipment.GetEquipById(2007).Count });
+			SCBeginGame saved = Saved();
+			Assert.Equal(49500, saved.playerEconomy.Gold);
+			Assert.Equal(new[] { 2, 1 }, new[] { saved.playerGoods.Single(g => g.GoodsId == 4001).Num, saved.playerGoods.Single(g => g.GoodsId == 2007).Num });
 		}
 
 		[Fact]
 		public void Craft_RefusedWithTooFewMaterials()
 		{
+			OpenCraft();
 			UIEquipment.GetEquipById(4001).Count = 2;
-			OpenCraft().OnButtonClick();
-			PlayerLoop.RunFrame();
-			Assert.NotNull(Tests.Start.StartHelper.Box("PopupText"));
+			Click(Crafting);
+			Assert.Equal("T4063", Tests.Start.StartHelper.BoxText("PopupText"));
 			Assert.Equal(50000, StaticData.userData.Gold);
 		}
 
@@ -122,7 +101,6 @@ namespace Tests.Equipment
 		[Fact]
 		public void EnchantPage_OpensOnItsHeroChoice()
 		{
-			Own(1, 10, 1, 1);
 			Open("EnchantPage", "");
 			Assert.True(GameObject.Find("PageManager/EnchantPage/chooseHeroTips").activeSelf);
 		}

@@ -1,26 +1,15 @@
 using System.Collections.Generic;
-using Com.Cyvenex.H1.Blo;
-using Com.Cyvenex.H1.DbModel;
 using UI;
 using UnityEngine;
+using Xunit;
 
 namespace Tests.Heroes
 {
-	// The mode fixture with the goods, a finished guide and the player's ids, for the hero and equipment pages.
-	// StaticData.InitEquips keys by obfuscated members, so the goods are put in under their plain ids.
+	// The mode fixture with the lobby's guide, for the hero and equipment pages as the host shows and clicks them.
 	public class HeroPageTest : Tests.Mineral.ModeTest
 	{
 		public HeroPageTest()
 		{
-			StaticData.userData.PId = 10001;
-			StaticData.userData.PLId = 10;
-			StaticData.InitHeros();
-			for (int i = 0; i < StaticData.userData.guideInfo.isShowed.Length; i++) StaticData.userData.guideInfo.isShowed[i] = true;
-			StaticData.equipments = new OrderDictionary<int, UIEquipment>(UIEquipment.Comparetor);
-			foreach (DictGoods goods in DictGoodsBlo.GetAllGoods())
-			{
-				StaticData.equipments.Add(goods.GoodsId, new UIEquipment(goods));
-			}
 			if (GameObject.FindGameObjectWithTag("GuideManager") == null)
 			{
 				GameObject guide = PlayerLoop.Placeholder("GuideManager");
@@ -46,18 +35,35 @@ namespace Tests.Heroes
 			for (int i = 0; root != null && i < root.transform.childCount; i++) yield return root.transform.GetChild(i);
 		}
 
-		protected static UIHero Own(int heroId, int level, int quality, int star)
+		protected static void Click(string path)
 		{
-			UIHero hero = UIHero.GetHeroById(heroId);
-			hero.SetHeroData(new InstPlayerHero { Id = heroId * 100, HeroId = heroId, LevelId = level, HQId = quality, StartId = star });
-			hero.RefreshEqupmentsState();
-			hero.RefreshHeroAttribute();
-			return hero;
+			Assert.Equal("clicked\n", Program.Command("click " + path));
 		}
 
-		protected static GameObject Prefab(string page)
+		protected static string Label(string path)
 		{
-			return (GameObject)Resources.Load("UI/Pages/" + page);
+			return GameObject.Find(path).GetComponent<UILabel>().text;
+		}
+
+		protected static bool IsOpen(string page)
+		{
+			return PageManager.GetInstance().m_currentPage.name == page;
+		}
+
+		// The hero list's row of that hero opens its info page.
+		protected static void OpenHero(int row)
+		{
+			Assert.Equal("opened HeroList\n", Program.Command("open HeroList"));
+			Click("PageManager/HeroList/grid/" + row);
+		}
+
+		// The server's own record of the player, as a new login receives it.
+		protected static Com.Cyvenex.H1.Communication.SCBeginGame Saved()
+		{
+			Com.Cyvenex.H1.Communication.SCBeginGame reply = null;
+			NetManager.Instance.SendHttp(10010, new Com.Cyvenex.H1.Communication.CSBeginGame { accountId = 1, zoneId = 1 }, (p, ok) => reply = (Com.Cyvenex.H1.Communication.SCBeginGame)p.csb);
+			Pump(() => reply != null, "the server's record");
+			return reply;
 		}
 
 		protected static Page Open(string page, string options)
