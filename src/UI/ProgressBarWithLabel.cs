@@ -7,9 +7,9 @@ namespace UI
     {
         public UISlider slider;
         public UILabel label;
-        private float start;
+        private float top;
         private List<float> levels;
-        public float kbo { set { Init(start, levels, value); } }
+        public float kbo { set { Init(top, levels, value); } }
 
         public void Init(string text)
         {
@@ -17,16 +17,18 @@ namespace UI
             label.text = text;
         }
 
-        public void Init(float startLevel, List<float> levelValues, float value)
+        // The bar runs from 0 to top over the levels' values; the label shows the level the value is in (2.25 is in the
+        // third, a whole 2 fills the second).
+        public void Init(float top, List<float> levelValues, float value)
         {
-            start = startLevel;
+            this.top = top;
             levels = levelValues;
             float part = value - (int)value;
             if (part == 0f && value > 0f)
             {
                 part = 1f;
             }
-            int index = Mathf.Clamp((int)Mathf.Ceil(value) - (int)startLevel, 0, levelValues.Count - 1);
+            int index = Mathf.Clamp((int)Mathf.Ceil(value) - 1, 0, levelValues.Count - 1);
             slider.value = part;
             label.text = Mathf.RoundToInt(part * levelValues[index]) + "/" + (int)levelValues[index];
         }

@@ -91,12 +91,12 @@ namespace UI
         {
             int oldLevel = EnchantLevel;
             EnchantExp += addExp;
-            int need = DictEquipEnchantData.GetEquipEnchantLevelUpExp(EnchantLevel + 1, quality);
+            int need = DictEquipEnchantData.GetEquipEnchantLevelUpExp(EnchantLevel, quality);
             while (need > 0 && EnchantExp >= need)
             {
                 EnchantExp -= need;
                 EnchantLevel++;
-                need = DictEquipEnchantData.GetEquipEnchantLevelUpExp(EnchantLevel + 1, quality);
+                need = DictEquipEnchantData.GetEquipEnchantLevelUpExp(EnchantLevel, quality);
             }
             RefreshEnchantAdds();
             return EnchantLevel > oldLevel;
