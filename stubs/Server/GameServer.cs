@@ -85,7 +85,7 @@ public class GameServer
 				return new SCResetCopyTimes();
 			}
 			case 10088: return Enchant((CSEquipEnchanting)req);
-			case 10090: { var e = EquipRow(((CSAutoEquipEnchanting)req).equipId); Pay("Gold", s.Cost("enchant") * (e.Level + 1)); e.Level++; return new SCAutoEquipEnchanting(); }
+			case 10090: return RubyEnchant(((CSAutoEquipEnchanting)req).equipId);
 			case 10102:
 			{
 				long id = ((CSLookArenaAttackReport)req).pARId;
@@ -475,14 +475,47 @@ public class GameServer
 		return e;
 	}
 
+	// The client's enchant gold per point of exp, by goods quality (EnchantPage.RefreshMoney): green, blue, purple, orange.
+	private static readonly int[] enchantGold = { 0, 0, 120, 150, 180, 200 };
+
+	/// <summary>The exp the equipment still takes to its top level, as the client counts it.</summary>
+	private int EnchantLeft(InstHeroEquip e)
+	{
+		List<int> steps = rules.EnchantSteps(rules.goods[e.GoodsId][0]);
+		int left = -e.EnchantExp;
+		for (int i = e.Level; i < steps.Count - 1; i++) left += steps[i];
+		return Math.Max(left, 0);
+	}
+
+	private void AddEnchantExp(InstHeroEquip e, int exp)
+	{
+		List<int> steps = rules.EnchantSteps(rules.goods[e.GoodsId][0]);
+		e.EnchantExp += exp;
+		while (e.Level < steps.Count - 1 && e.EnchantExp >= steps[e.Level]) { e.EnchantExp -= steps[e.Level]; e.Level++; }
+	}
+
+	// The materials' exp, the gold of the exp the equipment can still take at its quality's price, as the client quotes it.
 	private object Enchant(CSEquipEnchanting r)
 	{
 		var e = EquipRow(r.equipId);
-		int used = 0;
-		foreach (var i in r.item) { AddGoods(i.goodsId, -i.goodsNum); used += i.goodsNum; }
-		if (used == 0) throw new Refused("nothing to enchant with");
-		e.Level += used;
+		int exp = 0;
+		foreach (var i in r.item) { AddGoods(i.goodsId, -i.goodsNum); exp += rules.goods[i.goodsId][1] * i.goodsNum; }
+		if (exp == 0) throw new Refused("nothing to enchant with");
+		int quality = rules.goods[e.GoodsId][0];
+		Pay("Gold", Math.Min(exp, EnchantLeft(e)) * (quality < enchantGold.Length ? enchantGold[quality] : 0));
+		AddEnchantExp(e, exp);
 		return new SCEquipEnchanting();
+	}
+
+	// The rest of the exp to the top level, for three rubies a point, discounted, as the client quotes it.
+	private object RubyEnchant(long equipId)
+	{
+		var e = EquipRow(equipId);
+		int left = EnchantLeft(e);
+		if (left == 0) throw new Refused("equipment " + equipId + " is at its top level");
+		Pay("Ruby", (int)(left * 3 * Discount(18)));
+		AddEnchantExp(e, left);
+		return new SCAutoEquipEnchanting();
 	}
 
 	// Priced and counted by the begin-game configs as the client is: this purchase's price (the last one's past the list),

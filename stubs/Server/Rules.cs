@@ -20,6 +20,8 @@ public class Rules
 	public readonly List<int[]> searchCosts = new List<int[]>();
 	public readonly List<int> sweepTickets = new List<int>();
 	public readonly List<int[]> resetCosts = new List<int[]>();
+	public readonly Dictionary<int, int[]> goods = new Dictionary<int, int[]>();
+	public readonly Dictionary<int, List<int>> enchantSteps = new Dictionary<int, List<int>>();
 
 	public static string EquipKey(int heroId, int hqId, int location) { return heroId + ":" + hqId + ":" + location; }
 
@@ -46,6 +48,8 @@ public class Rules
 			// Goods type 4 is the sweep ticket (the client's EquipmentType.SWEEP_ROULEAU).
 			Run(db, "SELECT ReCount, ReCostNum FROM Dict_Copy_ReCost_Rule ORDER BY ReCount", r => resetCosts.Add(r));
 			Run(db, "SELECT GoodsId, GTId FROM Dict_Goods", r => { if (r[1] == 4) sweepTickets.Add(r[0]); });
+			Run(db, "SELECT GoodsId, GQId, EnchantingExp FROM Dict_Goods", r => goods[r[0]] = new[] { r[1], r[2] });
+			Run(db, "SELECT GQId, ExpNum FROM Dict_Equip_Quality_Level ORDER BY GQId, LevelNum", r => List(enchantSteps, r[0]).Add(r[1]));
 		}
 	}
 
@@ -74,6 +78,9 @@ public class Rules
 		skillOpenLevels.TryGetValue(hsId, out open);
 		return levelGold.TryGetValue(open + level, out gold) ? gold : 0;
 	}
+
+	/// <summary>The enchant exp of each level of the quality to the next, as the client reads its table; the last level is the top.</summary>
+	public List<int> EnchantSteps(int quality) { return List(enchantSteps, quality); }
 
 	private static List<T> List<T>(Dictionary<int, List<T>> d, int key)
 	{

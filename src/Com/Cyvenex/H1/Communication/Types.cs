@@ -28,6 +28,7 @@ namespace Com.Cyvenex.H1.Communication
 	[ProtoContract] public class InstHeroEquip
 	{
 		[ProtoMember(1)] public long Id; [ProtoMember(2)] public int HeroId; [ProtoMember(3)] public int GoodsId; [ProtoMember(4)] public int EquipLocation; [ProtoMember(5)] public int Level;
+		[ProtoMember(6)] public int EnchantExp;
 	}
 	[ProtoContract] public class InstHeroSkill
 	{
