@@ -199,6 +199,19 @@ namespace Tests.Heroes
 			Assert.Equal(new[] { 10, 300 }, new[] { player.SkillPoint, player.Ruby });
 		}
 
+		// The lobby's debug upgrader (as the host places it): its OnGUI button sends upgrades until the server refuses them.
+		[Fact]
+		public void SkillUpTest_UpUpgradesTheSkillsWhileThePointsLast()
+		{
+			StaticData.serverUrl = serverUrl;
+			GameObject debug = PlayerLoop.Placeholder("SkillUpTest");
+			debug.AddComponent<SkillUpTest>();
+			Click("up");
+			Pump(() => Saved().playerEconomy.SkillPoint == 0, "the upgrades");
+			Assert.Equal(11, Saved().heroSkills.Single(s => s.IHSId == 12).HSLevel);
+			UnityEngine.Object.Destroy(debug);
+		}
+
 		[Fact]
 		public void AddHeroExp_CarriesAcrossLevelsUpToThePlayersCap()
 		{
