@@ -16,7 +16,7 @@ namespace UI
         public EquipmentState ࡼ { get { return State; } set { State = value; } }
         public GoodsQuality cmu { get { return (GoodsQuality)quality; } }
         public string cmy;
-        public dynamic cog;
+        public long cog;
         public int ࢵ { get { return heroId; } set { heroId = value; } }
         public int coh;
         public int coi;
@@ -91,12 +91,12 @@ namespace UI
         {
             int oldLevel = EnchantLevel;
             EnchantExp += addExp;
-            int need = DictEquipEnchantData.GetEquipEnchantLevelUpExp(EnchantLevel + 1, quality);
+            int need = DictEquipEnchantData.GetEquipEnchantLevelUpExp(EnchantLevel, quality);
             while (need > 0 && EnchantExp >= need)
             {
                 EnchantExp -= need;
                 EnchantLevel++;
-                need = DictEquipEnchantData.GetEquipEnchantLevelUpExp(EnchantLevel + 1, quality);
+                need = DictEquipEnchantData.GetEquipEnchantLevelUpExp(EnchantLevel, quality);
             }
             RefreshEnchantAdds();
             return EnchantLevel > oldLevel;
