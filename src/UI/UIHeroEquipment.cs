@@ -16,7 +16,7 @@ namespace UI
         public EquipmentState ࡼ { get { return State; } set { State = value; } }
         public GoodsQuality cmu { get { return (GoodsQuality)quality; } }
         public string cmy;
-        public long cog;
+        public dynamic cog;
         public int ࢵ { get { return heroId; } set { heroId = value; } }
         public int coh;
         public int coi;
