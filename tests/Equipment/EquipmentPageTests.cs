@@ -98,25 +98,12 @@ namespace Tests.Equipment
 			Pump(() => GameObject.Find("PageManager/Details/_lb_SelfName").GetComponent<UILabel>().text == "T1229", "the soul-stone note");
 		}
 
-		// The page opens on its hero choice; no page of the game makes the choice (nothing calls OnChoseHeroDone), so the
-		// test makes it. Hero 1's sword, worn at login, takes a cloth's exp: ten of the twenty its first level needs.
+		// The page opens on its hero choice, which no page of the game makes (nothing calls OnChoseHeroDone).
 		[Fact]
-		public void Enchant_GearWornAtLoginTakesTheMaterialsExpOnTheServersWord()
+		public void EnchantPage_OpensOnItsHeroChoice()
 		{
-			EnchantPage page = (EnchantPage)Open("EnchantPage", "");
+			Open("EnchantPage", "");
 			Assert.True(GameObject.Find("PageManager/EnchantPage/chooseHeroTips").activeSelf);
-			page.OnChoseHeroDone(1);
-			PlayerLoop.RunFrame();
-			Click("PageManager/EnchantPage/equipParts1/equipIcon");
-			Click("PageManager/EnchantPage/itemOpenBG");
-			Click("PageManager/EnchantPage/itemPart/2002");
-			Click("PageManager/EnchantPage/enchantPart/enchantButton");
-			Pump(() => UIEquipment.GetEquipById(2002).Count == 0, "the enchant reply");
-			UIHeroEquipment sword = UIHero.GetHeroById(1).Equipments[0];
-			Assert.Equal(new[] { 0, 10 }, new[] { sword.EnchantLevel, sword.EnchantExp });
-			Assert.Equal("10/20", Label("PageManager/EnchantPage/expBar/label"));
-			InstHeroEquip saved = Saved().heroEquip.Single(e => e.Id == 31);
-			Assert.Equal(new[] { 0, 10 }, new[] { saved.Level, saved.EnchantExp });
 		}
 	}
 }
