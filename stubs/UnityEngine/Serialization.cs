@@ -159,6 +159,22 @@ namespace UnityEngine
             return lists.TryGetValue(f.DeclaringType.FullName + "." + f.Name, out var e) ? e : null;
         }
 
+        // The buttons of prefab content whose click the prefab sends to a method of the component holding them: "Type.field
+        // method" lines in UI/Clicks under the resources folder.
+        static Dictionary<string, string> clicks;
+        static string clicksFolder;
+        static string Click(FieldInfo f)
+        {
+            if (clicks == null || clicksFolder != Resources.folder)
+            {
+                clicks = new Dictionary<string, string>();
+                clicksFolder = Resources.folder;
+                foreach (var line in Resources.Load<TextAsset>("UI/Clicks").text.Split('\n'))
+                    if (!line.StartsWith("#") && line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries) is var w && w.Length > 1) clicks[w[0]] = w[1];
+            }
+            return clicks.TryGetValue(f.DeclaringType.FullName + "." + f.Name, out var m) ? m : null;
+        }
+
         // A component on prefab content gets what the missing prefab would have given it: a placeholder child for each null
         // GameObject or Component field, the entries of its listed lists and arrays, and empty strings, arrays, lists and
         // serializable objects.
@@ -172,6 +188,7 @@ namespace UnityEngine
                 {
                     if ((Object)v != null || ft.IsAbstract || ft != typeof(GameObject) && ft != typeof(Transform) && Nested(c.transform, ft)) continue;
                     var ch = Child(c.transform, f.Name).gameObject;
+                    if (Click(f) is string method) ch.AddComponent<PrefabClick>().Set(c, method);
                     f.SetValue(c, ft == typeof(GameObject) ? ch : ch.GetComponent(ft));
                 }
                 else if ((ft.IsArray || ft.IsGenericType) && Entries(f) is string[] e)
@@ -192,6 +209,21 @@ namespace UnityEngine
                     else if (ft.IsClass && !ft.IsAbstract) f.SetValue(c, Serialization.New(ft));
                 }
             }
+        }
+    }
+
+    // A prefab button's click target (NGUI's UIButtonMessage, or an onClick entry): the method, on the object of the component
+    // that holds the button, gets the clicked object.
+    sealed class PrefabClick : MonoBehaviour
+    {
+        Component target;
+        string method;
+
+        internal void Set(Component c, string m) { target = c; method = m; }
+
+        void OnClick()
+        {
+            if (target != null) target.gameObject.SendMessage(method, gameObject, SendMessageOptions.DontRequireReceiver);
         }
     }
 }
