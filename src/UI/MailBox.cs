@@ -16,6 +16,7 @@ namespace UI
             {
                 GameObject row = NGUITools.AddChild(grid.gameObject, itemTemplate);
                 row.SetActive(true);
+                row.name = mail.id.ToString();
                 row.GetComponent<MailItem>().Init(mail.id);
                 UIEventListener.Get(row).onClick = OnMailClick;
                 rows[mail.id] = row;

@@ -17,6 +17,7 @@ namespace UI
             {
                 GameObject go = NGUITools.AddChild(Grid_SignIn.gameObject, signIcon.gameObject);
                 go.SetActive(true);
+                go.name = sign.id.ToString();
                 SignInIcon icon = go.GetComponent<SignInIcon>();
                 icon.id = sign.id;
                 SignInIcon.Type type = sign.type == 1 ? SignInIcon.Type.HERO : (sign.type == 0 && sign.RUid == 2 ? SignInIcon.Type.RUBY : SignInIcon.Type.GOODS);
