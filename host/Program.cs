@@ -64,13 +64,14 @@ public static class Program
         login.AddComponent<LoginUI>();
         // The login scene's notice board.
         Part(login, typeof(Publisher));
-        // The lobby scene is missing: its guide (a tagged object), scrolling notice and timed-task tick stand here.
+        // The lobby scene is missing: its guide (a tagged object), scrolling notice, timed-task tick and chat panel stand here.
         GameObject guide = PlayerLoop.Placeholder("GuideManager");
         guide.tag = "GuideManager";
         guide.AddComponent<UI.GuideManager>();
         GameObject lobby = PlayerLoop.Placeholder("Lobby");
         Part(lobby, typeof(UI.Marquee));
         Part(lobby, typeof(UI.StateTick));
+        Part(lobby, typeof(ChatPage));
         PlayerLoop.RunFrame();
     }
 
@@ -99,6 +100,14 @@ public static class Program
                 UICamera.Click(target);
                 PlayerLoop.RunFrame();
                 return "clicked\n";
+            case "type":
+                // The keyboard: the text goes into the input at that path.
+                if (words.Length < 3) return "usage: type PATH TEXT\n";
+                GameObject field = GameObject.Find(words[1]);
+                if (field == null || field.GetComponent<UIInput>() == null) return "no input " + words[1] + "\n";
+                field.GetComponent<UIInput>().value = words[2];
+                PlayerLoop.RunFrame();
+                return "typed\n";
             case "show":
                 return Show();
             case "wait":
@@ -113,7 +122,7 @@ public static class Program
                 PlayerLoop.quitRequested = true;
                 return string.Empty;
             default:
-                return "commands: open PAGE [k=v&...] | click PATH | show | wait N | quit\n";
+                return "commands: open PAGE [k=v&...] | click PATH | type PATH TEXT | show | wait N | quit\n";
         }
     }
 
