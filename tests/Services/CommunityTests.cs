@@ -18,7 +18,7 @@ namespace Tests.Services
 			StaticChatCtrl.sendToWorldTimes = 0;
 			StaticChatCtrl.oldUpTime = new DateTime(2000, 1, 1);
 			StaticChatCtrl.playerSendChatType = ChatType.CHAT_WORLD;
-			StaticData.userData.NickName = "Hero";
+			// The lobby's chat panel, as the host places it.
 			ChatPage page = PlayerLoop.Placeholder("ChatPage").AddComponent<ChatPage>();
 			PlayerLoop.RunFrame();
 			return page;
@@ -28,8 +28,8 @@ namespace Tests.Services
 		public void AChatMessageSentIsListedBackFromTheServer()
 		{
 			ChatPage page = OpenChat(serverUrl);
-			page.nativeMessageInput.value = "hello";
-			page.Send();
+			Program.Command("type ChatPage/nativeMessageInput hello");
+			Program.Command("click ChatPage/sendBtn");
 			Pump(() => StaticChatCtrl.worldChatList.Any(c => c.baseInfo.chatContent == "hello"), "the sent message");
 			Assert.Equal(1, StaticChatCtrl.sendToWorldTimes);
 			Assert.Equal(string.Empty, page.nativeMessageInput.value);
@@ -56,14 +56,27 @@ namespace Tests.Services
 			Assert.Equal("UI_lunjian_win", page.pvpCtrl.attackResultSpr.spriteName);
 		}
 
+		// The worship window shows the server's tribute count; claiming shows the reward, and with nothing left a claim is refused here.
+		[Fact]
+		public void TheWorshipWindowShowsTheServersTributesAndClaimsThem()
+		{
+			Program.Command("open GroupPage");
+			Program.Command("click PageManager/GroupPage/worshipWindow/titleLabel");
+			Pump(() => Program.Show().Contains("worshipWindow/worshipCountLabel  label=\"2\""), "the tribute count");
+			Program.Command("click PageManager/GroupPage/worshipWindow/receiveButtonLabel");
+			Pump(() => Program.Show().Contains("worshipWindow/rewardWindow/countLabel  label=\"2\""), "the tribute reward");
+			Assert.Contains("worshipWindow/worshipCountLabel  label=\"0\"", Program.Show());
+			Program.Command("click PageManager/GroupPage/worshipWindow/receiveButtonLabel");
+			Assert.Equal(LanguageTools.GetText(0x10a4), Tests.Start.StartHelper.BoxText("PopupText"));
+		}
+
 		private static ChatSharePVPBox SharedBox()
 		{
 			return GameObject.Find("BoxRoot").GetComponentsInChildren<ChatSharePVPBox>().Last();
 		}
 
-		private static GuideManager Guide(int actionId)
+		private static GuideManager Guide()
 		{
-			StaticData.userData.guideInfo = new UIUserGuide(actionId, 0, 0, false);
 			for (GameObject old = GameObject.FindGameObjectWithTag("GuideManager"); old != null; old = GameObject.FindGameObjectWithTag("GuideManager"))
 			{
 				old.tag = "Untagged";
@@ -77,7 +90,7 @@ namespace Tests.Services
 		[Fact]
 		public void TheGuidesProgressReachesTheServerAndStartsTheNextActionAtStepZero()
 		{
-			GuideManager guide = Guide(0);
+			GuideManager guide = Guide();
 			guide.LocalGuideStep = 3;
 			guide.ActionGuide();
 			Pump(() => StaticData.userData.guideInfo.actionId == 1, "the server's guide reply");
@@ -100,7 +113,8 @@ namespace Tests.Services
 		{
 			// A lobby page that is neither the town nor the lottery: each step advances without a target.
 			PageManager.GetInstance().m_currentPage = new GameObject("Lobby");
-			GuideManager guide = Guide(1);
+			StaticData.userData.guideInfo = new UIUserGuide(1, 0, 0, false);
+			GuideManager guide = Guide();
 			for (int step = 1; step <= 4; step++)
 			{
 				guide.ActionGuide();
@@ -126,7 +140,7 @@ namespace Tests.Services
 		[Fact]
 		public void TheNewPlayerGuideTakesTheServersActionAndRestartsTheSteps()
 		{
-			GuideManager guide = Guide(0);
+			GuideManager guide = Guide();
 			guide.LocalGuideStep = 2;
 			NewHandGuideProtocolInteractiveModel model = PlayerLoop.Placeholder("NewHandGuide").AddComponent<NewHandGuideProtocolInteractiveModel>();
 			model.SendUserGuide(3);

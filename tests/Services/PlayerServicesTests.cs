@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Com.Cyvenex.H1.Communication;
 using Tests.Mineral;
 using UI;
@@ -26,76 +24,99 @@ namespace Tests.Services
 			return (T)PageManager.GetInstance().OpenPage(page, options);
 		}
 
-		private static int mailRead = -1;
-
-		private static void LoadGoods()
+		private static string Do(string line)
 		{
-			StaticData.equipments = new OrderDictionary<int, UIEquipment>(UIEquipment.Comparetor);
-			foreach (Com.Cyvenex.H1.DbModel.DictGoods goods in Com.Cyvenex.H1.Blo.DictGoodsBlo.GetAllGoods())
-			{
-				StaticData.equipments.Add(goods.GoodsId, new UIEquipment(goods));
-			}
+			return Program.Command(line);
 		}
 
-		private static void LoadMails()
+		// The server's copy of a mail, and how many attachments it still holds.
+		private static InstPlayerMailbox ServerMail(long id, out int annexes)
 		{
-			LoadGoods();
-			StaticData.mailLoaded = false;
-			UIMail.AskMail(null);
-			Pump(() => StaticData.mailLoaded, "the mails");
+			SCGetMail reply = null;
+			NetManager.Instance.SendHttp(10070, new CSGetMail(), (p, ok) => reply = (SCGetMail)p.csb, true);
+			Pump(() => reply != null, "the server's mails");
+			annexes = reply.playerMailAccessorys.Count(a => a.PMId == id);
+			return reply.playerMailboxs.First(m => m.PMId == id);
 		}
 
 		[Fact]
-		public void ClaimingAMailCreditsItsGoldAndTheServerMarksItRead()
+		public void TheMailPageListsThePlayersMailsAndClaimingOneAddsItsAttachments()
 		{
-			LoadMails();
-			MailBox box = Open<MailBox>("MailBox");
-			box.GetComponentsInChildren<MailItem>().First(m => m.mail_data_id == 61).gameObject.SendMessage("OnClick");
-			MailContent content = (MailContent)PageManager.GetInstance().m_currentPage.GetComponent<MailContent>();
-			Assert.Equal("Welcome", content.name.text);
-
-			content.OnGetAnnex();
-			Pump(() => content == null, "the claimed mail to close");
+			Do("open MailBox");
+			string list = Program.Show();
+			Assert.Contains("MailBox/grid/61/Title  label=\"" + LanguageTools.GetText(1250) + "[b23230]Welcome[-]\"", list);
+			Assert.Contains("MailBox/grid/62/Title  label=\"" + LanguageTools.GetText(1250) + "[b23230]Notice[-]\"", list);
+			Do("click PageManager/MailBox/grid/61");
+			Assert.Contains("MailContent/grid/equip_item(Clone)/icon  sprite=mat_4002", Program.Show());
+			Assert.Equal("clicked\n", Do("click PageManager/MailContent/getbutton"));
+			Pump(() => GameObject.Find("PageManager/MailBox/grid/61") == null, "the claimed mail's row to go");
 			Assert.Equal(51000, StaticData.userData.Gold);
-			Assert.DoesNotContain(box.GetComponentsInChildren<MailItem>(), m => m.mail_data_id == 61);
-			mailRead = -1;
-			NetManager.Instance.SendHttp(10070, new CSGetMail(), (p, ok) => mailRead = ((SCGetMail)p.csb).playerMailboxs.First(m => m.PMId == 61).ReadState, true);
-			Pump(() => mailRead >= 0, "the server's mails");
-			Assert.Equal(1, mailRead);
+			Assert.Equal(2, UIEquipment.GetEquipById(4002).Count);
+			int annexes;
+			Assert.Equal(1, ServerMail(61, out annexes).ReadState);
+			Assert.Equal(0, annexes);
 		}
 
 		private static SignIn OpenSignIn()
 		{
-			List<Com.Cyvenex.H1.DbModel.DictSignInReward> month = new[] { 1, 2, 3, 4 }.Select(day => new Com.Cyvenex.H1.DbModel.DictSignInReward { DayNum = day, ClassId = 0, PropId = 2, ValNum = 20, VLId = 0, MultipleNum = 2 }).ToList();
-			typeof(StaticData).GetMethod("InitSign", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { month });
-			SignIn page = Open<SignIn>("SignIn");
+			Do("open SignIn");
+			SignIn page = PageManager.GetInstance().m_currentPage.GetComponent<SignIn>();
 			// The prefab keeps its dialogs hidden until asked.
 			page.askGetWitget.SetActive(false);
 			page.rubyMask.SetActive(false);
-			Pump(() => page.dictSignl.Count == 4, "the month's day icons");
+			Pump(() => page.dictSignl.Count == 3, "the month's day icons");
 			return page;
 		}
 
+		// player.json's month: two days signed, the third gives a sword, once.
 		[Fact]
-		public void SigningInTodayCreditsTheDaysRubies()
+		public void SigningInMarksTheDayAndPaysItsRewardOnce()
 		{
 			SignIn page = OpenSignIn();
-			Assert.Equal(2, page.lastSign);
-			page.dictSignl[3].gameObject.SendMessage("OnClick");
-			page.OnClickSendSignInToday();
+			Assert.Contains("Grid_SignIn/3/maskYellow", Program.Show());
+			Do("click PageManager/SignIn/Grid_SignIn/3");
+			Do("click PageManager/SignIn/askGetWitget");
 			Pump(() => page.signState == 2, "the sign-in reply");
-			Assert.Equal(320, StaticData.userData.Ruby);
+			Assert.Contains("Grid_SignIn/3/maskBack", Program.Show());
+			Assert.Equal(1, UIEquipment.GetEquipById(2001).Count);
+			page.SendSignInToServer(3);
+			Settle();
+			Assert.Equal(1, UIEquipment.GetEquipById(2001).Count);
 			Assert.Equal(3, page.lastSign);
 		}
-			[Fact]
+
+		// Only the day after the last signed one asks to be claimed; a signed ruby day shows its ruby tip.
+		[Fact]
+		public void ASignedDayShowsItsRewardInsteadOfTheClaim()
+		{
+			SignIn page = OpenSignIn();
+			Do("click PageManager/SignIn/Grid_SignIn/2");
+			Assert.False(page.askGetWitget.activeSelf);
+			Assert.True(page.rubyMask.activeSelf);
+			Do("click PageManager/SignIn/Grid_SignIn/3");
+			Assert.True(page.askGetWitget.activeSelf);
+		}
+
+		[Fact]
 		public void AnUnpaidPurchaseCreditsNothingAndTheRefreshTakesTheServersEconomy()
 		{
 			ChargePage page = Open<ChargePage>("ChargePage", "type=0&istopbarshow=1&issildershow=1");
-			Pump(() => page.GetComponentsInChildren<ChargeListItem>().Length == 1, "the package list");
-			ChargeListItem row = page.GetComponentsInChildren<ChargeListItem>()[0];
-			Assert.Equal("60 rubies", row.nameLabel.text);
+			Pump(() => GameObject.Find("PageManager/ChargePage/simpleGrid/1") != null, "the package list");
+			Assert.Contains("simpleGrid/1/nameLabel  label=\"60 rubies\"", Program.Show());
 
-			page.OnChargeListItemClick(row.gameObject);
+			// The server's order goes to the billing stand-in, which answers unpaid.
+			System.IO.TextWriter console = System.Console.Error;
+			System.IO.StringWriter log = new System.IO.StringWriter();
+			System.Console.SetError(log);
+			try
+			{
+				Do("click PageManager/ChargePage/simpleGrid/1");
+				Pump(() => log.ToString().Contains("SDK call generateOrder ignored: not signed in"), "the billing stand-in's answer");
+			}
+			finally
+			{
+				System.Console.SetError(console);
+			}
 			Settle();
 			Assert.Equal(300, StaticData.userData.Ruby);
 
@@ -114,16 +135,11 @@ namespace Tests.Services
 			Assert.Equal("[000000]Charge once for 100 rubies.[-]", page.describe.GetComponent<UILabel>().text);
 			Assert.Equal("0/1", page.scheduleText.GetComponent<UILabel>().text);
 		}
-			private static void InitTask(int id, int state)
-		{
-			StaticData.InitPlayerTasks(new List<Com.Cyvenex.H1.DbModel.InstPlayerTask> { new Com.Cyvenex.H1.DbModel.InstPlayerTask { TaskId = id, State = state } });
-		}
 
+		// No page of the first commit lists the tasks: the row and the popup are built as their list page would.
 		[Fact]
 		public void ATaskRowShowsItsTaskAndTheRewardPopupNamesIt()
 		{
-			InitTask(1, (int)TaskStates.Finish);
-			LoadGoods();
 			MissionListItem row = PlayerLoop.Placeholder("MissionListItem").AddComponent<MissionListItem>();
 			GameObject claimed = null;
 			row.Init(StaticData.openTasks[1], go => claimed = go);
@@ -139,7 +155,6 @@ namespace Tests.Services
 		[Fact]
 		public void TheLunchTickOpensTheTimedTaskOnce()
 		{
-			InitTask(10, 0);
 			System.DateTime noon = System.DateTime.Today.AddHours(12.5);
 			ServerTimerTool.CorrectTime(new System.DateTimeOffset(noon).ToUnixTimeMilliseconds());
 			try
@@ -157,7 +172,7 @@ namespace Tests.Services
 		[Fact]
 		public void AShopKeepsOnlyItsOwnGoodsFromTheReplyAndMarksASaleBought()
 		{
-			ShopData shop = new ShopData(Com.Cyvenex.H1.Blo.DictShopBlo.GetAllShops().First(s => s.Sid == 1));
+			ShopData shop = StaticData.shops[1];
 			shop.Refresh(new SCAskShopItemList
 			{
 				itmes = { new InstShopItem { SIId = 7, GoodsId = 2001, Num = 1 }, new InstShopItem { SIId = 8, GoodsId = 999999, Num = 1 } },
@@ -170,6 +185,7 @@ namespace Tests.Services
 			shop.SellItem(7);
 			Assert.True(shop.GetShopItem(7).IsBought);
 		}
+
 		private static MailContent OpenMail(int id)
 		{
 			Open<MailBox>("MailBox");
@@ -179,7 +195,6 @@ namespace Tests.Services
 		[Fact]
 		public void AClaimedMailCannotBeClaimedAgain()
 		{
-			LoadMails();
 			MailContent content = OpenMail(61);
 			content.OnGetAnnex();
 			Pump(() => content == null, "the claimed mail to close");
@@ -194,7 +209,6 @@ namespace Tests.Services
 		[Fact]
 		public void EachCurrencyAttachmentCreditsItsOwnBalance()
 		{
-			LoadMails();
 			StaticData.mail_box[61].accessory.Clear();
 			foreach (int[] kind in new[] { new[] { 1, 1000 }, new[] { 2, 20 }, new[] { 24, 5 }, new[] { 27, 30 }, new[] { 103, 40 } })
 			{
@@ -211,15 +225,15 @@ namespace Tests.Services
 		[Fact]
 		public void AMailWithoutAttachmentsOffersOnlyClose()
 		{
-			LoadMails();
 			MailContent content = OpenMail(62);
 			Assert.False(content.getbutton.gameObject.activeSelf);
 			Assert.True(content.submitbutton.gameObject.activeSelf);
 		}
 
-		private static T OpenRow<T>(MailBox box, int id) where T : Page
+		private static T OpenRow<T>(int id) where T : Page
 		{
-			box.GetComponentsInChildren<MailItem>().First(m => m.mail_data_id == id).gameObject.SendMessage("OnClick");
+			Do("open MailBox");
+			Do("click PageManager/MailBox/grid/" + id);
 			return PageManager.GetInstance().m_currentPage.GetComponent<T>();
 		}
 
@@ -227,8 +241,7 @@ namespace Tests.Services
 		[Fact]
 		public void ARobbedChestMailOpensItsReportAndClosingMarksItRead()
 		{
-			LoadMails();
-			MailContentDefeated page = OpenRow<MailContentDefeated>(Open<MailBox>("MailBox"), 63);
+			MailContentDefeated page = OpenRow<MailContentDefeated>(63);
 			Assert.Contains("[dd9900]Bandit[-]", Program.Show());
 			Assert.Equal(new[] { "300", "20", "1" }, new[] { page.goldGet, page.rubyGet, page.silverChestGet }.Select(a => a.numLabel.text).ToArray());
 			Assert.Equal(2, page.grid.transform.childCount);
@@ -240,46 +253,24 @@ namespace Tests.Services
 		[Fact]
 		public void AWonChestMailShowsItsAwardAndClaimingCreditsIt()
 		{
-			LoadMails();
-			MailBox box = Open<MailBox>("MailBox");
-			MailContentSuccess page = OpenRow<MailContentSuccess>(box, 64);
+			MailContentSuccess page = OpenRow<MailContentSuccess>(64);
 			Assert.Contains("[994400]Bandit[-][010101]" + LanguageTools.GetText(1044) + "[-]", Program.Show());
 			Assert.Equal("300", page.award_prefab.numLabel.text);
 			Assert.Equal(1, page.heroGrid.transform.childCount);
-			page.OnGetAnnex();
+			Do("click PageManager/MailContentSuccess/buttok");
 			Pump(() => page == null, "the claimed mail to close");
 			Assert.Equal(50300, StaticData.userData.Gold);
-			Assert.DoesNotContain(box.GetComponentsInChildren<MailItem>(), m => m.mail_data_id == 64);
-		}
-
-		[Fact]
-		public void OnlyTheDayAfterTheLastSignedCanBeClaimedAndOnlyOnce()
-		{
-			SignIn page = OpenSignIn();
-			page.dictSignl[4].gameObject.SendMessage("OnClick");
-			Assert.False(page.askGetWitget.activeSelf);
-			Assert.True(page.rubyMask.activeSelf);
-
-			page.dictSignl[3].gameObject.SendMessage("OnClick");
-			Assert.True(page.askGetWitget.activeSelf);
-			page.OnClickSendSignInToday();
-			Pump(() => page.signState == 2, "the sign-in reply");
-			page.SendSignInToServer(3);
-			Settle();
-			Assert.Equal(320, StaticData.userData.Ruby);
-			Assert.Equal(3, page.lastSign);
+			Assert.Null(GameObject.Find("PageManager/MailBox/grid/64"));
 		}
 
 		// Ten sweeps at once wait for the VIP level the data names; below it the box says which level.
 		[Fact]
 		public void SweepingTenTimesIsRefusedBelowItsVipLevel()
 		{
-			StaticData.sweepTenVipLevel = Com.Cyvenex.H1.Blo.DictVIPDataBlo.GetSweepTenthFunOpenVIPLevel();
 			Assert.True(StaticData.sweepTenVipLevel > 0);
 			StaticData.userData.VipLevel = StaticData.sweepTenVipLevel - 1;
 			new GameObject("BattleBefore").AddComponent<BattleBeforeCtrl>().SweepTenth();
 			Assert.Equal(string.Format(LanguageTools.GetText(4121), StaticData.sweepTenVipLevel), Tests.Start.StartHelper.BoxText("ConfirmBox"));
-			StaticData.sweepTenVipLevel = 0;
 		}
 	}
 }
