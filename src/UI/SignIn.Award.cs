@@ -22,7 +22,7 @@ namespace UI
                 icon.id = sign.id;
                 SignInIcon.Type type = sign.type == 1 ? SignInIcon.Type.HERO : (sign.type == 0 && sign.RUid == 2 ? SignInIcon.Type.RUBY : SignInIcon.Type.GOODS);
                 icon.Init(type, sign.itemId, sign.itemCnt, sign.award);
-                if (sign.id < lastSign || (sign.id == lastSign && signState == 2))
+                if (sign.id < lastSign || (sign.id == lastSign && signState != 1))
                 {
                     icon.SetMaskColor(SignInIcon.MaskType.BLANK);
                 }

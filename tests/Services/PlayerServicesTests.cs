@@ -73,7 +73,9 @@ namespace Tests.Services
 		public void SigningInMarksTheDayAndPaysItsRewardOnce()
 		{
 			SignIn page = OpenSignIn();
-			Assert.Contains("Grid_SignIn/3/maskYellow", Program.Show());
+			string month = Program.Show();
+			Assert.Contains("Grid_SignIn/2/maskBack", month);
+			Assert.Contains("Grid_SignIn/3/maskYellow", month);
 			Do("click PageManager/SignIn/Grid_SignIn/3");
 			Do("click PageManager/SignIn/askGetWitget");
 			Pump(() => page.signState == 2, "the sign-in reply");
