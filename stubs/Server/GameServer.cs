@@ -507,12 +507,13 @@ public class GameServer
 
 	private object SignIn(int curNum)
 	{
-		if (s.signIn.State == "1") throw new Refused("already signed in today");
+		if (s.signIn.State != "0") throw new Refused("already signed in today");
 		if (curNum != s.signIn.Times + 1) throw new Refused("sign-in " + curNum + " is not next");
 		var reward = s.signRewards.FirstOrDefault(x => x.DayNum == curNum);
 		if (reward != null) Reward(reward.ClassId, reward.ClassId == 0 ? reward.PropId : reward.ObjId, reward.ValNum);
 		s.signIn.Times = curNum;
-		s.signIn.State = "1";
+		// The client's states: 1 signed with the day's VIP extra still to come, 2 done for today.
+		s.signIn.State = reward != null && reward.VLId > 0 ? "1" : "2";
 		s.signIn.Time = Now;
 		return new SCSignIn();
 	}

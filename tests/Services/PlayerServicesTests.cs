@@ -85,6 +85,11 @@ namespace Tests.Services
 			Settle();
 			Assert.Equal(1, UIEquipment.GetEquipById(2001).Count);
 			Assert.Equal(3, page.lastSign);
+			// The server keeps the day done, as the page reads it when opened again.
+			SCAskSignInPlayerInfo today = null;
+			NetManager.Instance.SendHttp(10066, new CSAskSignInPlayerInfo(), (p, ok) => today = (SCAskSignInPlayerInfo)p.csb, true);
+			Pump(() => today != null, "the server's sign-in state");
+			Assert.Equal("2", today.info.State);
 		}
 
 		// Only the day after the last signed one asks to be claimed; a signed ruby day shows its ruby tip.
