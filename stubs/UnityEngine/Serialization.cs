@@ -147,8 +147,9 @@ namespace UnityEngine
         // lists and arrays that code indexes (placeholder children named name1..nameN, the field's name by default),
         // "Type.field off" for a field's object that starts inactive, "Type.field @path" for a field that is the object at
         // path from the component's own (.. its parent), "Type.field res path" for a field that is a prefab of the resources,
-        // and "Type[.path] Component.list Method" for an event list (a button's onClick, a tween's onFinished) of that
-        // component on the object at path that runs the component's Method.
+        // and "Type[.path] Component.member Method" for an event of that component on the object at path that runs the
+        // component's Method: an event list (a button's onClick, a tween's onFinished), a delegate (a listener's onClick, which
+        // hands the clicked object on) or a message's function name (NGUI's UIButtonMessage, which clones keep).
         static Dictionary<string, string[]> lists;
         static List<string[]> events;
         static string listsFolder;
@@ -183,7 +184,20 @@ namespace UnityEngine
                 var on = w[1].Split('.');
                 var target = At(c.transform, w[0].Length > type.Length ? w[0].Substring(type.Length + 1) : "");
                 var owner = target.GetComponent(Array.Find(AppDomain.CurrentDomain.GetAssemblies(), a => a.GetType(on[0]) != null).GetType(on[0]));
-                var list = (IList)owner.GetType().GetField(on[1]).GetValue(owner);
+                var member = owner.GetType().GetField(on[1]);
+                if (member.FieldType == typeof(string))
+                {
+                    member.SetValue(owner, w[2]);
+                    owner.GetType().GetField("target").SetValue(owner, c.gameObject);
+                    continue;
+                }
+                if (typeof(Delegate).IsAssignableFrom(member.FieldType))
+                {
+                    var args = Array.ConvertAll(member.FieldType.GetMethod("Invoke").GetParameters(), x => x.ParameterType);
+                    member.SetValue(owner, Delegate.CreateDelegate(member.FieldType, c, c.GetType().GetMethod(w[2], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, args)));
+                    continue;
+                }
+                var list = (IList)member.GetValue(owner);
                 var kind = list.GetType().GetGenericArguments()[0];
                 var method = c.GetType().GetMethod(w[2], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
                 list.Add(Activator.CreateInstance(kind, Delegate.CreateDelegate(kind.GetNestedType("Callback"), c, method)));

@@ -1,4 +1,5 @@
-// NGUI replacement: UIEventListener, UIEventTrigger, UIButton, UIPlaySound, UIInput (handlers run by the OnClick/OnPress messages).
+// NGUI replacement: UIEventListener, UIEventTrigger, UIButton, UIButtonMessage, UIPlaySound, UIInput (handlers run by the
+// OnClick/OnPress messages).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -26,6 +27,15 @@ public class UIEventTrigger : MonoBehaviour
     public List<EventDelegate> onClick = new List<EventDelegate>();
 
     void OnClick() => EventDelegate.Execute(onClick);
+}
+
+// A click sends functionName to the target object, with the clicked object.
+public class UIButtonMessage : MonoBehaviour
+{
+    public GameObject target;
+    public string functionName;
+
+    void OnClick() => (target != null ? target : gameObject).SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
 }
 
 public class UIButton : MonoBehaviour
