@@ -159,20 +159,64 @@ namespace UnityEngine
             return lists.TryGetValue(f.DeclaringType.FullName + "." + f.Name, out var e) ? e : null;
         }
 
+        // What the pages' views hold beyond placeholders: "Type.member what" lines in UI/Views under the resources folder. A
+        // field with "^" holds the component of its type that it sits under, with "=other" what its field other (filled before
+        // it) holds, with a type name a placeholder child with a component of that type; a method "name()" is a button (its
+        // child of that name, the method's by default) whose click calls it.
+        static List<string[]> views;
+        static string viewsFolder;
+        static Dictionary<string, string[]> View(Type type)
+        {
+            if (views == null || viewsFolder != Resources.folder)
+            {
+                views = new List<string[]>();
+                viewsFolder = Resources.folder;
+                foreach (var line in Resources.Load<TextAsset>("UI/Views").text.Split('\n'))
+                    if (!line.StartsWith("#") && line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries) is var w && w.Length > 0) views.Add(w);
+            }
+            var view = new Dictionary<string, string[]>();
+            for (var t = type; t != null; t = t.BaseType)
+                foreach (var w in views)
+                    if (w[0].LastIndexOf('.') is int dot && w[0].Substring(0, dot) == t.FullName && !view.ContainsKey(w[0].Substring(dot + 1))) view[w[0].Substring(dot + 1)] = w;
+            return view;
+        }
+
+        sealed class Button : MonoBehaviour
+        {
+            public Component target;
+            public string method;
+            void OnClick() => target.gameObject.SendMessage(method);
+        }
+
         // A component on prefab content gets what the missing prefab would have given it: a placeholder child for each null
-        // GameObject or Component field, the entries of its listed lists and arrays, and empty strings, arrays, lists and
-        // serializable objects.
+        // GameObject or Component field, what its view holds, the entries of its listed lists and arrays, and empty strings,
+        // arrays, lists and serializable objects.
         internal static void Fill(Component c)
         {
+            var view = View(c.GetType());
             foreach (var f in Serialization.Fields(c.GetType(), false))
             {
                 var ft = f.FieldType;
                 var v = f.GetValue(c);
                 if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))
                 {
-                    if ((Object)v != null || ft.IsAbstract || ft != typeof(GameObject) && ft != typeof(Transform) && Nested(c.transform, ft)) continue;
+                    view.TryGetValue(f.Name, out var w);
+                    if ((Object)v != null) continue;
+                    if (w != null && w[1] == "^")
+                    {
+                        for (var t = c.transform; (object)t != null && (Object)f.GetValue(c) == null; t = t.p)
+                            f.SetValue(c, t.gameObject.components.Find(x => x != c && ft.IsInstanceOfType(x)));
+                        continue;
+                    }
+                    if (w != null && w[1].StartsWith("="))
+                    {
+                        f.SetValue(c, c.GetType().GetField(w[1].Substring(1)).GetValue(c));
+                        continue;
+                    }
+                    var kind = w != null ? c.GetType().Assembly.GetType(w[1]) : ft;
+                    if (kind.IsAbstract || ft != typeof(GameObject) && ft != typeof(Transform) && Nested(c.transform, kind)) continue;
                     var ch = Child(c.transform, f.Name).gameObject;
-                    f.SetValue(c, ft == typeof(GameObject) ? ch : ch.GetComponent(ft));
+                    f.SetValue(c, ft == typeof(GameObject) ? ch : ch.GetComponent(kind));
                 }
                 else if ((ft.IsArray || ft.IsGenericType) && Entries(f) is string[] e)
                 {
@@ -192,6 +236,13 @@ namespace UnityEngine
                     else if (ft.IsClass && !ft.IsAbstract) f.SetValue(c, Serialization.New(ft));
                 }
             }
+            foreach (var kv in view)
+                if (kv.Key.EndsWith("()"))
+                {
+                    var b = (Button)c.transform.Find(kv.Value.Length > 1 ? kv.Value[1] : kv.Key.Substring(0, kv.Key.Length - 2)).gameObject.AddComponent(typeof(Button));
+                    b.target = c;
+                    b.method = kv.Key.Substring(0, kv.Key.Length - 2);
+                }
         }
     }
 }
