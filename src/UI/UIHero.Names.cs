@@ -179,10 +179,10 @@ namespace UI
         public int jzd { get { return order; } }
         public int ࢴ { get { return FightScore; } }
         public bool hasSwitchHero;
-        public bool IsHaveMercenary;
+        public bool IsHaveMercenary { get { return haveHero; } }
         public bool isDiscountHero;
-        public bool HeroHasAdd;
-        public bool idle;
+        public bool HeroHasAdd { get { return haveHero; } }
+        public bool idle { get { return haveHero; } }
         public bool isMessanger;
 
         public int mID { get { return heroId; } }
