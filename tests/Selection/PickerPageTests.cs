@@ -9,28 +9,20 @@ using Xunit;
 
 namespace Tests.Selection
 {
-	// The older Page-based pickers, whose view (SelectHeroUI) builds the roster and team cards. The cards hand their clicks to
-	// SelectHeroUI.gru, which the prefab's placeholder fills with a controller of its own, so the tests call the page's
-	// SelectHero as a click would.
+	// The older Page-based pickers, whose view (SelectHeroUI) builds the roster and team cards; a card's click reaches the page
+	// that holds the view.
 	public class PickerPageTests : ModeTest
 	{
-		// The player owns these heroes, as the begin-game data loads them.
-		private static void Own(params int[] ids)
-		{
-			foreach (int id in ids)
-				UIHero.GetHeroById(id).SetHeroData(new Com.Cyvenex.H1.DbModel.InstPlayerHero { Id = id, HeroId = id, HQId = 1, LevelId = 40, StartId = 1 });
-		}
-
 		[Fact]
-		public void TheArenaDefencePickerListsTheAddedHeroDropsRepeatsRefusesAMemberAndASixthAndItsConfirmSetsTheDefence()
+		public void TheArenaDefencePickerListsThePlayersHeroesDropsRepeatsRefusesAMemberAndASixthAndItsConfirmSetsTheDefence()
 		{
-			// Both heroes are owned; only hero 1 is added, so only it is listed.
-			Own(1, 2);
-			UIHero.GetHeroById(1).HeroHasAdd = true;
-			StaticData.mPvpFightHeros = new List<int>();
+			PagePrefab.Lobby();
 			Pvp.mSetDefending = false;
 			PvpSelectHero page = (PvpSelectHero)PageManager.GetInstance().OpenPage("PvpSelectHero", string.Empty);
-			Assert.Equal(new List<UIHero> { UIHero.GetHeroById(1) }, page.myHeroList);
+			Assert.Equal(StaticData.ActivedHeroList, page.myHeroList);
+			GameObject card = page.UI.SpawnGameObject[0];
+			UICamera.Click(card);
+			Assert.Equal(new List<int> { card.GetComponent<SelectHeroItem>().MyHero.HeroId }, StaticData.mPvpFightHeros);
 
 			StaticData.mPvpFightHeros = new List<int> { 1, 1 };
 			Assert.False(page.SelectHero(UIHero.GetHeroById(1)));
@@ -40,31 +32,26 @@ namespace Tests.Selection
 			Assert.False(page.SelectHero(UIHero.GetHeroById(1)));
 			Assert.Equal(new List<int> { 2, 3, 4, 5, 6 }, StaticData.mPvpFightHeros);
 
-			GameObject shown = page.gameObject;
-			page.OnSetDefense();
+			UICamera.Click(GameObject.Find("PageManager/PvpSelectHero/OnSetDefense"));
 			Assert.True(Pvp.mSetDefending);
-			Assert.NotEqual(shown, PageManager.GetInstance().m_currentPage);
+			Assert.NotSame(page, PageManager.GetInstance().m_currentPage);
 		}
 
-		// The mine-attack page's prefab: its view is a SetAttacksUI, with no hire chosen yet, and its ask box sends back to it.
+		// The mine-attack page with no hire chosen yet, as a mine's attack opens it (SelectType), listing the player's heroes.
 		private static SetAttacksCtrl OpenAttacks()
 		{
-			SetAttacksCtrl prefab = ((GameObject)Resources.Load("UI/Pages/SetAttacks")).GetComponent<SetAttacksCtrl>();
-			SetAttacksUI view = prefab.transform.Find("SetAttacksUI").GetComponent<SetAttacksUI>();
-			view.m_EmployeeSure.GetComponent<EmployAskBox>().ctrl = prefab;
-			prefab.UI = view;
-			prefab.SelectType = SelectHeroComefrom.GUMU_LEVEL;
+			PagePrefab.Lobby();
+			((GameObject)Resources.Load("UI/Pages/SetAttacks")).GetComponent<SetAttacksCtrl>().SelectType = SelectHeroComefrom.GUMU_LEVEL;
 			UIEmploy.m_SelectedFriendEmpData = null;
 			UIEmploy.BattleEmployList.Clear();
 			SetAttacksCtrl page = (SetAttacksCtrl)PageManager.GetInstance().OpenPage("SetAttacks", string.Empty);
-			Assert.Equal(new List<UIHero> { UIHero.GetHeroById(1) }, page.myHeroList);
+			Assert.Equal(StaticData.ActivedHeroList, page.myHeroList);
 			return page;
 		}
 
 		[Fact]
 		public void TheMineAttackPickerDropsADeadHeroAndWillNotFightWithNobody()
 		{
-			Own(1);
 			StaticData.myGumuInfo = new GumuData(new SCAskPlayerMineralList());
 			StaticData.d_mine_data.attackHeroMaps[2] = new MineralAttackHero(2) { HP = 0 };
 			StaticData.m_MGisAttack = new List<int> { 2 };
@@ -72,7 +59,7 @@ namespace Tests.Selection
 			Assert.Empty(StaticData.m_MGisAttack);
 			Assert.Equal(string.Format(LanguageTools.GetText(2501), 35), page.m_DesLabel.text);
 
-			page.ToBattle();
+			UICamera.Click(GameObject.Find("PageManager/SetAttacks/ToBattle"));
 			Assert.Equal(LanguageTools.GetText(2021), StartHelper.BoxText("PopupText"));
 		}
 
@@ -86,7 +73,6 @@ namespace Tests.Selection
 		[Fact]
 		public void TheMineAttackHireTabListsUsableFriendsFirstThenTheChosenAllyWhoseAskBoxStartsTheAttack()
 		{
-			Own(1);
 			StaticData.myGumuInfo = new GumuData(new SCAskPlayerMineralList());
 			StaticData.m_MGisAttack = new List<int>();
 			SetAttacksCtrl page = OpenAttacks();
@@ -136,33 +122,32 @@ namespace Tests.Selection
 			Assert.Equal(2, Assert.Single(StaticData.levelDatas.enemies[0]).mId);
 		}
 
+		// The player's mine as its map's click sets it: its tenants are the player's heroes, its defender (hero 1) in the team.
+		// Taking the defender out empties the defence, whose confirm asks, then leaves the mine here and on the server.
 		[Fact]
-		public void TheMineDefencePickerListsTheTenantAndAnEmptyDefenceLeavesTheMine()
+		public void TheMineDefencePickerListsTheTenantsAndAnEmptyDefenceLeavesTheMine()
 		{
-			// A mine of the player's without defenders yet, as a won attack leaves it; hero 2 may defend.
-			Own(2);
-			SCAskPlayerMineralList mines = new SCAskPlayerMineralList();
-			mines.mineralList.Add(new MineralSearchInfo { PMId = 302, MineralId = 2, PId = 10001 });
-			StaticData.myGumuInfo = new GumuData(mines);
-			GumuPage.curMineralInfo = StaticData.myGumuInfo.lsMiningInfo[0];
-			GumuPage.curDefender = GumuPage.curMineralInfo.defender;
-			// The prefab's view is the page's own SetDefendsUI.
-			SetDefendsCtrl prefab = ((GameObject)Resources.Load("UI/Pages/SetDefends")).GetComponent<SetDefendsCtrl>();
-			prefab.UI = prefab.curSetDefendsUI;
-			prefab.curSetDefendsUI.curCtrl = prefab;
-			prefab.curSetDefendsUI.selectItemGo.name = "TenantCard";
+			PagePrefab.Lobby();
+			GumuPage gumu = (GumuPage)PageManager.GetInstance().OpenPage("Gumu", string.Empty);
+			Pump(() => gumu.m_kControl.CouldAction(), "the mine page");
+			UICamera.Click(GameObject.Find("PageManager/Gumu/m_trFront/MineralMap(Clone)"));
 			SetDefendsCtrl page = (SetDefendsCtrl)PageManager.GetInstance().OpenPage("SetDefends", string.Empty);
 
 			Assert.Equal(string.Format(LanguageTools.GetText(2501), 35), page.msgLabel.text);
-			MinermiraViodHeroItem tenant = GameObject.Find("TenantCard(Clone)").GetComponent<MinermiraViodHeroItem>();
-			Assert.Same(StaticData.MineralData.TenentHeros[2], tenant.defensHero);
-			Assert.Equal(UIHero.GetHeroById(2).m_name, tenant.m_Name.text);
+			List<GameObject> cards = page.curSetDefendsUI.SpawnGameObject;
+			Assert.Equal(new[] { 1, 2 }, cards.ConvertAll(c => c.GetComponent<MinermiraViodHeroItem>().defensHero.heroId).ToArray());
+			Assert.Equal(UIHero.GetHeroById(2).m_name, cards[1].GetComponent<MinermiraViodHeroItem>().m_Name.text);
+			Assert.Equal(UIHero.GetHeroById(1), Assert.Single(page.curSetDefendsUI.mSelectList).GetComponent<SelectHeroItem>().MyHero);
 
-			page.OnSetBtnClick();
+			UICamera.Click(cards[0]);
+			UICamera.Click(GameObject.Find("PageManager/SetDefends/OnSetBtnClick"));
 			Assert.Equal(LanguageTools.GetText(2509), StartHelper.BoxText("ConfirmBox"));
 			ClickConfirm();
-			Pump(() => StaticData.MineralData.IsMineralInvoked, "the page to close");
-			Assert.Empty(StaticData.MineralData.lsMiningInfo);
+			Pump(() => StaticData.MineralData.lsMiningInfo.Count == 0, "the mine to be left");
+			StaticData.myGumuInfo = null;
+			gumu = (GumuPage)PageManager.GetInstance().OpenPage("Gumu", string.Empty);
+			Pump(() => gumu.m_kControl.CouldAction(), "the mine page");
+			Assert.Empty(StaticData.myGumuInfo.lsMiningInfo);
 		}
 	}
 }

@@ -8,34 +8,32 @@ namespace Tests.Selection
 {
 	public class PvpDefendTests : ModeTest
 	{
-		// Six heroes can defend; the page is opened as the start opens it and its roster built.
-		private static PVPSetDefendPage Open(List<int> ids)
+		// The player's heroes can defend; the page lists them, the confirm button forces the defence and closes it.
+		[Fact]
+		public void TheDefencePageListsThePlayersHeroesAndItsConfirmForcesTheDefence()
 		{
-			// The sixth (the stage boss) joins the player's heroes under its plain id.
-			foreach (Com.Cyvenex.H1.DbModel.DictHero data in Com.Cyvenex.H1.Dao.DictHeroDao.GetList("TypeClassId=1", string.Empty))
-				StaticData.HeroDict.Add(data.HeroId, new UIHero(data));
-			foreach (UIHero hero in StaticData.HeroDataList)
-			{
-				hero.IsHaveMercenary = ids.Count < 6;
-				if (hero.IsHaveMercenary)
-					ids.Add(hero.HeroId);
-			}
-			StaticData.PvpDefendHeroIDList = new List<int>();
 			Pvp.IsForce = false;
+			PagePrefab.Lobby();
 			PVPSetDefendPage page = (PVPSetDefendPage)PageManager.GetInstance().OpenPage("PVPSetDefendPage", string.Empty);
-			Pump(() => page.m_SelectHeroCtrl.m_List.Count == ids.Count && page.m_SelectHeroCtrl.CouldSelectHero(), "the defence roster");
-			return page;
+			SelectHeroCtrlBase ctrl = page.m_SelectHeroCtrl;
+			Pump(() => ctrl.m_List.Count == 2 && ctrl.CouldSelectHero(), "the defence roster");
+
+			PagePrefab.Click(ctrl, 2, 1);
+			Assert.Equal(new List<int> { 2 }, StaticData.PvpDefendHeroIDList);
+			UICamera.Click(GameObject.Find("PageManager/PVPSetDefendPage/RightBottomBtn"));
+			Assert.True(Pvp.IsForce);
+			Assert.NotSame(page, PageManager.instance.m_currentPage);
 		}
 
 		[Fact]
-		public void PickingFillsTheTeamUpToFiveUnpickingEmptiesItAndConfirmForcesTheDefence()
+		public void PickingFillsTheTeamUpToFiveAndUnpickingEmptiesIt()
 		{
-			List<int> ids = new List<int>();
-			PVPSetDefendPage page = Open(ids);
+			List<int> ids = PagePrefab.OwnSix();
+			StaticData.PvpDefendHeroIDList = new List<int>();
+			PVPSetDefendPage page = (PVPSetDefendPage)PageManager.GetInstance().OpenPage("PVPSetDefendPage", string.Empty);
+			Pump(() => page.m_SelectHeroCtrl.m_List.Count == 6 && page.m_SelectHeroCtrl.CouldSelectHero(), "the defence roster");
 
 			PagePrefab.Click(page.m_SelectHeroCtrl, ids[0], 1);
-			Assert.Equal(new List<int> { ids[0] }, StaticData.PvpDefendHeroIDList);
-
 			PagePrefab.Click(page.m_SelectHeroCtrl, ids[0], 0);
 			Assert.Empty(StaticData.PvpDefendHeroIDList);
 
@@ -43,9 +41,6 @@ namespace Tests.Selection
 				PagePrefab.Click(page.m_SelectHeroCtrl, ids[i], System.Math.Min(i + 1, 5));
 			Assert.Equal(5, StaticData.PvpDefendHeroIDList.Count);
 			Assert.DoesNotContain(ids[5], StaticData.PvpDefendHeroIDList);
-
-			page.RightBottomBtn();
-			Assert.True(Pvp.IsForce);
 		}
 	}
 }
