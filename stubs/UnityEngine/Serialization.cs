@@ -24,7 +24,9 @@ namespace UnityEngine
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.IsDefined(typeof(NonSerializedAttribute)) || f.IsInitOnly) continue;
-                    if (eng || (f.IsPublic || f.IsDefined(typeof(SerializeField))) && Serializable(f.FieldType)) yield return f;
+                    // A serializable class keeps its delegate, as a serialized event keeps its target and method.
+                    if (eng || (f.IsPublic || f.IsDefined(typeof(SerializeField))) && (Serializable(f.FieldType) ||
+                        CustomClass(t) && typeof(Delegate).IsAssignableFrom(f.FieldType))) yield return f;
                 }
             }
         }
@@ -65,6 +67,7 @@ namespace UnityEngine
                     foreach (var x in l) n.Add(Copy(x, map, depth));
                     return n;
                 case AnimationCurve c: return new AnimationCurve(c.keys);
+                case Delegate d: return d.Target != null && map.TryGetValue(d.Target, out var to) ? Delegate.CreateDelegate(d.GetType(), to, d.Method) : d;
             }
             if (depth > 7) return null;
             var copy = New(v.GetType());
@@ -146,14 +149,15 @@ namespace UnityEngine
         // The prefab content that code needs, in UI/Lists under the resources folder: "Type.field count [name]" lines for the
         // lists and arrays that code indexes (placeholder children named name1..nameN, the field's name by default),
         // "Type.field off" for a field's object that starts inactive, "Type.field @path" for a field that is the object at
-        // path from the component's own (.. its parent), "Type.field res path" for a field that is a prefab of the resources,
+        // path from the component's own (.. its parent), "Type.field ^" for one that is the component of its type it sits
+        // under, "Type.field Kind" for a child with a component of that type, "Type.field res path" for a prefab of the resources,
         // and "Type[.path] Component.member Method" for an event of that component on the object at path that runs the
-        // component's Method: an event list (a button's onClick, a tween's onFinished), a delegate (a listener's onClick, which
-        // hands the clicked object on) or a message's function name (NGUI's UIButtonMessage, which clones keep).
+        // component's Method: an event list (a button's onClick, a tween's onFinished) or a message's function name (NGUI's
+        // UIButtonMessage, which hands the clicked object on).
         static Dictionary<string, string[]> lists;
         static List<string[]> events;
         static string listsFolder;
-        static string[] Entries(FieldInfo f)
+        static string[] Entries(FieldInfo f, Type from = null)
         {
             if (lists == null || listsFolder != Resources.folder)
             {
@@ -164,7 +168,9 @@ namespace UnityEngine
                     if (!line.StartsWith("#") && line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries) is var w && w.Length > 1)
                         if (w.Length > 2 && w[1].Contains('.')) events.Add(w); else lists[w[0]] = w;
             }
-            return f != null && lists.TryGetValue(f.DeclaringType.FullName + "." + f.Name, out var e) ? e : null;
+            for (var t = from ?? f?.DeclaringType; t != null; t = t == f.DeclaringType ? null : t.BaseType)
+                if (lists.TryGetValue(t.FullName + "." + f.Name, out var e)) return e;
+            return null;
         }
 
         static GameObject At(Transform t, string path)
@@ -177,7 +183,13 @@ namespace UnityEngine
         static void Wire(Component c)
         {
             Entries(null);
-            string type = c.GetType().FullName;
+            for (var t = c.GetType(); t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
+                Wire(c, t);
+        }
+
+        static void Wire(Component c, Type t)
+        {
+            string type = t.FullName;
             foreach (var w in events)
             {
                 if (w[0] != type && !w[0].StartsWith(type + ".")) continue;
@@ -191,15 +203,9 @@ namespace UnityEngine
                     owner.GetType().GetField("target").SetValue(owner, c.gameObject);
                     continue;
                 }
-                if (typeof(Delegate).IsAssignableFrom(member.FieldType))
-                {
-                    var args = Array.ConvertAll(member.FieldType.GetMethod("Invoke").GetParameters(), x => x.ParameterType);
-                    member.SetValue(owner, Delegate.CreateDelegate(member.FieldType, c, c.GetType().GetMethod(w[2], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, args)));
-                    continue;
-                }
                 var list = (IList)member.GetValue(owner);
                 var kind = list.GetType().GetGenericArguments()[0];
-                var method = c.GetType().GetMethod(w[2], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
+                var method = t.GetMethod(w[2], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
                 list.Add(Activator.CreateInstance(kind, Delegate.CreateDelegate(kind.GetNestedType("Callback"), c, method)));
                 // A tween that reports its end waits, as on the prefab, until code plays it.
                 if (on[1] == "onFinished") ((Behaviour)owner).enabled = false;
@@ -217,17 +223,21 @@ namespace UnityEngine
                 var v = f.GetValue(c);
                 if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))
                 {
-                    if ((Object)v != null || ft.IsAbstract) continue;
-                    var e = Entries(f);
+                    var e = Entries(f, c.GetType());
+                    if (e != null && e[1] == "^")
+                        for (var t = c.transform; (object)t != null && (Object)f.GetValue(c) == null; t = t.p)
+                            f.SetValue(c, t.gameObject.components.Find(x => x != c && ft.IsInstanceOfType(x)));
+                    var kind = e == null || e.Length > 2 ? null : c.GetType().Assembly.GetType(e[1]);
+                    if ((Object)f.GetValue(c) != null || (kind ?? ft).IsAbstract) continue;
                     var at = e != null && e[1][0] == '@' ? At(c.transform, e[1].Substring(1)) : null;
                     // A link to a component holds where the object there has one.
                     Object linked = ft == typeof(GameObject) ? at : at?.components.Find(ft.IsInstanceOfType);
-                    if ((object)linked == null && ft != typeof(GameObject) && ft != typeof(Transform) && Nested(c.transform, ft)) continue;
+                    if ((object)linked == null && ft != typeof(GameObject) && ft != typeof(Transform) && Nested(c.transform, kind ?? ft)) continue;
                     var ch = (object)linked != null ? at : e?[1] == "res" ? (GameObject)Resources.Load(e[2]) : c.transform.Seek(f.Name, true).gameObject;
                     if (e != null && e[1] == "off") ch.SetActive(false);
-                    f.SetValue(c, ft == typeof(GameObject) ? ch : (object)linked ?? ch.GetComponent(ft));
+                    f.SetValue(c, ft == typeof(GameObject) ? ch : (object)linked ?? ch.GetComponent(kind ?? ft));
                 }
-                else if ((ft.IsArray || ft.IsGenericType) && Entries(f) is string[] e)
+                else if ((ft.IsArray || ft.IsGenericType) && Entries(f, c.GetType()) is string[] e)
                 {
                     var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
                     var items = Array.CreateInstance(et, int.Parse(e[1]));

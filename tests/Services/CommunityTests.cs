@@ -18,7 +18,9 @@ namespace Tests.Services
 			StaticChatCtrl.sendToWorldTimes = 0;
 			StaticChatCtrl.oldUpTime = new DateTime(2000, 1, 1);
 			StaticChatCtrl.playerSendChatType = ChatType.CHAT_WORLD;
-			// The lobby's chat panel, as the host places it.
+			// The lobby's chat panel, as the host places it (an earlier test's panel goes first, so paths find this one).
+			UnityEngine.Object.Destroy(GameObject.Find("ChatPage"));
+			PlayerLoop.RunFrame();
 			ChatPage page = PlayerLoop.Placeholder("ChatPage").AddComponent<ChatPage>();
 			PlayerLoop.RunFrame();
 			return page;

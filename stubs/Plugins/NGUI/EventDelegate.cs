@@ -1,11 +1,12 @@
 // NGUI replacement: EventDelegate (a callback kept in a list and run when the event fires).
 using System.Collections.Generic;
 
+[System.Serializable]
 public class EventDelegate
 {
     public delegate void Callback();
 
-    readonly Callback mCallback;
+    [UnityEngine.SerializeField] Callback mCallback;
 
     public EventDelegate(Callback call) { mCallback = call; }
 
