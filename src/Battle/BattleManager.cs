@@ -902,6 +902,8 @@ namespace Battle
                 {
                     DropMoney(dead);
                     DropBoxById(dead);
+                    if (dead._data.isBoss)
+                        DropBossBox(dead);
                 }
             }
 

@@ -19,6 +19,7 @@ namespace Battle
         public AttributeType attributeType;
         public bool IsEnemy;
         public bool isImmortal;
+        public bool isBoss;
         public EmployInfo employInfo;
         public double HP;
         public double hp;
@@ -68,6 +69,7 @@ namespace Battle
             mId = hero.HeroId;
             name = hero.Name;
             level = hero.LevelId;
+            isBoss = hero.IsBoss;
             attributeType = hero.Attributes;
             HP = hero.Hp;
             hp = HP;
