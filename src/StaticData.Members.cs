@@ -74,7 +74,7 @@ public static partial class StaticData
     public static List<UIHero> mMyHeroList { get { return ActivedHeroList; } }
     public static List<UIHero> ownHeroes { get { return ActivedHeroList; } }
     public static List<UIHero> selectHeroes { get { return ActivedHeroList; } }
-    public static List<Battle.CharactorData> rivalHeroList = new List<Battle.CharactorData>();
+    public static List<Battle.CharactorData> rivalHeroList { get { return playerHeros; } set { playerHeros = value; } }
     public static List<int> m_curList_HeroIds_show = new List<int>();
 
     public static OrderDictionary<int, UIEquipment> EquipmentDict { get { return equipments; } }
