@@ -13,7 +13,8 @@ public static class DataMessageTool
             list = new List<Action<object>>();
             m_handlers.Add(message, list);
         }
-        list.Add(handler);
+        // The begin-game build registers its handlers again on each build; one is kept.
+        if (!list.Contains(handler)) list.Add(handler);
     }
 
     public static void AddMessage(DataMessage message, object param = null)
