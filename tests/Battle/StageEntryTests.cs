@@ -1,6 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
 using Battle;
-using Com.Cyvenex.H1.DbModel;
+using Com.Cyvenex.H1.Communication;
 using Tests.Mineral;
 using Tests.Selection;
 using Tests.Start;
@@ -12,50 +13,52 @@ namespace Tests.Battle
 {
 	public class StageEntryTests : ModeTest
 	{
-		// The lobby's guide object, the player's power, and the stages.
-		private static void Lobby()
+		public StageEntryTests()
 		{
-			PagePrefab.GuideDone();
-			StaticData.userData.Power = 100;
-			StaticData.equipments = new OrderDictionary<int, UIEquipment>(UIEquipment.Comparetor);
-			// The star condition of a stage without a limit; nothing in the game fills this table.
-			StaticData.allStarConditions[0] = new StaticData.StarCondition();
-			StaticData.InitCopys(new List<InstPlayerCopy>(), false);
-			foreach (UIHero hero in StaticData.HeroDict)
-				hero.SetHeroData(new InstPlayerHero { Id = hero.HeroId, HeroId = hero.HeroId, HQId = 1, LevelId = 5, StartId = 1 });
-			StaticData.normalCamp = new List<int>();
+			// The lobby's guide object, as the host places it.
+			GameObject guide = PlayerLoop.Placeholder("GuideManager");
+			guide.tag = "GuideManager";
+			guide.AddComponent<GuideManager>();
 		}
 
-		// The stage screen, its battle button, two picks on the team page, and the begin request.
+		private static void Click(string path)
+		{
+			UICamera.Click(GameObject.Find(path));
+			PlayerLoop.RunFrame();
+		}
+
+		private static BattleBeforeCtrl OpenStage(int stage)
+		{
+			return (BattleBeforeCtrl)PageManager.GetInstance().OpenPage("BattleBefore", "CopyType=0&CopyID=1&SubCopyID=" + stage + "&Slid=0");
+		}
+
+		// The player as the server keeps it, as a new login gets it.
+		private static SCBeginGame ServerState()
+		{
+			SCBeginGame state = null;
+			NetManager.Instance.SendHttp(10010, new CSBeginGame { accountId = 1, zoneId = 1 }, (p, ok) => state = (SCBeginGame)p.csb);
+			Pump(() => state != null, "the server's state");
+			return state;
+		}
+
+		private static int Goods(SCBeginGame state, int goodsId)
+		{
+			return state.playerGoods.Where(g => g.GoodsId == goodsId).Sum(g => g.Num);
+		}
+
+		// Stage 102's screen, its battle button, the player's two heroes picked on the team page, and its battle button.
 		private static BattleManager Enter()
 		{
-			Lobby();
-			// A fresh battle root from its prefab, not one another test made by hand.
-			GameObject old;
-			while ((old = GameObject.FindWithTag("BattleManager")) != null)
-				old.tag = "Untagged";
-			ManagerController.Instance.battleManager = null;
-			BattleBeforeCtrl before = (BattleBeforeCtrl)PageManager.GetInstance().OpenPage("BattleBefore", "CopyType=0&CopyID=101&SubCopyID=101&Slid=0");
-			before.SelectHero();
-			SelectHeroNormalPage select = PageManager.GetInstance().m_currentPage.GetComponent<SelectHeroNormalPage>();
-			SelectHeroCtrlBase ctrl = select.m_SelectHeroCtrl;
-			Pump(() => ctrl.m_List.Count == 5 && ctrl.CouldSelectHero(), "the roster");
-			PagePrefab.Click(ctrl, 1, 1);
-			PagePrefab.Click(ctrl, 2, 2);
-			Assert.Equal(new List<int> { 1, 2 }, StaticData.battleSelectList);
-
-			// The confirm saves the team under NetManager.ࡂ, an obfuscated member nothing sets, and stops there; the
-			// request it would send goes out here with the page's own reply handler.
-			var begun = (NetWork.Layer.HttpHandler)System.Delegate.CreateDelegate(typeof(NetWork.Layer.HttpHandler), ctrl, "BattleBeginDone");
-			// The server draws the fight's seeds and drops at random and some draws lose the first wave: the fight runs on fixed
-			// seeds with one drop.
-			NetManager.Instance.SendHttp(10028, new Com.Cyvenex.H1.Communication.CSBeginBattle { copyId = 101 }, (reply, ok) =>
-			{
-				var seeds = (Com.Cyvenex.H1.Communication.SCBeginBattle)reply.csb;
-				seeds.battleRandomSeed = seeds.displayRandomSeed = seeds.seed = 1;
-				seeds.drops = new List<Com.Cyvenex.H1.Communication.CopyDropItem> { new Com.Cyvenex.H1.Communication.CopyDropItem { goodsId = 4001, goodsNum = 1 } };
-				begun(reply, ok);
-			});
+			OpenStage(102);
+			Click("PageManager/BattleBefore/SelectHero");
+			SelectHeroCtrlBase ctrl = PageManager.GetInstance().m_currentPage.GetComponent<SelectHeroNormalPage>().m_SelectHeroCtrl;
+			Pump(() => ctrl.m_List.Count == 2 && ctrl.CouldSelectHero(), "the roster");
+			// The team saved by an earlier battle (PlayerPrefs) comes back already picked.
+			foreach (int hero in new[] { 1, 2 })
+				if (!ctrl.mSelectedHeroIDs.Contains(hero))
+					PagePrefab.Click(ctrl, hero, ctrl.m_BottomTeamList.Count + 1);
+			Assert.Equal(2, ctrl.m_BottomTeamList.Count);
+			Click("PageManager/SelectHero/RightBottomBtn");
 			Pump(() => ManagerController.Instance.inBattle, "the battle");
 			StaticData.playerExp = -1;
 			return ManagerController.Instance.battleManager;
@@ -80,22 +83,33 @@ namespace Tests.Battle
 		}
 
 		[Fact]
-		public void AStageIsEnteredFromItsScreenFoughtAndReported()
+		public void AStageIsBegunWithTwoOfThePlayersHeroesWonAndPaidOnTheServer()
 		{
+			SCBeginGame before = ServerState();
 			BattleManager manager = Enter();
-			// The begin reply's drop waits as a kit of its goods.
-			Assert.Equal(4001, Assert.Single(StaticData.DropData._dropKit).Key);
+			// The begin reply's drops (stage 102 always drops a 4001), which the boss drops as kits.
+			Dictionary<int, int> drops = new Dictionary<int, int>(StaticData.DropData._dropKit);
+			Assert.True(drops.ContainsKey(4001));
 			List<BattleStateType> states = Fight(manager);
 
 			Assert.Equal(new List<BattleStateType> { BattleStateType.RESOURCES_LOAD, BattleStateType.BATTLE_PREPARE, BattleStateType.BATTLING,
 				BattleStateType.WAIT_FORWARD, BattleStateType.FORWARD_TO_NEXT, BattleStateType.BATTLE_PREPARE, BattleStateType.BATTLING,
 				BattleStateType.CELEBRATE, BattleStateType.RESULT }, states.FindAll(x => x != BattleStateType.LAST_ATTACK_STATE));
-			// The second wave's boss outlasts two heroes: the loss is reported and the reply's "exp|old" read back.
-			Assert.True(manager._battleUI.losePanel.activeSelf);
-			Assert.NotEqual(-1, StaticData.playerExp);
-			Assert.Equal(StaticData.playerOldAllExp, StaticData.playerExp);
+			Assert.True(manager._battleUI.winPanel.activeSelf);
+			Assert.Equal(drops.Values.Sum(), manager._battleUI.dropNumber);
+			Assert.Equal(1, StaticData.subCopy_dic[102].CurrentTimes);
 
-			manager._battleUI.losePanel.SendMessage("OnClick");
+			// The server has the stage passed and its exp, gold and drops paid.
+			SCBeginGame after = ServerState();
+			InstPlayerCopy copy = after.playerCopys.Single(c => c.CId == 102);
+			Assert.True(copy.BestStar > 0 && copy.Times == 1);
+			Assert.Equal(before.playerBaseInfo.Exp + 10, after.playerBaseInfo.Exp);
+			Assert.Equal(StaticData.playerExp, after.playerBaseInfo.Exp);
+			Assert.Equal(before.playerEconomy.Gold + 100, after.playerEconomy.Gold);
+			foreach (KeyValuePair<int, int> drop in drops)
+				Assert.Equal(Goods(before, drop.Key) + drop.Value, Goods(after, drop.Key));
+
+			manager._battleUI.winPanel.SendMessage("OnClick");
 			Pump(() => !ManagerController.Instance.inBattle, "the way back to the pages");
 			Assert.False(manager.gameObject.activeSelf);
 		}
@@ -104,32 +118,30 @@ namespace Tests.Battle
 		public void AReportTheServerRefusesStillOpensTheResult()
 		{
 			BattleManager manager = Enter();
-			StaticData.currentCopyId = 102;
+			StaticData.currentCopyId = 103;
 			Fight(manager);
 			Assert.Equal(-1, StaticData.playerExp);
 		}
 
-		// Stage 101 allows one attempt a day and the player has used it.
+		// Stage 101 allows one attempt a day and the player has used it (player.json).
 		[Fact]
 		public void UsedUpAttemptsRefuseTheSweepUntilAResetThenTheSweepCostsRubiesAndShowsItsLoot()
 		{
-			Lobby();
-			StaticData.subCopy_dic[101].Update(new InstPlayerCopy { CId = 101, Times = 1 });
-			BattleBeforeCtrl before = (BattleBeforeCtrl)PageManager.GetInstance().OpenPage("BattleBefore", "CopyType=0&CopyID=101&SubCopyID=101&Slid=0");
-			before.SweepOnce();
+			OpenStage(101);
+			Click("PageManager/BattleBefore/SweepOnce");
 			Assert.Equal(LanguageTools.GetText(4286), StartHelper.BoxText("PopupText"));
 
-			before.ResetCopyTimes();
+			Click("PageManager/BattleBefore/ResetCopyTimes");
 			ClickConfirm();
 			Pump(() => StaticData.subCopy_dic[101].CurrentTimes == 0, "the reset");
 			Assert.Equal(1, StaticData.subCopy_dic[101].ResetTime);
-			before.ResetCopyTimes();
+			Click("PageManager/BattleBefore/ResetCopyTimes");
 			Assert.Equal(LanguageTools.GetText(2028), StartHelper.BoxText("MessageBox"));
 
 			// No sweep tickets: each sweep costs a ruby once confirmed; the result page sweeps on the server and
 			// shows the loot block of that sweep.
 			BoxManager.CleanAllBox();
-			before.SweepOnce();
+			Click("PageManager/BattleBefore/SweepOnce");
 			ClickConfirm();
 			Assert.Equal(1, StaticData.recordCostRuby);
 			SweepControl result = PageManager.GetInstance().m_currentPage.GetComponent<SweepControl>();
@@ -137,6 +149,31 @@ namespace Tests.Battle
 			// The server's 300 rubies less the first reset's 20 (the recost table) and the sweep's 1.
 			Assert.Equal(279, StaticData.userData.Ruby);
 			Assert.Single(result.grid.GetComponentsInChildren<SweepLast>());
+		}
+
+		[Fact]
+		public void ASweepOfTwoListsEachTimesLootAndOnceThePowerIsSpentTheBattleButtonOffersToBuyPower()
+		{
+			SCBeginGame before = ServerState();
+			SweepControl result = (SweepControl)PageManager.GetInstance().OpenPage("SweepResult", SweepControl.GetOptions(102, 2));
+			Pump(() => result.grid.childCount == 2, "the two loot blocks");
+
+			// Each block lists its time's drops; together they are what the server paid, with two times' exp and power.
+			SCBeginGame after = ServerState();
+			List<SweepDropItem> loot = result.grid.GetComponentsInChildren<SweepDropItem>().ToList();
+			foreach (int goodsId in loot.Select(i => i.goodsId).Distinct())
+				Assert.Equal(Goods(before, goodsId) + loot.Where(i => i.goodsId == goodsId).Sum(i => i.goodsNum), Goods(after, goodsId));
+			Assert.Equal(before.playerBaseInfo.Exp + 20, after.playerBaseInfo.Exp);
+			Assert.Equal(before.playerEconomy.Power - 12, StaticData.player.Power);
+			Click("PageManager/SweepResult/Close");
+
+			// Eight more sweeps spend the rest (48); stage 103 needs 6.
+			result = (SweepControl)PageManager.GetInstance().OpenPage("SweepResult", SweepControl.GetOptions(102, 8));
+			Pump(() => StaticData.player.Power == 0, "the sweeps");
+			Click("PageManager/SweepResult/Close");
+			OpenStage(103);
+			Click("PageManager/BattleBefore/SelectHero");
+			Assert.Equal("BuyPower", PageManager.GetInstance().m_currentPage.name);
 		}
 	}
 }
