@@ -663,12 +663,13 @@ namespace Battle
             StaticData.allEnemyFullHP = 88888;
         }
         /// <summary>
-        /// This resets counters, lists and multipliers. It leaves isPvp, specialCopyType, storys,
-        /// the player info fields and the battle cache untouched.
+        /// This resets counters, lists, multipliers and the replay flag. It leaves isPvp,
+        /// specialCopyType, storys, the player info fields and the battle cache untouched.
         /// </summary>
         public void ClearData()
         {
             fightTime = 0;
+            isReplay = false;
 
             curWaveCnt = 0;
             totalWaveCnt = 0;
