@@ -13,19 +13,39 @@ namespace Tests.Arena
 		{
 			ArenaPage arena = (ArenaPage)PageManager.GetInstance().OpenPage("Arena", string.Empty);
 			Pump(() => arena.arenaController.OldShow != ArenaState.Arena_State_None, "the server's tournament");
+			PlayerLoop.RunFrame();
 			return arena;
 		}
 
+		// The server's tournament stands at the 16-player ban (player.json): the player's round-16 match is listed and its
+		// ban opens on the rival's team.
 		[Fact]
-		public void TheArenaOpensAtTheServersStageWithThePlayersEntryAndTeam()
+		public void TheArenaOpensAtTheServersBanStageWithThePlayersMatchAndTheRivalsTeamToBan()
 		{
 			ArenaPage arena = OpenArena();
 
-			Assert.Equal(ArenaState.Arena_State_Apply_Begin, arena.arenaController.OldShow);
-			Assert.True(arena.leftView.MyGroup.activeSelf);
-			Transform team = arena.leftView.ArenaMyTeamView.smallTeamTran;
-			Assert.Equal(new[] { "1", "2" }, new[] { team.GetChild(0).name, team.GetChild(1).name });
-			Assert.Equal(LanguageTools.GetText(2251), arena.rightLabel.IdleText1.text);
+			Assert.Equal(ArenaState.Arena_State_16_Forbid, arena.arenaController.OldShow);
+			Assert.True(arena.leftView.ShowTroopsBG.activeSelf);
+			UI.WuLinFightResultItem row = Assert.Single(arena.battleView.ListRoot.GetComponentsInChildren<UI.WuLinFightResultItem>());
+			Assert.Equal("Hero", row.Label_leftTeamName.text);
+			Assert.Equal("Rival", row.Label_rightTeamName.text);
+			Assert.True(arena.killHero.gameObject.activeSelf);
+			Assert.Equal("2", Assert.Single(arena.killHero.GetComponentsInChildren<ArenaKillHeroItem>()).name);
+		}
+
+		// A match of round 32 (report 501, which the player won) is replayed from its bracket row.
+		[Fact]
+		public void AFoughtBracketMatchReplaysToItsRecordedResult()
+		{
+			ArenaPage arena = OpenArena();
+			UICamera.Click(arena.battleView.transform.Find("BtnLeft").gameObject);
+			Pump(() => arena.battleView.ListRoot.childCount == 1 && arena.battleView.ListRoot.GetChild(0).name == "2", "the round-32 row");
+			UICamera.Click(arena.battleView.ListRoot.Find("2/Replay").gameObject);
+			Pump(() => ManagerController.Instance.inBattle, "the replay");
+			global::Battle.BattleUIObj ui = ManagerController.Instance.battleManager._battleUI;
+			Pump(() => ui.winPanel.activeSelf || ui.losePanel.activeSelf, "the replay's result");
+
+			Assert.True(ui.winPanel.activeSelf);
 		}
 
 		[Fact]
@@ -44,11 +64,11 @@ namespace Tests.Arena
 		// The ban of the rival's heroes (ArenaData.HeroDatas, the server's forbidHeros unless a test sets others).
 		private static List<ArenaKillHeroItem> OpenBan(ArenaPage arena)
 		{
-			int heroes = ArenaData.HeroDatas.Count;
+			string heroes = string.Join(",", ArenaData.HeroDatas.ConvertAll(h => h.heroId));
 			// The hero grid sits in a clipped scroll panel, as in the prefab.
 			arena.killHero.grid.transform.parent.gameObject.AddComponent<UIPanel>();
-			arena.killHero.Init(arena.arenaController, 20002, 1, 1);
-			Pump(() => arena.killHero.GetComponentsInChildren<ArenaKillHeroItem>().Length == heroes, "the rival's heroes");
+			arena.killHero.Init(arena.arenaController, 20002, 16, 3);
+			Pump(() => string.Join(",", System.Array.ConvertAll(arena.killHero.GetComponentsInChildren<ArenaKillHeroItem>(), i => i.name)) == heroes, "the rival's heroes");
 			for (int i = 0; i < 3; i++)
 			{
 				PlayerLoop.RunFrame();
@@ -76,16 +96,17 @@ namespace Tests.Arena
 			Assert.Equal(SelectHeroItemBaseType.Top_Unselect, items[5].mItemType);
 		}
 
+		// An accepted ban closes the page and asks for the tournament again; a refused one leaves both as they are.
 		[Fact]
-		public void TheBanOffersTheRivalsTeamAndClosesOnceTheServerAcceptsIt()
+		public void TheBanOfTheRivalsHeroIsAcceptedAndTheTournamentAskedAgain()
 		{
 			ArenaPage arena = OpenArena();
-			Assert.Equal(new[] { 2 }, ArenaData.HeroDatas.ConvertAll(h => h.heroId).ToArray());
 			List<ArenaKillHeroItem> items = OpenBan(arena);
 			items[0].gameObject.SendMessage("OnClick");
+			arena.arenaController.OldShow = ArenaState.Arena_State_None;
 
 			arena.killHero.Confirm();
-			Pump(() => !arena.killHero.gameObject.activeSelf, "the ban page to close");
+			Pump(() => arena.arenaController.OldShow == ArenaState.Arena_State_16_Forbid, "the tournament asked again");
 		}
 
 		[Fact]
@@ -95,21 +116,22 @@ namespace Tests.Arena
 			ArenaData.HeroDatas = new List<ChatArenaHeroInfo> { new ChatArenaHeroInfo { heroId = 1, level = 10, starId = 1, hqId = 1 } };
 			OpenBan(arena)[0].gameObject.SendMessage("OnClick");
 
+			arena.arenaController.OldShow = ArenaState.Arena_State_None;
 			arena.killHero.Confirm();
 			Settle();
 
 			Assert.True(arena.killHero.gameObject.activeSelf);
+			Assert.Equal(ArenaState.Arena_State_None, arena.arenaController.OldShow);
 		}
 
 		[Fact]
 		public void TheBracketListsThePlayersOwnMatchFirstThenByGroup()
 		{
 			ArenaPage arena = OpenArena();
-			StaticData.userData.PId = 10001;
-			ArenaData.infoList32.Clear();
-			ArenaData.infoList32.Add(new WuLinBattleInfo { BattleId = 3, group = 2, round = 32, attplayerName = "B" });
-			ArenaData.infoList32.Add(new WuLinBattleInfo { BattleId = 4, group = 3, round = 32, attplayerName = "Me", attPId = 10001 });
-			ArenaData.infoList32.Add(new WuLinBattleInfo { BattleId = 5, group = 1, round = 32, attplayerName = "A" });
+			ArenaData.infoList16.Clear();
+			ArenaData.infoList16.Add(new WuLinBattleInfo { BattleId = 3, group = 2, round = 16, attplayerName = "B" });
+			ArenaData.infoList16.Add(new WuLinBattleInfo { BattleId = 4, group = 3, round = 16, attplayerName = "Me", attPId = StaticData.userData.PId });
+			ArenaData.infoList16.Add(new WuLinBattleInfo { BattleId = 5, group = 1, round = 16, attplayerName = "A" });
 
 			arena.battleView.Init();
 			PlayerLoop.RunFrame();
