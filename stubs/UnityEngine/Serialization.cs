@@ -212,42 +212,11 @@ namespace UnityEngine
             }
         }
 
-        // The buttons of prefab content whose click runs a method of a component of theirs: "Type.Method [name]" lines in
-        // UI/Buttons under the resources folder; the button is a placeholder child named name (the method's by default).
-        static Dictionary<string, List<string[]>> buttons;
-        static string buttonsFolder;
-        static List<string[]> Buttons(Type t)
-        {
-            if (buttons == null || buttonsFolder != Resources.folder)
-            {
-                buttons = new Dictionary<string, List<string[]>>();
-                buttonsFolder = Resources.folder;
-                foreach (var line in Resources.Load<TextAsset>("UI/Buttons").text.Split('\n'))
-                    if (!line.StartsWith("#") && line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries) is var w && w.Length > 0)
-                    {
-                        string type = w[0].Substring(0, w[0].LastIndexOf('.'));
-                        if (!buttons.TryGetValue(type, out var l)) buttons[type] = l = new List<string[]>();
-                        l.Add(w);
-                    }
-            }
-            var all = new List<string[]>();
-            for (; t != null; t = t.BaseType)
-                if (buttons.TryGetValue(t.FullName, out var l)) all.AddRange(l);
-            return all;
-        }
-
         // A component on prefab content gets what the missing prefab would have given it: a placeholder child for each null
-        // GameObject or Component field, the entries of its listed lists and arrays, empty strings, arrays, lists and
-        // serializable objects, and its listed buttons.
+        // GameObject or Component field, what its view lists for it, and empty strings, arrays, lists and serializable
+        // objects.
         internal static void Fill(Component c)
         {
-            foreach (var b in Buttons(c.GetType()))
-            {
-                string method = b[0].Substring(b[0].LastIndexOf('.') + 1);
-                var button = Child(c.transform, b.Length > 1 ? b[1] : method).gameObject.AddComponent<PrefabButton>();
-                button.target = c;
-                button.method = method;
-            }
             foreach (var f in Serialization.Fields(c.GetType(), false))
             {
                 var ft = f.FieldType;
@@ -288,14 +257,5 @@ namespace UnityEngine
             }
             Wire(c);
         }
-    }
-
-    // A button of prefab content: a click runs its method on its component, as the prefab's wiring does.
-    sealed class PrefabButton : MonoBehaviour
-    {
-        public Component target;
-        public string method;
-
-        void OnClick() => target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(target, null);
     }
 }
