@@ -159,9 +159,27 @@ namespace UnityEngine
             return lists.TryGetValue(f.DeclaringType.FullName + "." + f.Name, out var e) ? e : null;
         }
 
+        // The buttons of prefab content bound to methods of its components: "Type child method" lines in UI/Buttons; the
+        // child's click runs the method, as the prefab's binding does.
+        static List<string[]> buttons;
+        static string buttonsFolder;
+        static void Bind(Component c)
+        {
+            if (buttons == null || buttonsFolder != Resources.folder)
+            {
+                buttons = new List<string[]>();
+                buttonsFolder = Resources.folder;
+                foreach (var line in (Resources.Load<TextAsset>("UI/Buttons").text ?? "").Split('\n'))
+                    if (!line.StartsWith("#") && line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries) is var w && w.Length > 2) buttons.Add(w);
+            }
+            for (var t = c.GetType(); c is MonoBehaviour mb && t != typeof(MonoBehaviour); t = t.BaseType)
+                foreach (var w in buttons)
+                    if (w[0] == t.FullName) c.transform.Find(w[1]).gameObject.AddComponent<PrefabButton>().Bind(mb, w[2]);
+        }
+
         // A component on prefab content gets what the missing prefab would have given it: a placeholder child for each null
         // GameObject or Component field, the entries of its listed lists and arrays, and empty strings, arrays, lists and
-        // serializable objects.
+        // serializable objects, and its bound buttons.
         internal static void Fill(Component c)
         {
             foreach (var f in Serialization.Fields(c.GetType(), false))
@@ -192,6 +210,25 @@ namespace UnityEngine
                     else if (ft.IsClass && !ft.IsAbstract) f.SetValue(c, Serialization.New(ft));
                 }
             }
+            Bind(c);
+        }
+    }
+
+    // A button of prefab content (UI/Buttons): a click runs the method the prefab binds it to.
+    sealed class PrefabButton : MonoBehaviour
+    {
+        MonoBehaviour target;
+        string method;
+
+        internal void Bind(MonoBehaviour target, string method)
+        {
+            this.target = target;
+            this.method = method;
+        }
+
+        void OnClick()
+        {
+            if (target != null) PlayerLoop.Call(target, method, PlayerLoop.None);
         }
     }
 }
