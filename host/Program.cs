@@ -9,7 +9,7 @@ using UnityEngine;
 
 public static class Program
 {
-    private static readonly string[] ScreenRoots = { "Login", "Lobby", "PageManager", "BoxRoot", "DescManager" };
+    private static readonly string[] ScreenRoots = { "Login", "Lobby", "PageManager", "BoxRoot", "DescManager", "BattleManager(Clone)" };
 
     public static int Main(string[] args)
     {
@@ -94,7 +94,7 @@ public static class Program
                 return page == null ? "no page " + words[1] + "\n" : "opened " + words[1] + "\n";
             case "click":
                 if (words.Length < 2) return "usage: click PATH\n";
-                GameObject target = GameObject.Find(line.Trim().Substring(6).Trim());
+                GameObject target = Find(line.Trim().Substring(6).Trim());
                 if (target == null) return "no active object " + line.Trim().Substring(6).Trim() + "\n";
                 UICamera.Click(target);
                 PlayerLoop.RunFrame();
@@ -115,6 +115,26 @@ public static class Program
             default:
                 return "commands: open PAGE [k=v&...] | click PATH | show | wait N | quit\n";
         }
+    }
+
+    // The active object at the path; where rows of a list share a name, the first row that holds the rest of the path.
+    private static GameObject Find(string path)
+    {
+        string[] parts = path.Split('/');
+        GameObject root = GameObject.Find(parts[0]);
+        Transform found = root == null ? null : Find(root.transform, parts, 1);
+        return found == null ? null : found.gameObject;
+    }
+
+    private static Transform Find(Transform t, string[] parts, int i)
+    {
+        if (i == parts.Length) return t.gameObject.activeInHierarchy ? t : null;
+        for (int c = 0; c < t.childCount; c++)
+        {
+            Transform found = t.GetChild(c).name == parts[i] ? Find(t.GetChild(c), parts, i + 1) : null;
+            if (found != null) return found;
+        }
+        return null;
     }
 
     public static string Show()
