@@ -57,7 +57,7 @@ namespace Tests.Selection
 			UIEmploy.m_SelectedFriendEmpData = null;
 			UIEmploy.BattleEmployList.Clear();
 			SetAttacksCtrl page = (SetAttacksCtrl)PageManager.GetInstance().OpenPage("SetAttacks", string.Empty);
-			Assert.Equal(new List<UIHero> { UIHero.GetHeroById(1) }, page.myHeroList);
+			Assert.Equal(new List<UIHero> { UIHero.GetHeroById(1), UIHero.GetHeroById(2) }, page.myHeroList);
 			return page;
 		}
 

@@ -58,7 +58,7 @@ namespace Tests.Start
 			Assert.Equal(50000, StaticData.userData.Money);
 			// The heroes and goods of the server's player.json.
 			Assert.Equal(new[] { 1, 2 }, StaticData.ActivedHeroList.ConvertAll(h => h.heroId));
-			Assert.Equal(10, UI.UIHero.GetHeroById(1).Level);
+			Assert.Equal(40, UI.UIHero.GetHeroById(1).Level);
 			Assert.Equal(12, UI.UIEquipment.GetEquipById(3003).Count);
 			Assert.Equal(4, StaticData.mails.Count);
 			Assert.Null(GameObject.Find("Login/m_serverListUI"));
