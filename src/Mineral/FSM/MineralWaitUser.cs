@@ -17,9 +17,11 @@ namespace Mineral.FSM
             return m_eNext;
         }
 
+        // The arrows show which way another mine lies from the one now in front (after a move too).
         public override void Enter()
         {
             m_eNext = this.GlobalState;
+            m_kMineralState.ShowArrow();
         }
 
         public void GotoFind()
