@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using Battle;
 using Com.Cyvenex.H1.Blo;
-using Com.Cyvenex.H1.Communication;
 using Tests.Selection;
 using UI;
+using UnityEngine;
 using Xunit;
 
 namespace Tests.Mineral
@@ -13,15 +13,32 @@ namespace Tests.Mineral
 		private static GumuPage Enter()
 		{
 			StaticData.myGumuInfo = null;
-			// The server's search count (the SearchMineral prop, read through an obfuscated member at the start).
-			StaticData.m_iCurSearchCount = 2;
 			GumuPage page = (GumuPage)PageManager.GetInstance().OpenPage("Gumu", string.Empty);
 			Pump(() => page.m_kControl.CouldAction(), "the mine page to wait for the user");
 			return page;
 		}
 
+		// A click on a button of the view (src/Resources/UI/Buttons.txt), the state it starts, and the page waiting again.
+		private static void Act(GumuPage page, string button)
+		{
+			UICamera.Click(page.transform.Find(button).gameObject);
+			Pump(() => !page.m_kControl.CouldAction(), "the step to start");
+			Pump(() => page.m_kControl.CouldAction(), "the mine page to wait again");
+		}
+
+		private static void Click(Component owner, string button)
+		{
+			UICamera.Click(owner.transform.Find(button).gameObject);
+		}
+
+		private static Transform Panel(GumuPage page, string name)
+		{
+			UICamera.Click(page.m_kControl.m_trFImg);
+			return page.transform.Find(name + "(Clone)");
+		}
+
 		[Fact]
-		public void EnteringShowsTheServersMineWithItsDefenders()
+		public void EnteringShowsTheServersMineWithItsDefendersAndTheNextSearchsCost()
 		{
 			GumuPage page = Enter();
 
@@ -30,30 +47,8 @@ namespace Tests.Mineral
 			Assert.Equal(1, Assert.Single(mine.defender.lsHeros).instPlayerHeros.HeroId);
 			Assert.False(page.m_objEmptyLabel.activeSelf);
 			Assert.True(StaticData.m_iCurMaxMineralCount > 0);
-		}
-
-		private static MineralSelectDefendPage OpenDefend(GumuPage page)
-		{
-			GumuPage.curMineralInfo = StaticData.myGumuInfo.lsMiningInfo.Find(m => m.pmid == 302);
-			GumuPage.curDefender = GumuPage.curMineralInfo.defender;
-			page.m_kControl.EnterToDefend();
-			Pump(() => !page.m_kControl.CouldAction(), "the defend page to open");
-			return PageManager.instance.m_currentPage.GetComponent<MineralSelectDefendPage>();
-		}
-
-		[Fact]
-		public void SettingDefendersSendsTheTeamThatTheServerThenLists()
-		{
-			GumuPage page = Enter();
-			MineralSelectDefendPage defend = OpenDefend(page);
-			defend.selectCtrl.GetHeroIDList(0).Add(2);
-
-			defend.RightBottomBtn();
-			Pump(() => page.m_kControl.CouldAction(), "the mine page to wait again");
-
-			Enter();
-			MineralInfo mine = StaticData.myGumuInfo.lsMiningInfo.Find(m => m.pmid == 302);
-			Assert.Equal(new[] { 1, 2 }, mine.defender.lsHeros.ConvertAll(h => h.instPlayerHeros.HeroId).ToArray());
+			// Two searches made today (the begin reply's search prop): the third costs the table's third price.
+			Assert.Equal(DictSearchCostBlo.GetCostByCurCount(3).ToString(), page.m_kMineralLabel.m_lbCost.text);
 		}
 
 		[Fact]
@@ -61,10 +56,11 @@ namespace Tests.Mineral
 		{
 			// A searched mine stays on the page after the last own mine is left (MineralSetDefend.Exit shows a map).
 			GumuPage page = Enter();
-			page.OnSearch();
-			Pump(() => !page.m_kControl.CouldAction(), "the search to start");
-			Pump(() => page.m_kControl.CouldAction(), "the search to end");
-			MineralSelectDefendPage defend = OpenDefend(page);
+			Act(page, "Search");
+			Act(page, "m_objlLArrow");
+			Click(Panel(page, "MinermiraViodMine"), "Defend");
+			Pump(() => PageManager.instance.m_currentPage.name == "MineralSelectDefends", "the defend page");
+			MineralSelectDefendPage defend = PageManager.instance.m_currentPage.GetComponent<MineralSelectDefendPage>();
 			defend.selectCtrl.GetHeroIDList(0).Clear();
 
 			defend.RightBottomBtn();
@@ -77,137 +73,114 @@ namespace Tests.Mineral
 		}
 
 		[Fact]
+		public void LeavingAMineFromItsPanelPaysItsGoldAndTheServerDropsIt()
+		{
+			GumuPage page = Enter();
+			int gold = StaticData.myPlayerInfo.Money;
+
+			Click(Panel(page, "MinermiraViodMine"), "Leave");
+			Pump(() => StaticData.myGumuInfo.lsMiningInfo.Count == 0, "the leave reply");
+
+			Assert.Equal(gold + 2400, StaticData.myPlayerInfo.Money);
+			Assert.Empty(StaticData.myGumuInfo.lsMiningInfo);
+			Assert.True(page.m_objEmptyLabel.activeSelf);
+			Enter();
+			Assert.Empty(StaticData.myGumuInfo.lsMiningInfo);
+		}
+
+		[Fact]
 		public void SearchingShowsTheFoundMineAndPaysTheDiscountedCost()
 		{
 			GumuPage page = Enter();
 			int cost = (int)(DictSearchCostBlo.GetCostByCurCount(StaticData.m_iCurSearchCount + 1) * page.m_kControl.m_fZheKou);
 			int money = StaticData.myPlayerInfo.Money;
 
-			page.OnSearch();
-			Pump(() => !page.m_kControl.CouldAction(), "the search to start");
-			Pump(() => page.m_kControl.CouldAction(), "the search to end");
+			Act(page, "Search");
 
 			MineralInfo found = StaticData.myGumuInfo.lsMiningInfo.Find(m => m.type == MineralInfo.MineralType.Search);
 			Assert.Equal(301, found.pmid);
 			Assert.Equal(money - cost, StaticData.myPlayerInfo.Money);
-			Assert.NotNull(page.m_kControl.m_trFImg);
+			Assert.Equal(301, page.m_kControl.m_trFImg.GetComponent<MineralMap>().m_kInfo.pmid);
 		}
 
 		[Fact]
 		public void MovingLeftFromTheSearchedMineShowsTheOwnMineAndNoFurther()
 		{
 			GumuPage page = Enter();
-			page.OnSearch();
-			Pump(() => !page.m_kControl.CouldAction(), "the search to start");
-			Pump(() => page.m_kControl.CouldAction(), "the search to end");
+			Act(page, "Search");
 			Assert.Equal(1, page.m_kControl.m_nCurShowIndex);
 
-			page.OnLeft();
-			Pump(() => !page.m_kControl.CouldAction(), "the move to start");
-			Pump(() => page.m_kControl.CouldAction(), "the move to end");
+			Act(page, "m_objlLArrow");
 			Assert.Equal(0, page.m_kControl.m_nCurShowIndex);
 			Assert.Equal(302, page.m_kControl.m_trFImg.GetComponent<MineralMap>().m_kInfo.pmid);
+			Assert.False(page.m_objlLArrow.activeSelf);
 
 			page.OnLeft();
 			Pump(() => page.m_kControl.CouldAction(), "the mine page to wait again");
 			Assert.Equal(0, page.m_kControl.m_nCurShowIndex);
+		}
+
+		// The searched mine's enemy panel and its battle button: the attack page with the player's heroes.
+		private static MineralSelectAttackCtrl OpenAttack(GumuPage page)
+		{
+			Act(page, "Search");
+			Click(Panel(page, "MinermiraViodEnemy"), "battleButton");
+			Pump(() => !page.m_kControl.CouldAction(), "the attack page to open");
+			MineralSelectAttackCtrl ctrl = (MineralSelectAttackCtrl)PageManager.instance.m_currentPage.GetComponent<MineralSelectAttackPage>().ctl;
+			Pump(() => ctrl.m_List.Count == 2 && ctrl.CouldSelectHero(), "the roster");
+			return ctrl;
 		}
 
 		[Fact]
 		public void TheAttackPageClosingBringsTheMinePageBack()
 		{
 			GumuPage page = Enter();
-			GumuPage.curMineralInfo = new MineralInfo(new Com.Cyvenex.H1.Communication.MineralSearchInfo { PMId = 301, PId = 20002 });
-			page.m_kControl.EnterToBattle();
-			Pump(() => !page.m_kControl.CouldAction(), "the attack page to open");
+			OpenAttack(page);
 
-			Page attack = PageManager.instance.m_currentPage.GetComponent<MineralSelectAttackPage>();
-			attack.Close();
+			Click(PageManager.instance.m_currentPage.transform, "Back");
 			Pump(() => page.m_kControl.CouldAction(), "the mine page to wait again");
+			Assert.Same(page.gameObject, PageManager.instance.m_currentPage);
 		}
 
 		[Fact]
-		public void TheDefenceHistoryListsTheNewestFirstAndItsCloseKeepsTheUnclaimedMark()
+		public void TheDefenceHistoryListsTheNewestFirstAndClaimingItsEnergyPaysThePowerTheServerKeeps()
 		{
 			GumuPage page = Enter();
-			page.OnShowHistory();
+			int power = StaticData.userData.Power;
+			UICamera.Click(page.m_trShowHistoryBtn.gameObject);
 			Pump(() => page.GetComponentsInChildren<DefendHistory>().Length > 0, "the defence history");
 
-			DefendHistory history = page.GetComponentsInChildren<DefendHistory>()[0];
 			// The newest battle first: the one taken already, then the older one still to claim.
-			DefendHistoryItem[] rows = history.GetComponentsInChildren<DefendHistoryItem>();
+			DefendHistoryItem[] rows = page.GetComponentsInChildren<DefendHistoryItem>();
 			Assert.Equal(new[] { false, true }, System.Array.ConvertAll(rows, r => r.powerButton.activeSelf));
-			history.Close();
+			UICamera.Click(rows[1].powerButton);
+			Pump(() => !rows[1].powerButton.activeSelf, "the energy claim");
+			Assert.Equal(power + 10, StaticData.userData.Power);
+			Assert.Equal("x 10", PageManager.GetInstance().GetComponentsInChildren<MineralGetPower>()[0].m_lbSubPower.text);
+
+			Click(page.GetComponentsInChildren<DefendHistory>()[0], "Close");
 			Pump(() => page.m_kControl.CouldAction(), "the mine page to wait again");
-			Assert.True(page.m_objBackDefendRed.activeSelf);
+			Assert.False(page.m_objBackDefendRed.activeSelf);
+			UICamera.Click(page.m_trShowHistoryBtn.gameObject);
+			Pump(() => page.GetComponentsInChildren<DefendHistoryItem>().Length == 2, "the defence history again");
+			Assert.All(page.GetComponentsInChildren<DefendHistoryItem>(), r => Assert.False(r.powerButton.activeSelf));
 		}
 
+		// Two of the player's heroes picked, the picker's confirm, the fight to its result: the report (10136) wins the mine,
+		// the attack page closes, the defender setup opens for the won mine, and hero 2 (hero 1 holds mine 302) is set.
 		[Fact]
-		public void AWonAttackMakesTheMineOwnAndAsksForItsDefenders()
-		{
-			GumuData data = new GumuData(new Com.Cyvenex.H1.Communication.SCAskPlayerMineralList());
-			MineralInfo searched = new MineralInfo(new Com.Cyvenex.H1.Communication.MineralSearchInfo { PMId = 7, PId = 9 });
-			data.lsMiningInfo.Add(searched);
-			GumuPage.curMineralInfo = searched;
-
-			data.BatttleOverRefresh(8);
-
-			Assert.Equal(MineralInfo.MineralType.Mine, searched.type);
-			Assert.Equal(8, searched.pmid);
-			Assert.True(searched.m_bIsDefend);
-			Assert.Empty(searched.defender.lsHeros);
-		}
-
-		// The searched mine's attack page with the player's heroes at a level, opened by the mine state machine.
-		private static MineralSelectAttackCtrl OpenAttack(GumuPage page, int level)
-		{
-			page.OnSearch();
-			Pump(() => !page.m_kControl.CouldAction(), "the search to start");
-			Pump(() => page.m_kControl.CouldAction(), "the search to end");
-			PagePrefab.GuideDone();
-			StaticData.m_MGisAttack.Clear();
-			StaticData.equipments = new OrderDictionary<int, UIEquipment>(UIEquipment.Comparetor);
-			foreach (UIHero hero in StaticData.HeroDict)
-				hero.SetHeroData(new Com.Cyvenex.H1.DbModel.InstPlayerHero { Id = hero.HeroId, HeroId = hero.HeroId, HQId = 1, LevelId = level, StartId = 1 });
-			// The mine and its holder are set as its map's click sets them; the page opens as the enemy panel's battle button opens it.
-			GumuPage.curMineralInfo = StaticData.myGumuInfo.lsMiningInfo.Find(m => m.type == MineralInfo.MineralType.Search);
-			GumuPage.curDefender = GumuPage.curMineralInfo.defender;
-			page.m_kControl.EnterToBattle();
-			Pump(() => !page.m_kControl.CouldAction(), "the attack page to open");
-			MineralSelectAttackCtrl ctrl = (MineralSelectAttackCtrl)PageManager.instance.m_currentPage.GetComponent<MineralSelectAttackPage>().ctl;
-			Pump(() => ctrl.m_List.Count == 5 && ctrl.CouldSelectHero(), "the roster");
-			return ctrl;
-		}
-
-		[Fact]
-		public void AnAttackFromTheAttackPageIsFoughtReportedAndTheWonMineAsksForDefenders()
+		public void AnAttackWithTwoHeroesWinsTheMineWhoseDefendersTheServerThenLists()
 		{
 			GumuPage page = Enter();
-			MineralSelectAttackCtrl ctrl = OpenAttack(page, 40);
+			MineralSelectAttackCtrl ctrl = OpenAttack(page);
 			PagePrefab.Click(ctrl, 1, 1);
 			PagePrefab.Click(ctrl, 2, 2);
 			Assert.Equal(new List<int> { 1, 2 }, StaticData.m_MGisAttack);
 
-			// The confirm's request goes out here with the page's own reply handler, on fixed seeds. That handler sets the
-			// mine's defenders as the enemies, then stops at PrepairPlayerHeros, which looks each hero up by MineralAttackHero.ceh
-			// (obfuscated, never set): the team goes in under its plain ids.
-			var begun = (NetWork.Layer.HttpHandler)System.Delegate.CreateDelegate(typeof(NetWork.Layer.HttpHandler), ctrl, "ToBattleDone");
-			var request = new CSBeginAttackMineral();
-			foreach (int id in StaticData.m_MGisAttack)
-				request.heroCheckInfos.Add(new HeroCheckInfo { heroId = id, spareHP = 100 });
-			StaticData.levelDatas.BattleType = CopyType.LEVEL; // not the mine's, so the wait below is for this reply
-			NetManager.Instance.SendHttp(10134, request, (reply, ok) =>
-			{
-				var seeds = (SCBeginAttackMineral)reply.csb;
-				seeds.randomSeed = seeds.seed = 1;
-				begun(reply, ok);
-			});
-			Pump(() => StaticData.levelDatas.copyType == CopyType.TREASURE, "the begin reply");
-			Assert.Equal(2, Assert.Single(StaticData.levelDatas.enemies[0]).mId);
-			StaticData.PrepairPlayerHeros(StaticData.m_MGisAttack);
-			ManagerController.Instance.UIToBattle();
-
+			Click(PageManager.instance.m_currentPage.transform, "RightBottomBtn");
+			Pump(() => ManagerController.Instance.inBattle, "the battle");
 			BattleManager manager = ManagerController.Instance.battleManager;
+			Assert.Equal(2, Assert.Single(StaticData.levelDatas.enemies[0]).mId);
 			Pump(() =>
 			{
 				if (manager._battleUI._battleDialog.stories != null)
@@ -215,28 +188,33 @@ namespace Tests.Mineral
 				return manager._curFieldState != null && manager._curFieldState.mState == BattleStateType.RESULT
 					&& (manager._battleUI.winPanel.activeSelf || manager._battleUI.losePanel.activeSelf);
 			}, "the result screen");
-			// The report (10136) won the mine: it is the player's now, on the server too, and wants its defenders.
 			Assert.True(manager._battleUI.winPanel.activeSelf);
 			Assert.Equal(MineralInfo.MineralType.Mine, GumuPage.curMineralInfo.type);
-			Assert.True(GumuPage.curMineralInfo.m_bIsDefend);
 			// The heroes' HP after the fight is kept for their next attack.
 			Assert.Equal(new[] { 1, 2 }, new List<int>(StaticData.attackEnemys.attackHeroMaps.Keys).ToArray());
 
-			manager._battleUI.winPanel.SendMessage("OnClick");
+			UICamera.Click(manager._battleUI.winPanel);
 			Pump(() => !ManagerController.Instance.inBattle, "the way back to the pages");
-			// The attack page closes and the mine page goes on to the defender setup of the won mine.
-			PageManager.instance.m_currentPage.GetComponent<MineralSelectAttackPage>().Close();
+			Click(PageManager.instance.m_currentPage.transform, "Back");
 			Pump(() => PageManager.instance.m_currentPage.name == "MineralSelectDefends", "the defender setup");
-			PageManager.instance.m_currentPage.GetComponent<MineralSelectDefendPage>().Close();
+			MineralSelectDefendPage defend = PageManager.instance.m_currentPage.GetComponent<MineralSelectDefendPage>();
+			Pump(() => defend.m_SelectHeroCtrl.m_List.Count == 2 && defend.m_SelectHeroCtrl.CouldSelectHero(), "the defenders' roster");
+			PagePrefab.Click(defend.m_SelectHeroCtrl, 2, 1);
+			Click(defend, "RightBottomBtn");
 			Pump(() => page.m_kControl.CouldAction(), "the mine page to wait again");
-			// It is listed under the player, at the player's level.
-			Assert.Contains(StaticData.myGumuInfo.lsMiningInfo, m => m.pmid == 301 && m.type == MineralInfo.MineralType.Mine && m.defender.playerLv == 12);
+
+			Enter();
+			MineralInfo won = StaticData.myGumuInfo.lsMiningInfo.Find(m => m.pmid == 301);
+			Assert.Equal(MineralInfo.MineralType.Mine, won.type);
+			Assert.Equal(StaticData.userData.PLId, won.defender.playerLv);
+			Assert.Equal(2, Assert.Single(won.defender.lsHeros).instPlayerHeros.HeroId);
 		}
 
 		[Fact]
 		public void AHeroUnderTheLevelLimitIsRefusedOnTheAttackPage()
 		{
-			MineralSelectAttackCtrl ctrl = OpenAttack(Enter(), MineralSelectAttackCtrl.levelLimit - 1);
+			UIHero.GetHeroById(1).SetHeroData(new Com.Cyvenex.H1.DbModel.InstPlayerHero { Id = 1, HeroId = 1, HQId = 1, LevelId = MineralSelectAttackCtrl.levelLimit - 1, StartId = 1 });
+			MineralSelectAttackCtrl ctrl = OpenAttack(Enter());
 			ctrl.m_List.Find(o => o.name == "1").SendMessage("OnClick");
 
 			Assert.Equal(string.Format(LanguageTools.GetText(2501), 35), Tests.Start.StartHelper.BoxText("PopupText"));
