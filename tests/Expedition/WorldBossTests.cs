@@ -16,6 +16,14 @@ namespace Tests.Expedition
 			return page;
 		}
 
+		// A click on a button of the page's view (src/Resources/UI/Buttons.txt).
+		private static void Click(WorldBossPage page, string button)
+		{
+			UnityEngine.GameObject go = page.transform.Find(button).gameObject;
+			Assert.True(go.activeInHierarchy, button + " is shown");
+			UICamera.Click(go);
+		}
+
 		[Fact]
 		public void EnteringKeepsTheServersBossInTheOneBossState()
 		{
@@ -55,10 +63,10 @@ namespace Tests.Expedition
 			WorldBossPage page = Enter();
 			int ruby = StaticData.myPlayerInfo.Ruby;
 
-			page.OnBuyNormalBuffButtonClick();
+			Click(page, "m_normalBuyBuffButton");
 			ClickConfirm();
 			Pump(() => StaticData.worldBossData.buffState == BUFF_STATE.ONCE, "the normal buff");
-			page.OnBuySuperBuffButtonClick();
+			Click(page, "m_superBuyBuffButton");
 			ClickConfirm();
 			Pump(() => StaticData.worldBossData.buffState == BUFF_STATE.ALL, "the super buff");
 
@@ -79,7 +87,8 @@ namespace Tests.Expedition
 			page.OnRefreshButtonClick();
 			Pump(() => StaticData.worldBossData.bossCurrentHp < hp, "the refresh");
 
-			Assert.Equal(hp - 500, StaticData.worldBossData.bossCurrentHp);
+			// The server's damage: 50 for each level of the hero.
+			Assert.Equal(hp - 50 * UIHero.GetHeroById(1).Level, StaticData.worldBossData.bossCurrentHp);
 			Assert.Equal(WORLD_BOSS_STATE.OPEN, StaticData.worldBossData.state);
 		}
 
@@ -92,13 +101,16 @@ namespace Tests.Expedition
 			Pump(() => attacked, "the attack");
 			WorldBossPage page = Enter();
 			Assert.False(StaticData.worldBossData.m_IsCanAttack);
+			int ruby = StaticData.myPlayerInfo.Ruby;
 
-			Tests.Selection.PagePrefab.GuideDone();
-			page.OnRubyChallengeButtonClick();
+			// The first clears cost 10 rubies (the config WorldBossKillCD).
+			Click(page, "m_DeadInfo/RubyChallenge");
+			Assert.Equal(string.Format(LanguageTools.GetText(4715), 10, 0), Tests.Start.StartHelper.BoxText("ConfirmBox"));
 			ClickConfirm();
 			Pump(() => PageManager.instance.m_currentPage.name == "SelectHero", "the team selection");
 
 			Assert.Equal(1, StaticData.worldBossData.killCDTimes);
+			Assert.Equal(ruby - 10, StaticData.myPlayerInfo.Ruby);
 		}
 
 		[Fact]
@@ -117,43 +129,42 @@ namespace Tests.Expedition
 			Assert.Equal(0, StaticData.worldBossData.myRewardState);
 		}
 
-		// The challenge's team page, two picks, the battle against the boss until its result, and the page after it.
+		// The challenge button's team page, two of the player's heroes, the battle against the boss until its result, and the
+		// page after it.
 		[Fact]
 		public void AChallengeTeamFightsTheBossAndThePageComesBackWithTheDamageInItsCooldown()
 		{
 			WorldBossPage page = Enter();
 			long hp = StaticData.worldBossData.bossCurrentHp;
-			Tests.Selection.PagePrefab.GuideDone();
-			StaticData.worldBossCamp = new List<int>();
-			StaticData.equipments = new OrderDictionary<int, UIEquipment>(UIEquipment.Comparetor);
-			foreach (UIHero hero in StaticData.HeroDict)
-				hero.SetHeroData(new Com.Cyvenex.H1.DbModel.InstPlayerHero { Id = hero.HeroId, HeroId = hero.HeroId, HQId = 1, LevelId = 5, StartId = 1 });
-			page.OnChallengeButtonClick();
+			Click(page, "m_ChallengeButton");
 			Assert.Equal("SelectHero", PageManager.instance.m_currentPage.name);
 			SelectHeroNormalCtrl ctrl = (SelectHeroNormalCtrl)PageManager.instance.m_currentPage.GetComponent<SelectHeroNormalPage>().m_SelectHeroCtrl;
-			Pump(() => ctrl.m_List.Count == 5 && ctrl.CouldSelectHero(), "the roster");
+			Pump(() => ctrl.m_List.Count == 2 && ctrl.CouldSelectHero(), "the roster");
 			Tests.Selection.PagePrefab.Click(ctrl, 1, 1);
 			Tests.Selection.PagePrefab.Click(ctrl, 2, 2);
 			Assert.Equal(new List<int> { 1, 2 }, StaticData.myWorldBossList);
 
-			// Two of the five: the start asks once more, and the confirm saves the team and sends the attack.
-			ctrl._RightBottomBtn();
-			ClickConfirm();
+			// Both of the player's heroes: the confirm saves the team and sends the attack.
+			UICamera.Click(PageManager.instance.m_currentPage.transform.Find("RightBottomBtn").gameObject);
 			Pump(() => ManagerController.Instance.inBattle, "the battle");
 			BattleManager manager = ManagerController.Instance.battleManager;
 			Assert.Equal(CopyType.WORLD_BOSS, manager.mBattleType);
 			Pump(() => manager._curFieldState != null && manager._curFieldState.mState == BattleStateType.RESULT && manager._battleUI.winPanel.activeSelf, "the result screen");
 
 			// The boss fight always ends on the win screen; leaving it and the team page shows the page again, refreshed.
-			manager._battleUI.winPanel.SendMessage("OnClick");
+			UICamera.Click(manager._battleUI.winPanel);
 			Pump(() => !ManagerController.Instance.inBattle, "the way back to the pages");
-			PageManager.instance.m_currentPage.GetComponent<SelectHeroNormalPage>().Close();
+			UICamera.Click(PageManager.instance.m_currentPage.transform.Find("Back").gameObject);
 			Pump(() => StaticData.worldBossData.bossCurrentHp < hp, "the refresh");
-			// The server's damage: 50 for each level of each hero (its heroes 1 and 2 are at 10 and 8).
-			Assert.Equal(hp - 50 * (10 + 8), StaticData.worldBossData.bossCurrentHp);
+			// The server's damage: 50 for each level of each hero, listed in the page's ranking.
+			long damage = 50 * (UIHero.GetHeroById(1).Level + UIHero.GetHeroById(2).Level);
+			Assert.Equal(hp - damage, StaticData.worldBossData.bossCurrentHp);
+			Assert.Equal(string.Format(LanguageTools.GetText(4714), damage), page.m_RankDamageList[1].text);
+			Assert.Equal("02 Hero", page.m_RankNameList[1].text);
+			// In the cooldown the page offers the ruby challenge instead of the challenge.
 			Assert.False(StaticData.worldBossData.m_IsCanAttack);
-			page.OnChallengeButtonClick();
-			Assert.Equal(LanguageTools.GetText(4716), Tests.Start.StartHelper.BoxText("PopupText"));
+			Assert.False(page.m_ChallengeButton.activeSelf);
+			Assert.True(page.m_DeadInfo.activeSelf);
 		}
 	}
 }
