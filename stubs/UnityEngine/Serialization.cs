@@ -132,12 +132,20 @@ namespace UnityEngine
             return go.transform;
         }
 
-        // A component type already on the way up gets no further placeholder of itself, so that fields that refer to their own kind end.
+        // A component type already on the way up gets no further placeholder of itself, so that fields that refer to their own kind
+        // end; such a field refers to the nearest one above, as a prefab's reference back to its owner does.
         static bool Nested(Transform t, Type type)
         {
             for (int depth = 0; (object)t != null; t = t.p, depth++)
                 if (depth > 24 || t.gameObject.components.Exists(x => x.GetType() == type)) return true;
             return false;
+        }
+
+        static Component Owner(Transform t, Type type)
+        {
+            for (t = t.p; (object)t != null; t = t.p)
+                if (t.gameObject.components.Find(x => x.GetType() == type) is Component c) return c;
+            return null;
         }
 
         internal static Component Add(GameObject go, Type t) =>
@@ -188,7 +196,12 @@ namespace UnityEngine
                 var v = f.GetValue(c);
                 if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))
                 {
-                    if ((Object)v != null || ft.IsAbstract || ft != typeof(GameObject) && ft != typeof(Transform) && Nested(c.transform, ft)) continue;
+                    if ((Object)v != null || ft.IsAbstract) continue;
+                    if (ft != typeof(GameObject) && ft != typeof(Transform) && Nested(c.transform, ft))
+                    {
+                        f.SetValue(c, Owner(c.transform, ft));
+                        continue;
+                    }
                     var ch = Child(c.transform, f.Name).gameObject;
                     f.SetValue(c, ft == typeof(GameObject) ? ch : ch.GetComponent(ft));
                 }
