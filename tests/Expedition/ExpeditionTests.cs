@@ -17,9 +17,8 @@ namespace Tests.Expedition
 
 		private static YuanZhengPage OpenMap()
 		{
-			// The bag the chest's goods go to (the start's bag build stops at a table keyed by an obfuscated member).
-			StaticData.equipments = new OrderDictionary<int, UIEquipment>(UIEquipment.Comparetor);
 			StaticData.expeditionInfo = null;
+			// What the task list's expedition row sends (MissionListItem, quest 213).
 			ExpeditionInfo.AskExpeditionInfo();
 			Pump(() => StaticData.expeditionInfo != null && StaticData.expeditionInfo.IsComplete, "the expedition map");
 			return PageManager.instance.m_currentPage.GetComponent<YuanZhengPage>();
@@ -85,8 +84,7 @@ namespace Tests.Expedition
 			Assert.False(StaticData.expeditionInfo.idToCopyDict[1].IsOpened);
 		}
 
-		// Stage 1's chest claimed, stage 2's window and its start button: the expedition team page. Hero 1 alone has the
-		// tier it lists (a second card goes to a sort by SelectHeroItem.grd, which nothing sets).
+		// Stage 1's chest claimed, stage 2's window and its start button: the expedition team page.
 		private static YuanZhengSelectHero OpenTeam(float heroOneHp = 100)
 		{
 			YuanZhengPage map = OpenMap();
@@ -94,34 +92,29 @@ namespace Tests.Expedition
 			Pump(() => StaticData.expeditionInfo.curIndex == 2, "the chest's result");
 			UICamera.Click(Slot("Copy2"));
 			Pump(() => StaticData.expeditionInfo.idToCopyDict.ContainsKey(2), "stage 2's window");
-			foreach (UIHero hero in StaticData.HeroDict)
-				hero.SetHeroData(new InstPlayerHero { Id = hero.HeroId, HeroId = hero.HeroId, HQId = 1, LevelId = hero.HeroId == 1 ? 20 : 5, StartId = 1 });
 			StaticData.expInfo.allExpheros[1].SpareHP = heroOneHp;
 			map.copyInfoWindowObj.GetComponent<YuanZhengCopyInfoWindow>().OnStartBtnClick();
 			Assert.Equal("YuanZhengSelectHero", PageManager.instance.m_currentPage.name);
 			return PageManager.instance.m_currentPage.GetComponent<YuanZhengSelectHero>();
 		}
 
+		private static YuanZhengSelectHeroItem Card(YuanZhengSelectHero team, int heroId)
+		{
+			return team.LoyalGrid.heroNodeList.ConvertAll(go => go.GetComponent<YuanZhengSelectHeroItem>()).Find(c => c.info.heroInfo.id == heroId);
+		}
+
 		[Fact]
 		public void AStageIsFoughtByTheExpeditionTeamAndItsSettlementPassesIt()
 		{
 			YuanZhengSelectHero team = OpenTeam();
-			// A pick goes through SelectHeroItem.grd and the view's obfuscated lists (README): the team goes into the list the begin sends,
-			// and the request goes out with the page's own reply handler, on fixed seeds.
-			StaticData.expInfo.downHeros.AddRange(new[] { 1, 2 });
-			var begun = (NetWork.Layer.HttpHandler)System.Delegate.CreateDelegate(typeof(NetWork.Layer.HttpHandler), team, "BattleBeginCallBack");
-			bool replied = false;
-			ExpeditionInfo.BeginBattle(2, (reply, ok) =>
-			{
-				var seeds = (Com.Cyvenex.H1.Communication.SCStartExpedition)reply.csb;
-				seeds.randomSeed = seeds.seed = 3;
-				replied = ok;
-				begun(reply, ok);
-			});
-			Pump(() => replied, "the begin reply");
-			// The handler set the seeds, the rival's line-up and the team with its expedition health, and went to the battle.
+			Card(team, 1).gameObject.SendMessage("OnClick");
+			Card(team, 2).gameObject.SendMessage("OnClick");
+			Assert.Equal(new List<int> { 1, 2 }, StaticData.expInfo.downHeros);
+
+			// The start button: the begin (10128), whose handler sets the rival's line-up and the team with its expedition health.
+			team.OnBeginBattleClick();
+			Pump(() => ManagerController.Instance.inBattle, "the battle");
 			Assert.Equal(CopyType.CRUSADE, StaticData.allEnemyHeros.targetCopyType);
-			Assert.Equal(3, StaticData.mGameRandomSeed);
 
 			BattleManager manager = ManagerController.Instance.battleManager;
 			BattleUIObj ui = manager._battleUI;
@@ -132,7 +125,7 @@ namespace Tests.Expedition
 			Assert.True(StaticData.expeditionInfo.idToCopyDict[2].IsOpened);
 			Assert.Equal(0, StaticData.expeditionInfo.idToCopyDict[2].m_EnemyHeroDic[2].hpValue);
 
-			ui.winPanel.SendMessage("OnClick");
+			UICamera.Click(ui.winPanel);
 			Pump(() => !ManagerController.Instance.inBattle, "the way back to the pages");
 			Assert.False(manager.gameObject.activeSelf);
 			// The server kept the pass and the team's health.
@@ -144,12 +137,7 @@ namespace Tests.Expedition
 		[Fact]
 		public void AHeroThatFellInAnEarlierStageIsShownDownAndRefusedAPlace()
 		{
-			// Cards another test's team page left: the page keeps them at the root.
-			GameObject old;
-			while ((old = GameObject.Find("iconGameObject(Clone)")) != null)
-				old.SetActive(false);
-			OpenTeam(0);
-			YuanZhengSelectHeroItem card = GameObject.Find("iconGameObject(Clone)").GetComponent<YuanZhengSelectHeroItem>();
+			YuanZhengSelectHeroItem card = Card(OpenTeam(0), 1);
 			Assert.True(card.cdHeroInfo.activeSelf);
 
 			card.gameObject.SendMessage("OnClick");
