@@ -11,6 +11,7 @@ namespace Tests.Data
         public static readonly string SqlDir = Path.Combine(AppContext.BaseDirectory, "Resources", "DB");
         static string full;
 
+        // Each use gets a folder of its own (its own PlayerPrefs) with a copy of the database built once.
         public static void UseFull()
         {
             if (full == null)
@@ -18,7 +19,9 @@ namespace Tests.Data
                 full = NewDir();
                 SqliteBuilder.Build(SqlDir, full + "/H1");
             }
-            Use(full);
+            string dir = NewDir();
+            File.Copy(full + "/H1", dir + "/H1");
+            Use(dir);
         }
 
         // A database with every table and no rows.

@@ -22,13 +22,13 @@ namespace Tests.Heroes
 		public void HeroList_OpensEachHerosInfoWithItsNameLevelAndStats()
 		{
 			OpenHero(1);
-			Assert.Equal(new[] { "萧峰", "T4139 10" }, new[] { Label(Main + "nameFrame/goHeroName"), Label(Main + "levelLabel") });
+			Assert.Equal(new[] { "萧峰", "T4139 40" }, new[] { Label(Main + "nameFrame/goHeroName"), Label(Main + "levelLabel") });
 			Click(Main + "detailButton");
 			Pump(() => Status() == HeroInfoWindow.HeroInfoWindowStatus.ENUM_DETAIL, "the detail panel");
 			Assert.True(UIHero.GetHeroById(1).Attack > 61);
 			Assert.Equal("T4030 " + UIHero.GetHeroById(1).Attack, Label(Info + "detail_window/detailAttributeObj"));
 			Click(Info + "right_btn");
-			Assert.Equal(new[] { "段誉", "T4139 8" }, new[] { Label(Main + "nameFrame/goHeroName"), Label(Main + "levelLabel") });
+			Assert.Equal(new[] { "段誉", "T4139 36" }, new[] { Label(Main + "nameFrame/goHeroName"), Label(Main + "levelLabel") });
 			Assert.Equal("T4030 " + UIHero.GetHeroById(2).Attack, Label(Info + "detail_window/detailAttributeObj"));
 		}
 
@@ -215,14 +215,14 @@ namespace Tests.Heroes
 		[Fact]
 		public void AddHeroExp_CarriesAcrossLevelsUpToThePlayersCap()
 		{
-			StaticData.userData.MaxLevel = 10;
+			StaticData.userData.MaxLevel = 38;
 			UIHero hero = UIHero.GetHeroById(2);
-			hero.AddHeroExp(1750);
-			Assert.Equal(new[] { 10, 50 }, new[] { hero.LevelId, hero.Exp });
+			hero.AddHeroExp(7350);
+			Assert.Equal(new[] { 38, 50 }, new[] { hero.LevelId, hero.Exp });
 			hero.AddHeroExp(5000);
-			Assert.Equal(new[] { 10, 1000 }, new[] { hero.LevelId, hero.Exp });
+			Assert.Equal(new[] { 38, 3800 }, new[] { hero.LevelId, hero.Exp });
 			hero.AddHeroExp(-5);
-			Assert.Equal(1000, hero.Exp);
+			Assert.Equal(3800, hero.Exp);
 		}
 	}
 }
