@@ -157,7 +157,8 @@ public static partial class StaticData
     public static List<int> LeftOurCharacters = new List<int>();
     public static List<int> LeftOtherCharacters = new List<int>();
     public static bool isForwarding;
-    public static bool IsFightOutCome;
+    // A battle of a type after TRIAL is not one of the copy table's, whose exp the heroes share at its end.
+    public static bool IsFightOutCome { get { return levelData.targetCopyType > CopyType.TRIAL; } }
     public static int playerExp = -1;
     public static int playerOldAllExp = -1;
     public static PageManager SceenUIManager { get { return PageManager.instance; } }

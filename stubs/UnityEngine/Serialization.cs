@@ -173,10 +173,11 @@ namespace UnityEngine
             return null;
         }
 
+        // A path stays inside the prefab content: above it there is nothing to link to.
         static GameObject At(Transform t, string path)
         {
             foreach (var part in path.Split('/', StringSplitOptions.RemoveEmptyEntries))
-                if ((object)t != null) t = part == ".." ? t.p : t.Seek(part, true);
+                if ((object)t != null) t = part != ".." ? t.Seek(part, true) : (object)t.p != null && t.p.gameObject.isPlaceholder ? t.p : null;
             return (object)t == null ? null : t.gameObject;
         }
 

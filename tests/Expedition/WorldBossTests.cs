@@ -136,6 +136,9 @@ namespace Tests.Expedition
 		{
 			WorldBossPage page = Enter();
 			long hp = StaticData.worldBossData.bossCurrentHp;
+			// As after a stage's battle: the boss fight still gives no stage exp.
+			StaticData.currentCopyId = 102;
+			int exp = UIHero.GetHeroById(1).Exp;
 			Click(page, "m_ChallengeButton");
 			Assert.Equal("SelectHero", PageManager.instance.m_currentPage.name);
 			SelectHeroNormalCtrl ctrl = (SelectHeroNormalCtrl)PageManager.instance.m_currentPage.GetComponent<SelectHeroNormalPage>().m_SelectHeroCtrl;
@@ -161,6 +164,7 @@ namespace Tests.Expedition
 			Assert.Equal(hp - damage, StaticData.worldBossData.bossCurrentHp);
 			Assert.Equal(string.Format(LanguageTools.GetText(4714), damage), page.m_RankDamageList[1].text);
 			Assert.Equal("02 Hero", page.m_RankNameList[1].text);
+			Assert.Equal(exp, UIHero.GetHeroById(1).Exp);
 			// In the cooldown the page offers the ruby challenge instead of the challenge.
 			Assert.False(StaticData.worldBossData.m_IsCanAttack);
 			Assert.False(page.m_ChallengeButton.activeSelf);
