@@ -164,9 +164,6 @@ public static class Program
             GameObject go = GameObject.Find(root);
             if (go != null) Show(go.transform, go.name, text);
         }
-        // The battle root (the battle scene's object, tagged as the battle code finds it).
-        GameObject battle = GameObject.FindWithTag("BattleManager");
-        if (battle != null) Show(battle.transform, battle.name, text);
         return text.ToString();
     }
 
