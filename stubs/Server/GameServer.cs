@@ -192,6 +192,8 @@ public class GameServer
 				foreach (int id in ids)
 					if (g == null || !g.attackHeros.Any(h => h.heroId == id)) throw new Refused("hero " + id + " is not in the rival's team");
 				s.wulinBans[r.battleId] = ids;
+				// The ban is made: the round moves on from its ban stage to the next one.
+				if (((Arena.ArenaState)s.wulin.arenaState).ToString() == "Arena_State_" + r.round + "_Forbid") s.wulin.arenaState++;
 				return new SCConfirmForbidWuLinHero();
 			}
 			case 10269: return new SCGetDiscountState { discount = Discount(((CSGetDiscountState)req).mid) };

@@ -96,7 +96,8 @@ namespace Tests.Arena
 			Assert.Equal(SelectHeroItemBaseType.Top_Unselect, items[5].mItemType);
 		}
 
-		// An accepted ban closes the page and asks for the tournament again; a refused one leaves both as they are.
+		// An accepted ban closes the page and asks for the tournament again, which has moved past the ban; a refused one
+		// leaves both as they are.
 		[Fact]
 		public void TheBanOfTheRivalsHeroIsAcceptedAndTheTournamentAskedAgain()
 		{
@@ -106,7 +107,10 @@ namespace Tests.Arena
 			arena.arenaController.OldShow = ArenaState.Arena_State_None;
 
 			arena.killHero.Confirm();
-			Pump(() => arena.arenaController.OldShow == ArenaState.Arena_State_16_Forbid, "the tournament asked again");
+			Pump(() => arena.arenaController.OldShow == ArenaState.Arena_State_16_Confirm, "the tournament asked again");
+			Settle();
+
+			Assert.False(arena.killHero.gameObject.activeSelf);
 		}
 
 		[Fact]
