@@ -66,6 +66,36 @@ public class GameServer
 				foreach (int l in r.equipLocation) reply.instHeroEquip.Add(Equip(r.heroId, l));
 				return reply;
 			}
+			case 10042:
+			{
+				int id = ((CSAskShopItemList)req).shopId;
+				var items = Shop(id);
+				int n;
+				s.shopRefreshes.TryGetValue(id, out n);
+				return new SCAskShopItemList { itmes = items.Select(x => x.instShopItem).ToList(), shopItem = items, refreshCost = rules.ShopRefreshCost(id, n + 1) };
+			}
+			case 10044:
+			{
+				// A refresh is paid in the shop's refresh coin at the price of its count, and draws the shop anew.
+				int id = ((CSRefreshShop)req).shopId, n;
+				Shop(id);
+				s.shopRefreshes.TryGetValue(id, out n);
+				Pay(rules.shops[id][0], rules.ShopRefreshCost(id, n + 1));
+				s.shopRefreshes[id] = n + 1;
+				var items = DrawShop(id);
+				return new SCRefreshShop { itmes = items.Select(x => x.instShopItem).ToList(), shopItem = items };
+			}
+			case 10046:
+			{
+				var r = (CSBuyItemInShop)req;
+				var item = Shop(r.shopId).FirstOrDefault(x => x.instShopItem.SIId == r.SIId);
+				if (item == null) throw new Refused("no item " + r.SIId + " in shop " + r.shopId);
+				if (item.instShopItem.BuyState == 1) throw new Refused("item " + r.SIId + " already sold");
+				Pay(item.CostType, item.price);
+				AddGoods(item.instShopItem.GoodsId, item.instShopItem.Num);
+				item.instShopItem.BuyState = 1;
+				return new SCBuyItemInShop();
+			}
 			case 10050: return new SCAskTaskList { playerTask = s.tasks };
 			case 10062: return SignIn(((CSSignIn)req).curNum);
 			case 10064: return new SCAskSignInInfo();
@@ -258,6 +288,12 @@ public class GameServer
 		if (what == "Gold") e.Gold -= amount; else if (what == "Ruby") e.Ruby -= amount; else e.Power -= amount;
 	}
 
+	/// <summary>A price in a player prop, as the client's rewards count them: 1 gold, 2 ruby, 24 power.</summary>
+	private void Pay(int propId, int amount)
+	{
+		Pay(propId == 1 ? "Gold" : propId == 2 ? "Ruby" : propId == 24 ? "Power" : throw new Refused("no currency " + propId), amount);
+	}
+
 	private void AddGoods(int goodsId, int num)
 	{
 		var g = s.goods.FirstOrDefault(x => x.GoodsId == goodsId);
@@ -273,6 +309,38 @@ public class GameServer
 		else if (classId == 0 && id == 2) s.economy.Ruby += valNum;
 		else if (classId == 0 && id == 24) s.economy.Power += valNum;
 		else AddGoods(id, valNum);
+	}
+
+	private List<ShopItem> Shop(int shopId)
+	{
+		List<ShopItem> items;
+		return s.shops.TryGetValue(shopId, out items) ? items : DrawShop(shopId);
+	}
+
+	/// <summary>A shop's goods: as many of its rows as it holds items, drawn by weight, each with a count drawn by weight and its row's price.</summary>
+	private List<ShopItem> DrawShop(int shopId)
+	{
+		if (!rules.shops.ContainsKey(shopId)) throw new Refused("no shop " + shopId);
+		var pool = new List<int[]>(rules.ShopItems(shopId));
+		var items = new List<ShopItem>();
+		for (int grid = 1; grid <= rules.shops[shopId][1] && pool.Count > 0; grid++)
+		{
+			int[] row = Weighted(pool, 3);
+			pool.Remove(row);
+			int[] num = Weighted(rules.ShopItemNums(row[1]), 2);
+			var inst = new InstShopItem { SIId = (int)NewId(), ShopId = shopId, GoodsId = row[2], Num = num == null ? 1 : num[1], SIGrid = grid };
+			items.Add(new ShopItem { instShopItem = inst, price = row[4], CostType = row[5] });
+		}
+		s.shops[shopId] = items;
+		return items;
+	}
+
+	private int[] Weighted(List<int[]> rows, int weight)
+	{
+		int n = random.Next(Math.Max(1, rows.Sum(r => r[weight])));
+		foreach (int[] r in rows)
+			if ((n -= r[weight]) < 0) return r;
+		return rows.LastOrDefault();
 	}
 
 	private InstPlayerHero Hero(int heroId)

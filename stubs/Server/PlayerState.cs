@@ -34,6 +34,8 @@ public class PlayerState
 	public List<InstPlayerExtendsProp> props = new List<InstPlayerExtendsProp>();
 	public InstPlayerUserGuide guide = new InstPlayerUserGuide();
 	public string specialShopStr = "";
+	public Dictionary<int, List<ShopItem>> shops = new Dictionary<int, List<ShopItem>>();
+	public Dictionary<int, int> shopRefreshes = new Dictionary<int, int>();
 	public int arenaRank;
 	public long arenaCoolDownEnd;
 	public List<Rival> rivals = new List<Rival>();

@@ -22,6 +22,10 @@ public class Rules
 	public readonly List<int[]> resetCosts = new List<int[]>();
 	public readonly Dictionary<int, int[]> goods = new Dictionary<int, int[]>();
 	public readonly Dictionary<int, List<int>> enchantSteps = new Dictionary<int, List<int>>();
+	public readonly Dictionary<int, int[]> shops = new Dictionary<int, int[]>();
+	public readonly Dictionary<int, List<int[]>> shopItems = new Dictionary<int, List<int[]>>();
+	public readonly Dictionary<int, List<int[]>> shopItemNums = new Dictionary<int, List<int[]>>();
+	public readonly Dictionary<int, List<int[]>> shopRefreshCosts = new Dictionary<int, List<int[]>>();
 
 	public static string EquipKey(int heroId, int hqId, int location) { return heroId + ":" + hqId + ":" + location; }
 
@@ -50,6 +54,10 @@ public class Rules
 			Run(db, "SELECT GoodsId, GTId FROM Dict_Goods", r => { if (r[1] == 4) sweepTickets.Add(r[0]); });
 			Run(db, "SELECT GoodsId, GQId, EnchantingExp FROM Dict_Goods", r => goods[r[0]] = new[] { r[1], r[2] });
 			Run(db, "SELECT GQId, ExpNum FROM Dict_Equip_Quality_Level ORDER BY GQId, LevelNum", r => List(enchantSteps, r[0]).Add(r[1]));
+			Run(db, "SELECT Sid, ReCostType, ItemNum FROM Dict_Shop", r => shops[r[0]] = new[] { r[1], r[2] });
+			Run(db, "SELECT Sid, SIId, GoodsId, Weight, Price, CostType FROM Dict_Shop_Item ORDER BY SIId", r => List(shopItems, r[0]).Add(r));
+			Run(db, "SELECT SIId, ItemNum, NumWeight FROM Dict_Shop_ItemNum", r => List(shopItemNums, r[0]).Add(r));
+			Run(db, "SELECT SId, ReCount, ReCoustNum FROM Dict_Shop_ReCost_Rule", r => List(shopRefreshCosts, r[0]).Add(r));
 		}
 	}
 
@@ -78,6 +86,18 @@ public class Rules
 		skillOpenLevels.TryGetValue(hsId, out open);
 		return levelGold.TryGetValue(open + level, out gold) ? gold : 0;
 	}
+
+	/// <summary>The price of a shop's n-th refresh, as the client's DictShopReCostRuleBlo reads it: the rule of that count, else the highest.</summary>
+	public int ShopRefreshCost(int shopId, int n)
+	{
+		List<int[]> costs = List(shopRefreshCosts, shopId);
+		int[] rule = costs.FirstOrDefault(r => r[1] == n);
+		return rule != null ? rule[2] : costs.Select(r => r[2]).DefaultIfEmpty(0).Max();
+	}
+
+	/// <summary>The items of a shop's rows and the counts of an item's row.</summary>
+	public List<int[]> ShopItems(int shopId) { return List(shopItems, shopId); }
+	public List<int[]> ShopItemNums(int siId) { return List(shopItemNums, siId); }
 
 	/// <summary>The enchant exp of each level of the quality to the next, as the client reads its table; the last level is the top.</summary>
 	public List<int> EnchantSteps(int quality) { return List(enchantSteps, quality); }

@@ -7,7 +7,8 @@ INSERT INTO Dict_Shop_Seller (SSId,SellerName) VALUES
 INSERT INTO Dict_Shop (Sid,ShopClassId,ReCostType,ItemNum,AliveType,AliveNum,SellerId,OpenRate,InitInfluenceRate) VALUES
 (1,1,2,6,1,0,1,100,0),
 (2,2,2,6,2,1,2,30,10),
-(3,3,6,6,1,0,3,100,0);
+(3,3,6,6,1,0,3,100,0),
+(27,27,2,4,1,0,1,100,0);
 
 INSERT INTO Dict_Seller_Talk (STId,SSId,TalkType,Content) VALUES
 (1,1,1,'客官，看看有什么需要的？'),
@@ -35,7 +36,13 @@ INSERT INTO Dict_Shop_Item (SIId,Sid,GoodsTypeId,GoodsId,Weight,Price,PLevLimit,
 (303,3,1,2009,10,300,1,6),
 (304,3,1,2010,10,300,1,6),
 (305,3,3,4001,10,20,1,6),
-(306,3,4,5001,10,5,1,6);
+(306,3,4,5001,10,5,1,6),
+(2701,27,1,2009,10,160,1,2),
+(2702,27,1,2010,10,180,1,2),
+(2703,27,1,2011,10,200,1,2),
+(2704,27,1,2012,10,240,1,2),
+(2705,27,2,3005,10,280,1,2),
+(2706,27,4,5003,10,300,1,2);
 
 INSERT INTO Dict_Shop_ItemNum (SINId,SIId,ItemNum,NumWeight) VALUES
 (101,101,1,10),
@@ -55,7 +62,13 @@ INSERT INTO Dict_Shop_ItemNum (SINId,SIId,ItemNum,NumWeight) VALUES
 (303,303,1,10),
 (304,304,1,10),
 (305,305,5,10),
-(306,306,5,10);
+(306,306,5,10),
+(2701,2701,1,10),
+(2702,2702,1,10),
+(2703,2703,1,10),
+(2704,2704,1,10),
+(2705,2705,5,10),
+(2706,2706,5,10);
 
 INSERT INTO Dict_Shop_Goods_Rule (SRRId,Sid,GoodsTypeId,IsMust) VALUES
 (1,1,1,1),
@@ -88,4 +101,8 @@ INSERT INTO Dict_Shop_ReCost_Rule (SRRId,SId,ReCount,ReCoustNum) VALUES
 (31,3,1,10),
 (32,3,2,20),
 (33,3,3,50),
-(34,3,4,100);
+(34,3,4,100),
+(271,27,1,10),
+(272,27,2,20),
+(273,27,3,50),
+(274,27,4,100);

@@ -16,9 +16,6 @@ namespace Com.Cyvenex.H1.Communication
 	[ProtoContract] public class CSSellGoodsInShop { }
 	[ProtoContract] public class SCSellGoodsInShop { }
 	[ProtoContract] public class SCUpgradeHeroSkill { }
-	[ProtoContract] public class CSAskShopItemList { }
-	[ProtoContract] public class CSRefreshShop { }
-	[ProtoContract] public class CSBuyItemInShop { }
 	[ProtoContract] public class SCBuyItemInShop { }
 	[ProtoContract] public class CSFinishTask { }
 	[ProtoContract] public class SCFinishTask { }

@@ -74,6 +74,9 @@ namespace Com.Cyvenex.H1.Communication
 		[ProtoMember(1)] public int heroId; [ProtoMember(2)] public List<int> equipLocation = new List<int>(); [ProtoMember(3)] public int isUpgrade;
 	}
 	[ProtoContract] public class SCEquipsToHero { [ProtoMember(1)] public List<InstHeroEquip> instHeroEquip = new List<InstHeroEquip>(); }
+	[ProtoContract] public class CSAskShopItemList { [ProtoMember(1)] public int shopId; }
+	[ProtoContract] public class CSRefreshShop { [ProtoMember(1)] public int shopId; }
+	[ProtoContract] public class CSBuyItemInShop { [ProtoMember(1)] public int shopId; [ProtoMember(2)] public long SIId; }
 	[ProtoContract] public class SCAskShopItemList
 	{
 		[ProtoMember(1)] public List<InstShopItem> itmes = new List<InstShopItem>(); [ProtoMember(2)] public string nextAutoStr = "";

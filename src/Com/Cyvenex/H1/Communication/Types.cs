@@ -55,7 +55,7 @@ namespace Com.Cyvenex.H1.Communication
 	[ProtoContract] public class InstPlayerSignIn { [ProtoMember(1)] public string State = ""; [ProtoMember(2)] public int Times; [ProtoMember(3)] public long Time; }
 	[ProtoContract] public class InstShopItem
 	{
-		[ProtoMember(1)] public int SIId; [ProtoMember(2)] public int ShopId; [ProtoMember(3)] public int GoodsId; [ProtoMember(4)] public int Num; [ProtoMember(5)] public int BuyState;
+		[ProtoMember(1)] public int SIId; [ProtoMember(2)] public int ShopId; [ProtoMember(3)] public int GoodsId; [ProtoMember(4)] public int Num; [ProtoMember(5)] public int BuyState; [ProtoMember(6)] public int SIGrid;
 	}
 	[ProtoContract] public class ShopItem { [ProtoMember(1)] public InstShopItem instShopItem; [ProtoMember(2)] public int price; [ProtoMember(3)] public int rebate; [ProtoMember(4)] public int CostType; }
 	[ProtoContract] public class DictRechargeType { [ProtoMember(1)] public int RTId; [ProtoMember(2)] public string Name = ""; [ProtoMember(3)] public double CostMoney; [ProtoMember(4)] public int RubyNum; [ProtoMember(5)] public string RTType = ""; }

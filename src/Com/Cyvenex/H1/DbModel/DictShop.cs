@@ -15,7 +15,7 @@ namespace Com.Cyvenex.H1.DbModel
         public int Type { get { return ShopClassId; } }
         public int DialogId { get { return SellerId; } }
         public int Level;
-        public int CoinId;
+        public int CoinId { get { return ReCostType; } }
         public int Refresh;
         public int BuyId;
         public int ࢬ { get { return Sid; } }
