@@ -75,7 +75,7 @@ namespace Tests.Data
         [Fact]
         public void Shops_ItemsTalksAndRecost()
         {
-            Assert.Equal(3, DictShopBlo.GetAllShops().Count);
+            Assert.Equal(4, DictShopBlo.GetAllShops().Count);
             Assert.Equal(201, DictShopItemBlo.GetShopItemById(2007, 2).SIId);
             Assert.Null(DictShopItemBlo.GetShopItemById(2007, 1));
             Assert.Equal(3, DictSellerTalkBlo.GetSellerTalksById(1).Count);
