@@ -98,6 +98,16 @@ namespace Tests.Equipment
 			Pump(() => GameObject.Find("PageManager/Details/_lb_SelfName").GetComponent<UILabel>().text == "T1229", "the soul-stone note");
 		}
 
+		// The stages that drop the item, the elite one (three attempts a day) marked.
+		[Fact]
+		public void Details_ListsTheStagesThatDropTheItem()
+		{
+			Open("Details", "id=2004&quality=2&icon=equip_2004");
+			string shown = Program.Show();
+			Assert.Contains("nameLabel  label=\"[000000]少林寺外[-]\"", shown);
+			Assert.Contains("nameLabel  label=\"[000000]精英·小镇[-][ff0000] (T2002)[-]\"", shown);
+		}
+
 		// The page opens on its hero choice, which no page of the game makes (nothing calls OnChoseHeroDone).
 		[Fact]
 		public void EnchantPage_OpensOnItsHeroChoice()
