@@ -874,7 +874,8 @@ public class GameServer
 		long now = Now;
 		// Reward state as the client reads it: 0 nothing to take, 1 the boss is dead and the player dealt damage, 2 taken.
 		if (s.bossState.rewardState != 2) s.bossState.rewardState = s.boss.currentHp <= 0 && s.bossRanks.Any(x => x.PId == s.player.PId) ? 1 : 0;
-		var t = new WorldBossTimeUtil { serverCurrentTime = now, beginTime = now - 3600000, endTime = now + 3600000, nextAttackCD = (int)Math.Max(0, (bossNextAttack - now) / 1000) };
+		// A killed boss closes the event until its next begin, a day after this one's.
+		var t = new WorldBossTimeUtil { serverCurrentTime = now, beginTime = now - 3600000 + (s.boss.currentHp > 0 ? 0 : 86400000L), endTime = now + 3600000, nextAttackCD = (int)Math.Max(0, (bossNextAttack - now) / 1000) };
 		return new SCEnterWorldBoss
 		{
 			activeState = s.boss.currentHp > 0 ? 1 : 2, boss = s.boss, weakDrops = s.bossWeakDrops, timeUtil = t, myRankInfo = MyBossRank(),

@@ -148,7 +148,7 @@ namespace UnityEngine
 
         // The prefab content that code needs, in UI/Lists under the resources folder: "Type.field count [name]" lines for the
         // lists and arrays that code indexes (placeholder children named name1..nameN, the field's name by default),
-        // "Type.field off" for a field's object that starts inactive, "Type.field @path" for a field that is the object at
+        // "Type.field off [Kind]" for a field's object that starts inactive (with a component of that type), "Type.field @path" for a field that is the object at
         // path from the component's own (.. its parent), "Type.field ^" for one that is the component of its type it sits
         // under, "Type.field Kind" for a child with a component of that type, "Type.field res path" for a prefab of the resources,
         // and "Type[.path] Component.member Method" for an event of that component on the object at path that runs the
@@ -228,7 +228,7 @@ namespace UnityEngine
                     if (e != null && e[1] == "^")
                         for (var t = c.transform; (object)t != null && (Object)f.GetValue(c) == null; t = t.p)
                             f.SetValue(c, t.gameObject.components.Find(x => x != c && ft.IsInstanceOfType(x)));
-                    var kind = e == null || e.Length > 2 ? null : c.GetType().Assembly.GetType(e[1]);
+                    var kind = e == null || e.Length > 2 && e[1] != "off" ? null : c.GetType().Assembly.GetType(e[e.Length - 1]);
                     if ((Object)f.GetValue(c) != null || (kind ?? ft).IsAbstract) continue;
                     var at = e != null && e[1][0] == '@' ? At(c.transform, e[1].Substring(1)) : null;
                     // A link to a component holds where the object there has one.
@@ -236,6 +236,7 @@ namespace UnityEngine
                     if ((object)linked == null && ft != typeof(GameObject) && ft != typeof(Transform) && Nested(c.transform, kind ?? ft)) continue;
                     var ch = (object)linked != null ? at : e?[1] == "res" ? (GameObject)Resources.Load(e[2]) : c.transform.Seek(f.Name, true).gameObject;
                     if (e != null && e[1] == "off") ch.SetActive(false);
+                    if (ft == typeof(GameObject) && kind != null) ch.GetComponent(kind);
                     f.SetValue(c, ft == typeof(GameObject) ? ch : (object)linked ?? ch.GetComponent(kind ?? ft));
                 }
                 else if ((ft.IsArray || ft.IsGenericType) && Entries(f, c.GetType()) is string[] e)

@@ -16,7 +16,7 @@ namespace Tests.Expedition
 			return page;
 		}
 
-		// A click on a button of the page's view (src/Resources/UI/Buttons.txt).
+		// A click on a button of the page's view (src/Resources/UI/Lists.txt).
 		private static void Click(WorldBossPage page, string button)
 		{
 			UnityEngine.GameObject go = page.transform.Find(button).gameObject;
@@ -113,20 +113,52 @@ namespace Tests.Expedition
 			Assert.Equal(ruby - 10, StaticData.myPlayerInfo.Ruby);
 		}
 
-		[Fact]
-		public void TheRankingListsTheServersDamageWithNoRewardWhileTheBossLives()
+		private static void Attack()
 		{
-			Enter();
 			bool attacked = false;
 			WorldBossData.GetWorldBossFightInfo(new List<int> { 1, 2 }, (packet, ok) => attacked = ok);
 			Pump(() => attacked, "the attack");
-			Enter();
-			MyRankDetailWindow ranking = UnityEngine.PlayerLoop.Placeholder("MyRankDetailWindow").AddComponent<MyRankDetailWindow>();
-			Pump(() => ranking.myDamageNum.text != string.Empty, "the ranking");
+		}
 
+		// The page's ranking window lists the server's ranks; its reward waits until the boss is killed (two attacks of
+		// 3800 on its 6000), is claimed once, and a second click sends nothing. The rules window opens and closes.
+		[Fact]
+		public void TheRankingWindowListsTheServersRanksAndItsRewardIsClaimedOnceTheBossIsKilled()
+		{
+			Enter();
+			Attack();
+			WorldBossPage page = Enter();
+			Click(page, "RankButton");
+			MyRankDetailWindow ranking = page.m_RankWindow.GetComponent<MyRankDetailWindow>();
+			Pump(() => ranking.myDamageNum.text != string.Empty, "the ranking");
 			Assert.Equal(new[] { "Rival", "Hero" }, StaticData.worldBossData.ranks.ConvertAll(r => r.nickName).ToArray());
 			Assert.Equal("2", ranking.myDamageNum.text);
 			Assert.Equal(0, StaticData.worldBossData.myRewardState);
+			Click(page, "m_RankWindow/Close");
+			Assert.False(page.m_RankWindow.activeSelf);
+
+			bool cleared = false;
+			WorldBossData.KillCDTime((packet, ok) => cleared = ok);
+			Pump(() => cleared, "the cooldown's clearing");
+			Attack();
+			page = Enter();
+			Assert.Equal(1, StaticData.worldBossData.myRewardState);
+			Click(page, "RankButton");
+			ranking = page.m_RankWindow.GetComponent<MyRankDetailWindow>();
+			Pump(() => ranking.myDamageNum.text == "1", "the ranking");
+			int ruby = StaticData.myPlayerInfo.Ruby;
+			Click(page, "m_RankWindow/rewardsPanel/GetReward");
+			Pump(() => StaticData.worldBossData.myRewardState == 2, "the claim");
+			Assert.Equal(ruby + 500, StaticData.myPlayerInfo.Ruby);
+			Assert.Equal(LanguageTools.GetText(4719), Tests.Start.StartHelper.BoxText("MessageBox"));
+			Click(page, "m_RankWindow/rewardsPanel/GetReward");
+			Settle();
+			Assert.Equal(ruby + 500, StaticData.myPlayerInfo.Ruby);
+
+			Click(page, "RuleButton");
+			Assert.True(page.m_RuleWindow.activeSelf);
+			Click(page, "m_RuleWindow/Close");
+			Assert.False(page.m_RuleWindow.activeSelf);
 		}
 
 		// The challenge button's team page, two of the player's heroes, the battle against the boss until its result, and the
