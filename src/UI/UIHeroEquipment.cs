@@ -75,6 +75,9 @@ namespace UI
             cog = data.Id;
             EnchantLevel = data.Level;
             EnchantExp = data.Exp;
+            // The enchant cap and the exp of the current level, by the quality's levels, as the begin-game build sets them.
+            coi = System.Math.Max(DictEquipEnchantData.GetAllEquipQualityLevel().FindAll(x => x.GQId == quality).Count - 1, 0);
+            coh = DictEquipEnchantData.GetEquipEnchantLevelUpExp(EnchantLevel, quality);
             RefreshEnchantAdds();
         }
 
@@ -98,6 +101,7 @@ namespace UI
                 EnchantLevel++;
                 need = DictEquipEnchantData.GetEquipEnchantLevelUpExp(EnchantLevel, quality);
             }
+            coh = need;
             RefreshEnchantAdds();
             return EnchantLevel > oldLevel;
         }

@@ -108,12 +108,55 @@ namespace Tests.Equipment
 			Assert.Contains("nameLabel  label=\"[000000]精英·小镇[-][ff0000] (T2002)[-]\"", shown);
 		}
 
-		// The page opens on its hero choice, which no page of the game makes (nothing calls OnChoseHeroDone).
-		[Fact]
-		public void EnchantPage_OpensOnItsHeroChoice()
+		const string Enchant = "PageManager/EnchantPage/";
+
+		// 青钢剑 crafted and worn by hero 2 during play, then the enchant page's chooser picks that hero and the sword.
+		static void ChooseTheWornSword()
 		{
+			OpenCraft();
+			Click(Crafting);
+			Pump(() => UIEquipment.GetEquipById(2007).Count == 1, "the craft reply");
+			Click(Detail + "btn");
+			Pump(() => UIHero.GetHeroById(2).Equipments[0].State == EquipmentState.DRESSED, "the equip reply");
 			Open("EnchantPage", "");
-			Assert.True(GameObject.Find("PageManager/EnchantPage/chooseHeroTips").activeSelf);
+			Click(Enchant + "chooseHeroButton");
+			Assert.Equal(new[] { "1", "2" }, Enumerable.Range(0, GameObject.Find(Enchant + "chooseHeroPanel/grid").transform.childCount)
+				.Select(i => GameObject.Find(Enchant + "chooseHeroPanel/grid").transform.GetChild(i)).Where(t => t.gameObject.activeSelf).Select(t => t.name));
+			Click(Enchant + "chooseHeroPanel/grid/2");
+			Assert.Equal("段誉", Label(Enchant + "heroNameLabel"));
+			Click(Enchant + "equipParts1/equipIcon");
+			Assert.Equal("青钢剑", Label(Enchant + "equipNameLabel"));
+			Click(Enchant + "itemOpenBG");
+		}
+
+		[Fact]
+		public void EnchantPage_EnchantsTheChosenHerosWornSword()
+		{
+			ChooseTheWornSword();
+			foreach (int goods in new[] { 2002, 2003, 2004, 2005 }) Click(Enchant + "itemPart/" + goods);
+			Assert.Equal("4800", Label(Enchant + "costMoneyLabel"));
+			Click(Enchant + "enchantPart/enchantButton");
+			Pump(() => Label(Enchant + "equipEnchantLabel") == "附魔一", "the enchant reply");
+			Assert.Equal(49500 - 4800, StaticData.userData.Gold);
+			Assert.Equal(0, UIEquipment.GetEquipById(2002).Count);
+			SCBeginGame saved = Saved();
+			Assert.Equal(49500 - 4800, saved.playerEconomy.Gold);
+			Assert.Equal(1, saved.heroEquip.Single(e => e.HeroId == 2 && e.GoodsId == 2007).Level);
+			Assert.DoesNotContain(saved.playerGoods, g => g.GoodsId == 2002 && g.Num > 0);
+		}
+
+		// Without a material chosen, or past what the player holds, the page sends nothing.
+		[Fact]
+		public void EnchantPage_RefusesTooLittleMaterial()
+		{
+			ChooseTheWornSword();
+			Click(Enchant + "enchantPart/enchantButton");
+			Click(Enchant + "itemPart/2002");
+			Click(Enchant + "itemPart/2002");
+			Assert.Equal("1/1", Label(Enchant + "itemPart/2002/countLabel"));
+			Settle();
+			Assert.Equal("未附魔", Label(Enchant + "equipEnchantLabel"));
+			Assert.Equal(0, Saved().heroEquip.Single(e => e.HeroId == 2 && e.GoodsId == 2007).Level);
 		}
 	}
 }
