@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using Com.Cyvenex.H1.Communication;
 using Com.Cyvenex.H1.DbModel;
+using UI;
 using UnityEngine;
 
 namespace Battle
@@ -20,6 +22,7 @@ namespace Battle
         public GameObject winPanel;
         public GameObject losePanel;
         public GameObject dialogPanel;
+        public SweepLast winDrops;
         public Transform mDefenderPoint;
         public UILabel roundLabel;
         public UILabel moneyLabel;
@@ -120,7 +123,22 @@ namespace Battle
                 losePanel.SetActive(!win);
             if (panel != null)
                 UIEventListener.Get(panel).onClick = CloseResult;
+            // A won stage lists the drops of its end reply (CelebrateState.SendOver) as the sweep result lists a sweep's.
+            if (shownDrops != null)
+                Destroy(shownDrops);
+            if (win && BattleManager.GetInstance().mBattleType <= CopyType.TRIAL)
+            {
+                shownDrops = (GameObject)Instantiate(winDrops.gameObject);
+                shownDrops.transform.SetParent(winPanel.transform, false);
+                shownDrops.SetActive(true);
+                List<CopyDropItem> drops = new List<CopyDropItem>();
+                foreach (KeyValuePair<int, int> kit in StaticData.levelRewards._dropKit)
+                    drops.Add(new CopyDropItem { goodsId = kit.Key, goodsNum = kit.Value });
+                shownDrops.GetComponent<SweepLast>().InitBR(drops);
+            }
         }
+
+        private GameObject shownDrops;
 
         public void CloseResult(GameObject go)
         {

@@ -123,6 +123,7 @@ namespace UI
     public class SweepDropItem : MonoBehaviour
     {
         public UILabel numLabel;
+        public UISprite icon;
         public int goodsId;
         public int goodsNum;
 
@@ -132,6 +133,8 @@ namespace UI
             goodsNum = num;
             if (numLabel != null)
                 numLabel.text = num.ToString();
+            if (icon != null && UIEquipment.GetEquipById(id) != null)
+                icon.spriteName = UIEquipment.GetEquipById(id).Icon;
         }
     }
 

@@ -97,6 +97,8 @@ namespace Tests.Battle
 				BattleStateType.CELEBRATE, BattleStateType.RESULT }, states.FindAll(x => x != BattleStateType.LAST_ATTACK_STATE));
 			Assert.True(manager._battleUI.winPanel.activeSelf);
 			Assert.Equal(drops.Values.Sum(), manager._battleUI.dropNumber);
+			// The win panel lists the drops that the server paid.
+			Assert.Equal(drops, manager._battleUI.winPanel.GetComponentsInChildren<SweepDropItem>().ToDictionary(i => i.goodsId, i => i.goodsNum));
 			Assert.Equal(1, StaticData.subCopy_dic[102].CurrentTimes);
 
 			// The server has the stage passed and its exp, gold and drops paid.
