@@ -45,6 +45,11 @@ namespace UI
             NetManager.Instance.SendHttp(10172, msg, callback, true);
         }
 
+        public static void SearchUnion(HttpHandler callback)
+        {
+            NetManager.Instance.SendHttp(10168, new CSSearchUnion(), callback, true);
+        }
+
         public static void WorshipToPlayer(int playerId, int worshipType, HttpHandler callback)
         {
             CSWorshipGive msg = new CSWorshipGive();
@@ -68,6 +73,16 @@ namespace UI
             cpw = show.unionId > 0;
             ࢼ.cpp = (int)show.unionId;
             ࢼ.cpq = show.unionName;
+        }
+
+        // The unions a player in no union may apply to, as the union list's rows read them.
+        public void SetUnionList(SCSearchUnion reply)
+        {
+            cqf.Clear();
+            foreach (UnionShow show in reply.unionList)
+            {
+                cqf.Add(new UIUnion { cpp = (int)show.unionId, cpq = show.unionName, kaa = show.icon, cpt = show.level, cpr = show.mineCount.ToString(), cpu = show.memberCount });
+            }
         }
 
         public void WorshipDone(int worshipType)

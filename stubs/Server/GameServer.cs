@@ -152,7 +152,8 @@ public class GameServer
 			case 10154: return new SCAskReChargeList { chargeList = s.recharge };
 			case 10160: return ChangeGuide((CSChangeUserGuide)req);
 			case 10162: return GameVersion(((CSGameVersion)req).version);
-			case 10164: if (s.union == null) throw new Refused("not in a union"); return new SCAskUnionInfo();
+			case 10164: return new SCAskUnionInfo();
+			case 10168: return new SCSearchUnion { unionList = s.unions };
 			case 10172: return ApplyUnion(((CSApplyUnion)req).unionId);
 			case 10186:
 			{
@@ -832,8 +833,10 @@ public class GameServer
 		var u = s.unions.FirstOrDefault(x => x.unionId == unionId);
 		if (u == null) throw new Refused("no union " + unionId);
 		if (s.union != null) return new SCApplyUnion { isHaveUion = 1, unionShow = s.union };
-		s.union = u;
-		return new SCApplyUnion { isHaveUion = 1, unionShow = u };
+		// The application waits for the union's answer; the player stays in no union.
+		if (s.unionApplies.Contains(unionId)) throw new Refused("already applied to union " + unionId);
+		s.unionApplies.Add(unionId);
+		return new SCApplyUnion { noUnionShow = new UnionShow() };
 	}
 
 	private object ChangeGuide(CSChangeUserGuide r)

@@ -62,6 +62,7 @@ public class PlayerState
 	public Dictionary<int, float> discounts = new Dictionary<int, float>();
 	public List<UnionShow> unions = new List<UnionShow>();
 	public UnionShow union;
+	public List<int> unionApplies = new List<int>();
 	public int worshipCount;
 	public SCGetWuLinInfo wulin = new SCGetWuLinInfo();
 	public Dictionary<int, List<int>> wulinBans = new Dictionary<int, List<int>>();

@@ -72,6 +72,24 @@ namespace Tests.Services
 			Assert.Equal(LanguageTools.GetText(0x10a4), Tests.Start.StartHelper.BoxText("PopupText"));
 		}
 
+		// A player in no union reaches the group page as the task row does (10164); its list shows the server's unions, a row's
+		// apply is answered, and the server holds the application: a second one is refused and the player stays in no union.
+		[Fact]
+		public void APlayerInNoUnionSeesTheServersUnionsAndAppliesToOne()
+		{
+			UnionData.AskMyUnionInfo(Town.AskMyUnionInfoCallBack);
+			Pump(() => Program.Show().Contains("UnionListItem(Clone)/nameLabel  label=\"Blue Lake\""), "the union list");
+			Assert.Contains("UnionListItem(Clone)/memberCountLabel  label=\"" + string.Format(LanguageTools.GetText(0x106e), 12) + "\"", Program.Show());
+			Program.Command("click PageManager/GroupPage/partInGroupWindow/unionGrid/UnionListItem(Clone)/applyButtonLabel");
+			Pump(() => Tests.Start.StartHelper.Box("PopupText") != null, "the application's reply");
+			Assert.Equal(LanguageTools.GetText(0x108b), Tests.Start.StartHelper.BoxText("PopupText"));
+			Assert.False(StaticData.cho.cpw);
+			bool? again = null;
+			UnionData.AskUnionApply(7, (packet, ok) => again = ok);
+			Pump(() => again != null, "the second application's reply");
+			Assert.False(again.Value);
+		}
+
 		private static ChatSharePVPBox SharedBox()
 		{
 			return GameObject.Find("BoxRoot").GetComponentsInChildren<ChatSharePVPBox>().Last();

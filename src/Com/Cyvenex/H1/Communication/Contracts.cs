@@ -76,7 +76,6 @@ namespace Com.Cyvenex.H1.Communication
 	[ProtoContract] public class CSCreateUnion { }
 	[ProtoContract] public class SCCreateUnion { }
 	[ProtoContract] public class CSSearchUnion { }
-	[ProtoContract] public class SCSearchUnion { }
 	[ProtoContract] public class CSAskUnionApply { }
 	[ProtoContract] public class SCAskUnionApply { }
 	[ProtoContract] public class CSConfirmApply { }

@@ -189,6 +189,7 @@ namespace Com.Cyvenex.H1.Communication
 		[ProtoMember(1)] public string currentVer = ""; [ProtoMember(2)] public string downloadData = ""; [ProtoMember(3)] public string sqliteUrl = "";
 		[ProtoMember(4)] public string appUrl = ""; [ProtoMember(5)] public List<ConfigGameResourceUpdate> resDownloadUrl = new List<ConfigGameResourceUpdate>();
 	}
+	[ProtoContract] public class SCSearchUnion { [ProtoMember(1)] public List<UnionShow> unionList = new List<UnionShow>(); }
 	[ProtoContract] public class SCApplyUnion { [ProtoMember(1)] public int isHaveUion; [ProtoMember(2)] public UnionShow unionShow; [ProtoMember(3)] public UnionShow noUnionShow; }
 	[ProtoContract] public class SCGetWorshipInfo { [ProtoMember(1)] public int count; }
 	[ProtoContract] public class CSApplyUnion { [ProtoMember(1)] public int unionId; }

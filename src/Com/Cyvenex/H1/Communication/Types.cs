@@ -61,7 +61,11 @@ namespace Com.Cyvenex.H1.Communication
 	[ProtoContract] public class DictRechargeType { [ProtoMember(1)] public int RTId; [ProtoMember(2)] public string Name = ""; [ProtoMember(3)] public double CostMoney; [ProtoMember(4)] public int RubyNum; [ProtoMember(5)] public string RTType = ""; }
 	[ProtoContract] public class ReChargeList { [ProtoMember(1)] public DictRechargeType rechargeItem; [ProtoMember(2)] public int times; }
 	[ProtoContract] public class PlatformRechargeLog { [ProtoMember(1)] public long Id; [ProtoMember(2)] public string OrderId = ""; [ProtoMember(3)] public int RechargeNum; }
-	[ProtoContract] public class UnionShow { [ProtoMember(1)] public long unionId; [ProtoMember(2)] public string unionName = ""; }
+	[ProtoContract] public class UnionShow
+	{
+		[ProtoMember(1)] public long unionId; [ProtoMember(2)] public string unionName = ""; [ProtoMember(3)] public string icon = "";
+		[ProtoMember(4)] public int level; [ProtoMember(5)] public int mineCount; [ProtoMember(6)] public int memberCount;
+	}
 	[ProtoContract] public class CopyDropItem { [ProtoMember(1)] public int goodsId; [ProtoMember(2)] public int goodsNum; }
 	[ProtoContract] public class RewardItem { [ProtoMember(1)] public int classId; [ProtoMember(2)] public int objId; [ProtoMember(3)] public int propId; [ProtoMember(4)] public int valNum; }
 	[ProtoContract] public class BattleHero { [ProtoMember(1)] public int heroId; [ProtoMember(2)] public int isEmp; [ProtoMember(3)] public int isDead; [ProtoMember(4)] public long pid; }
