@@ -179,7 +179,8 @@ namespace Tests.Heroes
 			PlayerLoop.RunFrame();
 			player.VipLevel = 2;
 			Click(AddSkill);
-			Assert.Equal(LanguageTools.GetText(4120), AskedBox());
+			// No cool-down, the table's price of 20, no purchase yet today.
+			Assert.Equal(string.Format(LanguageTools.GetText(4120), 0, 20, 0), AskedBox());
 			ClickConfirm();
 			Pump(() => player.SkillPoint == 10, "the purchase reply");
 			Assert.Equal(new[] { 280, 1 }, new[] { player.Ruby, player.buySkillNum });

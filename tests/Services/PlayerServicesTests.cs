@@ -61,9 +61,6 @@ namespace Tests.Services
 		{
 			Do("open SignIn");
 			SignIn page = PageManager.GetInstance().m_currentPage.GetComponent<SignIn>();
-			// The prefab keeps its dialogs hidden until asked.
-			page.askGetWitget.SetActive(false);
-			page.rubyMask.SetActive(false);
 			Pump(() => page.dictSignl.Count == 3, "the month's day icons");
 			return page;
 		}
@@ -90,6 +87,19 @@ namespace Tests.Services
 			NetManager.Instance.SendHttp(10066, new CSAskSignInPlayerInfo(), (p, ok) => today = (SCAskSignInPlayerInfo)p.csb, true);
 			Pump(() => today != null, "the server's sign-in state");
 			Assert.Equal("2", today.info.State);
+		}
+
+		// Before a day is chosen the claim dialog is hidden: its button claims nothing. The count reads the days signed.
+		[Fact]
+		public void TheClaimBeforeADayIsChosenIsNotThere()
+		{
+			SignIn page = OpenSignIn();
+			Assert.Equal("[febc27]T1052  [ffffff]2[-] [-]", page.txt_sign_count.text);
+			Assert.False(page.askGetWitget.activeSelf);
+			Do("click PageManager/SignIn/askGetWitget");
+			Settle();
+			Assert.Equal(0, page.signState);
+			Assert.Equal(0, UIEquipment.GetEquipById(2001).Count);
 		}
 
 		// Only the day after the last signed one asks to be claimed; a signed ruby day shows its ruby tip.
