@@ -15,6 +15,7 @@ public class GameServer
 	public string appUrl = "";
 	private readonly Random random = new Random();
 	private long nextId = 100000;
+	private readonly long started = Now;
 
 	public GameServer(PlayerState state, Rules rules) { s = state; this.rules = rules; }
 
@@ -96,6 +97,7 @@ public class GameServer
 				item.instShopItem.BuyState = 1;
 				return new SCBuyItemInShop();
 			}
+			case 10048: return FinishTask(((CSFinishTask)req).taskId);
 			case 10050: return new SCAskTaskList { playerTask = s.tasks };
 			case 10062: return SignIn(((CSSignIn)req).curNum);
 			case 10064: return new SCAskSignInInfo();
@@ -103,6 +105,8 @@ public class GameServer
 			case 10070: return new SCGetMail { playerMailboxs = s.mails, playerMailAccessorys = s.mailAccessories };
 			case 10072: Mail(((CSMailReadState)req).PMId).ReadState = 1; return new SCMailReadState();
 			case 10074: return MailAccessory(((CSGetMailAccessory)req).PMId);
+			// A box's cooldown runs from the server's start.
+			case 10076: return new SCAskBoxList { boxList = s.boxes.Select(b => new PlayerBox { BTId = b.BTId, FreeCD = Math.Max(0, b.FreeCD - (Now - started)), FreeCount = b.FreeCount, WeekHotHero = b.WeekHotHero, DayHotHeros = b.DayHotHeros }).ToList() };
 			case 10080: return BuySkillPoint();
 			case 10086:
 			{
@@ -620,6 +624,18 @@ public class GameServer
 		s.signIn.State = reward != null && reward.VLId > 0 ? "1" : "2";
 		s.signIn.Time = Now;
 		return new SCSignIn();
+	}
+
+	// A finished task's rewards (Dict_Task_Reward: StagingNum the class, ParameterType the prop, GoodsID the goods), then it is awarded.
+	private object FinishTask(int taskId)
+	{
+		var t = s.tasks.FirstOrDefault(x => x.TaskId == taskId);
+		if (t == null || t.State != 1) throw new Refused("task " + taskId + " is not finished");
+		List<int[]> rewards;
+		if (rules.taskRewards.TryGetValue(taskId, out rewards))
+			foreach (int[] r in rewards) Reward(r[0], r[0] == 0 ? r[1] : r[2], r[3]);
+		t.State = 2;
+		return new SCFinishTask();
 	}
 
 	private InstPlayerMailbox Mail(long pmId)

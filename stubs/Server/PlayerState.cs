@@ -28,6 +28,7 @@ public class PlayerState
 	public InstPlayerSignIn signIn = new InstPlayerSignIn();
 	public List<DictSignInReward> signRewards = new List<DictSignInReward>();
 	public List<InstPlayerTask> tasks = new List<InstPlayerTask>();
+	public List<PlayerBox> boxes = new List<PlayerBox>();
 	public List<InstGameConfig> configs = new List<InstGameConfig>();
 	public List<ReChargeList> recharge = new List<ReChargeList>();
 	public List<PlatformRechargeLog> orders = new List<PlatformRechargeLog>();

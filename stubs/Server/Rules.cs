@@ -26,6 +26,7 @@ public class Rules
 	public readonly Dictionary<int, List<int[]>> shopItems = new Dictionary<int, List<int[]>>();
 	public readonly Dictionary<int, List<int[]>> shopItemNums = new Dictionary<int, List<int[]>>();
 	public readonly Dictionary<int, List<int[]>> shopRefreshCosts = new Dictionary<int, List<int[]>>();
+	public readonly Dictionary<int, List<int[]>> taskRewards = new Dictionary<int, List<int[]>>();
 
 	public static string EquipKey(int heroId, int hqId, int location) { return heroId + ":" + hqId + ":" + location; }
 
@@ -58,6 +59,7 @@ public class Rules
 			Run(db, "SELECT Sid, SIId, GoodsId, Weight, Price, CostType FROM Dict_Shop_Item ORDER BY SIId", r => List(shopItems, r[0]).Add(r));
 			Run(db, "SELECT SIId, ItemNum, NumWeight FROM Dict_Shop_ItemNum", r => List(shopItemNums, r[0]).Add(r));
 			Run(db, "SELECT SId, ReCount, ReCoustNum FROM Dict_Shop_ReCost_Rule", r => List(shopRefreshCosts, r[0]).Add(r));
+			Run(db, "SELECT TaskId, StagingNum, ParameterType, GoodsID, GotNum FROM Dict_Task_Reward", r => List(taskRewards, r[0]).Add(new[] { r[1], r[2], r[3], r[4] }));
 		}
 	}
 

@@ -96,10 +96,10 @@ namespace Tests.Data
         {
             Assert.Equal("关注游戏", DictTaskDataBlo.GetTaskTitleById(7));
             Assert.Equal(string.Empty, DictTaskDataBlo.GetTaskTitleById(99));
-            Assert.Equal(2, DictTaskDataBlo.GetTaskLevelLimit(5));
+            Assert.Equal(10, DictTaskDataBlo.GetTaskLevelLimit(5));
             Assert.Equal(2, DictTaskDataBlo.GetTaskRewardsById(1).Count);
             Assert.Single(DictTaskDataBlo.GetTaskTargetsById(7));
-            Assert.Equal(9, DictTaskDataBlo.GetAll().Count);
+            Assert.Equal(18, DictTaskDataBlo.GetAll().Count);
         }
 
         [Fact]

@@ -18,8 +18,9 @@ namespace Tests.Expedition
 		private static YuanZhengPage OpenMap()
 		{
 			StaticData.expeditionInfo = null;
-			// What the task list's expedition row sends (MissionListItem, quest 213).
-			ExpeditionInfo.AskExpeditionInfo();
+			// The task list's expedition row (quest 213) is the way in.
+			PageManager.GetInstance().OpenPage("Mission", "");
+			Program.Command("click PageManager/Mission/grid/213/btnGo");
 			Pump(() => StaticData.expeditionInfo != null && StaticData.expeditionInfo.IsComplete, "the expedition map");
 			return PageManager.instance.m_currentPage.GetComponent<YuanZhengPage>();
 		}

@@ -153,20 +153,44 @@ namespace Tests.Services
 			Assert.Equal("0/1", page.scheduleText.GetComponent<UILabel>().text);
 		}
 
-		// No page of the first commit lists the tasks: the row and the popup are built as their list page would.
+		// player.json's tasks: 3 finished (3000 gold and ten of 虚竹's soul stones), 1 not.
 		[Fact]
-		public void ATaskRowShowsItsTaskAndTheRewardPopupNamesIt()
+		public void TheTaskPageClaimsAFinishedTaskAndShowsItsRewards()
 		{
-			MissionListItem row = PlayerLoop.Placeholder("MissionListItem").AddComponent<MissionListItem>();
-			GameObject claimed = null;
-			row.Init(StaticData.openTasks[1], go => claimed = go);
-			Assert.Equal("通关小镇", row.name.text);
-			row.OnMissionListItemClick();
-			Assert.Same(row.gameObject, claimed);
+			Do("open Mission");
+			int gold = StaticData.userData.Gold;
+			Do("click PageManager/Mission/grid/1");
+			Do("click PageManager/Mission/grid/_3");
+			Pump(() => GameObject.Find("PageManager/Mission/grid/_3") == null, "the claim");
+			string popup = Program.Show();
+			Assert.Contains("finishTaskResultWindow/taskTitle  label=\"" + string.Format(LanguageTools.GetText(4075), "初入江湖") + "\"", popup);
+			Assert.Contains("finishTaskResultWindow/rewardListContainer/rewardItemSoul(Clone)/numLabel  label=\"x10\"", popup);
+			Assert.Equal(gold + 3000, StaticData.userData.Gold);
+			Assert.Equal(10, UIEquipment.GetEquipById(3004).Count);
+			Assert.NotNull(GameObject.Find("PageManager/Mission/grid/1"));
+			// The server paid it once: the refreshed list (10050) no longer holds it, and neither it nor the unfinished task is claimed again.
+			Pump(() => !StaticData.openTasks.ContainsKey(3), "the refreshed task list");
+			foreach (int id in new[] { 3, 1 })
+			{
+				bool? ok = null;
+				NetManager.Instance.SendHttp(10048, new CSFinishTask { taskId = id }, (p, success) => ok = success, true);
+				Pump(() => ok != null, "the server's answer");
+				Assert.False(ok.Value);
+			}
+		}
 
-			UITask.PreviousFinishedTask = StaticData.openTasks[1];
-			FinishTaskResultWindow popup = PlayerLoop.Placeholder("FinishTaskResultWindow").AddComponent<FinishTaskResultWindow>();
-			Assert.Equal(string.Format(LanguageTools.GetText(4075), "通关小镇"), popup.taskTitle.text);
+		// player.json's boxes: the copper box with 3 of its 5 free draws left, the gold box's free draw an hour away.
+		[Fact]
+		public void TheLotteryShowsEachBoxsFreeDrawsCooldownAndCost()
+		{
+			Do("open LotteryUI");
+			Pump(() => GameObject.Find("PageManager/LotteryUI/grid/2") != null, "the player's boxes");
+			Do("wait 1");
+			string boxes = Program.Show();
+			Assert.Contains("grid/1/count  label=\"" + string.Format(LanguageTools.GetText(2403), 3, 5) + "\"", boxes);
+			Assert.Contains("grid/1/cost  label=\"" + LanguageTools.GetText(2404) + "\"", boxes);
+			Assert.Contains("grid/2/count  label=\"" + string.Format(LanguageTools.GetText(2402), ""), boxes);
+			Assert.Contains("grid/2/cost  label=\"280\"", boxes);
 		}
 
 		[Fact]

@@ -17,7 +17,6 @@ namespace Com.Cyvenex.H1.Communication
 	[ProtoContract] public class SCSellGoodsInShop { }
 	[ProtoContract] public class SCUpgradeHeroSkill { }
 	[ProtoContract] public class SCBuyItemInShop { }
-	[ProtoContract] public class CSFinishTask { }
 	[ProtoContract] public class SCFinishTask { }
 	[ProtoContract] public class CSRandomName { }
 	[ProtoContract] public class SCRandomName { }
@@ -33,8 +32,6 @@ namespace Com.Cyvenex.H1.Communication
 	[ProtoContract] public class CSUseGoldFinger { }
 	[ProtoContract] public class SCUseGoldFinger { }
 	[ProtoContract] public class SCMailReadState { }
-	[ProtoContract] public class CSAskBoxList { }
-	[ProtoContract] public class SCAskBoxList { }
 	[ProtoContract] public class CSGamble { }
 	[ProtoContract] public class SCGamble { }
 	[ProtoContract] public class SCBuySkillPoint { }

@@ -202,6 +202,9 @@ namespace Com.Cyvenex.H1.Communication
 	}
 	[ProtoContract] public class CSAskTaskList { }
 	[ProtoContract] public class SCAskTaskList { [ProtoMember(1)] public List<InstPlayerTask> playerTask = new List<InstPlayerTask>(); }
+	[ProtoContract] public class CSFinishTask { [ProtoMember(1)] public int taskId; }
+	[ProtoContract] public class CSAskBoxList { }
+	[ProtoContract] public class SCAskBoxList { [ProtoMember(1)] public List<PlayerBox> boxList = new List<PlayerBox>(); }
 	[ProtoContract] public class CSSqliteUnzipPwd { [ProtoMember(1)] public string version = ""; }
 	[ProtoContract] public class CSRefreshData { }
 	[ProtoContract] public class SCRefreshData { [ProtoMember(1)] public InstPlayer playerBaseInfo; [ProtoMember(2)] public InstPlayerEconomy playerEconomy; [ProtoMember(3)] public long serverTime; }
