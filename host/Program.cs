@@ -136,7 +136,8 @@ public static class Program
         }
     }
 
-    // The active object at the path; where rows of a list share a name, the first row that holds the rest of the path.
+    // The active object at the path; where rows of a list share a name, the first row that holds the rest of the path, or the
+    // n-th row of that name for "name#n".
     private static GameObject Find(string path)
     {
         string[] parts = path.Split('/');
@@ -148,10 +149,13 @@ public static class Program
     private static Transform Find(Transform t, string[] parts, int i)
     {
         if (i == parts.Length) return t.gameObject.activeInHierarchy ? t : null;
+        string[] nth = parts[i].Split('#');
+        int n = nth.Length == 2 ? int.Parse(nth[1]) : 0;
         for (int c = 0; c < t.childCount; c++)
         {
-            Transform found = t.GetChild(c).name == parts[i] ? Find(t.GetChild(c), parts, i + 1) : null;
-            if (found != null) return found;
+            if (t.GetChild(c).name != nth[0] || n > 0 && --n > 0) continue;
+            Transform found = Find(t.GetChild(c), parts, i + 1);
+            if (found != null || nth.Length == 2) return found;
         }
         return null;
     }
