@@ -120,6 +120,7 @@ public class GameServer
 			}
 			case 10088: return Enchant((CSEquipEnchanting)req);
 			case 10090: return RubyEnchant(((CSAutoEquipEnchanting)req).equipId);
+			case 10100: return ArenaReports();
 			case 10102:
 			{
 				long id = ((CSLookArenaAttackReport)req).pARId;
@@ -703,7 +704,8 @@ public class GameServer
 			s.economy.Ruby += reply.addRuby;
 			if (rival.info.rank < before) { s.arenaRank = rival.info.rank; rival.info.rank = before; reply.afterRank = s.arenaRank; }
 		}
-		else s.arenaCoolDownEnd = Now + 600000;
+		// Each attack, won or lost, starts the cooldown.
+		s.arenaCoolDownEnd = Now + 600000;
 		s.reports.Add(new ArenaAttackReport
 		{
 			AttackObject = arenaAttacker, AttackedObject = arenaDefender,
@@ -711,6 +713,19 @@ public class GameServer
 				AttackBeforeRank = before, AttackAfterRank = reply.afterRank, AttackedBeforeRank = reply.afterRank == before ? rival.info.rank : reply.afterRank, AttackedAfterRank = rival.info.rank, RandomSeed = r.seed },
 		});
 		arenaRival = 0;
+		return reply;
+	}
+
+	// The player's battle log: each report with the other side as its opponent, the cooldown left and the price of its reset.
+	private object ArenaReports()
+	{
+		var reply = new SCGetArenaReport { coolingTime = Math.Max(0, s.arenaCoolDownEnd - Now), killCoolingCost = s.Cost("arenaCoolDown") };
+		foreach (var r in s.reports.Where(x => x.playerArenReports.AttackPId == s.player.PId || x.playerArenReports.AttackedPId == s.player.PId))
+		{
+			var other = (r.playerArenReports.AttackPId == s.player.PId ? r.AttackedObject : r.AttackObject).instPlayers;
+			reply.playerInfos.Add(new PlayerInfoItem { PId = other.PId, HPId = other.HPId, PLId = other.PLId, playerName = other.NickName });
+			reply.reports.Add(r.playerArenReports);
+		}
 		return reply;
 	}
 

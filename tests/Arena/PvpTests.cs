@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using Chat;
 using Com.Cyvenex.H1.Communication;
 using Tests.Mineral;
 using UI;
@@ -9,12 +11,23 @@ namespace Tests.Arena
 {
 	public class PvpTests : ModeTest
 	{
-		// The lobby's guide object, as the host places it.
-		private static void Lobby()
+		// The PVP page with the server's battle log (player.json: the player's won attack 501 and the rival's won attack 502).
+		private static Pvp Open()
 		{
-			GameObject guide = PlayerLoop.Placeholder("GuideManager");
-			guide.tag = "GuideManager";
-			guide.AddComponent<GuideManager>();
+			Tests.Selection.PagePrefab.Lobby();
+			Pvp pvp = (Pvp)PageManager.GetInstance().OpenPage("PVP", string.Empty);
+			Pump(() => pvp.recordGrid.GetChildList().Count == 2, "the battle log");
+			return pvp;
+		}
+
+		private static PvpRecordItem Row(Pvp pvp, long id)
+		{
+			return pvp.recordGrid.transform.Find(id.ToString()).GetComponent<PvpRecordItem>();
+		}
+
+		private static void Click(Component on, string path)
+		{
+			UICamera.Click(on.transform.Find(path).gameObject);
 		}
 
 		// The rival (20002) attacked the player (10001) two hours ago and won, taking rank 100 from 130.
@@ -29,22 +42,29 @@ namespace Tests.Arena
 			return row;
 		}
 
+		// Each report is a row against the rival, won or lost from the player's side; a row's portrait shows the rival's
+		// defence, and its share offers the battle to chat.
 		[Fact]
-		public void ALostDefenceShowsTheLossAndRankChangeAndItsRevengeTargetsTheAttackerAtItsNewRank()
+		public void TheLogListsTheServersReportsWonAndLostAndARowOpensTheRivalAndTheShare()
 		{
-			PvpRecordItem row = Row(string.Empty);
+			Pvp pvp = Open();
+			PvpRecordItem won = Row(pvp, 501), lost = Row(pvp, 502);
 
-			Assert.True(row.attackFailedObj.activeSelf);
-			Assert.False(row.attackWinObj.activeSelf);
-			Assert.Equal("30 ", row.rankDifferece.text);
-			Assert.Equal("14", row.recordNumText.text);
+			Assert.True(won.attackWinObj.activeSelf && !won.attackFailedObj.activeSelf);
+			Assert.True(lost.attackFailedObj.activeSelf && !lost.attackWinObj.activeSelf);
+			Assert.Equal(new[] { "10 ", "20 " }, new[] { won.rankDifferece.text, lost.rankDifferece.text });
+			Assert.Equal("Rival", lost.playerNickName.text);
 
-			Lobby();
-			row.OnRevenge();
+			UICamera.Click(lost.portraitIcon.gameObject);
+			Pump(() => pvp.pvpRivalPopup.nickName.text == "Rival", "the rival");
+			PortraitIcon hero = Assert.Single(pvp.pvpRivalPopup.rivalHeroGrid.GetComponentsInChildren<PortraitIcon>());
+			Assert.Equal("Lv12", hero.levelLabel.text);
 
-			Assert.Equal("SelectHero", PageManager.instance.m_currentPage.name);
-			Assert.Equal(20002, StaticData.mRivalPlayer.PlayerId);
-			Assert.Equal(100, StaticData.mRivalPlayer.RankNum);
+			UICamera.Click(won.shareBtnObj);
+			Click(pvp.pvpSharedDialog, "World");
+			ChatSharePVPBox box = GameObject.Find("BoxRoot").GetComponentsInChildren<ChatSharePVPBox>().Last();
+			Assert.Equal("Hero vs Rival", box.nameLabel.text);
+			Assert.Equal(ChatType.CHAT_WORLD, StaticChatCtrl.sharePVPChatType);
 		}
 
 		[Fact]
@@ -59,84 +79,71 @@ namespace Tests.Arena
 			Assert.False(none.shareBtnObj.activeSelf || none.versionLowObj.activeSelf);
 		}
 
+		// A row's replay rebuilds both teams of the server's report with its seed and plays it.
 		[Fact]
-		public void AReplayRebuildsBothTeamsOfTheServersReportWithItsSeed()
+		public void ARowsReplayPlaysTheReportsBattle()
 		{
-			StaticData.mReplayRandomSeed = 0;
-			PvpReplay replay = PlayerLoop.Placeholder("PvpReplay").AddComponent<PvpReplay>();
+			Pvp pvp = Open();
+			UICamera.Click(Row(pvp, 501).versionLowObj);
+			Pump(() => ManagerController.Instance.inBattle, "the replay");
 
-			replay.OnSendReplay(501);
-			Pump(() => StaticData.mReplayRandomSeed == 12345, "the report");
-
+			Assert.Equal(12345, StaticData.mReplayRandomSeed);
 			Assert.Equal("Hero", StaticData.mPvpReplayData.leftSimplePlayerInfoData.Nickname);
 			Assert.Equal("Rival", StaticData.mPvpReplayData.rightSimplePlayerInfoData.Nickname);
 			Assert.Equal(2, StaticData.mPvpReplayData.enemies[0][0].HeroId);
-			Assert.Equal(1, StaticData.rivalHeroList[0].HeroId);
 			Assert.True(StaticData.mPvpReplayData.isReplay);
 		}
 
+		// The player starts in the cooldown (player.json) with 300 rubies: its reset (200) is paid, the revenge on the rival's
+		// won attack is fought with the player's two heroes and won, the log comes back with it, and the cooldown that
+		// attack started cannot be reset with the 110 rubies the server holds now (the win paid 10).
 		[Fact]
-		public void ResettingTheCooldownPaysOnceTheServerClearsItAndIsRefusedWithoutOne()
+		public void ARevengePaidOutOfTheCooldownRunsToItsResultAndTheNextResetIsRefused()
 		{
-			Pvp pvp = (Pvp)PageManager.GetInstance().OpenPage("PVP", string.Empty);
-			PvpResetTimer reset = PlayerLoop.Placeholder("PvpResetTimer").AddComponent<PvpResetTimer>();
-			int ruby = StaticData.userData.Ruby;
-			pvp.mFastPvpCoolingTime = 600;
-			reset.Init(20, pvp);
-
-			reset.ResetTimer();
+			Pvp pvp = Open();
+			Assert.True(pvp.mFastPvpCoolingTime > 0);
+			Click(pvp, "ResetTimer");
+			Assert.Equal("x200", pvp.pvpResetTimer.restTime.text);
+			Click(pvp.pvpResetTimer, "Confirm");
 			Pump(() => pvp.mFastPvpCoolingTime == 0, "the reset");
-			Assert.Equal(ruby - 20, StaticData.userData.Ruby);
+			Assert.Equal(100, StaticData.userData.Ruby);
 
-			pvp.mFastPvpCoolingTime = 600;
-			reset.Init(20, pvp);
-			reset.ResetTimer();
-			Settle();
-			Assert.Equal(600, pvp.mFastPvpCoolingTime);
-			Assert.Equal(ruby - 20, StaticData.userData.Ruby);
-		}
-
-		// The server holds the player in the arena cooldown (player.json): once it is paid for, the revenge on the rival
-		// (rank 100) is fought with the player's two heroes and won, and the rival's popup shows it at the player's old rank
-		// (120).
-		[Fact]
-		public void ARevengeChallengeRunsToItsResultAndTheRivalTakesThePlayersOldRank()
-		{
-			Pvp pvp = (Pvp)PageManager.GetInstance().OpenPage("PVP", string.Empty);
-			PvpResetTimer reset = PlayerLoop.Placeholder("PvpResetTimer").AddComponent<PvpResetTimer>();
-			pvp.mFastPvpCoolingTime = 600;
-			reset.Init(20, pvp);
-			reset.ResetTimer();
-			Pump(() => pvp.mFastPvpCoolingTime == 0, "the reset");
-
-			// The report's replay first: the live challenge after it must still report its result.
-			Lobby();
-			PvpRecordItem row = Row(string.Empty);
-			row.OnReplayClick();
+			// The report's replay first: the live attack after it must still report its result.
+			UICamera.Click(Row(pvp, 502).versionLowObj);
 			Pump(() => ManagerController.Instance.inBattle, "the replay");
 			global::Battle.BattleUIObj ui = ManagerController.Instance.battleManager._battleUI;
-			Pump(() => ui.winPanel.activeSelf, "the replay's result");
-			ui.winPanel.SendMessage("OnClick");
-			Pump(() => !ManagerController.Instance.inBattle, "the way back");
+			Pump(() => ui.winPanel.activeSelf || ui.losePanel.activeSelf, "the replay's result");
+			UICamera.Click(ui.winPanel.activeSelf ? ui.winPanel : ui.losePanel);
+			Pump(() => !ManagerController.Instance.inBattle, "the way back from the replay");
 
-			row.OnRevenge();
+			UICamera.Click(Row(pvp, 502).versionHighObj);
 			SelectHeroCtrlBase ctrl = PageManager.GetInstance().m_currentPage.GetComponent<SelectHeroNormalPage>().m_SelectHeroCtrl;
 			Pump(() => ctrl.m_List.Count == 2 && ctrl.CouldSelectHero(), "the roster");
-			foreach (int hero in new[] { 1, 2 })
-				if (!ctrl.mSelectedHeroIDs.Contains(hero))
-					Tests.Selection.PagePrefab.Click(ctrl, hero, ctrl.m_BottomTeamList.Count + 1);
+			Tests.Selection.PagePrefab.Click(ctrl, 1, 1);
+			Tests.Selection.PagePrefab.Click(ctrl, 2, 2);
 			UICamera.Click(GameObject.Find("PageManager/SelectHero/RightBottomBtn"));
-			Pump(() => ManagerController.Instance.inBattle, "the challenge");
-			Pump(() => ui.winPanel.activeSelf || ui.losePanel.activeSelf, "the challenge's result");
-
+			Pump(() => ManagerController.Instance.inBattle, "the revenge");
+			ui = ManagerController.Instance.battleManager._battleUI;
+			Pump(() => ui.winPanel.activeSelf || ui.losePanel.activeSelf, "the revenge's result");
 			Assert.True(ui.winPanel.activeSelf);
 			Assert.Equal(100, StaticData.pvpCurrentRank);
 			Assert.Equal(10, StaticData.pvpRewardRuby);
-			PvpRivalPopup popup = PlayerLoop.Placeholder("PvpRivalPopup").AddComponent<PvpRivalPopup>();
-			popup.OnOpenPvpRivalPopup(20002);
-			Pump(() => popup.nickName.text == "Rival", "the rival");
-			Assert.Equal("120", popup.playerPvpPower.text);
-			Assert.Single(popup.rivalHeroGrid.GetChildList());
+
+			UICamera.Click(ui.winPanel);
+			Pump(() => !ManagerController.Instance.inBattle, "the way back");
+			UICamera.Click(GameObject.Find("PageManager/SelectHero/Back"));
+			Pump(() => pvp.recordGrid.GetChildList().Count == 3, "the log again");
+			PvpRecordItem revenge = pvp.recordGrid.GetChildList()[2].GetComponent<PvpRecordItem>();
+			Assert.True(revenge.attackWinObj.activeSelf);
+			Assert.Equal("20 ", revenge.rankDifferece.text);
+
+			float cooling = pvp.mFastPvpCoolingTime;
+			Assert.True(cooling > 0);
+			Click(pvp, "ResetTimer");
+			Click(pvp.pvpResetTimer, "Confirm");
+			Settle();
+			Assert.Equal(cooling, pvp.mFastPvpCoolingTime);
+			Assert.Equal(100, StaticData.userData.Ruby);
 		}
 	}
 }

@@ -50,8 +50,6 @@ namespace Com.Cyvenex.H1.Communication
 	[ProtoContract] public class SCChangeArenaEnemy { }
 	[ProtoContract] public class CSGetRankInfo { }
 	[ProtoContract] public class SCGetRankInfo { }
-	[ProtoContract] public class CSGetArenaReport { }
-	[ProtoContract] public class SCGetArenaReport { }
 	[ProtoContract] public class CSBuyArenaTimes { }
 	[ProtoContract] public class SCBuyArenaTimes { }
 	[ProtoContract] public class CSArenaShowRedPoint { }

@@ -102,6 +102,13 @@ namespace Com.Cyvenex.H1.Communication
 	[ProtoContract] public class CSResetCopyTimes { [ProtoMember(1)] public int CId; }
 	[ProtoContract] public class CSEquipEnchanting { [ProtoMember(1)] public long equipId; [ProtoMember(2)] public List<EquipEnchantingItem> item = new List<EquipEnchantingItem>(); }
 	[ProtoContract] public class CSAutoEquipEnchanting { [ProtoMember(1)] public long equipId; }
+	[ProtoContract] public class CSGetArenaReport { }
+	// The battle log: each report with its opponent at the same index, the cooldown's time left (ms) and its reset's price.
+	[ProtoContract] public class SCGetArenaReport
+	{
+		[ProtoMember(1)] public List<PlayerInfoItem> playerInfos = new List<PlayerInfoItem>(); [ProtoMember(2)] public List<InstPlayerArenReport> reports = new List<InstPlayerArenReport>();
+		[ProtoMember(3)] public long coolingTime; [ProtoMember(4)] public int killCoolingCost;
+	}
 	[ProtoContract] public class CSLookArenaAttackReport { [ProtoMember(1)] public long pARId; }
 	[ProtoContract] public class SCLookArenaAttackReport { [ProtoMember(1)] public ArenaAttackReport playerArenReports; }
 	[ProtoContract] public class CSGetPlayerInfo { [ProtoMember(1)] public long PId; }
