@@ -110,6 +110,16 @@ public static class Program
                 UICamera.Click(target);
                 PlayerLoop.RunFrame();
                 return "clicked\n";
+            case "press":
+            case "release":
+                // A finger held down on the active object at the path, or lifted from it.
+                if (words.Length < 2) return "usage: " + words[0] + " PATH\n";
+                string at = line.Trim().Substring(words[0].Length).Trim();
+                GameObject pressed = Find(at);
+                if (pressed == null) return "no active object " + at + "\n";
+                UICamera.Press(pressed, words[0] == "press");
+                PlayerLoop.RunFrame();
+                return words[0] == "press" ? "pressed\n" : "released\n";
             case "type":
                 // The keyboard: the text goes into the input at that path.
                 if (words.Length < 3) return "usage: type PATH TEXT\n";
@@ -132,7 +142,7 @@ public static class Program
                 PlayerLoop.quitRequested = true;
                 return string.Empty;
             default:
-                return "commands: open PAGE [k=v&...] | click PATH | type PATH TEXT | show | wait N | quit\n";
+                return "commands: open PAGE [k=v&...] | click PATH | press PATH | release PATH | type PATH TEXT | show | wait N | quit\n";
         }
     }
 

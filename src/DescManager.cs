@@ -9,6 +9,7 @@ public class DescManager : MonoBehaviour
     public UILabel descLabel;
     public YuanDesc yuanDesc;
     public YuanInfoDesc yuanInfoDesc;
+    public SkillDetail skillDetail;
 
     public static DescManager instance
     {
@@ -25,6 +26,7 @@ public class DescManager : MonoBehaviour
                 label.SetActive(false);
                 m_instance.yuanDesc = Popup<YuanDesc>(go.transform);
                 m_instance.yuanInfoDesc = Popup<YuanInfoDesc>(go.transform);
+                m_instance.skillDetail = Popup<SkillDetail>(go.transform);
             }
             return m_instance;
         }
@@ -34,7 +36,7 @@ public class DescManager : MonoBehaviour
 
     public static DescManager defultDesc { get { return instance; } }
 
-    // A bond popup from its prefab, hidden until it is called.
+    // A popup from its prefab, hidden until it is called.
     private static T Popup<T>(Transform root) where T : Component
     {
         GameObject go = (GameObject)Instantiate(Resources.Load("UI/Desc/" + typeof(T).Name));
@@ -64,7 +66,8 @@ public class DescManager : MonoBehaviour
 
     public void CallSkillDesc(Transform target, Vector3 offset, string text)
     {
-        Show(target, offset, text);
+        Place(skillDetail, target, offset);
+        skillDetail.Init(text);
     }
 
     public void CallYuanDesc(Transform target, Vector3 offset, RelationData data)
@@ -84,5 +87,6 @@ public class DescManager : MonoBehaviour
         descLabel.gameObject.SetActive(false);
         yuanDesc.gameObject.SetActive(false);
         yuanInfoDesc.gameObject.SetActive(false);
+        skillDetail.gameObject.SetActive(false);
     }
 }

@@ -49,6 +49,21 @@ namespace Tests.Heroes
 		}
 
 		[Fact]
+		public void HoldingASkillShowsItsDetailPopupUntilReleased()
+		{
+			OpenHero(1);
+			Click(Main + "heroSkillButton");
+			Pump(() => Status() == HeroInfoWindow.HeroInfoWindowStatus.ENUM_SKILL, "the skill panel");
+			GameObject hotArea = GameObject.Find(Info + "skill_window/_mSkill2Item/hotArea");
+			UICamera.Press(hotArea, true);
+			SkillDetail popup = DescManager.instance.skillDetail;
+			Assert.True(popup.gameObject.activeInHierarchy);
+			Assert.StartsWith(UIHero.GetHeroById(1).mArrayHeroSkillInfo[2].desc + "\n", popup.skillDetailText.GetComponent<UILabel>().text);
+			UICamera.Press(hotArea, false);
+			Assert.False(popup.gameObject.activeSelf);
+		}
+
+		[Fact]
 		public void Advance_WithEveryItemWornRaisesTheQuality()
 		{
 			OpenHero(1);
