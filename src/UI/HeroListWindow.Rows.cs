@@ -7,6 +7,7 @@ namespace UI
     {
         public UIGrid grid;
         public GameObject itemTemplate;
+        public ExpPillPanel expPillPanel;
         private List<GameObject> rows = new List<GameObject>();
 
         void BuildRows()
@@ -28,6 +29,12 @@ namespace UI
                 StaticData.m_curList_HeroIds_show.Add(hero.HeroId);
             }
             grid.repositionNow = true;
+        }
+
+        // The exp-pill window of the list, whose rows are the list's hero rows (ExpHeroListItem).
+        void OnExpPillClick()
+        {
+            expPillPanel.gameObject.SetActive(true);
         }
     }
 }

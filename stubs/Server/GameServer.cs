@@ -54,6 +54,7 @@ public class GameServer
 			// An advance costs no gold (the client charges none); the worn items go into the new quality.
 			case 10020: { var h = Hero(((CSAdvanceHero)req).heroId); s.equips.RemoveAll(e => e.HeroId == h.HeroId); h.HQId++; return new SCAdvanceHero(); }
 			case 10022: return Evolve(((CSEvolvementHero)req).heroId);
+			case 10024: return AddExpToHero((CSAddExpToHero)req);
 			case 10026: return Summon(((CSSummonHero)req).heroId);
 			case 10028: return BeginBattle(((CSBeginBattle)req).copyId);
 			case 10030: return EndBattle((CSEndBattle)req);
@@ -418,6 +419,25 @@ public class GameServer
 		var h = new InstPlayerHero { Id = NewId(), PId = s.player.PId, HeroId = heroId, HQId = 1, LevelId = 1, StartId = 1 };
 		s.heroes.Add(h);
 		return new SCSummonHero { hero = h, heroSkills = FirstSkills(heroId) };
+	}
+
+	// The exp pills' exp (their goods' exp) levels the hero as the client's UIHero.AddHeroExp does: each level takes its
+	// Dict_Level exp, and at the player's level the exp stops at that level's.
+	private object AddExpToHero(CSAddExpToHero r)
+	{
+		var h = Hero(r.heroId);
+		int[] goods;
+		if (r.goodsNum <= 0 || !rules.goods.TryGetValue(r.goodsId, out goods) || goods[2] != 5) throw new Refused("goods " + r.goodsId + " is no exp pill");
+		AddGoods(r.goodsId, -r.goodsNum);
+		h.Exp += goods[1] * r.goodsNum;
+		int need;
+		while (rules.heroLevelExp.TryGetValue(h.LevelId, out need) && h.Exp >= need)
+		{
+			if (h.LevelId >= s.player.PLId) { h.Exp = need; break; }
+			h.Exp -= need;
+			h.LevelId++;
+		}
+		return new SCAddExpToHero { hero = h };
 	}
 
 	// A new hero's skills: those of its first level, added to the player's.

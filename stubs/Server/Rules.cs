@@ -22,6 +22,7 @@ public class Rules
 	public readonly List<int[]> resetCosts = new List<int[]>();
 	public readonly Dictionary<int, int[]> goods = new Dictionary<int, int[]>();
 	public readonly Dictionary<int, List<int>> enchantSteps = new Dictionary<int, List<int>>();
+	public readonly Dictionary<int, int> heroLevelExp = new Dictionary<int, int>();
 	public readonly Dictionary<int, int[]> shops = new Dictionary<int, int[]>();
 	public readonly Dictionary<int, List<int[]>> shopItems = new Dictionary<int, List<int[]>>();
 	public readonly Dictionary<int, List<int[]>> shopItemNums = new Dictionary<int, List<int[]>>();
@@ -53,7 +54,8 @@ public class Rules
 			// Goods type 4 is the sweep ticket (the client's EquipmentType.SWEEP_ROULEAU).
 			Run(db, "SELECT ReCount, ReCostNum FROM Dict_Copy_ReCost_Rule ORDER BY ReCount", r => resetCosts.Add(r));
 			Run(db, "SELECT GoodsId, GTId FROM Dict_Goods", r => { if (r[1] == 4) sweepTickets.Add(r[0]); });
-			Run(db, "SELECT GoodsId, GQId, EnchantingExp FROM Dict_Goods", r => goods[r[0]] = new[] { r[1], r[2] });
+			Run(db, "SELECT GoodsId, GQId, EnchantingExp, GTId FROM Dict_Goods", r => goods[r[0]] = new[] { r[1], r[2], r[3] });
+			Run(db, "SELECT LevelId, Exp FROM Dict_Level", r => heroLevelExp[r[0]] = r[1]);
 			Run(db, "SELECT GQId, ExpNum FROM Dict_Equip_Quality_Level ORDER BY GQId, LevelNum", r => List(enchantSteps, r[0]).Add(r[1]));
 			Run(db, "SELECT Sid, ReCostType, ItemNum FROM Dict_Shop", r => shops[r[0]] = new[] { r[1], r[2] });
 			Run(db, "SELECT Sid, SIId, GoodsId, Weight, Price, CostType FROM Dict_Shop_Item ORDER BY SIId", r => List(shopItems, r[0]).Add(r));

@@ -63,6 +63,45 @@ namespace Tests.Heroes
 			Assert.False(popup.gameObject.activeSelf);
 		}
 
+		// The hero list's exp-pill window: a row held feeds the row's hero pills until let go, then the server levels it.
+		static void HoldPillRow(int heroId, System.Func<ExpHeroListItem, bool> until)
+		{
+			Assert.Equal("opened HeroList\n", Program.Command("open HeroList"));
+			Click("PageManager/HeroList/expPill");
+			GameObject row = GameObject.Find("PageManager/HeroList/expPillPanel/grid/" + heroId);
+			ExpHeroListItem item = row.GetComponent<ExpHeroListItem>();
+			UICamera.Press(row, true);
+			Pump(() => until(item), "the pills fed");
+			UICamera.Press(row, false);
+		}
+
+		[Fact]
+		public void ExpPills_HeldOnAHeroRowLevelItUp()
+		{
+			Assert.Null(GameObject.Find("PageManager/HeroList/expPillPanel/grid/3"));
+			HoldPillRow(2, row => row._reduceExpValue == 4);
+			UIHero hero = UIHero.GetHeroById(2);
+			Pump(() => hero.LevelId == 37, "the exp reply");
+			Assert.Equal(400, hero.Exp);
+			Assert.Equal(6, UIEquipment.GetEquipById(5002).Count);
+			SCBeginGame saved = Saved();
+			InstPlayerHero row = saved.playerHeros.Single(h => h.HeroId == 2);
+			Assert.Equal(new[] { 37, 400 }, new[] { row.LevelId, row.Exp });
+			Assert.Equal(6, saved.playerGoods.Single(g => g.GoodsId == 5002).Num);
+		}
+
+		// At the player's level a hero takes pills only until its bar is full, and the server keeps it there.
+		[Fact]
+		public void ExpPills_StopAtThePlayersLevel()
+		{
+			int frames = 0;
+			HoldPillRow(1, row => ++frames > 90);
+			Pump(() => UIEquipment.GetEquipById(5002).Count == 6, "the exp reply");
+			Assert.Equal(new[] { 40, 4000 }, new[] { UIHero.GetHeroById(1).LevelId, UIHero.GetHeroById(1).Exp });
+			InstPlayerHero saved = Saved().playerHeros.Single(h => h.HeroId == 1);
+			Assert.Equal(new[] { 40, 4000 }, new[] { saved.LevelId, saved.Exp });
+		}
+
 		[Fact]
 		public void Advance_WithEveryItemWornRaisesTheQuality()
 		{

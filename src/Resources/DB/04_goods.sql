@@ -34,7 +34,7 @@ INSERT INTO Dict_Goods (GoodsId,GTId,GoodsName,StackNum,SellPrice,Voiceover,Comp
 (4001,3,'青钢剑碎片',999,10,'',0,1,2,1,'mat_4001',0),
 (4002,3,'皮甲图纸',999,10,'',0,1,2,1,'mat_4002',0),
 (5001,4,'扫荡券',999,1,'',0,1,1,1,'item_5001',0),
-(5002,5,'小经验丹',999,20,'',0,1,1,1,'item_5002',0),
+(5002,5,'小经验丹',999,20,'',0,1,1,1,'item_5002',1000),
 (5003,4,'体力丹',999,20,'',0,1,2,1,'item_5003',0);
 
 INSERT INTO Dict_Goods_Prop (GPId,GoodsId,ClassId,ObjId,PropId,ValNum,LevelProp,ValType) VALUES

@@ -11,8 +11,6 @@ namespace Com.Cyvenex.H1.Communication
 	[ProtoContract] public class CSSellGoods { }
 	[ProtoContract] public class SCSellGoods { }
 	[ProtoContract] public class SCEvolvementHero { }
-	[ProtoContract] public class CSAddExpToHero { }
-	[ProtoContract] public class SCAddExpToHero { }
 	[ProtoContract] public class CSSellGoodsInShop { }
 	[ProtoContract] public class SCSellGoodsInShop { }
 	[ProtoContract] public class SCUpgradeHeroSkill { }

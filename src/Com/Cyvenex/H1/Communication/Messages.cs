@@ -41,6 +41,8 @@ namespace Com.Cyvenex.H1.Communication
 	[ProtoContract] public class CSAdvanceHero { [ProtoMember(1)] public int heroId; }
 	[ProtoContract] public class SCAdvanceHero { [ProtoMember(1)] public List<InstHeroSkill> heroSkills = new List<InstHeroSkill>(); }
 	[ProtoContract] public class CSEvolvementHero { [ProtoMember(1)] public int heroId; }
+	[ProtoContract] public class CSAddExpToHero { [ProtoMember(1)] public int heroId; [ProtoMember(2)] public int goodsId; [ProtoMember(3)] public int goodsNum; }
+	[ProtoContract] public class SCAddExpToHero { [ProtoMember(1)] public InstPlayerHero hero; }
 	[ProtoContract] public class CSSummonHero { [ProtoMember(1)] public int heroId; }
 	[ProtoContract] public class SCSummonHero { [ProtoMember(1)] public InstPlayerHero hero; [ProtoMember(2)] public List<InstHeroSkill> heroSkills = new List<InstHeroSkill>(); }
 	[ProtoContract] public class CSBeginBattle { [ProtoMember(1)] public int copyId; }
