@@ -108,6 +108,20 @@ public static class BoxManager
         AddButton(CreateBox("NewOpenFuncWindow", Com.Cyvenex.H1.Blo.DictUserGuideBlo.GetDictUserGuideByUGId(userGuideId).operateName), "Confirm", LanguageTools.GetText(2010), null);
     }
 
+    // The team's level-up popup from its prefab with the new level's values: the level table's hero level limit, power cap and
+    // gold finger uses, the player's power, the priced arena purchases, the VIP table's copy resets, the functions unlocked.
+    public static void ShowTeamLevelUpWindow(int oldLevel, int newLevel)
+    {
+        GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("UI/TeamLevelUpPopWindow"));
+        go.transform.parent = Root;
+        Com.Cyvenex.H1.DbModel.DictPlayerLevel row = Com.Cyvenex.H1.Blo.DictPlayerLevelBlo.GetPlayerLevelData(newLevel);
+        int resets = Com.Cyvenex.H1.Blo.DictVIPDataBlo.GetVipCount(StaticData.userData.VipLevel, 0, 59);
+        go.GetComponent<TeamLevelUpPopWindow>().Init(newLevel, row.HeroLevLimit, StaticData.userData.Power, row.Power,
+            Com.Cyvenex.H1.Blo.DictPlayerLevelBlo.GetPlayerGoldFingerNumByLevel(newLevel),
+            StaticData.buyPvpCountCostDic == null ? 0 : StaticData.buyPvpCountCostDic.Count, resets, resets,
+            Com.Cyvenex.H1.Blo.DictUserGuideBlo.GetUnlockUserGuideModelsByLevel(oldLevel, newLevel));
+    }
+
     public static void ShowShopOpenWindow(int shopId)
     {
         AddButton(CreateBox("ShopOpenWindow", shopId.ToString()), "Confirm", LanguageTools.GetText(2010), null);

@@ -100,9 +100,27 @@ public partial class UserData
     public void SetBuySkillPointPerNum(string num) { buySkillPointPerNum = num; }
     public void SetLevLimit(string limit) { levLimit = limit; }
 
+    // The won stage's exp is the player's total: the level is the last of Dict_Player_Level whose exp it has passed; a rise
+    // shows the team's level-up popup.
     public static void OnBattleOverHandler(object msg)
     {
-        if (StaticData.playerExp >= 0) StaticData.userData.Exp = StaticData.playerExp;
+        if (StaticData.playerExp < 0) return;
+        UserData user = StaticData.userData;
+        user.Exp = StaticData.playerExp;
+        int oldLevel = user.PLId, total = 0;
+        Com.Cyvenex.H1.DbModel.DictPlayerLevel row;
+        for (int level = 1; level < user.PLId; level++)
+        {
+            if ((row = Com.Cyvenex.H1.Blo.DictPlayerLevelBlo.GetPlayerLevelData(level)) == null) return;
+            total += row.LevUpExp;
+        }
+        while ((row = Com.Cyvenex.H1.Blo.DictPlayerLevelBlo.GetPlayerLevelData(user.PLId)) != null
+            && Com.Cyvenex.H1.Blo.DictPlayerLevelBlo.GetPlayerLevelData(user.PLId + 1) != null && user.Exp >= total + row.LevUpExp)
+        {
+            total += row.LevUpExp;
+            user.PLId++;
+        }
+        if (user.PLId > oldLevel) BoxManager.ShowTeamLevelUpWindow(oldLevel, user.PLId);
     }
 
     public static void OnVIPLevelChange(object msg)

@@ -32,6 +32,7 @@ namespace UI
                 return;
             }
             SCJumpBattle reply = (SCJumpBattle)packet.ServerPak;
+            int level = StaticData.userData.PLId;
             StaticData.userData.SetData(reply.player);
             StaticData.userData.SetData(reply.economy);
             StaticData.subCopy_dic[copyId].CurrentTimes += reply.battles.Count;
@@ -43,6 +44,10 @@ namespace UI
                 block.transform.localPosition = new Vector3(0, -top, 0);
                 block.InitBR(battle.drops);
                 top += block.GetItemHeight();
+            }
+            if (StaticData.userData.PLId > level)
+            {
+                BoxManager.ShowTeamLevelUpWindow(level, StaticData.userData.PLId);
             }
         }
     }

@@ -509,7 +509,7 @@ public class GameServer
 		{
 			var battle = new SCEndBattle { drops = Drops(r.copyId), playerExpStr = (s.player.Exp + copy[1]) + "|" + s.player.Exp };
 			c.Times++;
-			s.player.Exp += copy[1];
+			GainExp(copy[1]);
 			s.economy.Gold += copy[2];
 			foreach (var d in battle.drops) AddGoods(d.goodsId, d.goodsNum);
 			reply.battles.Add(battle);
@@ -532,12 +532,30 @@ public class GameServer
 		{
 			int[] copy = rules.copies[r.copyId];
 			c.BestStar = Math.Max(c.BestStar, Math.Max(1, 3 - r.battleHeros.Count(h => h.isDead == 1)));
-			s.player.Exp += copy[1];
+			GainExp(copy[1]);
 			s.economy.Gold += copy[2];
 			foreach (var d in battleDrops) { AddGoods(d.goodsId, d.goodsNum); reply.drops.Add(d); }
 		}
 		reply.playerExpStr = s.player.Exp + "|" + oldExp;
 		return reply;
+	}
+
+	// The player's exp is the total gained: each level of Dict_Player_Level takes its LevUpExp to the next, where the table has it.
+	private void GainExp(int exp)
+	{
+		s.player.Exp += exp;
+		int total = 0;
+		int row;
+		for (int level = 1; level < s.player.PLId; level++)
+		{
+			if (!rules.playerLevels.TryGetValue(level, out row)) return;
+			total += row;
+		}
+		while (rules.playerLevels.TryGetValue(s.player.PLId, out row) && rules.playerLevels.ContainsKey(s.player.PLId + 1) && s.player.Exp >= total + row)
+		{
+			total += row;
+			s.player.PLId++;
+		}
 	}
 
 	private object UpgradeSkill(long ihsId)

@@ -23,6 +23,7 @@ public class Rules
 	public readonly Dictionary<int, int[]> goods = new Dictionary<int, int[]>();
 	public readonly Dictionary<int, List<int>> enchantSteps = new Dictionary<int, List<int>>();
 	public readonly Dictionary<int, int> heroLevelExp = new Dictionary<int, int>();
+	public readonly Dictionary<int, int> playerLevels = new Dictionary<int, int>();
 	public readonly Dictionary<int, int[]> shops = new Dictionary<int, int[]>();
 	public readonly Dictionary<int, List<int[]>> shopItems = new Dictionary<int, List<int[]>>();
 	public readonly Dictionary<int, List<int[]>> shopItemNums = new Dictionary<int, List<int[]>>();
@@ -56,6 +57,7 @@ public class Rules
 			Run(db, "SELECT GoodsId, GTId FROM Dict_Goods", r => { if (r[1] == 4) sweepTickets.Add(r[0]); });
 			Run(db, "SELECT GoodsId, GQId, EnchantingExp, GTId FROM Dict_Goods", r => goods[r[0]] = new[] { r[1], r[2], r[3] });
 			Run(db, "SELECT LevelId, Exp FROM Dict_Level", r => heroLevelExp[r[0]] = r[1]);
+			Run(db, "SELECT PLId, LevUpExp FROM Dict_Player_Level", r => playerLevels[r[0]] = r[1]);
 			Run(db, "SELECT GQId, ExpNum FROM Dict_Equip_Quality_Level ORDER BY GQId, LevelNum", r => List(enchantSteps, r[0]).Add(r[1]));
 			Run(db, "SELECT Sid, ReCostType, ItemNum FROM Dict_Shop", r => shops[r[0]] = new[] { r[1], r[2] });
 			Run(db, "SELECT Sid, SIId, GoodsId, Weight, Price, CostType FROM Dict_Shop_Item ORDER BY SIId", r => List(shopItems, r[0]).Add(r));

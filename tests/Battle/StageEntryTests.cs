@@ -108,12 +108,29 @@ namespace Tests.Battle
 			Assert.Equal(before.playerBaseInfo.Exp + 10, after.playerBaseInfo.Exp);
 			Assert.Equal(StaticData.playerExp, after.playerBaseInfo.Exp);
 			Assert.Equal(before.playerEconomy.Gold + 100, after.playerEconomy.Gold);
+			// Its exp takes the player past level 40's (Dict_Player_Level): the popup has level 41's values.
+			Assert.Equal(new[] { 41, 41 }, new[] { after.playerBaseInfo.PLId, StaticData.userData.PLId });
+			TeamLevelUpPopWindow popup = GameObject.Find("BoxRoot/TeamLevelUpPopWindow(Clone)").GetComponent<TeamLevelUpPopWindow>();
+			Assert.Equal(new[] { "41", "46", "142", "21" }, new[] { popup.labelLevelAfter.text, popup.labelLevelValueAfter.text, popup.labelMaxComradeValueAfter.text, popup.labelCopperCapacityValueAfter.text });
 			foreach (KeyValuePair<int, int> drop in drops)
 				Assert.Equal(Goods(before, drop.Key) + drop.Value, Goods(after, drop.Key));
 
 			manager._battleUI.winPanel.SendMessage("OnClick");
 			Pump(() => !ManagerController.Instance.inBattle, "the way back to the pages");
 			Assert.False(manager.gameObject.activeSelf);
+		}
+
+		// A total past two levels' exp raises both, and the popup names the functions the levels between unlock.
+		[Fact]
+		public void AWinPastTwoLevelsShowsTheFunctionsTheyUnlock()
+		{
+			StaticData.userData.PLId = 4;
+			StaticData.playerExp = 200 + 400 + 600 + 800 + 1000;
+			UserData.OnBattleOverHandler(null);
+			Assert.Equal(6, StaticData.userData.PLId);
+			TeamLevelUpPopWindow popup = GameObject.Find("BoxRoot/TeamLevelUpPopWindow(Clone)").GetComponent<TeamLevelUpPopWindow>();
+			Assert.Equal("6", popup.labelLevelAfter.text);
+			Assert.Equal("精炼 竞技场 ", popup.openFunctionValue.text);
 		}
 
 		[Fact]

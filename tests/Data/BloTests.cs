@@ -124,7 +124,7 @@ namespace Tests.Data
         [Fact]
         public void PlayerLevel_MaxAndGoldFinger()
         {
-            Assert.Equal(10, DictPlayerLevelBlo.GetPlayerMaxLevel());
+            Assert.Equal(41, DictPlayerLevelBlo.GetPlayerMaxLevel());
             Assert.Equal(3, DictPlayerLevelBlo.GetPlayerGoldFingerNumByLevel(4));
             Assert.Equal(0, DictPlayerLevelBlo.GetPlayerGoldFingerNumByLevel(99));
         }
