@@ -1,3 +1,4 @@
+using System.Linq;
 using Tests.Mineral;
 using UI;
 using UnityEngine;
@@ -5,7 +6,8 @@ using Xunit;
 
 namespace Tests.Expedition
 {
-	// The world boss shop (Dict_Shop 27): four of its six goods, each priced 160 to 300 rubies; the player holds 300.
+	// The world boss shop (Dict_Shop 27): four of its six goods, each priced 160 to 300 rubies; the player holds 300, so past
+	// the cheapest of four (at most 200) a refresh (10) can be paid.
 	public class ShopTests : ModeTest
 	{
 		private static ShopBase Open()
@@ -30,7 +32,7 @@ namespace Tests.Expedition
 			ShopBase page = PageManager.instance.m_currentPage.GetComponent<ShopBase>();
 			Pump(() => page.grid.transform.childCount == 4, "the shop's goods");
 			ShopData shop = StaticData.shops[Constant.WORLD_BOSS_SHOP_ID];
-			ShopItemData item = shop.ItemDatas[0];
+			ShopItemData item = shop.ItemDatas.OrderBy(i => i.Price).First();
 			int ruby = StaticData.userData.Ruby;
 			Assert.Equal(UIEquipment.GetEquipById(item.ItemId).name, Row(page, item).transform.Find("name").GetComponent<UILabel>().text);
 			Assert.Equal("10", page.refreshCost.text);
