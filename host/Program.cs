@@ -42,6 +42,7 @@ public static class Program
                 case "--resources": resources = args[i + 1]; break;
                 case "--server": server = args[i + 1]; break;
                 case "--platform": SDKTools.m_iPlatformId = int.Parse(args[i + 1]); break;
+                case "--sdk": SDKTools.sdkType = int.Parse(args[i + 1]); break;
                 default: throw new ArgumentException("Unknown option " + args[i]);
             }
         }
@@ -64,8 +65,8 @@ public static class Program
         login.AddComponent<LoginUI>();
         // The login scene's notice board.
         Part(login, typeof(Publisher));
-        // The lobby scene is missing: its guide (a tagged object), scrolling notice, timed-task tick, chat panel and debug skill
-        // upgrader stand here.
+        // The lobby scene is missing: its guide (a tagged object), scrolling notice, timed-task tick, chat panel, settings panel's
+        // user centre and debug skill upgrader stand here.
         GameObject guide = PlayerLoop.Placeholder("GuideManager");
         guide.tag = "GuideManager";
         guide.AddComponent<UI.GuideManager>();
@@ -73,6 +74,7 @@ public static class Program
         Part(lobby, typeof(UI.Marquee));
         Part(lobby, typeof(UI.StateTick));
         Part(lobby, typeof(ChatPage));
+        Part(lobby, typeof(UserCenterCtrl));
         Part(lobby, typeof(UI.SkillUpTest));
         PlayerLoop.RunFrame();
     }

@@ -90,6 +90,24 @@ namespace Tests.Services
 			Assert.False(again.Value);
 		}
 
+		// The lobby's user centre shows the buttons of the SDK stand-in's type: type 2 all three, whose share button opens the share
+		// box; a type it does not know hides them.
+		[Fact]
+		public void TheUserCentreShowsTheButtonsOfTheSdksType()
+		{
+			SDKTools.sdkType = 2;
+			UserCenterCtrl centre = PlayerLoop.Placeholder("UserCenterCtrl").AddComponent<UserCenterCtrl>();
+			Assert.Equal(LanguageTools.GetText(2861), centre.labelUserCenter.text);
+			Assert.True(centre.userCenterBtn.activeSelf && centre.feedbackBtn.activeSelf && centre.socialBtn.activeSelf);
+			UICamera.Click(centre.socialBtn);
+			Assert.NotNull(Tests.Start.StartHelper.Box("ShareBox(Clone)"));
+
+			SDKTools.sdkType = 0;
+			centre.gameObject.SetActive(false);
+			centre.gameObject.SetActive(true);
+			Assert.False(centre.userCenterBtn.activeSelf || centre.feedbackBtn.activeSelf || centre.socialBtn.activeSelf);
+		}
+
 		private static ChatSharePVPBox SharedBox()
 		{
 			return GameObject.Find("BoxRoot").GetComponentsInChildren<ChatSharePVPBox>().Last();

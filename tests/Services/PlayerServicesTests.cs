@@ -149,8 +149,11 @@ namespace Tests.Services
 			ActivityPage page = Open<ActivityPage>("ActivityPage");
 			Pump(() => page.GetComponentsInChildren<Activity.ActivityTypeButn>().Length == 1, "the activity list");
 			Assert.Equal("First charge", page.activityTitle.GetComponent<UILabel>().text);
-			Assert.Equal("[000000]Charge once for 100 rubies.[-]", page.describe.GetComponent<UILabel>().text);
+			Assert.Equal("[000000]Charge once for 100 rubies and a 铁剑.[-]", page.describe.GetComponent<UILabel>().text);
 			Assert.Equal("0/1", page.scheduleText.GetComponent<UILabel>().text);
+			// Its rewards: the rubies as a currency, the sword as goods with its icon.
+			Assert.Equal("UI_yuanbao_little", page.moneyGrid.GetComponentInChildren<MoneyItem>().icon.GetComponent<UISprite>().spriteName);
+			Assert.Equal("equip_2001", page.goodGrid.GetComponentInChildren<GoodItem>().icon.spriteName);
 		}
 
 		// player.json's tasks: 3 finished (3000 gold and ten of 虚竹's soul stones), 1 not.
