@@ -305,8 +305,8 @@ public class GameServer
 	{
 		var g = s.goods.FirstOrDefault(x => x.GoodsId == goodsId);
 		if (g == null) s.goods.Add(g = new InstPlayerGoods { Id = NewId(), GoodsId = goodsId });
+		if (g.Num + num < 0) throw new Refused("not enough goods " + goodsId);
 		g.Num += num;
-		if (g.Num < 0) throw new Refused("not enough goods " + goodsId);
 	}
 
 	/// <summary>Class 0 is a player prop (id 1 gold, 2 ruby, 3 power); any other class is goods of that id.</summary>
