@@ -101,10 +101,10 @@ public partial class UserData
     public void SetLevLimit(string limit) { levLimit = limit; }
 
     // The won stage's exp is the player's total: the level is the last of Dict_Player_Level whose exp it has passed; a rise
-    // shows the team's level-up popup.
+    // shows the team's level-up popup. As for the heroes' exp (UIHero.OnBattleOverHandler), a battle of no stage gives none.
     public static void OnBattleOverHandler(object msg)
     {
-        if (StaticData.playerExp < 0) return;
+        if (StaticData.playerExp < 0 || StaticData.IsFightOutCome) return;
         UserData user = StaticData.userData;
         user.Exp = StaticData.playerExp;
         int oldLevel = user.PLId, total = 0;

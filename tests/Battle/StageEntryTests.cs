@@ -125,6 +125,7 @@ namespace Tests.Battle
 		public void AWinPastTwoLevelsShowsTheFunctionsTheyUnlock()
 		{
 			StaticData.userData.PLId = 4;
+			StaticData.levelData.targetCopyType = CopyType.LEVEL;
 			StaticData.playerExp = 200 + 400 + 600 + 800 + 1000;
 			UserData.OnBattleOverHandler(null);
 			Assert.Equal(6, StaticData.userData.PLId);
