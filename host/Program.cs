@@ -9,7 +9,7 @@ using UnityEngine;
 
 public static class Program
 {
-    private static readonly string[] ScreenRoots = { "Login", "Lobby", "PageManager", "BoxRoot", "DescManager", "BattleManager(Clone)" };
+    private static readonly string[] ScreenRoots = { "Login", "Lobby", "GuideManager", "PageManager", "BoxRoot", "DescManager", "BattleManager(Clone)" };
 
     public static int Main(string[] args)
     {
@@ -197,6 +197,7 @@ public static class Program
         if (label != null) text.Append("  label=\"").Append(label.text).Append('"');
         UISprite sprite = Get<UISprite>(t);
         if (sprite != null) text.Append("  sprite=").Append(sprite.spriteName);
+        if (sprite != null && !string.IsNullOrEmpty(sprite.atlasName)) text.Append("  atlas=").Append(sprite.atlasName);
         UIInput input = Get<UIInput>(t);
         if (input != null) text.Append("  input=\"").Append(input.value).Append('"');
         UISlider slider = Get<UISlider>(t);

@@ -4,6 +4,9 @@ namespace UI
 {
     public partial class GuideManager
     {
+        // The atlas of the guide's portrait (NewHandGuideGirl).
+        const string GIRL_ATLAS = "GuideGirl";
+
         public static GuideManager _mInstance { get { return Instance; } }
         public static GuideManager ࡼ { get { return Instance; } }
 

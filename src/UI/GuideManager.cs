@@ -274,6 +274,8 @@ namespace UI
             float height = target.GetComponent<BoxCollider>().size.y;
 
             LocalCover.GetComponent<CoverSprites>().ShowForceWithWord(target.transform, isUp, new Rect(x, y, width, height), tip, offSet, stop);
+            LocalGuide.SetActive(true);
+            LocalGuide.GetComponent<NewHandGuideGirl>().Init(GIRL_ATLAS, tip);
         }
         public void ShowGuide(Transform indicatedTransform, string tip, Vector3 tipOffset, bool isTipOriented, bool isShowTip)
         {

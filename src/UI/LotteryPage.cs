@@ -20,6 +20,7 @@ namespace UI
         protected override void DoOpen()
         {
             boxTemplate.SetActive(false);
+            GuideManager.Instance.ActionGuide();
             NetManager.Instance.SendHttp(10076, new CSAskBoxList(), OnAskBoxList, true);
         }
 

@@ -395,14 +395,16 @@ public class GameServer
 
 	private object BeginGame(CSBeginGame r)
 	{
-		if (!s.accounts.Any(x => x.id == r.accountId)) throw new Refused("not logged in");
+		var a = s.accounts.FirstOrDefault(x => x.id == r.accountId);
+		if (a == null) throw new Refused("not logged in");
 		if (!s.zones.Any(z => z.zoneId == r.zoneId && z.status > 0)) throw new Refused("zone " + r.zoneId + " closed");
+		begun = a;
 		return new SCBeginGame
 		{
 			serverTime = Now, playerBaseInfo = s.player, playerEconomy = s.economy, playerCopys = s.copys, playerGoods = s.goods,
 			playerHeros = s.heroes, heroEquip = s.equips, heroSkills = s.skills, playerMailboxs = s.mails, playerMailAccessorys = s.mailAccessories,
 			specialShopStr = s.specialShopStr, rewardItem = s.signRewards, playerTask = s.tasks, instGameConfigs = s.configs, chargeList = s.recharge,
-			playerExtendsProps = s.props, guide = s.guide, union = s.union ?? new UnionShow(), autoFightLimit = s.Cost("autoFightLimit"),
+			playerExtendsProps = s.props, guide = a.guide, union = s.union ?? new UnionShow(), autoFightLimit = s.Cost("autoFightLimit"),
 		};
 	}
 
@@ -908,11 +910,14 @@ public class GameServer
 		return new SCApplyUnion { noUnionShow = new UnionShow() };
 	}
 
+	private Account begun;
 	private object ChangeGuide(CSChangeUserGuide r)
 	{
-		if (r.type == 1) { s.guide.ActionId = r.num; s.guide.ActionFlag = true; }
-		else { s.guide.LevelId = r.num; s.guide.LevelFlag = true; }
-		return new SCChangeUserGuide { guide = s.guide };
+		if (begun == null) throw new Refused("no game begun");
+		var guide = begun.guide;
+		if (r.type == 1) { guide.ActionId = r.num; guide.ActionFlag = true; }
+		else { guide.LevelId = r.num; guide.LevelFlag = true; }
+		return new SCChangeUserGuide { guide = guide };
 	}
 
 	private IEnumerable<WorldBossRankInfo> Ranked()

@@ -4,7 +4,8 @@ using System.IO;
 using System.Text.Json;
 using Com.Cyvenex.H1.Communication;
 
-public class Account { public long id; public string account = ""; public string password = ""; }
+// An account's player has a guide of its own: a new account starts it from its first action.
+public class Account { public long id; public string account = ""; public string password = ""; public InstPlayerUserGuide guide = new InstPlayerUserGuide(); }
 public class BoardItem { public string title = ""; public string category = ""; public string date = ""; public string content = ""; }
 public class Board { public string title = ""; public List<BoardItem> items = new List<BoardItem>(); }
 public class Rival { public PlayerInfoItem info = new PlayerInfoItem(); public List<HeroInfo> heroes = new List<HeroInfo>(); }
@@ -33,7 +34,6 @@ public class PlayerState
 	public List<ReChargeList> recharge = new List<ReChargeList>();
 	public List<PlatformRechargeLog> orders = new List<PlatformRechargeLog>();
 	public List<InstPlayerExtendsProp> props = new List<InstPlayerExtendsProp>();
-	public InstPlayerUserGuide guide = new InstPlayerUserGuide();
 	public string specialShopStr = "";
 	public Dictionary<int, List<ShopItem>> shops = new Dictionary<int, List<ShopItem>>();
 	public Dictionary<int, int> shopRefreshes = new Dictionary<int, int>();

@@ -125,10 +125,41 @@ namespace Tests.Services
 			return go.AddComponent<GuideManager>();
 		}
 
+		// A newly registered account begins with its guide not done: opening the town reports its first action, then each opening
+		// of the town and the lottery shows the next action's step with the guide's portrait and line, until that action is
+		// reported too and the server holds it.
+		[Fact]
+		public void ANewAccountIsLedThroughTheGuidesFirstStepsAsTheTownAndTheLotteryOpen()
+		{
+			Com.Cyvenex.H1.Communication.SCRegister account = null;
+			NetManager.Instance.SendHttp(10006, new Com.Cyvenex.H1.Communication.CSRegister { account = "newcomer", password = "pw" }, (packet, ok) => account = (Com.Cyvenex.H1.Communication.SCRegister)packet.csb);
+			Pump(() => account != null, "the registration");
+			Tests.Start.StartHelper.BeginGame(account.accountId);
+			Assert.Equal(0, StaticData.userData.guideInfo.actionId);
+			GuideManager guide = Guide();
+			Program.Command("open Town");
+			Pump(() => StaticData.userData.guideInfo.actionId == 1, "the first action's report");
+			NewHandGuideGirl girl = guide.LocalGuide.GetComponent<NewHandGuideGirl>();
+			foreach (var step in new[] { Tuple.Create("Town", 1201), Tuple.Create("LotteryUI", 1202), Tuple.Create("LotteryUI", 0), Tuple.Create("LotteryUI", 1203) })
+			{
+				Program.Command("open " + step.Item1);
+				Assert.Equal(step.Item2 != 0, guide.LocalGuide.activeSelf);
+				if (step.Item2 != 0)
+					Assert.Equal(LanguageTools.GetText(step.Item2), girl.Text.text);
+			}
+			Program.Command("open LotteryUI");
+			Pump(() => StaticData.userData.guideInfo.actionId == 2, "the second action's report");
+			Com.Cyvenex.H1.Communication.SCBeginGame again = null;
+			NetManager.Instance.SendHttp(10010, new Com.Cyvenex.H1.Communication.CSBeginGame { accountId = account.accountId, zoneId = 1 }, (packet, ok) => again = (Com.Cyvenex.H1.Communication.SCBeginGame)packet.csb);
+			Pump(() => again != null, "the account's game");
+			Assert.Equal(2, again.guide.ActionId);
+		}
+
 		[Fact]
 		public void TheGuidesProgressReachesTheServerAndStartsTheNextActionAtStepZero()
 		{
 			GuideManager guide = Guide();
+			StaticData.userData.guideInfo = new UIUserGuide(0, 0, 0, false);
 			guide.LocalGuideStep = 3;
 			guide.ActionGuide();
 			Pump(() => StaticData.userData.guideInfo.actionId == 1, "the server's guide reply");

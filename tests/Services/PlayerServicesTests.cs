@@ -186,6 +186,7 @@ namespace Tests.Services
 		[Fact]
 		public void TheLotteryShowsEachBoxsFreeDrawsCooldownAndCost()
 		{
+			Tests.Selection.PagePrefab.Lobby();
 			Do("open LotteryUI");
 			Pump(() => GameObject.Find("PageManager/LotteryUI/grid/2") != null, "the player's boxes");
 			Do("wait 1");

@@ -38,10 +38,10 @@ namespace Tests.Start
 		}
 
 		// What the login does once a zone is chosen (LoginLogic.BeginGame and EnterGame): 10010, the base data build, the saved teams.
-		public static void BeginGame()
+		public static void BeginGame(long accountId = 1)
 		{
 			Com.Cyvenex.H1.Communication.SCBeginGame reply = null;
-			NetManager.Instance.SendHttp(10010, new Com.Cyvenex.H1.Communication.CSBeginGame { accountId = 1, zoneId = 1 }, (p, ok) => reply = (Com.Cyvenex.H1.Communication.SCBeginGame)p.csb);
+			NetManager.Instance.SendHttp(10010, new Com.Cyvenex.H1.Communication.CSBeginGame { accountId = accountId, zoneId = 1 }, (p, ok) => reply = (Com.Cyvenex.H1.Communication.SCBeginGame)p.csb);
 			Pump(() => reply != null, "the begin-game reply");
 			StaticData.ResetSdyncInit();
 			NetManager.Instance.StartCoroutine(StaticData.AsycInitBaseData(reply));
