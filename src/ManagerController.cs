@@ -2,13 +2,15 @@ using Battle;
 using UnityEngine;
 
 // Switches between the pages and the battle: the pages call UIToBattle once the battle data is
-// set, and the battle's END state calls BattleToUI.
+// set, and the battle's END state calls BattleToUI. The battle covers the page it starts from as a
+// page does: hidden while it plays, shown and reopened after it.
 public class ManagerController
 {
     public const string BATTLE_PREFAB = "Battle/BattleManager";
     private static ManagerController instance;
     public BattleManager battleManager;
     public bool inBattle;
+    private GameObject coveredPage;
 
     public static ManagerController Instance
     {
@@ -39,6 +41,8 @@ public class ManagerController
             battleManager = battleObject.GetComponent<BattleManager>();
         }
         inBattle = true;
+        coveredPage = PageManager.GetInstance().m_currentPage;
+        if (coveredPage != null) coveredPage.SetActive(false);
         battleManager.gameObject.SetActive(true);
         battleManager.StartBattle();
     }
@@ -50,6 +54,12 @@ public class ManagerController
         {
             battleManager.EndBattle();
             battleManager.gameObject.SetActive(false);
+        }
+        if (coveredPage != null)
+        {
+            coveredPage.SetActive(true);
+            coveredPage.GetComponent<Page>().DoReopen();
+            coveredPage = null;
         }
     }
 }

@@ -193,7 +193,8 @@ public class GameServer
 			case 10230:
 			{
 				var r = (CSBuyBattleBuff)req;
-				int price = s.Cost("bossBuff" + r.buffId);
+				// The client's prices, which the page shows and takes off the player's rubies.
+				int price = r.buffId == 1 ? UI.WorldBossData.m_NormalBuffDiamondPrice : r.buffId == 2 ? UI.WorldBossData.m_SuperBuffDiamondPrice : 0;
 				if (price <= 0) throw new Refused("no buff " + r.buffId);
 				if (r.buffId <= s.bossState.playerBuff) throw new Refused("buff " + r.buffId + " already bought");
 				Pay("Ruby", price);

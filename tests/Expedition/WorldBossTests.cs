@@ -71,6 +71,11 @@ namespace Tests.Expedition
 			Pump(() => StaticData.worldBossData.buffState == BUFF_STATE.ALL, "the super buff");
 
 			Assert.Equal(ruby - WorldBossData.m_NormalBuffDiamondPrice - WorldBossData.m_SuperBuffDiamondPrice, StaticData.myPlayerInfo.Ruby);
+			// The server took the prices the page showed.
+			Com.Cyvenex.H1.Communication.SCRefreshData server = null;
+			NetManager.Instance.SendHttp(10196, new Com.Cyvenex.H1.Communication.CSRefreshData(), (p, ok) => server = (Com.Cyvenex.H1.Communication.SCRefreshData)p.csb, true);
+			Pump(() => server != null, "the server's economy");
+			Assert.Equal(StaticData.myPlayerInfo.Ruby, server.playerEconomy.Ruby);
 			Enter();
 			Assert.Equal(BUFF_STATE.ALL, StaticData.worldBossData.buffState);
 		}
@@ -159,6 +164,28 @@ namespace Tests.Expedition
 			Assert.True(page.m_RuleWindow.activeSelf);
 			Click(page, "m_RuleWindow/Close");
 			Assert.False(page.m_RuleWindow.activeSelf);
+		}
+
+		// The hook fights the saved team from the page itself; the battle covers the page, which comes back refreshed: the
+		// server's damage, the cooldown instead of the challenge.
+		[Fact]
+		public void AHookBattleBringsThePageBackWithTheDamageInItsCooldown()
+		{
+			WorldBossPage page = Enter();
+			StaticData.worldBossCamp = new List<int> { 1, 2 };
+			Click(page, "Hook");
+			Click(page, "m_HookWindow/Normal");
+			Pump(() => ManagerController.Instance.inBattle, "the hook's battle");
+			Assert.False(page.gameObject.activeSelf);
+			BattleManager manager = ManagerController.Instance.battleManager;
+			Pump(() => manager._curFieldState != null && manager._curFieldState.mState == BattleStateType.RESULT && manager._battleUI.winPanel.activeSelf, "the result screen");
+			UICamera.Click(manager._battleUI.winPanel);
+			string damage = string.Format(LanguageTools.GetText(4714), 50 * (UIHero.GetHeroById(1).Level + UIHero.GetHeroById(2).Level));
+			Pump(() => page.m_RankDamageList[1].text == damage, "the refreshed page");
+			StaticData.Hook_Worldboss_Type = WorldBossAutoType.NONE;
+
+			Assert.False(page.m_ChallengeButton.activeSelf);
+			Assert.True(page.m_DeadInfo.activeSelf);
 		}
 
 		// The challenge button's team page, two of the player's heroes, the battle against the boss until its result, and the
