@@ -47,7 +47,7 @@ namespace UI
             this.mBeforeStrValue.text = strGrowthById.ToString("f2");
             this.mBeforeIntValue.text = intGrowthById.ToString("f2");
             this.mBeforeAgiValue.text = aGIGrowthById.ToString("f2");
-            // Level times the gap between the current attribute and that growth, e.g. level 10,
+            // Level times the gap between the current growth and that growth, e.g. level 10,
             // Str 3.50, growth 3.00 gives 5.00.
             float num4 = hero.Level * (hero.Str - strGrowthById);
             float num5 = hero.Level * (hero.Int - intGrowthById);

@@ -117,9 +117,9 @@ namespace UI
         public int Defense { get { return (int)(PhysicmiraViose + PhysicmiraVioseAdd); } }
         public int Speed { get { return (int)(Agility + AgilityAdd); } }
         public float Power { get { return Strength; } }
-        public float Str { get { return Strength; } }
-        public float Int { get { return Intelligence; } }
-        public float Agi { get { return Agility; } }
+        public float Str { get { return StrengthGrowth; } }
+        public float Int { get { return IntelligenceGrowth; } }
+        public float Agi { get { return AgilityGrowth; } }
         public long PlayerId { get { return StaticData.PlayerInfo.PlayerId; } }
         public float addPowerValue { get { return StrengthAdd; } }
         public float addAgilityValue { get { return AgilityAdd; } }

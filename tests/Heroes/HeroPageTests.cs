@@ -141,6 +141,9 @@ namespace Tests.Heroes
 			ClickConfirm();
 			Pump(() => IsOpen("EvolveSuccessPage"), "the evolve page");
 			Assert.Equal(new[] { 2, 0, 40000 }, new[] { UIHero.GetHeroById(1).StarLevel, UIEquipment.GetEquipById(3001).Count, StaticData.userData.Gold });
+			// The page sets the strength growth of the first star against the second's.
+			EvolveSuccessWindow window = PageManager.GetInstance().m_currentPage.GetComponent<EvolveSuccessPage>().mEvolveSuccessWindow;
+			Assert.Equal(new[] { "2.30", "2.80" }, new[] { window.mBeforeStrValue.text, window.mAfterStrValue.text });
 			SCBeginGame saved = Saved();
 			Assert.Equal(2, saved.playerHeros.Single(h => h.HeroId == 1).StartId);
 			Assert.Equal(40000, saved.playerEconomy.Gold);
