@@ -25,6 +25,8 @@ namespace UI
             copyData = data;
             if (data == null)
                 return false;
+            if (nameLabel != null)
+                nameLabel.text = data.CopyName;
             if (powerLabel != null)
                 powerLabel.text = data.CopyNeedPower.ToString();
             RefreshSweepCount();
@@ -103,7 +105,7 @@ namespace UI
         {
             heroId = id;
             if (nameLabel != null)
-                nameLabel.text = id.ToString();
+                nameLabel.text = Com.Cyvenex.H1.Blo.DictHeroDataBlo.GetDictHeroByHeroId(id).name;
         }
     }
 
@@ -116,6 +118,8 @@ namespace UI
         public void InitItem(int id)
         {
             goodsId = id;
+            if (icon != null && UIEquipment.GetEquipById(id) != null)
+                icon.spriteName = UIEquipment.GetEquipById(id).Icon;
         }
     }
 

@@ -495,17 +495,18 @@ public class GameServer
 		return list;
 	}
 
-	// Each sweep is a won fight without the fight: the copy's power, an attempt, its exp, gold and drops; it uses a sweep
-	// ticket, or a ruby where the player holds too few tickets.
+	// Each sweep is a won fight without the fight: the copy's power, an attempt of the day's (none where the copy has no
+	// limit), its exp, gold and drops; it uses a sweep ticket, or a ruby where the player holds too few tickets.
 	private object Sweep(CSJumpBattle r)
 	{
 		int[] copy;
 		if (!rules.copies.TryGetValue(r.copyId, out copy) || r.times <= 0) throw new Refused("no copy " + r.copyId);
+		var c = s.copys.FirstOrDefault(x => x.CId == r.copyId);
+		if (copy[3] > 0 && (c == null ? 0 : c.Times) + r.times > copy[3]) throw new Refused("copy " + r.copyId + " has too few attempts left");
 		var ticket = s.goods.FirstOrDefault(g => rules.sweepTickets.Contains(g.GoodsId) && g.Num >= r.times);
 		if (ticket == null && s.economy.Ruby < r.times) throw new Refused("not enough Ruby");
 		Pay("Power", copy[0] * r.times);
 		if (ticket != null) ticket.Num -= r.times; else Pay("Ruby", r.times);
-		var c = s.copys.FirstOrDefault(x => x.CId == r.copyId);
 		if (c == null) s.copys.Add(c = new InstPlayerCopy { Id = NewId(), CId = r.copyId });
 		var reply = new SCJumpBattle { player = s.player, economy = s.economy };
 		for (int i = 0; i < r.times; i++)

@@ -49,7 +49,7 @@ public class Rules
 			Run(db, "SELECT HSId, LessThanHeroLevel FROM Dict_Hero_Skill", r => skillOpenLevels[r[0]] = r[1]);
 			Run(db, "SELECT LevelId, MaxExp FROM Dict_Level", r => levelGold[r[0]] = r[1]);
 			Run(db, "SELECT HeroId, HSId FROM Dict_Hero_Skill WHERE LessThanHeroLevel <= 1", r => List(heroFirstSkills, r[0]).Add(r[1]));
-			Run(db, "SELECT CId, CostPower, AddPExp, DropMoney FROM Dict_Copy", r => copies[r[0]] = new[] { r[1], r[2], r[3] });
+			Run(db, "SELECT CId, CostPower, AddPExp, DropMoney, BattleLimit FROM Dict_Copy", r => copies[r[0]] = new[] { r[1], r[2], r[3], r[4] });
 			Run(db, "SELECT Cid, GoodsId, Rate FROM Dict_Copy_Drop", r => List(copyDrops, r[0]).Add(new[] { r[1], r[2] }));
 			Run(db, "SELECT STimes, CostNum FROM Dict_Search_Cost ORDER BY STimes", r => searchCosts.Add(r));
 			// Goods type 4 is the sweep ticket (the client's EquipmentType.SWEEP_ROULEAU).

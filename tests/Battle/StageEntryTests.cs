@@ -82,6 +82,16 @@ namespace Tests.Battle
 			return states;
 		}
 
+		// The stage screen: its name and attempts, its monsters by name and its shown drops by icon.
+		[Fact]
+		public void TheStageScreenShowsTheStagesMonstersAndDrops()
+		{
+			OpenStage(102);
+			string shown = Program.Show();
+			foreach (string line in new[] { "nameLabel  label=\"山道\"", "timesLabel  label=\"10/10\"", "heroGrid/0/nameLabel  label=\"虚竹\"", "heroGrid/1/nameLabel  label=\"丁春秋\"", "itemGrid/0/icon  sprite=equip_2001" })
+				Assert.Contains(line, shown);
+		}
+
 		[Fact]
 		public void AStageIsBegunWithTwoOfThePlayersHeroesWonAndPaidOnTheServer()
 		{
@@ -169,6 +179,16 @@ namespace Tests.Battle
 			// The server's 300 rubies less the first reset's 20 (the recost table) and the sweep's 1.
 			Assert.Equal(279, StaticData.userData.Ruby);
 			Assert.Single(result.grid.GetComponentsInChildren<SweepLast>());
+		}
+
+		// Stage 101 has used its ten attempts (player.json): the server sweeps it no more.
+		[Fact]
+		public void TheServerRefusesASweepBeyondTheAttemptsLeft()
+		{
+			SweepControl result = (SweepControl)PageManager.GetInstance().OpenPage("SweepResult", SweepControl.GetOptions(101, 1));
+			Settle();
+			Assert.Empty(result.grid.GetComponentsInChildren<SweepLast>());
+			Assert.Equal(10, ServerState().playerCopys.Single(c => c.CId == 101).Times);
 		}
 
 		[Fact]
