@@ -1581,7 +1581,7 @@ public static partial class StaticData
                 UI.UIHero heroInst = heros[(int)equpment.ࢋ];
                 // This slot is assumed to have been filled by the quality loop above. A worn item
                 // whose slot was not created there would find no object here.
-                heroInst.cof[(int)equpment.jog].cog = (bool)equpment.job;
+                heroInst.cof[(int)equpment.jog].cog = equpment.job;
                 heroInst.cof[(int)equpment.jog].ࢵ = (int)equpment.ࢋ;
                 heroInst.cof[(int)equpment.jog].ࡃ = (int)equpment.jof;
                 heroInst.cof[(int)equpment.jog].ࣅ = (int)equpment.joe;

@@ -616,11 +616,12 @@ public class GameServer
 	private object Enchant(CSEquipEnchanting r)
 	{
 		var e = EquipRow(r.equipId);
-		int exp = 0;
-		foreach (var i in r.item) { AddGoods(i.goodsId, -i.goodsNum); exp += rules.goods[i.goodsId][1] * i.goodsNum; }
+		int exp = r.item.Sum(i => rules.goods[i.goodsId][1] * i.goodsNum);
 		if (exp == 0) throw new Refused("nothing to enchant with");
+		if (r.item.Any(i => s.goods.Where(x => x.GoodsId == i.goodsId).Sum(x => x.Num) < i.goodsNum)) throw new Refused("not enough goods");
 		int quality = rules.goods[e.GoodsId][0];
 		Pay("Gold", Math.Min(exp, EnchantLeft(e)) * (quality < enchantGold.Length ? enchantGold[quality] : 0));
+		foreach (var i in r.item) AddGoods(i.goodsId, -i.goodsNum);
 		AddEnchantExp(e, exp);
 		return new SCEquipEnchanting();
 	}

@@ -145,6 +145,22 @@ namespace Tests.Equipment
 			Assert.DoesNotContain(saved.playerGoods, g => g.GoodsId == 2002 && g.Num > 0);
 		}
 
+		// 萧峰's 铁剑, worn from the begin-game build, is enchanted by its row's id.
+		[Fact]
+		public void EnchantPage_EnchantsGearWornFromTheStart()
+		{
+			Open("EnchantPage", "");
+			Click(Enchant + "chooseHeroButton");
+			Click(Enchant + "chooseHeroPanel/grid/1");
+			Click(Enchant + "equipParts1/equipIcon");
+			Click(Enchant + "itemOpenBG");
+			foreach (int goods in new[] { 2002, 2003, 2004, 2005 }) Click(Enchant + "itemPart/" + goods);
+			Click(Enchant + "enchantPart/enchantButton");
+			Pump(() => Label(Enchant + "equipEnchantLabel") == "附魔一", "the enchant reply");
+			Assert.Equal(0, UIEquipment.GetEquipById(2002).Count);
+			Assert.Equal(1, Saved().heroEquip.Single(e => e.HeroId == 1 && e.GoodsId == 2001).Level);
+		}
+
 		// Without a material chosen, or past what the player holds, the page sends nothing.
 		[Fact]
 		public void EnchantPage_RefusesTooLittleMaterial()

@@ -12,7 +12,7 @@ namespace Com.Cyvenex.H1.DbModel
         public int equipmentId { get { return GoodsId; } }
         public int EquipPos { get { return EquipLocation; } }
         public int Exp { get { return EnchantExp; } }
-        public bool job;
+        public long job { get { return Id; } }
         public int jod { get { return GoodsId; } }
         public int joe { get { return Level; } }
         public int jof { get { return EnchantExp; } }
