@@ -342,7 +342,7 @@ namespace Battle
             switch (inftype)
             {
                 case BufferInfluenceType.FUNERAL:
-                    if (hostCharactor.hp < pack.damage)
+                    if (hostCharactor.hp <= pack.damage)
                     {
                         float leftBlood = pack.damage - hostCharactor.hp;
                         // If the remaining absorb cannot cover the overflow, the whole absorb is
@@ -656,6 +656,20 @@ namespace Battle
             base.UnLoadBuffer();
             if (ChangeDelay != null)
                 Edm.Delete(ChangeDelay);
+        }
+
+        public override void Pause()
+        {
+            if (!isPause && ChangeDelay != null)
+                Edm.Pause(ChangeDelay);
+            base.Pause();
+        }
+
+        public override void Continue()
+        {
+            if (isPause && ChangeDelay != null)
+                Edm.Continue(ChangeDelay);
+            base.Continue();
         }
     }
 
