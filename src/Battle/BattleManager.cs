@@ -1017,9 +1017,9 @@ namespace Battle
             {
                 foreach (var player in _playerCharactors)
                 {
-                    // Counts units whose logic HP has hit 0 but which are not yet flagged dead,
-                    // that is, units in the middle of dying.
-                    if (!player.isDead && player.logicHp <= 0)
+                    // Counts units that are not flagged dead and still have logic HP above 0,
+                    // that is, units still standing.
+                    if (!player.isDead && player.logicHp > 0)
                         count++;
                 }
             }
@@ -1027,7 +1027,7 @@ namespace Battle
             {
                 foreach (var rival in _rivalCharactors)
                 {
-                    if (!rival.isDead && rival.logicHp <= 0)
+                    if (!rival.isDead && rival.logicHp > 0)
                         count++;
                 }
             }
