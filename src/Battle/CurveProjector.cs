@@ -62,11 +62,11 @@ namespace Battle
                         float preValue = 0;
                         if (this.transform.right.x > 0)
                         {
-                            preValue = this.speed;
+                            preValue = Mathf.Abs(this.speed);
                         }
                         else
                         {
-                            preValue = -this.speed;
+                            preValue = -Mathf.Abs(this.speed);
                         }
                         float preValue1 = 0;
                         if (this.transform.right.x == 0)
@@ -106,9 +106,9 @@ namespace Battle
             this.transform.localPosition = new Vector3(x, y, this.transform.localPosition.z);
             if (preServerPos.x != x)
             {
-                // Faces the projectile along the step just taken. Atan only covers ±90°, so
+                // Faces the projectile along the step just taken. Atan2 covers the full circle, so
                 // flipping the y scale keeps the sprite upright when moving left.
-                float angle = (Mathf.Atan((y - preServerPos.y) / (x - preServerPos.x))) * Mathf.Rad2Deg;
+                float angle = (Mathf.Atan2(y - preServerPos.y, x - preServerPos.x)) * Mathf.Rad2Deg;
                 this.transform.eulerAngles = new Vector3(0, 0, angle);
                 if (this.transform.right.x < 0)
                 {
