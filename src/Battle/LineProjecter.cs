@@ -86,13 +86,19 @@ namespace Battle
             preDir.z = 0;
             this.transform.right = preDir;
             Vector3 upV = this.transform.up;
-            // When the rotation leaves the sprite upside down, the y scale is flipped. Each flip
-            // inverts the current scale, so calling this again can undo it.
+            // When the rotation leaves the sprite upside down, the y scale is flipped. The sign
+            // is set from the current direction, so calling this again keeps the same result.
             if (upV.y < 0)
             {
                 Vector3 preScale = this.transform.localScale;
-                preScale.y = -preScale.y;
+                preScale.y = -Mathf.Abs(preScale.y);
                 this.transform.localScale = preScale; //反转
+            }
+            else
+            {
+                Vector3 preScale = this.transform.localScale;
+                preScale.y = Mathf.Abs(preScale.y);
+                this.transform.localScale = preScale;
             }
         }
     }
