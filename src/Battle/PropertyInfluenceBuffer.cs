@@ -23,6 +23,11 @@ namespace Battle
         /// influence is removed.
         /// </summary>
         private float yunvHp;
+        /// <summary>
+        /// Number of times NIHILITY raised the physics immunity counter, lowered by the same
+        /// amount when the influence is removed.
+        /// </summary>
+        private int nihilityCount;
 
         public PropertyInfluenceBuffer()
             : base()
@@ -88,34 +93,36 @@ namespace Battle
                     {
                         // Counter states force the delta to 1, so val counts how many times the
                         // state was raised and removal lowers it by exactly that count.
+                        infValue.val += 1 - infValue.deltaValue;
                         infValue.deltaValue = 1;
-                        infValue.val++;
                         this.target.ownMove++;
                     }
                     break;
                 case BufferInfluenceType.MAGIC_IMMUNE:
                     {
+                        infValue.val += 1 - infValue.deltaValue;
                         infValue.deltaValue = 1;
-                        infValue.val ++;
                         this.target.immuneMagic ++;
                     }
                     break;
                 case BufferInfluenceType.PHYSICS_IMMUNE:
                     {
+                        infValue.val += 1 - infValue.deltaValue;
                         infValue.deltaValue = 1;
-                        infValue.val++;
                         this.target.immunePhysics ++;
                     }
                     break;
                 case BufferInfluenceType.LOST:
+                    infValue.val += 1 - infValue.deltaValue;
+                    infValue.deltaValue = 1;
                     this.target.ChangeToLost();
                     break;
                 case BufferInfluenceType.CLOAKING:
                     break;
                 case BufferInfluenceType.SILENCE:
                     {
+                        infValue.val += 1 - infValue.deltaValue;
                         infValue.deltaValue = 1;
-                        infValue.val++;
                         this.target.ChangeToSilence((int)infValue.deltaValue);
                     }
                     break;
@@ -152,13 +159,12 @@ namespace Battle
                 case BufferInfluenceType.MOVE_SPEED:
                     if (influence.isRate)
                     {
-                        // Applies the running total val, not the delta, so each repeat adds the
-                        // whole accumulated amount.
-                        this.target.moveSpeedProperty.AddRate(infValue.val);
+                        // Applies the delta, so the running total val matches what was added.
+                        this.target.moveSpeedProperty.AddRate(infValue.deltaValue);
                     }
                     else
                     {
-                        this.target.moveSpeedProperty.AddIncrement(infValue.val);
+                        this.target.moveSpeedProperty.AddIncrement(infValue.deltaValue);
                     }
                     break;
                 case BufferInfluenceType.ATTACK_SPEED:
@@ -186,6 +192,8 @@ namespace Battle
                         this.target.magicPower.AddIncrement(infValue.deltaValue);
                     break;
                 case BufferInfluenceType.STUN:
+                    infValue.val += 1 - infValue.deltaValue;
+                    infValue.deltaValue = 1;
                     this.target.Interrupt();
                     this.target.ChangeToOutofControl();
                     break;
@@ -259,6 +267,8 @@ namespace Battle
                     this.target.dodge = 1 - (1 - preDodge) * (1 - infValue.deltaValue * DODGE_RATE);
                     break;
                 case BufferInfluenceType.MISSING://失明
+                    infValue.val += 1 - infValue.deltaValue;
+                    infValue.deltaValue = 1;
                     this.target.ChangeToMissing();
                     break;
                 case BufferInfluenceType.FUNERAL:
@@ -369,9 +379,10 @@ namespace Battle
                     this.target.ignoreMagicDefencePrecent += infValue.deltaValue;
                     break;
                 case BufferInfluenceType.NIHILITY:
-                    // Raises a counter once per apply, while removal lowers it only once however
-                    // many times it was applied.
+                    // Raises a counter once per apply, and removal lowers it by the number of
+                    // times it was applied.
                     this.target.immunePhysics ++;
+                    nihilityCount++;
                     float prenihility = this.target.physicsDamageReducePrecent;
                     this.target.physicsDamageReducePrecent = 1 - (1 - prenihility) * (1 - infValue.deltaValue);
                     this.target.ansAttckBacked = false;
@@ -381,8 +392,8 @@ namespace Battle
                 case BufferInfluenceType.MAX_BLOOD:
                     break;
                 case BufferInfluenceType.INVINCIBLE:
+                    infValue.val += 1 - infValue.deltaValue;
                     infValue.deltaValue = 1;
-                    infValue.val ++;
                     this.target.isInvincible ++;
                     break;
                 case BufferInfluenceType.DARK_CLOUD:
@@ -426,7 +437,8 @@ namespace Battle
                     }
                     break;
                 case BufferInfluenceType.LOST:
-                    this.target.ClearLost();
+                    for (int n = Mathf.RoundToInt(infValue.val); n > 0; n--)
+                        this.target.ClearLost();
                     break;
                 case BufferInfluenceType.CLOAKING:
                     break;
@@ -473,7 +485,8 @@ namespace Battle
                         this.target.magicPower.AddIncrement(-infValue.val);
                     break;
                 case BufferInfluenceType.STUN:
-                    this.target.ClearStun();
+                    for (int n = Mathf.RoundToInt(infValue.val); n > 0; n--)
+                        this.target.ClearStun();
                     break;
                 case BufferInfluenceType.PHYSICS_CRIT:
                     if (influence.isRate)
@@ -541,7 +554,8 @@ namespace Battle
                     this.target.dodge = 1 - (1 - preDodge) / (1 - infValue.val * DODGE_RATE);
                     break;
                 case BufferInfluenceType.MISSING://失明
-                    this.target.ClearMissing();
+                    for (int n = Mathf.RoundToInt(infValue.val); n > 0; n--)
+                        this.target.ClearMissing();
                     break;
                 case BufferInfluenceType.FUNERAL:
                     break;
@@ -632,7 +646,8 @@ namespace Battle
                     this.target.ignoreMagicDefencePrecent -= infValue.val;
                     break;
                 case BufferInfluenceType.NIHILITY:
-                    this.target.immunePhysics --;
+                    this.target.immunePhysics -= nihilityCount;
+                    nihilityCount = 0;
                     float prenihility = this.target.physicsDamageReducePrecent;
                     this.target.physicsDamageReducePrecent = 1 - (1 - prenihility) / (1 - infValue.val);
                     this.target.ansAttckBacked = true;
