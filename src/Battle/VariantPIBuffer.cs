@@ -29,7 +29,11 @@ namespace Battle
             base.BeginEffect();
             // One event is queued at a time. Each tick queues the next one until the count runs
             // out.
-            this.eventDelay = this.eventDelayer.CreateEvent(this.InfluenceAll, effectInterval);
+            effectCount -= 1;
+            if (effectCount > 0)
+            {
+                this.eventDelay = this.eventDelayer.CreateEvent(this.InfluenceAll, effectInterval);
+            }
         }
 
         protected void InfluenceAll()
@@ -38,8 +42,8 @@ namespace Battle
             {
                 InfluenceCharactor(infList[i]);
             }
-            // The count includes the first application in BeginEffect. A count of 1 or less stops
-            // after the first tick.
+            // The count includes the first application in BeginEffect. A count of 1 or less applies
+            // only once and queues no tick.
             effectCount -= 1;
             if (effectCount > 0)
             {
