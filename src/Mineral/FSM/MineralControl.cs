@@ -114,6 +114,12 @@ namespace Mineral.FSM
         /// </summary>
         public void RefreshUIEnter()
         {
+            if (m_trFImg == null)
+            {
+                ShowUIEnter();
+                return;
+            }
+
             if(m_trFImg != null)
             {
                 bool isExist = false;
