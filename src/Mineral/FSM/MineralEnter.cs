@@ -116,7 +116,10 @@ namespace Mineral.FSM
             else
             {
                 // On failure m_bAskDataDone stays false, so the machine stays in this state.
-                m_kMineralState.RefreshUIAfterSearch();
+                if (StaticData.myGumuInfo != null)
+                {
+                    m_kMineralState.RefreshUIAfterSearch();
+                }
             }
         }
 
