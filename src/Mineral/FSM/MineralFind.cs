@@ -150,6 +150,7 @@ namespace Mineral.FSM
             else
             {
                 m_kMineralState.RefreshUIAfterSearch();
+                m_bSearchDone = true;
             }
         }
     }
