@@ -254,9 +254,12 @@ public partial class MineralSelectDefendCtrl : SelectHeroCtrlBase
                 heroInfo.instPlayerHeros = new InstPlayerHero();
                 UIHero uihero = UIHero.GetHeroById(heroId);
                 heroInfo.instPlayerHeros.HeroId = heroId;
-                heroInfo.instPlayerHeros.HQId = uihero.quality;
-                heroInfo.instPlayerHeros.LevelId = uihero.level;
-                heroInfo.instPlayerHeros.StartId = uihero.grade;
+                if (uihero != null)
+                {
+                    heroInfo.instPlayerHeros.HQId = uihero.quality;
+                    heroInfo.instPlayerHeros.LevelId = uihero.level;
+                    heroInfo.instPlayerHeros.StartId = uihero.grade;
+                }
                 GumuPage.curData.heros.Add(heroInfo);
             }
             StaticData.MineralData.RefreshDefendHeros();
