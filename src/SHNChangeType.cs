@@ -85,7 +85,7 @@ public class SHNChangeType : SelectHeroChangeTypeBase
 			          " hero level:" +
 			          employ.mLevel + 
 			          " hero name:" + 
-			          UIHero.GetHeroById(employ.mHeroId).m_name + 
+			          (UIHero.GetHeroById(employ.mHeroId) != null ? UIHero.GetHeroById(employ.mHeroId).m_name : "") + 
 			          " can be employ:" + 
 			          employ.mCouldBeEmploy);
 		}
