@@ -32,9 +32,9 @@ public class SHNEmployItem : SelectheroItemBase
 			simpleHeroInfo.mOem_camp = mEmployData.mCamp;
 			simpleHeroInfo.mQuality = mEmployData.mQuality;
 			// mHeroName is filled from the icon field. A missing hero gives a
-			// NullReferenceException, which this UnityException catch does not handle.
+			// NullReferenceException, which the catch below handles.
 			simpleHeroInfo.mHeroName = UIHero.GetHeroById (mEmployData.mHeroId).m_icon;
-		} catch (UnityException e) {
+		} catch (Exception e) {
 			simpleHeroInfo.mHeroName = string.Empty;
 			Debug.LogError("e:" + e);
 		}
