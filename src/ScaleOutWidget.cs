@@ -31,9 +31,9 @@ public class ScaleOutWidget : MonoBehaviour {
         this.gameObject.GetComponent<TweenScale> ().from = Vector3.zero;
         this.gameObject.GetComponent<TweenScale> ().to = Vector3.one;
         this.gameObject.GetComponent<TweenScale> ().duration = duration;
-        // A new handler is added on every enable and close, and none is ever removed. Each finish
-        // therefore runs every open and close callback registered so far.
-        EventDelegate.Add (this.gameObject.GetComponent<TweenScale>().onFinished, new EventDelegate.Callback (delegate() {
+        // The handler replaces any earlier one on every enable and close, so each finish runs only
+        // the callback of the latest open or close.
+        EventDelegate.Set (this.gameObject.GetComponent<TweenScale>().onFinished, new EventDelegate.Callback (delegate() {
             openFinishCallback.Execute ();
         }));
         // Reset is required before enabling so the tween restarts from "from" instead of
@@ -50,7 +50,7 @@ public class ScaleOutWidget : MonoBehaviour {
         this.gameObject.GetComponent<TweenScale> ().from = Vector3.one;
         this.gameObject.GetComponent<TweenScale> ().to = Vector3.zero;
         this.gameObject.GetComponent<TweenScale> ().duration = duration;
-        EventDelegate.Add (this.gameObject.GetComponent<TweenScale>().onFinished, new EventDelegate.Callback (delegate() {
+        EventDelegate.Set (this.gameObject.GetComponent<TweenScale>().onFinished, new EventDelegate.Callback (delegate() {
             closeCallback.Execute ();
         }));
         this.gameObject.GetComponent<TweenScale> ().ResetToBeginning ();

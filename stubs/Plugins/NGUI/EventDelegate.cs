@@ -25,6 +25,13 @@ public class EventDelegate
         return ed;
     }
 
+    // Replaces whatever the list held with this one callback.
+    public static EventDelegate Set(List<EventDelegate> list, Callback callback)
+    {
+        list.Clear();
+        return Add(list, callback);
+    }
+
     public static void Execute(List<EventDelegate> list)
     {
         if (list == null) return;
