@@ -287,7 +287,13 @@ public class SHNUnselect : SelectHeroUnselectBase
 
             foreach (GameObject heroItemObj in mTeamHeroItemObjs)
             {
-                mTeamHeroIDList.Add(int.Parse(heroItemObj.name));
+                int heroId = int.Parse(heroItemObj.name);
+                if ((null != UI.SelectHeroPageBase._curEmploy)
+                    && (heroId == UI.SelectHeroPageBase._curEmploy.instPlayerHeroId))
+                {
+                    continue;
+                }
+                mTeamHeroIDList.Add(heroId);
             }
         }
         else
@@ -985,7 +991,10 @@ public partial class SelectHeroNormalPage : UI.SelectHeroPageBase
     //关闭时清理
     protected override void DoClose()
     {
-        mSelectHeroCtrl.CleanAllItems();
+        if (mSelectHeroCtrl != null)
+        {
+            mSelectHeroCtrl.CleanAllItems();
+        }
 
         base.DoClose();
     }
