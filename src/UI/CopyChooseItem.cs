@@ -41,6 +41,7 @@ namespace UI
         /// </summary>
         public void Init()
         {
+            _copyId = -1;
             bSprite.SetActive(false);
             fubenInfoLabel.gameObject.SetActive(false);
         }
