@@ -162,18 +162,21 @@ namespace UI
 			if (equipById.equipType == EquipmentType.SOUL_STONE)
 			{
 				this._sp_kuang.spriteName = "UI_hero_kuang_" + equipQuality;
+				this._sp_kuang_Baozi.gameObject.SetActive(false);
 				this._sp_kuang_Problity.gameObject.SetActive(true);
 				this._sp_kuang_Problity.spriteName = equipById.sprite;
 			}
 			else if (equipById.equipType == EquipmentType.ROULEAU_FRAGMEN || equipById.equipType == EquipmentType.EQUIP_FRAGMEN)
 			{
 				this._sp_kuang.spriteName = "UI_suipian_kuang_" + equipQuality;
+				this._sp_kuang_Problity.gameObject.SetActive(false);
 				this._sp_kuang_Baozi.gameObject.SetActive(true);
 				this._sp_kuang_Baozi.spriteName = equipById.sprite;
 			}
 			else
 			{
 				this._sp_kuang.spriteName = "UI_weapon_kuang_" + equipQuality;
+				this._sp_kuang_Problity.gameObject.SetActive(false);
 				this._sp_kuang_Baozi.gameObject.SetActive(true);
 				this._sp_kuang_Baozi.spriteName = equipById.sprite;
 			}
@@ -549,6 +552,21 @@ namespace UI
 		public override void DoReopen()
 		{
 			base.DoReopen();
+			if (this._fragment_Grid != null)
+			{
+				UnityEngine.Object.Destroy(this._fragment_Grid.gameObject);
+				this._fragment_Grid.gameObject.SetActive(false);
+			}
+			if (this._hero_Grid != null)
+			{
+				UnityEngine.Object.Destroy(this._hero_Grid.gameObject);
+				this._hero_Grid.gameObject.SetActive(false);
+			}
+			if (this._copy_Grid != null)
+			{
+				UnityEngine.Object.Destroy(this._copy_Grid.gameObject);
+				this._copy_Grid.gameObject.SetActive(false);
+			}
 			this.DoOpen();
 		}
 
