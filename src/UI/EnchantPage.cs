@@ -347,6 +347,11 @@ namespace UI
 
 		{
 
+			if (currentHeroId == -1 || currentChosedEquipIdx == -1)
+			{
+				return;
+			}
+
 			RefreshMoney();
 
 		}
@@ -1686,7 +1691,7 @@ namespace UI
 		{
 
 			// Expects a hero and an equipment slot to be selected already. With the -1 defaults
-			// the lookup fails, so callers such as OnCoverPageRemove rely on a prior selection.
+			// the lookup fails, so callers such as OnCoverPageRemove check for a selection first.
 			UIHeroEquipment hEquipment = UIHero.GetHeroById(currentHeroId).cof[currentChosedEquipIdx];
 
 			if (hEquipment.ࢇ)
