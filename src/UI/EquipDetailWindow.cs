@@ -125,11 +125,11 @@ namespace UI
                     str2 = RichTextColorData.GetColoredRichText(text, RichTextColorData.WHITE);
                 }
                 label.text = str2;
-                // An empty slot at enchant level 0 shows the slot's enchant name and offers the
-                // close action instead of equipping.
+                // A worn item (EquipEnchantLevel 0) shows its enchant name for its quality and
+                // level and offers the close action instead of equipping.
                 if (heroEquipByIndex.EquipEnchantLevel == 0)
                 {
-                    this.enchantStateLabel.text = DictEquipEnchantData.GetEnchantNameByLevelAndQuality((int)heroEquipByIndex.Slot, heroEquipByIndex.Quality);
+                    this.enchantStateLabel.text = DictEquipEnchantData.GetEnchantNameByLevelAndQuality(heroEquipByIndex.Quality, heroEquipByIndex.equipEnchantLevel);
                     this.btn.transform.FindChild("Label").GetComponent<UILabel>().text = LanguageTools.GetText(0xfb5);
                     this.btn.GetComponent<UIButton>().enabled = true;
                 }
