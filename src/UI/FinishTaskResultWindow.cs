@@ -66,7 +66,7 @@ namespace UI
 				ownObj.Add(obj1);
 				GameObject rewardListItem = null;
 				// Only StagingNum 0 with these parameter types, or StagingNum 2, get a prefab; any
-				// other reward leaves rewardListItem null when it reaches GetComponent.
+				// other reward leaves rewardListItem null and gets no row.
 				if (reward.StagingNum == 0 && reward.ParameterType == 1)
 				{
 					//玩家成长道具增加，银币
@@ -109,6 +109,10 @@ namespace UI
 					}
 				}
 				
+				if (rewardListItem == null)
+				{
+					continue;
+				}
                 RewardListItem itemScript = rewardListItem.GetComponent<RewardListItem>();
                 itemScript.Init(reward);
                 rewardListItem.transform.parent = rewardListContainer.transform;
