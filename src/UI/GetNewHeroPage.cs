@@ -73,7 +73,7 @@ namespace UI
         }
 
         /// <summary>
-        /// Hides every step window and re-centres the picture so the next open starts from the
+        /// Hides every step window and re-centres and re-sizes the picture so the next open starts from the
         /// first step.
         /// </summary>
         protected override void DoClose()
@@ -83,6 +83,7 @@ namespace UI
             this.mMask.SetActive(false);
             this.mNewHeroInfoWindow.SetActive(false);
             this.mHeroPicWindow.transform.localPosition = Vector3.zero;
+            this.mHeroPicWindow.transform.localScale = Vector3.one;
         }
 
         public void Init()
