@@ -24,7 +24,7 @@ namespace UI
             {
                 labelUp.SetActive(true);
                 labelDown.SetActive(false);
-                frame.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                frame.transform.localRotation = Quaternion.identity;
             }
         }
     }
