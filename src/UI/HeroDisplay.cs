@@ -90,7 +90,9 @@ namespace UI
 
         public void Refresh()
 		{
+			int id = lastId;
 			UnLoadAnima();
+			lastId = id;
 			LastAnimationPlane = (Instantiate(AnimationPlanePrefab) as GameObject);
 			LastAnimationPlane.transform.parent = base.transform;
 			LastAnimationPlane.transform.localScale = new Vector3(1.5f, 1.5f, 1f);
