@@ -97,8 +97,8 @@ namespace UI
 
             if (mContextOption.ContainsKey("employid"))
             {
-                // Parsed as an int and widened to long, so ids beyond int range throw here.
-                mEmployId = System.Convert.ToInt32(mContextOption["employid"]);
+                // Parsed as a long, matching the field type.
+                mEmployId = System.Convert.ToInt64(mContextOption["employid"]);
             }
             else
             {
