@@ -142,7 +142,7 @@ public class HeroListItem : MonoBehaviour
 								// 0 takes the branch above when the count is 0 or more, so this
 								// division is not reached with 0.
 								goSummonProgress.GetComponent<ProgressBarWithLabel> ().Init (1, listValues, (float)tempHero.skillSutraNum / (float)tempHero.skillSutraNeedNum);
-								bloodPointListCell.Init ((float)tempHero.skillSutraNum / (float)tempHero.skillSutraNeedNum);
+								bloodPointListCell.Init ((float)tempHero.skillSutraNum * 100f / (float)tempHero.skillSutraNeedNum);
 								headIcon.Init (tempHero, false, false, true);
 						}
 				}
