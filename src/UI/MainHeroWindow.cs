@@ -507,7 +507,7 @@ namespace UI
 
         /// <summary>
         /// The advance button collider stays disabled and the mask stays up until
-        /// OnAdvanceMovementDone, or until failure restores the collider.
+        /// OnAdvanceMovementDone, or until failure restores the collider and hides the mask.
         /// </summary>
         private void AdvanceHero()
         {
@@ -554,6 +554,7 @@ namespace UI
             {
                 advanceLabel.GetComponent<BoxCollider>().enabled = true;
                 PageManager.GetInstance().headQuartersInfoWindow.GetComponent<HeroInfoWindow>().ShowArrow();
+                PageManager.GetInstance().headQuartersInfoWindow.GetComponent<HeroInfoWindow>().HideMaskPanel();
             }
         }
 
@@ -628,6 +629,7 @@ namespace UI
             }else
             {
                 PageManager.GetInstance().headQuartersInfoWindow.GetComponent<HeroInfoWindow>().ShowArrow();
+                PageManager.GetInstance().headQuartersInfoWindow.GetComponent<HeroInfoWindow>().HideMaskPanel();
             }
         }
 
