@@ -128,7 +128,7 @@ namespace UI
 					                  {PageManager.GetInstance().OpenPage("ChargePage", "type=0" + "&istopbarshow=" +1 + "&issildershow=" + 1);});
 					if(StaticData.infoJson.VipNum == -1)
 					{
-						progress.text = LanguageTools.GetText(4107);
+						progressText = LanguageTools.GetText(4107);
 					}
 					else
 					{
@@ -441,6 +441,10 @@ namespace UI
 					{
 						rewardListItem = Instantiate(rewardItem2) as GameObject;
 					}
+				}
+				if (rewardListItem == null)
+				{
+					continue;
 				}
 				rewardListItem.GetComponent<RewardListItem>().Init(reward);
 				rewardListItem.transform.parent = rewardListContainer.transform;
