@@ -232,6 +232,8 @@ namespace UI
 						mSelectHeroPageBase.mYuanLabelList [limit * 2 + 1].text = string.Empty;
 						continue;
 					}
+					mSelectHeroPageBase.mYuanLabelList [limit * 2].text = string.Empty;
+					mSelectHeroPageBase.mYuanLabelList [limit * 2 + 1].text = string.Empty;
 					//根据缘分表格的数据顺序来解析缘分的信息
 					for (int i = 0; i < RelationData.mDictRelationList [heroId].Count; i++) {
 						List<int> needHeros = RelationData.mDictRelationList [heroId][i].GetAllNeedHeroId ();
