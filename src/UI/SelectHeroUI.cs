@@ -107,12 +107,12 @@ namespace UI
 			GameObject item = Instantiate(prefab) as GameObject;
 			//添加到集合
 			ࠈ.Add(item);
-			// Items in the pick list are created with their collider switched off, so clicks on
-			// them are not caught until something else turns it back on.
+			// Items in the pick list are created with their collider switched on, so clicks on
+			// them are caught.
 			BoxCollider col = item.GetComponent<BoxCollider>();
 			if(col != null)
 			{
-				col.enabled = false;
+				col.enabled = true;
 			}
 			
 			//设置其缩放值
