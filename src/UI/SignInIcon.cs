@@ -120,9 +120,9 @@ namespace UI
 				itemFrame2.SetDimensions (100, 100);
 				itemLight.SetDimensions (150,150);
 				itemLight.color = Color.red;
-				// The glow sits one depth under the frame, so it draws above the hero art at 9
-				// only when the frame is at 10.
-				itemLight.depth = itemFrame2.depth - 1;
+				// The glow sits one depth under the hero art, so it draws behind the portrait
+				// and the frame.
+				itemLight.depth = item2.depth - 1;
 				break;
 			case Type.RUBY:
 				UISprite item3 = NGUITools.AddSprite(this.gameObject,AtlasRuby , "UI_chongzhi_04");
