@@ -206,6 +206,10 @@ namespace UI
                     }
                     // Only classes 0 and 2 assign obj, so any other class reaches here with obj
                     // still null.
+                    if (obj == null)
+                    {
+                        continue;
+                    }
                     obj.GetComponent<RewardListItem>().Init(item.itemClass, item.itemId, item.dbId, (int)item.itemNum, UnityEngine.Color.white);
 
                     obj.transform.parent = rewardItemLeftPosition.transform;
