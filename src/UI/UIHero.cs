@@ -710,8 +710,8 @@ namespace UI
                 {
                     return false;
                 }
-                // Unlike ChipCount, this dereferences the chip item without a null check.
-                if (UIEquipment.GetEquipById(ChipId).Count >= EvolveChipCost && StaticData.PlayerInfo.Money >= EvolveCost)
+                // A missing chip item counts as zero chips, as in ChipCount.
+                if (ChipCount >= EvolveChipCost && StaticData.PlayerInfo.Money >= EvolveCost)
                 {
                     return true;
                 }
