@@ -31,8 +31,7 @@ namespace UI
                 return;
             }
 
-            // When there are fewer bonds than slots, the unused slots keep their earlier active
-            // state; they are not hidden.
+            // When there are fewer bonds than slots, the unused slots are hidden.
             int num = 0;
             foreach (RelationData data in RelationData.formationDic[heroId])
             {
@@ -43,6 +42,10 @@ namespace UI
                 itemList[num].GetComponent<YuanItem>().Init(data);
                 itemList[num].SetActive(true);
                 num++;
+            }
+            for (; num < itemList.Count; num++)
+            {
+                itemList[num].SetActive(false);
             }
         }
 
