@@ -51,17 +51,17 @@ namespace pumpkin.display
 			_calcClippingMatrix.invert ();
 			float transformedCenterX = objectRect.x * _calcClippingMatrix.a + objectRect.y * _calcClippingMatrix.c + _calcClippingMatrix.tx;
 			float transformedCenterY = objectRect.x * _calcClippingMatrix.b + objectRect.y * _calcClippingMatrix.d + _calcClippingMatrix.ty;
-			// Only a and d scale the size, so rotation or skew terms (b, c) do not enlarge the
-			// box.
-			float b_width = _calcClippingMatrix.a * objectRect.width;
-			float b_height = _calcClippingMatrix.d * objectRect.height;
+			// The size is the axis-aligned box around all four mapped corners, so rotation,
+			// skew and mirroring are all covered.
+			float b_width = Mathf.Abs (_calcClippingMatrix.a) * objectRect.width + Mathf.Abs (_calcClippingMatrix.c) * objectRect.height;
+			float b_height = Mathf.Abs (_calcClippingMatrix.b) * objectRect.width + Mathf.Abs (_calcClippingMatrix.d) * objectRect.height;
 
 			
 			float ax0 = tileX;
 			float ay0 = tileY;
 			
-			float bx0 = transformedCenterX;
-			float by0 = transformedCenterY;
+			float bx0 = transformedCenterX + Mathf.Min (0f, _calcClippingMatrix.a * objectRect.width) + Mathf.Min (0f, _calcClippingMatrix.c * objectRect.height);
+			float by0 = transformedCenterY + Mathf.Min (0f, _calcClippingMatrix.b * objectRect.width) + Mathf.Min (0f, _calcClippingMatrix.d * objectRect.height);
 			
 			float ax1 = ax0 + scaleX;
 			float ay1 = ay0 + tileClippingY;
