@@ -247,13 +247,13 @@ namespace Tests.Plugins
 			s.graphics._globalBoundsMin = new Vector2(10, 20);
 			s.graphics._globalBoundsMax = new Vector2(30, 60);
 			s.updateBounds();
-			Assert.Equal(new Rect(10, 20, 40, 40), s.bounds);
+			Assert.Equal(new Rect(20, 20, 40, 40), s.bounds);
 
 			Sprite child = new Sprite();
 			child.graphics._globalBoundsMax = new Vector2(5, 5);
 			s.addChild(child);
 			s.updateBounds();
-			Assert.Equal(new Rect(0, 0, 50, 60), s.bounds);
+			Assert.Equal(new Rect(0, 0, 60, 60), s.bounds);
 		}
 
 		[Fact]

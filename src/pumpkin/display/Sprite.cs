@@ -28,7 +28,9 @@ namespace pumpkin.display
 				
 				// Graphics with zero width and height add nothing to the bounds.
 				if(globalObjectBounds_width != 0 || globalObjectBounds_height != 0){
-					// Only the size is scaled by appScale; the position is used unscaled.
+					// Both the position and the size are scaled by appScale.
+					globalObjectBounds_x *= appScaleX;
+					globalObjectBounds_y *= appScaleY;
 					globalObjectBounds_width *= appScaleX;
 					globalObjectBounds_height *= appScaleY;
 					// A zero-size bounds counts as unset, so it is replaced rather than extended
