@@ -39,8 +39,7 @@ namespace Mineral.FSM
 
         public override void Enter()
         {
-            // If the request fails no panel is made and m_bEnd stays false, so the state does not
-            // leave by itself.
+            // If the request fails no panel is made and the state goes back to waiting.
             AskDefendHistory();
             m_bEnd = false;
         }
@@ -69,6 +68,10 @@ namespace Mineral.FSM
                 m_trHis.GetComponent<DefendHistory>().Init(pack, this);
 
                 Debug.Log("State: " + this.GlobalState + " Create History Page: " + pack.historyList.Count);
+            }
+            else
+            {
+                m_bEnd = true;
             }
         }
 
