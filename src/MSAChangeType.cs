@@ -107,7 +107,7 @@ public class MSAChangeType : SelectHeroChangeTypeBase {
 			emploryRoot.name = e.heroId.ToString();
 			((MineralSelectAttackPage)ownerState.mBeforeSelectHeroCtrlBase).pTeamTable.AddChild(emploryRoot);
 			ownerState.employItems.Add(emploryRoot);
-			Debug.Log("employer name:"+e.name+" employer id:"+e.emperId+" hero id:"+e.heroId+" hero level:"+e.level+" hero name:"+UI.UIHero.GetHeroById(e.heroId).Name+" can be employ:"+e.bCanBeEmployed);
+			Debug.Log("employer name:"+e.name+" employer id:"+e.emperId+" hero id:"+e.heroId+" hero level:"+e.level+" hero name:"+(UI.UIHero.GetHeroById(e.heroId) != null ? UI.UIHero.GetHeroById(e.heroId).Name : "")+" can be employ:"+e.bCanBeEmployed);
 		}
 		// After a successful fetch, later entries only show the cached items.
 		isFirst = true;
