@@ -103,7 +103,7 @@ using UnityEngine;
                 tempObj.name = employ.HeroId.ToString();
 
                 Debug.Log("employer name:" + employ.EmployerName + " employer id:" + employ.ObjId + " hero id:" + employ.HeroId
-                    + " hero level:" + employ.Level + " hero name:" + UIHero.GetHeroById(employ.HeroId).HeroName + " can be employ:" + employ.CanBeEmploy);
+                    + " hero level:" + employ.Level + " hero name:" + (UIHero.GetHeroById(employ.HeroId) != null ? UIHero.GetHeroById(employ.HeroId).HeroName : "") + " can be employ:" + employ.CanBeEmploy);
             }
 
             alreadyLoadEmploy = true;
