@@ -88,7 +88,7 @@ public class MSAEmployItem : SelectheroItemBase {
 			_data.cloudLevel = heroEmploy.cloudLevel;
 			_data.tableID = UI.UIHero.GetHeroById(heroEmploy.heroId).TableID;
 		}
-		catch(UnityException e)
+		catch(System.Exception e)
 		{
 			_data.tableID = string.Empty;
 			Debug.LogError("e:"+e);
