@@ -67,7 +67,7 @@ public class SHEEmployItem : SelectheroItemBase {
 	{
 		//更新头像
 		SimpleHeroInfo tempInfo = new SimpleHeroInfo();
-		// If the hero lookup throws a UnityException, the portrait still initialises with an empty
+		// If the hero lookup throws, the portrait still initialises with an empty
 		// icon type.
 		try{
 			tempInfo.isEmploy = true;
@@ -76,7 +76,7 @@ public class SHEEmployItem : SelectheroItemBase {
 			tempInfo.level = (int)m_EmployedInfo.heroLvl;
 			tempInfo.quality = m_EmployedInfo.heroQual;
 			tempInfo.iconType = UIHero.GetHeroById(m_EmployedInfo.heroID).heroIconType;
-		}catch(UnityException e){
+		}catch(System.Exception e){
 			tempInfo.iconType = string.Empty;
 			Debug.LogError("e:"+e);
 		}
