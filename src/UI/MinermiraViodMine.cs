@@ -48,8 +48,8 @@ namespace UI
         }
 
         /// <summary>
-        /// Orders heroes by the camp code of their hero entry; a lookup that throws UnityException
-        /// is logged and the pair counts as equal.
+        /// Orders heroes by the camp code of their hero entry; a lookup that throws is logged
+        /// and the pair counts as equal.
         /// </summary>
         private int CampHeroInfo(HeroInfo before, HeroInfo after)
         {
@@ -59,7 +59,7 @@ namespace UI
                 UIHero afterHero = UIHero.GetHeroById(after.instPlayerHeros.HeroId);
                 return beforeHero.CampCode.CompareTo(afterHero.CampCode);
             }
-            catch (UnityException ex)
+            catch (System.Exception ex)
             {
                 Debug.LogError("[ERROR] " + ex);
             }
