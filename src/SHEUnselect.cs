@@ -83,9 +83,12 @@ public class SHEUnselect : SelectHeroUnselectBase {
 			}
 			m_TopObjList.Remove(m_MoveObj);
 			GameObject.Destroy(m_MoveObj);
-			// After a drag the rebuilt list includes every remaining id, the mercenary's as well.
+			// After a drag, as on the click path, the mercenary's id is left out of the team list.
 			m_TopTeam.Clear();
 			foreach (var item in m_TopObjList) {
+				if(SelectHeroPageBase.m_EmploySelectedHero != null && SelectHeroPageBase.m_EmploySelectedHero.heroID == int.Parse(item.name)){
+					continue;
+				}
 				m_TopTeam.Add(int.Parse(item.name));
 			}
 		}else{
