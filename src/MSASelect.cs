@@ -230,8 +230,11 @@ public class MSAUnselect : SelectHeroUnselectBase {
 			teamIdList.Clear();
 			foreach(GameObject item in teamList)
 			{
-				// In this path teamIdList is rebuilt with hired hero IDs included.
-				teamIdList.Add(int.Parse(item.name));
+				// The hired hero is left out of the ID list here too.
+				if(UI.SelectHeroPageBase.currentHeroEmploy == null || UI.SelectHeroPageBase.currentHeroEmploy.heroId != int.Parse(item.name))
+				{
+					teamIdList.Add(int.Parse(item.name));
+				}
 			}
 		}
 		else
