@@ -200,9 +200,12 @@ namespace UI
                     heroInfo.instPlayerHeros = new InstPlayerHero();
                     UIHero uihero = UIHero.GetHeroById(heroId);
                     heroInfo.instPlayerHeros.HeroId = heroId;
-                    heroInfo.instPlayerHeros.HQId = uihero.quality;
-                    heroInfo.instPlayerHeros.LevelId = uihero.level;
-                    heroInfo.instPlayerHeros.StartId = uihero.grade;
+                    if (uihero != null)
+                    {
+                        heroInfo.instPlayerHeros.HQId = uihero.quality;
+                        heroInfo.instPlayerHeros.LevelId = uihero.level;
+                        heroInfo.instPlayerHeros.StartId = uihero.grade;
+                    }
                     GumuPage.curData.heros.Add(heroInfo);
                 }
                 StaticData.MineralData.RefreshDefendHeros();
