@@ -151,9 +151,9 @@ public partial class SelectHeroChangeTypeBase
     protected UI.SelectHeroCtrlBase ControlScript { get { return _ctrl; } }
     protected UI.SelectHeroCtrlBase ctrlBase { get { return _ctrl; } }
     protected MineralSelectAttackCtrl ownerState { get { return _ctrl as MineralSelectAttackCtrl; } }
-    protected bool mCouldUpdate { get { return !isOver; } set { isOver = !value; } }
-    protected bool isShow { get { return !isOver; } set { isOver = !value; } }
-    protected bool mbTopPageCanTouch { get { return !isOver; } set { isOver = !value; } }
+    protected bool mCouldUpdate { get { return isOver; } set { isOver = value; } }
+    protected bool isShow { get { return isOver; } set { isOver = value; } }
+    protected bool mbTopPageCanTouch { get { return isOver; } set { isOver = value; } }
     protected SelectHeroType mCurrentType { get { return _type; } set { _type = value; } }
     protected SelectHeroType tempType { get { return _type; } set { _type = value; } }
     protected SelectHeroType mPreSelectHeroType { get { return _type; } set { _type = value; } }
