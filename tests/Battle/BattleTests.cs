@@ -142,6 +142,75 @@ namespace Tests.Battle
 		}
 
 		[Fact]
+		public void CounterAndStackedInfluencesAreUndoneExactlyWhenTheBuffEnds()
+		{
+			BattleManager manager = NewManager();
+			BattleCharactor host = NewUnit(manager, CampType.PLAYER, 0f, 1000f);
+			host.moveSpeedProperty.Reset(BattleCharactor.MOVE_SPEED);
+			BufferData immune = new BufferData { delayTime = 5f };
+			immune.influences.Add(new Influence { infType = BufferInfluenceType.PHYSICS_IMMUNE, inf_value = 1f });
+			BattleBuffer once = BufferFactory.CreateBuffer(BufferClassId.PROPERTY_INFLUENCE);
+			once.Init(host, immune, 1);
+			once.Clone().LoadBuffer(host, host);
+			// Two influences of one buffer need their own ids (skill_level).
+			BufferData ticking = new BufferData { delayTime = 5f, activeCycle = 1f, activeTimes = 3f };
+			ticking.influences.Add(new Influence { infType = BufferInfluenceType.MOVE_SPEED, inf_value = 10f, skill_level = 1 });
+			ticking.influences.Add(new Influence { infType = BufferInfluenceType.STUN, inf_value = 1f, skill_level = 2 });
+			BattleBuffer multi = BufferFactory.CreateBuffer(BufferClassId.MULTI_PROPERTY_INFLUENCE);
+			multi.Init(host, ticking, 1);
+			multi.Clone().LoadBuffer(host, host);
+
+			for (int i = 0; i < 3; i++)
+				manager._eventManager.OrderedUpdate(1f);
+			Assert.Equal(1, host.immunePhysics);
+			Assert.Equal(230f, host.moveSpeedProperty.Value);
+			Assert.Equal(3, host.stunCount);
+
+			manager._eventManager.OrderedUpdate(2f);
+			Assert.Empty(host.buffers);
+			Assert.Equal(0, host.immunePhysics);
+			Assert.Equal(200f, host.moveSpeedProperty.Value);
+			Assert.Equal(0, host.stunCount);
+		}
+
+		[Fact]
+		public void AFuneralShieldLeavesItsHostOnOneHpFromAHitOfExactlyItsHp()
+		{
+			BattleManager manager = NewManager();
+			BattleCharactor host = NewUnit(manager, CampType.PLAYER, 0f, 100f);
+			BufferData data = new BufferData { delayTime = 10f };
+			data.vs_Inf.Add(new Influence { infType = BufferInfluenceType.FUNERAL, inf_value = 50f });
+			BattleBuffer funeral = BufferFactory.CreateBuffer(BufferClassId.HANDLE_BEHIT_BUFFER);
+			funeral.Init(host, data, 1);
+			funeral.Clone().LoadBuffer(host, host);
+
+			host.DoHpChange(Hit(null, host, AttackType.HOLY, 100f), true);
+			Assert.False(host.isDead);
+			Assert.Equal(1f, host.currentHp);
+		}
+
+		[Fact]
+		public void ATickingBuffWaitsWhileItsUnitIsPaused()
+		{
+			BattleManager manager = NewManager();
+			BattleCharactor host = NewUnit(manager, CampType.PLAYER, 0f, 100f);
+			BufferData data = new BufferData { delayTime = 10f, activeCycle = 1f, activeTimes = 3f };
+			data.influences.Add(new Influence { infType = BufferInfluenceType.ATTACK_HIT_RATE, inf_value = 5f });
+			BattleBuffer buff = BufferFactory.CreateBuffer(BufferClassId.MULTI_PROPERTY_INFLUENCE);
+			buff.Init(host, data, 1);
+			buff.Clone().LoadBuffer(host, host);
+
+			manager._eventManager.OrderedUpdate(1f);
+			Assert.Equal(6f, host.hit);
+			host.Pause();
+			manager._eventManager.OrderedUpdate(2f);
+			Assert.Equal(6f, host.hit);
+			host.Resume();
+			manager._eventManager.OrderedUpdate(1f);
+			Assert.Equal(11f, host.hit);
+		}
+
+		[Fact]
 		public void ASpeedChangeRescalesTheTimeLeftOnTheCooldown()
 		{
 			BattleManager manager = NewManager();
