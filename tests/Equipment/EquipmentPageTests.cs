@@ -29,6 +29,9 @@ namespace Tests.Equipment
 			Assert.Contains(" + ", Program.Show());
 			Assert.Empty(StaticData.equipReport);
 			Assert.Contains(Saved().heroEquip, e => e.HeroId == 1 && e.EquipLocation == 1 && e.GoodsId == 2002);
+			// Worn now, the slot's page names the item's own enchant level for its quality.
+			Click("PageManager/HeroDetailInfo/main_window/equipIconList2/equipIcon");
+			Assert.Equal("未附魔", Label(Detail + "enchantStateLabel"));
 		}
 
 		[Fact]
@@ -159,6 +162,16 @@ namespace Tests.Equipment
 			Pump(() => Label(Enchant + "equipEnchantLabel") == "附魔一", "the enchant reply");
 			Assert.Equal(0, UIEquipment.GetEquipById(2002).Count);
 			Assert.Equal(1, Saved().heroEquip.Single(e => e.HeroId == 1 && e.GoodsId == 2001).Level);
+		}
+
+		// A page opened over the enchant page before any hero or slot is chosen, and closed again, leaves it as it was.
+		[Fact]
+		public void EnchantPage_ComesBackFromAPageOverItWithNothingChosen()
+		{
+			Open("EnchantPage", "");
+			Open("GoldHand", "");
+			PageManager.GetInstance().ClosePage();
+			Assert.True(IsOpen("EnchantPage"));
 		}
 
 		// Without a material chosen, or past what the player holds, the page sends nothing.

@@ -32,6 +32,15 @@ namespace Tests.Heroes
 			Assert.Equal("T4030 " + UIHero.GetHeroById(2).Attack, Label(Info + "detail_window/detailAttributeObj"));
 		}
 
+		// An unowned hero's row shows its soul stones against the summon's need on the 0-100 cell.
+		[Fact]
+		public void HeroList_ShowsAnUnownedHerosSoulStonesOutOfAHundred()
+		{
+			UIEquipment.GetEquipById(3003).Count = 3;
+			Assert.Equal("opened HeroList\n", Program.Command("open HeroList"));
+			Assert.Equal("30", GameObject.Find("PageManager/HeroList/grid/3").GetComponent<HeroListItem>().bloodPointListCell.numLabel.text);
+		}
+
 		[Fact]
 		public void HoldingABondShowsItsHeroesInThePopupUntilReleased()
 		{
@@ -163,6 +172,22 @@ namespace Tests.Heroes
 			Settle();
 			Assert.Equal("T4283", Tests.Start.StartHelper.BoxText("ConfirmBox"));
 			Assert.Equal(1, UIHero.GetHeroById(1).StarLevel);
+		}
+
+		// The client counts enough chips that the server does not hold: the refusal lifts the mask with the arrows.
+		[Fact]
+		public void Evolve_RefusedByTheServerLiftsTheMask()
+		{
+			OpenHero(2);
+			UIHero hero = UIHero.GetHeroById(2);
+			UIEquipment.GetEquipById(hero.ChipId).Count = hero.EvolveChipCost;
+			Click(Main + "evolveButton");
+			ClickConfirm();
+			HeroInfoWindow window = GameObject.Find("PageManager/HeroDetailInfo").GetComponent<HeroInfoWindow>();
+			Assert.True(window.mask_window.activeSelf);
+			Pump(() => window.arrow_window.activeSelf, "the refusal");
+			Assert.False(window.mask_window.activeSelf);
+			Assert.Equal(1, hero.StarLevel);
 		}
 
 		[Fact]

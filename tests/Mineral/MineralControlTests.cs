@@ -103,6 +103,20 @@ namespace Tests.Mineral
 			Assert.Equal(301, page.m_kControl.m_trFImg.GetComponent<MineralMap>().m_kInfo.pmid);
 		}
 
+		// A search whose request fails brings the page back to waiting, with its back button and without a charge.
+		[Fact]
+		public void AFailedSearchBringsThePageBackWithoutPaying()
+		{
+			GumuPage page = Enter();
+			int money = StaticData.myPlayerInfo.Money;
+			NetManager.Instance.ReconnectHttp("http://" + System.Net.IPAddress.Loopback + ":" + Tests.Start.StartHelper.FreePort() + "/");
+
+			Act(page, "Search");
+
+			Assert.True(page.m_objSBtnBack.activeSelf);
+			Assert.Equal(money, StaticData.myPlayerInfo.Money);
+		}
+
 		[Fact]
 		public void MovingLeftFromTheSearchedMineShowsTheOwnMineAndNoFurther()
 		{
