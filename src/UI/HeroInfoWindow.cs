@@ -630,8 +630,8 @@ namespace UI
                     {
                         // 图片层级变高
                         pic_window.GetComponent<UIPanel>().renderQueue = UIPanel.RenderQueue.Automatic;
-                        // Starts the picture panel's render queue at 800 so the enlarged picture
-                        // draws above the other panels. OnImageWindowTweenDone resets it when the
+                        // Automatic sorts the panel among the others by depth, so the 800 only
+                        // counts under StartAt. OnImageWindowTweenDone resets both when the
                         // picture returns to ENUM_PIC.
                         pic_window.GetComponent<UIPanel>().startingRenderQueue = 800;
                         // 单幅图放大为双幅图
