@@ -53,9 +53,11 @@ namespace UI
                 content.AddChild(obj);
             }
 
-            // Width comes from the last icon's x position; with no icons added the index is -1 and
-            // this throws.
-            background.width = (int)(baseWidth + content.gameObjectList[content.gameObjectList.Count - 1].transform.localPosition.x + content.columnSpace + 20 - background.transform.localPosition.x);
+            // Width comes from the last icon's x position; with no icons added it is left as it was.
+            if (content.gameObjectList.Count > 0)
+            {
+                background.width = (int)(baseWidth + content.gameObjectList[content.gameObjectList.Count - 1].transform.localPosition.x + content.columnSpace + 20 - background.transform.localPosition.x);
+            }
         }
     }
 }

@@ -55,6 +55,12 @@ namespace Tests.Heroes
 			Assert.Single(popup.content.gameObjectList);
 			UICamera.Press(hotArea, false);
 			Assert.False(popup.gameObject.activeSelf);
+
+			// A bond whose members are all unknown heroes still opens, with no member icon.
+			RelationData unknown = new RelationData { SummaryId = 1 };
+			unknown.NeedHero.Add(new RelationHero(new Com.Cyvenex.H1.DbModel.DictHeroRelation { HeroId = 9999 }));
+			DescManager.instance.CallYuanDesc(hotArea.transform, Vector3.zero, unknown);
+			Assert.Empty(popup.content.gameObjectList);
 		}
 
 		[Fact]
