@@ -341,7 +341,7 @@ namespace Battle
                         info.instPlayerHeros = new InstPlayerHero();
                         
                         info.instPlayerHeros.HeroId  = ch.mHeroID;
-                        info.instPlayerHeros.PId       = ch.mEmployInfo.mEmployPlayerID;
+                        info.instPlayerHeros.PId       = ch.mEmployInfo.mIsEmploy ? ch.mEmployInfo.mEmployPlayerID : StaticData.currentPlayer.playerId;
                         
                         info.spareHP = hp;
                         info.sparePower = anger;

@@ -805,7 +805,7 @@ public class GameServer
 		var copy = ExpeditionCopy(r.copyNum);
 		foreach (var info in r.myHeroInfo)
 		{
-			var h = s.expeditionHeroes.FirstOrDefault(x => info.instPlayerHeros != null && x.HeroId == info.instPlayerHeros.HeroId);
+			var h = s.expeditionHeroes.FirstOrDefault(x => info.instPlayerHeros != null && x.HeroId == info.instPlayerHeros.HeroId && info.instPlayerHeros.PId == s.player.PId);
 			if (h != null) { h.SpareHP = info.spareHP; h.SparePower = info.sparePower; }
 		}
 		foreach (var info in r.battleHeroInfo)
