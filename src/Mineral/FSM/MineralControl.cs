@@ -25,9 +25,10 @@ namespace Mineral.FSM
         public MineralLabelCtrl m_kMineralCtrl;
 
         /// <summary>
-        /// Discount factor from the server, multiplied into the search cost when money is taken.
+        /// Discount factor from the server, multiplied into the search cost when money is taken;
+        /// 1 (no discount) until the server gives one.
         /// </summary>
-        public float m_fZheKou;
+        public float m_fZheKou = 1f;
 
         /// <summary>
         /// Init this fsm control with the pageControl

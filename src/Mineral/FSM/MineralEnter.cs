@@ -136,14 +136,14 @@ namespace Mineral.FSM
 
 
         void activityhandle(Packet pkg,bool ret) {
-            // If the discount request fails, no mine list is asked for and the state never
-            // finishes.
+            // If the discount request fails, the mine list is still asked for, at the discount
+            // already held.
             if (ret)
             {
                 SCGetDiscountState scPak = (SCGetDiscountState)pkg.csb;
                 m_kMineralState.m_fZheKou = scPak.discount;
-                AskMineralData();
             }
+            AskMineralData();
         }
 
     }
