@@ -980,10 +980,8 @@ namespace UI
         public bool SelectHero(UIHero hero)
         {
             List<int> curList = GetCurList();
-            if (hero.hasSwitchHero)
+            if (hero.hasSwitchHero && curList != null)
             {
-                // GetCurList can return null, and this call on it throws before the null check
-                // below.
                 curList.Remove(hero.HeroId);
             }
             if (curList != null)
