@@ -29,8 +29,8 @@ namespace Battle
 
             BattleUIObj.GetInstance().ResetRoundNum();
             mParent.SwitchState(BattleStateType.BATTLING);
-            // This runs after the switch, so it overrides the true that BattlingState.Enter has
-            // just set.
+            // This state is entered by the manager's update, so the switch above is pending and
+            // BattlingState.Enter sets the flag true on a later frame.
             mParent.mIsBattling = false;
         }
         public void ReadyCharactors()
